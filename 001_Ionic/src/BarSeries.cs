@@ -1,0 +1,265 @@
+// ReSharper disable once CheckNamespace
+
+using System;
+using System.Drawing;
+using System.Runtime.Serialization;
+using System.Security.Permissions;
+
+using ZedGraph;
+
+
+
+/// <summary>
+/// Bar curve whose drawing and legend go through its Bar properties. It is serializable under the
+/// two keys used in GetObjectData.
+/// </summary>
+[Serializable]
+public class BarSeries : CurveItem, ICloneable, ISerializable, IDisposable
+{
+    [CLSCompliant(false)] protected Bar BarProperties;
+
+    private bool isDisposed;
+
+    public BarSeries(string label)
+        : base(label)
+    {
+        BarProperties = new Bar();
+    }
+
+    public BarSeries(string label, double[] x, double[] y, Color color)
+        : this(label, new PointPairList(x, y), color)
+    {
+    }
+
+    public BarSeries(string label, PointList points, Color color)
+        : base(label, points)
+    {
+        BarProperties = new Bar(color);
+    }
+
+    /// <summary>
+    /// Used by CloneSeries and ICloneable.Clone.
+    /// </summary>
+    public BarSeries(BarSeries other)
+        : base(other)
+    {
+        BarProperties = other.BarProperties.vjk();
+    }
+
+    protected BarSeries(SerializationInfo info, StreamingContext context)
+        : base(info, context)
+    {
+        // The number 10 written by GetObjectData is read back but never checked. The key must
+        // match the one written there.
+        info.GetInt32(ResourceStrings.GetString(23525902));
+        BarProperties = (Bar)info.GetValue(ResourceStrings.GetString(23526384), typeof(Bar));
+    }
+
+    public Bar GetBarProperties()
+    {
+        return BarProperties;
+    }
+
+    internal override bool IsSupportedBy(RenderContext pane)
+    {
+        return this is CloneablePointCurve;
+    }
+
+    internal override bool HasValidAxisType(RenderContext pane)
+    {
+        return pane.fsz.vkc() == BarBase.X || pane.fsz.vkc() == BarBase.X2;
+    }
+
+    /// <summary>
+    /// isDisposed makes repeat calls harmless. Once disposed, BarProperties is null, so drawing
+    /// afterwards would throw.
+    /// </summary>
+    protected override void DisposeResources(bool disposing)
+    {
+        if (!isDisposed)
+        {
+            if (disposing && BarProperties != null)
+            {
+                BarProperties.Dispose();
+                BarProperties = null;
+            }
+
+            isDisposed = true;
+            base.DisposeResources(disposing);
+        }
+    }
+
+    object ICloneable.Clone()
+    {
+        return CloneSeries();
+    }
+
+    public BarSeries CloneSeries()
+    {
+        return new BarSeries(this);
+    }
+
+    [SecurityPermission(SecurityAction.Demand, SerializationFormatter = true)]
+    public override void GetObjectData(SerializationInfo info, StreamingContext context)
+    {
+        base.GetObjectData(info, context);
+        info.AddValue(ResourceStrings.GetString(23525902), 10);
+        info.AddValue(ResourceStrings.GetString(23526384), BarProperties);
+    }
+
+    public override void __nf4362bece8bc013850d7faf7(Graphics graphics, RenderContext pane, int position, float scaleFactor)
+    {
+        if (exb)
+        {
+            BarProperties.vjq(graphics, pane, this, __nc6be5640f79b183e4066b3d5(pane), __n3c0cd3b4394ecb1800cace76(pane), eys(pane), position, scaleFactor);
+        }
+    }
+
+    public override void __n79edcacb12cddb3fdcd4954f(Graphics graphics, RenderContext pane, RectangleF rect, float scaleFactor)
+    {
+        BarProperties.vjp(graphics, pane, rect, scaleFactor, true, false, null);
+    }
+
+    public static void AddValueLabels(RenderContext pane, bool isBarCenter, string valueFormat)
+    {
+        AddValueLabels(pane, isBarCenter, valueFormat, TextObj.awa.wku, TextObj.awa.wkv, TextObj.awa.wkw, TextObj.awa.wkx, TextObj.awa.wkz,
+            TextObj.awa.wky);
+    }
+
+    /// <summary>
+    /// Adds one TextObj per point of every BarSeries in the pane. Calling it again adds a second
+    /// set of labels.
+    /// </summary>
+    public static void AddValueLabels(RenderContext pane,
+        bool isBarCenter,
+        string valueFormat,
+        string fontFamily,
+        float fontSize,
+        Color fontColor,
+        bool isBold,
+        bool isItalic,
+        bool isUnderline)
+    {
+        bool isVertical = pane.ftz().vkc() == BarBase.X;
+        // Counts only bar series, giving each label the slot its bar takes within the cluster.
+        int curveIndex = 0;
+        var searcher = new TracePointSearcher(pane, true);
+        foreach (var curve in pane.ftq())
+        {
+            if (curve is BarSeries barSeries)
+            {
+                var points = curve.eyg();
+                var scale = curve.__n3c0cd3b4394ecb1800cace76(pane).GetScale();
+                // The offset is 1.5% of the value-axis span, so an axis from 0 to 200 places
+                // labels 3 units beyond the bar end.
+                var labelOffset = (float)(scale._max - scale._min) * 0.015f;
+                int i2;
+                for (i2 = 0; i2 < points.Count; i2++)
+                {
+                    searcher.TryGetValueRange(curve, i2, out var baseValue, out var lowValue, out var highValue);
+                    float position = (float)searcher.GetBarCoordinate(barSeries, barSeries.eys(pane), i2, baseValue, curveIndex);
+                    string text;
+                    if (isVertical)
+                    {
+                        text = points[i2].dos.ToString(valueFormat);
+                    }
+                    else
+                    {
+                        text = points[i2].dor.ToString(valueFormat);
+                    }
+
+                    float labelValue;
+
+                    if (isBarCenter)
+                    {
+                        labelValue = (float)(highValue + lowValue) / 2f;
+                    }
+                    else if (highValue >= 0.0)
+                    {
+                        labelValue = (float)highValue + labelOffset;
+                    }
+                    else
+                    {
+                        labelValue = (float)highValue - labelOffset;
+                    }
+
+                    TextObj textObj;
+
+                    if (isVertical)
+                    {
+                        textObj = new TextObj(text, position, labelValue);
+                    }
+                    else
+                    {
+                        textObj = new TextObj(text, labelValue, position);
+                    }
+
+                    textObj.wkq().vpr(fontFamily);
+                    textObj.GetLocation().vxn(isVertical && curve.exy()
+                        ? CoordType.AxisXY2Scale
+                        : CoordType.AxisXYScale);
+                    textObj.wkq().vqd(fontSize);
+                    textObj.wkq().vpp(fontColor);
+                    textObj.wkq().vpv(isItalic);
+                    textObj.wkq().vpt(isBold);
+                    textObj.wkq().vpx(isUnderline);
+                    textObj.wkq().vpz(isVertical ? 90 : 0);
+                    // Outside labels are anchored on the side nearest the bar, so the text extends
+                    // away from it.
+                    textObj.GetLocation().vxj(isBarCenter ? AlignH.Center : highValue >= 0.0 ? AlignH.Left : AlignH.Right);
+                    textObj.GetLocation().vxl(AlignV.Center);
+                    textObj.wkq().vqe().vwl(false);
+                    textObj.wkq().vqg().voo(false);
+                    pane.mon().Add(textObj);
+                }
+
+                curveIndex++;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Fills `coords` with the bar's pixel rectangle. It returns false, leaving the string empty,
+    /// for an index outside the points or for a point rejected by the check below.
+    /// </summary>
+    public override bool GetPointLabel(RenderContext pane, int index, out string coords)
+    {
+        coords = string.Empty;
+        if (index < 0 || index >= exf.Count)
+        {
+            return false;
+        }
+
+        var baseAxis = __nc6be5640f79b183e4066b3d5(pane);
+        var valueAxis = __n3c0cd3b4394ecb1800cace76(pane);
+        float clusterWidth = pane.ftz().vkm();
+        float barWidth = eys(pane);
+        float clusterGap = pane.fsz.vjy() * barWidth;
+        float barGap = barWidth * pane.fsz.vka();
+        var searcher = new TracePointSearcher(pane, false);
+        searcher.TryGetValueRange(this, index, out var baseValue, out var lowValue, out var highValue);
+        if (exf[index].wco())
+        {
+            return false;
+        }
+
+        float pixLow = valueAxis.GetScale().whi(exe, index, lowValue);
+        float pixHigh = valueAxis.GetScale().whi(exe, index, highValue);
+        // Bar edge = slot centre - clusterWidth/2 + clusterGap/2 + ordinal*(barWidth+barGap). With
+        // centre 100, cluster 40, gap 8, bar 10, bar gap 2 and ordinal 1, this gives 96, so the
+        // right edge is 106.
+        float pixSide = baseAxis.GetScale().whi(exe, index, baseValue) - (clusterWidth / 2f) + (clusterGap / 2f) +
+                    (pane.ftq().vmn(pane, this) * (barWidth + barGap));
+        if (baseAxis is XAxis || baseAxis is X2Axis)
+        {
+            coords = string.Format(ResourceStrings.GetString(23526374), pixSide, pixLow, pixSide + barWidth, pixHigh);
+        }
+        else
+        {
+            // For horizontal bars, the value pixels come first and the base-axis edges second.
+            coords = string.Format(ResourceStrings.GetString(23526374), pixLow, pixSide, pixHigh, pixSide + barWidth);
+        }
+
+        return true;
+    }
+}

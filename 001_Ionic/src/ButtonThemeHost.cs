@@ -1,0 +1,22 @@
+/// <summary>
+/// Holds a SceneView theme reference, which stays null until SetTheme is called.
+/// </summary>
+internal sealed class ButtonThemeHost : RenderContext2
+{
+    private SceneView mTheme;
+
+    public ButtonThemeHost()
+    {
+        Title = ResourceStrings.GetString(23511673);
+    }
+
+    public SceneView GetTheme()
+    {
+        return mTheme;
+    }
+
+    public void SetTheme(SceneView theme)
+    {
+        mTheme = theme;
+    }
+}

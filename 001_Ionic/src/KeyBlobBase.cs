@@ -1,0 +1,131 @@
+#nullable enable
+
+using System;
+
+internal abstract partial class KeyBlobBase : ig
+{
+    protected KeyBlobBase()
+    {
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    protected override int __nabc29acb23058304cc6e759c() => 160;
+
+    /// <summary>
+    /// The serialized order is fixed by WriteFields (name, value, header, body, footer, exchange,
+    /// reply, shared), not by the order of these setters.
+    /// </summary>
+    protected override byte[] BuildPayload()
+    {
+        KeyBlobBase.KeyBlobWriter writer = new KeyBlobBase.KeyBlobWriter();
+        writer.SetName(this.jsh().uah());
+        writer.SetValue(this.jsh().uaf());
+        writer.SetHeader(this.dpq);
+        writer.SetBody(this.dpr);
+        writer.SetFooter(this.dpv);
+        writer.SetExchangeValue(this.dps);
+        writer.SetReplyValue(this.dpt);
+        writer.SetSharedValue(this.jsj());
+        byte[] bytes = writer.Serialize();
+        return this.__n6b38a6b62b18e2105df1e2d0(bytes);
+    }
+
+    /// <summary>
+    /// The reply handler is subscribed before the init packet is sent, so it is already in place
+    /// when the reply comes in.
+    /// </summary>
+    public override void Initialize(IMessageVisitor visitor, KexInitPacket kexInit)
+    {
+        base.Initialize(visitor, kexInit);
+        this.jsh().SendText(ResourceStrings.GetString(23518678));
+        this.jsh().ubj(new System.EventHandler<ValueEventArgs2<KeyExchangeReplyMessage>>(this.OnKeyExchangeReply));
+        this.dpp = this.GetKeyData();
+        this.dpo = new ByteBuffer(new byte[] { 2 });
+        this.dpx();
+        this.jsm(new KexDhInitPacket(this.dps));
+    }
+
+    public override void Detach()
+    {
+        base.Detach();
+        // A new delegate over the same method and instance compares equal, so this removes the
+        // handler added in Initialize.
+        this.jsh().ubk(new System.EventHandler<ValueEventArgs2<KeyExchangeReplyMessage>>(this.OnKeyExchangeReply));
+    }
+
+    private void OnKeyExchangeReply(object? sender, ValueEventArgs2<KeyExchangeReplyMessage> e)
+    {
+        KeyExchangeReplyMessage reply = e.GetValue();
+        this.jsh().SendCommand(ResourceStrings.GetString(23518678));
+        this.__n350f66f2a5edcec4b491c37a(reply.GetSignatureData(), reply.GetHostKey(), reply.GetHashData());
+        // Detaching right after processing makes the handler act on a single reply only.
+        this.Detach();
+    }
+
+    public abstract ByteBuffer GetKeyData();
+
+    private sealed partial class KeyBlobWriter : BinaryCodec
+    {
+        private byte[] value;
+        private byte[] name;
+        private byte[] exchangeValue;
+        private byte[] replyValue;
+        private byte[] sharedValue;
+        private byte[] header;
+        private byte[] body;
+        private byte[] footer;
+
+        public KeyBlobWriter()
+        {
+        }
+
+        private string ReadValue() => Utf8.GetString(this.value, 0, this.value.Length);
+
+        public void SetValue(string text) => this.value = Utf8.GetBytes(text);
+
+        private string ReadName() => Utf8.GetString(this.name, 0, this.name.Length);
+
+        public void SetName(string text) => this.name = Utf8.GetBytes(text);
+
+        public byte[] GetHeader() => this.header;
+
+        public void SetHeader(byte[] data) => this.header = data;
+
+        public byte[] GetBody() => this.body;
+
+        public void SetBody(byte[] data) => this.body = data;
+
+        public byte[] GetFooter() => this.footer;
+
+        public void SetFooter(byte[] data) => this.footer = data;
+
+        private ByteBuffer ReadExchangeValue() => ArgumentGuard.qoa(this.exchangeValue);
+
+        private ByteBuffer ReadReplyValue() => ArgumentGuard.qoa(this.replyValue);
+
+        private ByteBuffer ReadSharedValue() => ArgumentGuard.qoa(this.sharedValue);
+
+        /// <summary>
+        /// Reserves 4 bytes per field beyond its content, eight fields in all. For example, all
+        /// fields holding 10 bytes gives base + 8 * (4 + 10) = base + 112. Every field must be set
+        /// first, or reading Length fails.
+        /// </summary>
+        [System.Runtime.CompilerServices.SpecialName]
+        protected override int GetInitialCapacity() => base.GetInitialCapacity() + 4 + this.name.Length + 4 + this.value.Length + 4 + this.GetHeader().Length + 4 + this.GetBody().Length + 4 + this.GetFooter().Length + 4 + this.exchangeValue.Length + 4 + this.replyValue.Length + 4 + this.sharedValue.Length;
+
+        /// <summary>
+        /// Must write the same fields that GetInitialCapacity counts.
+        /// </summary>
+        protected override void WriteFields()
+        {
+            this.WriteBlob(this.name);
+            this.WriteBlob(this.value);
+            this.WriteBlob(this.GetHeader());
+            this.WriteBlob(this.GetBody());
+            this.WriteBlob(this.GetFooter());
+            this.WriteBlob(this.exchangeValue);
+            this.WriteBlob(this.replyValue);
+            this.WriteBlob(this.sharedValue);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+internal sealed class ParseException : ApplicationException
+{
+    public ParseException() :
+        base(ResourceStrings.GetString(23526979))
+    {
+    }
+}

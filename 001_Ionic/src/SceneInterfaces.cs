@@ -1,0 +1,38 @@
+using System;
+using SharpGL;
+using SharpGL.SceneGraph.Assets;
+
+internal interface IMaterialHolder
+{
+    Material GetMaterial();
+    void SetMaterial(Material material);
+}
+
+internal interface IGLComponent
+{
+    void Attach(OpenGL gl);
+    void Detach(OpenGL gl);
+    bool IsReady();
+}
+
+internal interface IGLRenderable
+{
+    void Render(OpenGL gl, DrawPhase phase);
+}
+
+internal interface IGLSceneElement
+{
+    void Load(OpenGL gl);
+    void Unload(OpenGL gl);
+    void Draw(OpenGL gl);
+}
+
+/// <summary>
+/// Public, unlike the other contracts here; through ICloneable, implementers must also provide
+/// Clone.
+/// </summary>
+public interface PointList : ICloneable
+{
+    ZedGraph.PointPair this[int index] { get; }
+    int Count { get; }
+}

@@ -1,0 +1,94 @@
+using System;
+using System.Drawing;
+using System.Runtime.Serialization;
+using System.Security.Permissions;
+
+[Serializable]
+public sealed class VerticalAxisLabel : AxisBase, ICloneable, ISerializable
+{
+	public struct Defaults
+	{
+		public static bool DefaultFlipped = false;
+
+		public static bool DefaultZeroLine = true;
+	}
+
+	public VerticalAxisLabel()
+		: this(ResourceStrings.GetString(23521907))
+	{
+	}
+
+	public VerticalAxisLabel(string title)
+		: base(title)
+	{
+		// Title font is turned -90 degrees below, so the text reads from bottom to top.
+		ShowAxis = Defaults.DefaultFlipped;
+		MajorGridLines._isZeroLine = Defaults.DefaultZeroLine;
+		AxisScale._fontSpec.vpz(-90f);
+	}
+
+	public VerticalAxisLabel(VerticalAxisLabel source)
+		: base((AxisBase)source)
+	{
+	}
+
+	/// <summary>
+	/// Reads the schema value that GetObjectData writes; its value is not checked.
+	/// </summary>
+	protected VerticalAxisLabel(SerializationInfo info, StreamingContext context)
+		: base(info, context)
+	{
+		info.GetInt32(ResourceStrings.GetString(23525902));
+	}
+
+	object ICloneable.Clone()
+	{
+		return Duplicate();
+	}
+
+	public VerticalAxisLabel Duplicate()
+	{
+		return new VerticalAxisLabel(this);
+	}
+
+	[SecurityPermission(SecurityAction.Demand, SerializationFormatter = true)]
+	public override void GetObjectData(SerializationInfo info, StreamingContext context)
+	{
+		base.GetObjectData(info, context);
+		info.AddValue(ResourceStrings.GetString(23525902), 10);
+	}
+
+	/// <summary>
+	/// Puts the origin at the bottom-right corner of the rect and turns -90 degrees, so drawing
+	/// along x runs up the right edge.
+	/// </summary>
+	public override void DrawAxisBody(Graphics g, RenderContext o, float boxOffset)
+	{
+		g.TranslateTransform(o.fty()._rect.Right, o.fty()._rect.Bottom);
+		g.RotateTransform(-90f);
+	}
+
+	internal override bool IsLabelAxis(RenderContext o)
+	{
+		return this == o.ftv();
+	}
+
+	/// <summary>
+	/// With AutoCross off, the shift is the pixel of the cross value minus the cross axis's
+	/// _maxPix; with AutoCross on it is always 0.
+	/// </summary>
+	internal override float CalcCrossShift(RenderContext o)
+	{
+		double num = GetCrossValueInScale(o);
+		if (!AutoCross)
+		{
+			return o.fts().GetScale().whi(num) - o.fts().GetScale()._maxPix;
+		}
+		return 0f;
+	}
+
+	public override AxisBase GetCrossAxis(RenderContext o)
+	{
+		return o.fts();
+	}
+}

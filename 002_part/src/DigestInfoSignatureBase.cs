@@ -1,0 +1,51 @@
+using System;
+using System.Text;
+
+internal abstract class DigestInfoSignatureBase : ISignatureScheme
+{
+    private readonly AsymmetricKey key;
+    private readonly AlgorithmIdentifier algorithm;
+
+    protected abstract byte[] ComputeDigest(byte[] data);
+
+    protected DigestInfoSignatureBase(AlgorithmIdentifier algorithm, AsymmetricKey key)
+    {
+        // Only the key is checked; a null algorithm passes.
+        if (key == null)
+        {
+            throw new System.ArgumentNullException(StringResolver.GetString(2078479469));
+        }
+        this.key = key;
+        this.algorithm = algorithm;
+    }
+
+    public override bool Verify(byte[] data, byte[] signature)
+    {
+        byte[] recovered = this.key.exu(signature);
+        byte[] digest = this.ComputeDigest(data);
+        // Verify rebuilds the encoding that Sign signs and compares it with the key's result.
+        return ByteUtilities.hra(this.EncodeDigestInfo(digest), recovered);
+    }
+
+    public override byte[] Sign(byte[] data)
+    {
+        byte[] digest = this.ComputeDigest(data);
+        byte[] encoded = this.EncodeDigestInfo(digest);
+        return ByteUtilities.hrb(this.key.jpv(encoded));
+    }
+
+    /// <summary>
+    /// Order is fixed, algorithm sequence then digest; Sign and Verify share this, so changing it
+    /// invalidates existing signatures.
+    /// </summary>
+    protected byte[] EncodeDigestInfo(byte[] digest)
+    {
+        DerSequenceWriter algorithmSequence = new DerSequenceWriter();
+        algorithmSequence.hgv(this.algorithm);
+        algorithmSequence.hgw();
+        DerSequenceWriter digestInfo = new DerSequenceWriter();
+        digestInfo.hgv(algorithmSequence);
+        digestInfo.hgv(digest);
+        return digestInfo.hgs();
+    }
+}

@@ -1,0 +1,7 @@
+internal interface IPacketHandler
+{
+    /// <summary>
+    /// The context arrives with each packet, so one handler can serve several sessions.
+    /// </summary>
+    void HandlePacket(PacketData packet, SessionContext context);
+}

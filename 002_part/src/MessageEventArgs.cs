@@ -1,0 +1,40 @@
+using System;
+
+internal sealed class MessageEventArgs : EventArgs
+{
+	private string message;
+
+	private uint sequenceNumber;
+
+	internal MessageEventArgs(string message, uint sequenceNumber)
+	{
+		// message must not be null. sequenceNumber passes through hqy before either field is set.
+		if (message == null)
+		{
+			throw new ArgumentNullException(StringResolver.GetString(2078466203));
+		}
+		ByteUtilities.hqy(sequenceNumber, StringResolver.GetString(2078466192));
+		SetMessage(message);
+		SetSequenceNumber(sequenceNumber);
+	}
+
+	public string GetMessage()
+	{
+		return message;
+	}
+
+	private void SetMessage(string value)
+	{
+		message = value;
+	}
+
+	public uint GetSequenceNumber()
+	{
+		return sequenceNumber;
+	}
+
+	private void SetSequenceNumber(uint value)
+	{
+		sequenceNumber = value;
+	}
+}
