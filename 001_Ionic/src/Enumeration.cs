@@ -22,3 +22,8 @@ internal interface IItemEnumerable<T> : IRawEnumerable
 {
     IItemEnumerator<T> GetEnumerator();
 }
+
+internal interface IRawEnumerable
+{
+    IRawEnumerator GetEnumerator();
+}

@@ -51,16 +51,16 @@ internal sealed class CipherFeedbackTransform : CipherTransform
     {
         if (input.Length - inputOffset < blockSize)
         {
-            throw new ArgumentException(StringResolver.GetString(2078480368));
+            throw new ArgumentException(ResourceStrings.GetString(2078480368));
         }
         if (output.Length - outputOffset < blockSize)
         {
-            throw new ArgumentException(StringResolver.GetString(2078480341));
+            throw new ArgumentException(ResourceStrings.GetString(2078480341));
         }
         // Only whole blocks are accepted.
         if (count != blockSize)
         {
-            throw new ArgumentException(string.Format(CultureInfo.CurrentCulture, StringResolver.GetString(2078480185), new object[] { blockSize }));
+            throw new ArgumentException(string.Format(CultureInfo.CurrentCulture, ResourceStrings.GetString(2078480185), new object[] { blockSize }));
         }
     }
 }

@@ -78,7 +78,7 @@ public sealed class DeviceStore
     /// <summary>
     /// Local datatset where we will store all RemoteControl data
     /// </summary>
-    private DataSet dataSet = new DataSet(StringResolver.GetString(2078455380));
+    private DataSet dataSet = new DataSet(ResourceStrings.GetString(2078455380));
 
     /// <summary>
     /// Internal record for total number of items loaded
@@ -127,7 +127,7 @@ public sealed class DeviceStore
     /// </summary>
     internal static string GetExportTitle()
     {
-        return StringResolver.GetString(2078455133);
+        return ResourceStrings.GetString(2078455133);
     }
 
     /// <summary>
@@ -135,7 +135,7 @@ public sealed class DeviceStore
     /// </summary>
     internal static string GetRecordKind()
     {
-        return StringResolver.GetString(2078456235);
+        return ResourceStrings.GetString(2078456235);
     }
 
     /// <summary>
@@ -148,40 +148,40 @@ public sealed class DeviceStore
         // Only called on a DataSet with no tables, since adding this table a second time would
         // throw. Column types here must match the unboxing casts in LoadFromXml, because the
         // schema written with the file restores them on read.
-        System.Data.DataTable MainTable = dataSet.Tables.Add(StringResolver.GetString(2078456200));
+        System.Data.DataTable MainTable = dataSet.Tables.Add(ResourceStrings.GetString(2078456200));
         //Create new DataColumn, set DataType, ColumnName and add to DataTable.   
-        MainTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078456311), Type.GetType(StringResolver.GetString(2078434573))));
-        MainTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078456297), Type.GetType(StringResolver.GetString(2078434573))));
-        MainTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078456285), Type.GetType(StringResolver.GetString(2078434490))));
-        MainTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078456267), Type.GetType(StringResolver.GetString(2078456120))));
-        MainTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078456100), Type.GetType(StringResolver.GetString(2078456081))));
-        MainTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078456189), Type.GetType(StringResolver.GetString(2078456081))));
-        MainTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078456176), Type.GetType(StringResolver.GetString(2078456159))));
-        MainTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078456139), Type.GetType(StringResolver.GetString(2078455992))));
-        MainTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078455972), Type.GetType(StringResolver.GetString(2078434573))));
-        MainTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078455950), Type.GetType(StringResolver.GetString(2078434573))));
-        MainTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078456061), Type.GetType(StringResolver.GetString(2078434573))));
-        MainTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078456043), Type.GetType(StringResolver.GetString(2078434573))));
-        MainTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078456021), Type.GetType(StringResolver.GetString(2078434573))));
-        MainTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078456003), Type.GetType(StringResolver.GetString(2078434573))));
-        MainTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078455854), Type.GetType(StringResolver.GetString(2078434573))));
-        MainTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078455835), Type.GetType(StringResolver.GetString(2078434573))));
-        MainTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078455813), Type.GetType(StringResolver.GetString(2078434573))));
+        MainTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078456311), Type.GetType(ResourceStrings.GetString(2078434573))));
+        MainTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078456297), Type.GetType(ResourceStrings.GetString(2078434573))));
+        MainTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078456285), Type.GetType(ResourceStrings.GetString(2078434490))));
+        MainTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078456267), Type.GetType(ResourceStrings.GetString(2078456120))));
+        MainTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078456100), Type.GetType(ResourceStrings.GetString(2078456081))));
+        MainTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078456189), Type.GetType(ResourceStrings.GetString(2078456081))));
+        MainTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078456176), Type.GetType(ResourceStrings.GetString(2078456159))));
+        MainTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078456139), Type.GetType(ResourceStrings.GetString(2078455992))));
+        MainTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078455972), Type.GetType(ResourceStrings.GetString(2078434573))));
+        MainTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078455950), Type.GetType(ResourceStrings.GetString(2078434573))));
+        MainTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078456061), Type.GetType(ResourceStrings.GetString(2078434573))));
+        MainTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078456043), Type.GetType(ResourceStrings.GetString(2078434573))));
+        MainTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078456021), Type.GetType(ResourceStrings.GetString(2078434573))));
+        MainTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078456003), Type.GetType(ResourceStrings.GetString(2078434573))));
+        MainTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078455854), Type.GetType(ResourceStrings.GetString(2078434573))));
+        MainTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078455835), Type.GetType(ResourceStrings.GetString(2078434573))));
+        MainTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078455813), Type.GetType(ResourceStrings.GetString(2078434573))));
 
         //protocol by separate as it might have a non-deterministic number 
         //of records depending on the detected protocol.
-        if (!dataSet.Tables.Contains(StringResolver.GetString(2078455926)))
+        if (!dataSet.Tables.Contains(ResourceStrings.GetString(2078455926)))
         {
             // One row per point of every device. Rows from all devices share this table and are
             // addressed by their position.
-            System.Data.DataTable ConnectedTable = dataSet.Tables.Add(StringResolver.GetString(2078455926));
+            System.Data.DataTable ConnectedTable = dataSet.Tables.Add(ResourceStrings.GetString(2078455926));
             //Create new DataColumn, set DataType, ColumnName and add to DataTable.   
-            ConnectedTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078455907), Type.GetType(StringResolver.GetString(2078456120))));
-            ConnectedTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078455892), Type.GetType(StringResolver.GetString(2078434573))));
-            ConnectedTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078455875), Type.GetType(StringResolver.GetString(2078455992))));
-            ConnectedTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078456763), Type.GetType(StringResolver.GetString(2078455992))));
-            ConnectedTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078456755), Type.GetType(StringResolver.GetString(2078434573))));
-            ConnectedTable.Columns.Add(new System.Data.DataColumn(StringResolver.GetString(2078456744), Type.GetType(StringResolver.GetString(2078434573))));
+            ConnectedTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078455907), Type.GetType(ResourceStrings.GetString(2078456120))));
+            ConnectedTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078455892), Type.GetType(ResourceStrings.GetString(2078434573))));
+            ConnectedTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078455875), Type.GetType(ResourceStrings.GetString(2078455992))));
+            ConnectedTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078456763), Type.GetType(ResourceStrings.GetString(2078455992))));
+            ConnectedTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078456755), Type.GetType(ResourceStrings.GetString(2078434573))));
+            ConnectedTable.Columns.Add(new System.Data.DataColumn(ResourceStrings.GetString(2078456744), Type.GetType(ResourceStrings.GetString(2078434573))));
         }
     }
 
@@ -206,8 +206,8 @@ public sealed class DeviceStore
             // Overwrites any existing file.
             using (writer = new StreamWriter(fileName, false))
             {
-                writer.WriteLine(StringResolver.GetString(2078456731) + DeviceStore.GetExportTitle());
-                writer.WriteLine(StringResolver.GetString(2078434629) + separator.ToString() + StringResolver.GetString(2078456825) + separator.ToString() + StringResolver.GetString(2078456814) + separator.ToString() + StringResolver.GetString(2078456176) + separator.ToString() + StringResolver.GetString(2078456798) + separator.ToString() + StringResolver.GetString(2078456783));
+                writer.WriteLine(ResourceStrings.GetString(2078456731) + DeviceStore.GetExportTitle());
+                writer.WriteLine(ResourceStrings.GetString(2078434629) + separator.ToString() + ResourceStrings.GetString(2078456825) + separator.ToString() + ResourceStrings.GetString(2078456814) + separator.ToString() + ResourceStrings.GetString(2078456176) + separator.ToString() + ResourceStrings.GetString(2078456798) + separator.ToString() + ResourceStrings.GetString(2078456783));
                 foreach (RemoteDevice RemoteControl in devices)
                 {
                     // Add fills slots contiguously, so the first null marks the end of the list.
@@ -216,11 +216,11 @@ public sealed class DeviceStore
                     // Frequencies and offset use the invariant culture so the decimal point does
                     // not depend on locale.
                     writer.WriteLine(RemoteControl.GetTimestamp().ToShortDateString() + separator.ToString() +
-                                 RemoteControl.GetTimestamp().ToString(StringResolver.GetString(2078455036)) + separator.ToString() +
-                                 RemoteControl.GetStartFrequencyMHz().ToString(StringResolver.GetString(2078455004), CultureInfo.InvariantCulture) + separator.ToString() +
+                                 RemoteControl.GetTimestamp().ToString(ResourceStrings.GetString(2078455036)) + separator.ToString() +
+                                 RemoteControl.GetStartFrequencyMHz().ToString(ResourceStrings.GetString(2078455004), CultureInfo.InvariantCulture) + separator.ToString() +
                                  RemoteControl.GetEndFrequencyKHz().ToString() + separator.ToString() +
-                                 RemoteControl.GetStepFrequencyMHz().ToString(StringResolver.GetString(2078455004), CultureInfo.InvariantCulture) + separator.ToString() +
-                                 RemoteControl.GetAmplitudeOffsetDB().ToString(StringResolver.GetString(2078454807), CultureInfo.InvariantCulture)
+                                 RemoteControl.GetStepFrequencyMHz().ToString(ResourceStrings.GetString(2078455004), CultureInfo.InvariantCulture) + separator.ToString() +
+                                 RemoteControl.GetAmplitudeOffsetDB().ToString(ResourceStrings.GetString(2078454807), CultureInfo.InvariantCulture)
                                  );
                     //Write aggregated list of channel bits
                     String stringChannels = string.Empty;
@@ -288,22 +288,22 @@ public sealed class DeviceStore
 
                 //First dataset table by definition is our handle
                 //Add new line to our unique remote controls table
-                table = dataSet.Tables[StringResolver.GetString(2078456200)];
+                table = dataSet.Tables[ResourceStrings.GetString(2078456200)];
                 RowLocal = table.NewRow();
 
                 // LoadFromXml flags rows whose kind differs from this value.
-                RowLocal[StringResolver.GetString(2078456311)] = DeviceStore.GetRecordKind();
+                RowLocal[ResourceStrings.GetString(2078456311)] = DeviceStore.GetRecordKind();
                 // A null description is stored as an empty string rather than DBNull.
                 if (RemoteControlLocal.GetDescription() != null)
-                    RowLocal[StringResolver.GetString(2078456297)] = RemoteControlLocal.GetDescription();
+                    RowLocal[ResourceStrings.GetString(2078456297)] = RemoteControlLocal.GetDescription();
                 else
-                    RowLocal[StringResolver.GetString(2078456297)] = string.Empty;
-                RowLocal[StringResolver.GetString(2078456285)] = RemoteControlLocal.GetTimestamp();
-                RowLocal[StringResolver.GetString(2078456267)] = RemoteControlLocal.GetChannelCount();
-                RowLocal[StringResolver.GetString(2078456100)] = RemoteControlLocal.GetStartFrequencyMHz();
-                RowLocal[StringResolver.GetString(2078456189)] = RemoteControlLocal.GetStepFrequencyMHz();
-                RowLocal[StringResolver.GetString(2078456176)] = RemoteControlLocal.GetEndFrequencyKHz();
-                RowLocal[StringResolver.GetString(2078456139)] = RemoteControlLocal.GetAmplitudeOffsetDB();
+                    RowLocal[ResourceStrings.GetString(2078456297)] = string.Empty;
+                RowLocal[ResourceStrings.GetString(2078456285)] = RemoteControlLocal.GetTimestamp();
+                RowLocal[ResourceStrings.GetString(2078456267)] = RemoteControlLocal.GetChannelCount();
+                RowLocal[ResourceStrings.GetString(2078456100)] = RemoteControlLocal.GetStartFrequencyMHz();
+                RowLocal[ResourceStrings.GetString(2078456189)] = RemoteControlLocal.GetStepFrequencyMHz();
+                RowLocal[ResourceStrings.GetString(2078456176)] = RemoteControlLocal.GetEndFrequencyKHz();
+                RowLocal[ResourceStrings.GetString(2078456139)] = RemoteControlLocal.GetAmplitudeOffsetDB();
                 //Add number of connected remote controls
                 if (RemoteControlLocal.GetPointCount() > 0)
                 {
@@ -312,13 +312,13 @@ public sealed class DeviceStore
                         // LoadFromXml splits every joined field on ';', so the separator string
                         // used here must match it.
                         if (!String.IsNullOrEmpty(stringChannels))
-                            stringChannels = stringChannels + StringResolver.GetString(2078456634) + j;
+                            stringChannels = stringChannels + ResourceStrings.GetString(2078456634) + j;
                         else
                             stringChannels = stringChannels + j;
                         j++;
                     }
                     // Left DBNull when the device has no points.
-                    RowLocal[StringResolver.GetString(2078455972)] = stringChannels;
+                    RowLocal[ResourceStrings.GetString(2078455972)] = stringChannels;
                 }
                 stringChannels = string.Empty;
                 // ChannelsControl0 is read without a null check here and is required on load, so
@@ -326,11 +326,11 @@ public sealed class DeviceStore
                 for (int nb = 0; nb < RemoteControlLocal.ChannelsControl0.Length; nb++)
                 {
                     if (!String.IsNullOrEmpty(stringChannels))
-                        stringChannels = stringChannels + StringResolver.GetString(2078456634) + RemoteControlLocal.ChannelsControl0[nb];
+                        stringChannels = stringChannels + ResourceStrings.GetString(2078456634) + RemoteControlLocal.ChannelsControl0[nb];
                     else
                         stringChannels = stringChannels + RemoteControlLocal.ChannelsControl0[nb];
                 }
-                RowLocal[StringResolver.GetString(2078455950)] = stringChannels;
+                RowLocal[ResourceStrings.GetString(2078455950)] = stringChannels;
                 stringChannels = string.Empty;
                 // Optional arrays: null leaves the column DBNull, which LoadFromXml turns back
                 // into null.
@@ -339,11 +339,11 @@ public sealed class DeviceStore
                     for (int ib = 0; ib < RemoteControlLocal.Connected.Length; ib++)
                     {
                         if (!String.IsNullOrEmpty(stringChannels))
-                            stringChannels = stringChannels + StringResolver.GetString(2078456634) + RemoteControlLocal.Connected[ib];
+                            stringChannels = stringChannels + ResourceStrings.GetString(2078456634) + RemoteControlLocal.Connected[ib];
                         else
                             stringChannels = stringChannels + RemoteControlLocal.Connected[ib];
                     }
-                    RowLocal[StringResolver.GetString(2078456061)] = stringChannels;
+                    RowLocal[ResourceStrings.GetString(2078456061)] = stringChannels;
                 }
                 stringChannels = string.Empty;
                 if (RemoteControlLocal.ChannelsControl1 != null)
@@ -351,11 +351,11 @@ public sealed class DeviceStore
                     for (int k = 0; k < RemoteControlLocal.ChannelsControl1.Length; k++)
                     {
                         if (!String.IsNullOrEmpty(stringChannels))
-                            stringChannels = stringChannels + StringResolver.GetString(2078456634) + RemoteControlLocal.ChannelsControl1[k];
+                            stringChannels = stringChannels + ResourceStrings.GetString(2078456634) + RemoteControlLocal.ChannelsControl1[k];
                         else
                             stringChannels = stringChannels + RemoteControlLocal.ChannelsControl1[k];
                     }
-                    RowLocal[StringResolver.GetString(2078456043)] = stringChannels;
+                    RowLocal[ResourceStrings.GetString(2078456043)] = stringChannels;
                 }
                 stringChannels = string.Empty;
                 if (RemoteControlLocal.ChannelsControl2 != null)
@@ -363,11 +363,11 @@ public sealed class DeviceStore
                     for (int i = 0; i < RemoteControlLocal.ChannelsControl2.Length; i++)
                     {
                         if (!String.IsNullOrEmpty(stringChannels))
-                            stringChannels = stringChannels + StringResolver.GetString(2078456634) + RemoteControlLocal.ChannelsControl2[i];
+                            stringChannels = stringChannels + ResourceStrings.GetString(2078456634) + RemoteControlLocal.ChannelsControl2[i];
                         else
                             stringChannels = stringChannels + RemoteControlLocal.ChannelsControl2[i];
                     }
-                    RowLocal[StringResolver.GetString(2078456021)] = stringChannels;
+                    RowLocal[ResourceStrings.GetString(2078456021)] = stringChannels;
                 }
                 stringChannels = string.Empty;
                 // On load, the presence of this column decides whether bit strings and addresses
@@ -377,11 +377,11 @@ public sealed class DeviceStore
                     for (int ii = 0; ii < RemoteControlLocal.FixedMaskValues.Length; ii++)
                     {
                         if (!String.IsNullOrEmpty(stringChannels))
-                            stringChannels = stringChannels + StringResolver.GetString(2078456634) + RemoteControlLocal.FixedMaskValues[ii];
+                            stringChannels = stringChannels + ResourceStrings.GetString(2078456634) + RemoteControlLocal.FixedMaskValues[ii];
                         else
                             stringChannels = stringChannels + RemoteControlLocal.FixedMaskValues[ii];
                     }
-                    RowLocal[StringResolver.GetString(2078456003)] = stringChannels;
+                    RowLocal[ResourceStrings.GetString(2078456003)] = stringChannels;
                 }
                 stringChannels = string.Empty;
                 if (RemoteControlLocal.BitStrings != null)
@@ -389,11 +389,11 @@ public sealed class DeviceStore
                     for (int ix = 0; ix < RemoteControlLocal.BitStrings.Length; ix++)
                     {
                         if (!String.IsNullOrEmpty(stringChannels))
-                            stringChannels = stringChannels + StringResolver.GetString(2078456634) + RemoteControlLocal.BitStrings[ix];
+                            stringChannels = stringChannels + ResourceStrings.GetString(2078456634) + RemoteControlLocal.BitStrings[ix];
                         else
                             stringChannels = stringChannels + RemoteControlLocal.BitStrings[ix];
                     }
-                    RowLocal[StringResolver.GetString(2078455854)] = stringChannels;
+                    RowLocal[ResourceStrings.GetString(2078455854)] = stringChannels;
                 }
                 stringChannels = string.Empty;
                 if (RemoteControlLocal.Addresses != null)
@@ -401,27 +401,27 @@ public sealed class DeviceStore
                     for (int ix = 0; ix < RemoteControlLocal.Addresses.Length; ix++)
                     {
                         if (!String.IsNullOrEmpty(stringChannels))
-                            stringChannels = stringChannels + StringResolver.GetString(2078456634) + RemoteControlLocal.Addresses[ix];
+                            stringChannels = stringChannels + ResourceStrings.GetString(2078456634) + RemoteControlLocal.Addresses[ix];
                         else
                             stringChannels = stringChannels + RemoteControlLocal.Addresses[ix];
                     }
-                    RowLocal[StringResolver.GetString(2078455835)] = stringChannels;
+                    RowLocal[ResourceStrings.GetString(2078455835)] = stringChannels;
                 }
                 //Add Encoder type
                 if (RemoteControlLocal.GetEncoder() == RemoteDevice.EncoderType.PT2264)
-                    RowLocal[StringResolver.GetString(2078455813)] = RemoteDevice.EncoderType.PT2264.ToString();
+                    RowLocal[ResourceStrings.GetString(2078455813)] = RemoteDevice.EncoderType.PT2264.ToString();
                 else
                     if (RemoteDevice.EncoderType.HT12 == RemoteControlLocal.GetEncoder())
-                        RowLocal[StringResolver.GetString(2078455813)] = RemoteDevice.EncoderType.HT12.ToString();
+                        RowLocal[ResourceStrings.GetString(2078455813)] = RemoteDevice.EncoderType.HT12.ToString();
                     else
                         if (RemoteDevice.EncoderType.EXTERNAL == RemoteControlLocal.GetEncoder())
-                            RowLocal[StringResolver.GetString(2078455813)] = RemoteDevice.EncoderType.EXTERNAL.ToString();
+                            RowLocal[ResourceStrings.GetString(2078455813)] = RemoteDevice.EncoderType.EXTERNAL.ToString();
                         else
                             if (RemoteDevice.EncoderType.NONE == RemoteControlLocal.GetEncoder())
-                                RowLocal[StringResolver.GetString(2078455813)] = RemoteDevice.EncoderType.NONE.ToString();
+                                RowLocal[ResourceStrings.GetString(2078455813)] = RemoteDevice.EncoderType.NONE.ToString();
 
                 // The row is added only after all of its columns are set.
-                dataSet.Tables[StringResolver.GetString(2078456200)].Rows.Add(RowLocal);
+                dataSet.Tables[ResourceStrings.GetString(2078456200)].Rows.Add(RowLocal);
 
                 // Point rows must be added in the same order j was assigned, because load looks
                 // them up by position.
@@ -429,15 +429,15 @@ public sealed class DeviceStore
                 {
                     for (int iProtocol = 0; iProtocol < RemoteControlLocal.GetPointCount(); iProtocol++)
                     {
-                        DataTable tbProtocol = dataSet.Tables[StringResolver.GetString(2078455926)];
+                        DataTable tbProtocol = dataSet.Tables[ResourceStrings.GetString(2078455926)];
                         DataRow RowProtocol = tbProtocol.NewRow();
-                        RowProtocol[StringResolver.GetString(2078455907)] = iRemote;
-                        RowProtocol[StringResolver.GetString(2078455892)] = StringResolver.GetString(2078456626);
-                        RowProtocol[StringResolver.GetString(2078455875)] = RemoteControlLocal.Points[iProtocol].GetX();
-                        RowProtocol[StringResolver.GetString(2078456763)] = RemoteControlLocal.Points[iProtocol].GetY();
-                        RowProtocol[StringResolver.GetString(2078456755)] = RemoteControlLocal.Points[iProtocol].GetLabel();
-                        RowProtocol[StringResolver.GetString(2078456744)] = string.Empty;
-                        dataSet.Tables[StringResolver.GetString(2078455926)].Rows.Add(RowProtocol);
+                        RowProtocol[ResourceStrings.GetString(2078455907)] = iRemote;
+                        RowProtocol[ResourceStrings.GetString(2078455892)] = ResourceStrings.GetString(2078456626);
+                        RowProtocol[ResourceStrings.GetString(2078455875)] = RemoteControlLocal.Points[iProtocol].GetX();
+                        RowProtocol[ResourceStrings.GetString(2078456763)] = RemoteControlLocal.Points[iProtocol].GetY();
+                        RowProtocol[ResourceStrings.GetString(2078456755)] = RemoteControlLocal.Points[iProtocol].GetLabel();
+                        RowProtocol[ResourceStrings.GetString(2078456744)] = string.Empty;
+                        dataSet.Tables[ResourceStrings.GetString(2078455926)].Rows.Add(RowProtocol);
                         iRemote++;
                     }
                 }
@@ -450,7 +450,7 @@ public sealed class DeviceStore
         catch (XmlException e)
         {
             // XmlException is caught first so its message gets the XML-specific prefix.
-            this.ReportError(StringResolver.GetString(2078456612) + e.Message.ToString());
+            this.ReportError(ResourceStrings.GetString(2078456612) + e.Message.ToString());
             bSuccess = false;
         }
         catch (Exception e)
@@ -482,7 +482,7 @@ public sealed class DeviceStore
             List<ushort[]> listConnected = new List<ushort[]>();
 
             //Clear all data in our dataset object
-            dataSet = new DataSet(StringResolver.GetString(2078455380));
+            dataSet = new DataSet(ResourceStrings.GetString(2078455380));
 
             //Read the dataset from an XML file, if necessary creating default dataset schema
             if (!File.Exists(XMLFilename))
@@ -503,7 +503,7 @@ public sealed class DeviceStore
             }
 
             //Process all controls one by one
-            DataRow[] RowsRemote = dataSet.Tables[StringResolver.GetString(2078456200)].Select();
+            DataRow[] RowsRemote = dataSet.Tables[ResourceStrings.GetString(2078456200)].Select();
 
             string strDescription = null;
 
@@ -525,14 +525,14 @@ public sealed class DeviceStore
                     uint[] arrayFixedMaskValue = null;
 
                     //Load definitions, first let's look at the common elements
-                    DateTime dtLast = (DateTime)RowLocal[StringResolver.GetString(2078456285)];
+                    DateTime dtLast = (DateTime)RowLocal[ResourceStrings.GetString(2078456285)];
                     // These casts need the typed columns restored from the saved schema. A file
                     // without it yields strings, and an InvalidCastException ends the load.
-                    ushort nChannelsOn = (ushort)RowLocal[StringResolver.GetString(2078456267)];
-                    double dShowFrequencyMHzLow = (double)RowLocal[StringResolver.GetString(2078456100)];
-                    double dStepFrequencyMHz = (double)RowLocal[StringResolver.GetString(2078456189)];
-                    UInt32 nEndFrequencyKHz = (UInt32)RowLocal[StringResolver.GetString(2078456176)];
-                    float fAmplitudeOffsetDB = (float)RowLocal[StringResolver.GetString(2078456139)];
+                    ushort nChannelsOn = (ushort)RowLocal[ResourceStrings.GetString(2078456267)];
+                    double dShowFrequencyMHzLow = (double)RowLocal[ResourceStrings.GetString(2078456100)];
+                    double dStepFrequencyMHz = (double)RowLocal[ResourceStrings.GetString(2078456189)];
+                    UInt32 nEndFrequencyKHz = (UInt32)RowLocal[ResourceStrings.GetString(2078456176)];
+                    float fAmplitudeOffsetDB = (float)RowLocal[ResourceStrings.GetString(2078456139)];
                     string sEncoder;
 
                     string sLocal;
@@ -540,49 +540,49 @@ public sealed class DeviceStore
                     // Joined fields are split on ';' and parsed element by element, e.g. "3;7"
                     // gives {3, 7}. A value that does not parse or does not fit the type, such as
                     // 300 for byte, throws and ends the whole load.
-                    if (RowLocal[StringResolver.GetString(2078456061)] != DBNull.Value)
+                    if (RowLocal[ResourceStrings.GetString(2078456061)] != DBNull.Value)
                     {
-                        sLocal = (string)RowLocal[StringResolver.GetString(2078456061)];
+                        sLocal = (string)RowLocal[ResourceStrings.GetString(2078456061)];
                         arrayConnected = Array.ConvertAll<string, ushort>(sLocal.Split(';'), ushort.Parse);
                     }
 
                     // Read without a DBNull check, so every row must carry this field.
-                    sLocal = (string)RowLocal[StringResolver.GetString(2078455950)];
+                    sLocal = (string)RowLocal[ResourceStrings.GetString(2078455950)];
                     arrayChannelsControl0 = Array.ConvertAll<string, byte>(sLocal.Split(';'), byte.Parse);
-                    if (RowLocal[StringResolver.GetString(2078456043)] != DBNull.Value)
+                    if (RowLocal[ResourceStrings.GetString(2078456043)] != DBNull.Value)
                     {
-                        sLocal = (string)RowLocal[StringResolver.GetString(2078456043)];
+                        sLocal = (string)RowLocal[ResourceStrings.GetString(2078456043)];
                         arrayChannelsControl1 = Array.ConvertAll<string, byte>(sLocal.Split(';'), byte.Parse);
                     }
-                    if (RowLocal[StringResolver.GetString(2078456021)] != DBNull.Value)
+                    if (RowLocal[ResourceStrings.GetString(2078456021)] != DBNull.Value)
                     {
-                        sLocal = (string)RowLocal[StringResolver.GetString(2078456021)];
+                        sLocal = (string)RowLocal[ResourceStrings.GetString(2078456021)];
                         arrayChannelsControl2 = Array.ConvertAll<string, byte>(sLocal.Split(';'), byte.Parse);
                     }
-                    if (RowLocal[StringResolver.GetString(2078455972)] != DBNull.Value)
+                    if (RowLocal[ResourceStrings.GetString(2078455972)] != DBNull.Value)
                     {
                         // Only rows with point indices add an entry to listConnected.
-                        sLocal = (string)RowLocal[StringResolver.GetString(2078455972)];
+                        sLocal = (string)RowLocal[ResourceStrings.GetString(2078455972)];
                         ushort[] arrayLocal = Array.ConvertAll<string, ushort>(sLocal.Split(';'), ushort.Parse);
                         listConnected.Add(arrayLocal);
                     }
                     // Default encoder name, used when the row has none.
-                    sEncoder = StringResolver.GetString(2078456583);
-                    if (RowLocal[StringResolver.GetString(2078455813)] != DBNull.Value)
-                        sEncoder = (string)RowLocal[StringResolver.GetString(2078455813)];
+                    sEncoder = ResourceStrings.GetString(2078456583);
+                    if (RowLocal[ResourceStrings.GetString(2078455813)] != DBNull.Value)
+                        sEncoder = (string)RowLocal[ResourceStrings.GetString(2078455813)];
 
                     // Now check depending on protocol, as it affects how we aggregate or disaggregate address
                     bool checkRowValid = true;
                     // Rows of another kind are reported as invalid below.
-                    if (RowLocal[StringResolver.GetString(2078456311)] != DBNull.Value)
-                        sLocal = (string)RowLocal[StringResolver.GetString(2078456311)];
+                    if (RowLocal[ResourceStrings.GetString(2078456311)] != DBNull.Value)
+                        sLocal = (string)RowLocal[ResourceStrings.GetString(2078456311)];
                     if (sLocal == GetRecordKind())
                     {
-                        if (RowLocal[StringResolver.GetString(2078456297)] != DBNull.Value)
-                            strDescription = (string)RowLocal[StringResolver.GetString(2078456297)];
+                        if (RowLocal[ResourceStrings.GetString(2078456297)] != DBNull.Value)
+                            strDescription = (string)RowLocal[ResourceStrings.GetString(2078456297)];
 
                         // A non-default encoder requires the fixed-mask field.
-                        if ((sEncoder != StringResolver.GetString(2078456583)) && RowLocal[StringResolver.GetString(2078456003)] == DBNull.Value)
+                        if ((sEncoder != ResourceStrings.GetString(2078456583)) && RowLocal[ResourceStrings.GetString(2078456003)] == DBNull.Value)
                         {
                             //We don't have encoder while we have a protocol requiring it
                             checkRowValid = false;
@@ -591,9 +591,9 @@ public sealed class DeviceStore
                         // With a fixed-mask field present, the encoder must not be the default,
                         // and bit strings and addresses become required. Without it, those three
                         // arrays stay null.
-                        if (checkRowValid && RowLocal[StringResolver.GetString(2078456003)] != DBNull.Value)
+                        if (checkRowValid && RowLocal[ResourceStrings.GetString(2078456003)] != DBNull.Value)
                         {
-                            if (sEncoder == StringResolver.GetString(2078456583))
+                            if (sEncoder == ResourceStrings.GetString(2078456583))
                             {
                                 //We have encoder while we have a protocol that doesn't allow it, we ignore.
                                 checkRowValid = false;
@@ -601,12 +601,12 @@ public sealed class DeviceStore
 
                             if (checkRowValid)
                             {
-                                sLocal = (string)RowLocal[StringResolver.GetString(2078456003)];
+                                sLocal = (string)RowLocal[ResourceStrings.GetString(2078456003)];
                                 arrayFixedMaskValue = Array.ConvertAll<string, uint>(sLocal.Split(';'), uint.Parse);
                             }
-                            if (checkRowValid && RowLocal[StringResolver.GetString(2078455854)] != DBNull.Value)
+                            if (checkRowValid && RowLocal[ResourceStrings.GetString(2078455854)] != DBNull.Value)
                             {
-                                sLocal = (string)RowLocal[StringResolver.GetString(2078455854)];
+                                sLocal = (string)RowLocal[ResourceStrings.GetString(2078455854)];
                                 arrayBitsString = sLocal.Split(';');
                             }
                             else
@@ -615,9 +615,9 @@ public sealed class DeviceStore
                                 checkRowValid = false;
                             }
 
-                            if (checkRowValid && RowLocal[StringResolver.GetString(2078455835)] != DBNull.Value)
+                            if (checkRowValid && RowLocal[ResourceStrings.GetString(2078455835)] != DBNull.Value)
                             {
-                                sLocal = (string)RowLocal[StringResolver.GetString(2078455835)];
+                                sLocal = (string)RowLocal[ResourceStrings.GetString(2078455835)];
                                 arrayAddress = Array.ConvertAll<string, uint>(sLocal.Split(';'), uint.Parse);
                             }
                             else
@@ -636,7 +636,7 @@ public sealed class DeviceStore
                     // Invalid rows are only reported; the device is still built and added below.
                     // The message ends with the last field text read into sLocal.
                     if (!checkRowValid)//Report data that is discontinued or incorrect
-                        this.ReportError(StringResolver.GetString(2078456700) + Environment.NewLine + sLocal);
+                        this.ReportError(ResourceStrings.GetString(2078456700) + Environment.NewLine + sLocal);
 
                     //Now instantiate a new remote control record, with parsed data
                     RemoteDevice RemoteLocal = new RemoteDevice(dShowFrequencyMHzLow,
@@ -682,7 +682,7 @@ public sealed class DeviceStore
             }//if
 
             //Check for previous success cases by using the result array count
-            DataRow[] connectedRows = dataSet.Tables[StringResolver.GetString(2078455926)].Select();
+            DataRow[] connectedRows = dataSet.Tables[ResourceStrings.GetString(2078455926)].Select();
             //Check for previous success cases by using the result array count
             if (connectedRows.Length > 0)
             {
@@ -697,7 +697,7 @@ public sealed class DeviceStore
                         // and 4. An index past the end throws and fails the load.
                         DataRow row = connectedRows[listConnected[iRemote][iConnected]];
                         // Point X and Y are unboxed as float, matching their schema type.
-                        devices[iRemote].AddPoint((float)row[StringResolver.GetString(2078455875)], (float)row[StringResolver.GetString(2078456763)], (string)row[StringResolver.GetString(2078456755)]);
+                        devices[iRemote].AddPoint((float)row[ResourceStrings.GetString(2078455875)], (float)row[ResourceStrings.GetString(2078456763)], (string)row[ResourceStrings.GetString(2078456755)]);
                     }
                 }
             }
@@ -705,7 +705,7 @@ public sealed class DeviceStore
         }
         catch (XmlException e)
         {
-            this.ReportError(StringResolver.GetString(2078456496) + e.Message.ToString());
+            this.ReportError(ResourceStrings.GetString(2078456496) + e.Message.ToString());
             success = false;
         }
         catch (Exception e)

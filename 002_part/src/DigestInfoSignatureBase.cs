@@ -13,7 +13,7 @@ internal abstract class DigestInfoSignatureBase : ISignatureScheme
         // Only the key is checked; a null algorithm passes.
         if (key == null)
         {
-            throw new System.ArgumentNullException(StringResolver.GetString(2078479469));
+            throw new System.ArgumentNullException(ResourceStrings.GetString(2078479469));
         }
         this.key = key;
         this.algorithm = algorithm;

@@ -15,7 +15,7 @@ internal sealed class IgnoreMessage : SshData
 	{
 		if (data == null)
 		{
-			throw new ArgumentNullException(StringResolver.GetString(2078468702));
+			throw new ArgumentNullException(ResourceStrings.GetString(2078468702));
 		}
 		SetData(data);
 	}
@@ -45,7 +45,7 @@ internal sealed class IgnoreMessage : SshData
 		// The read below takes an int count, so larger lengths are refused.
 		if (length > 2147483647u)
 		{
-			throw new NotSupportedException(string.Format(CultureInfo.CurrentCulture, StringResolver.GetString(2078466950), new object[]
+			throw new NotSupportedException(string.Format(CultureInfo.CurrentCulture, ResourceStrings.GetString(2078466950), new object[]
 			{
 				int.MaxValue
 			}));

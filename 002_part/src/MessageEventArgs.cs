@@ -11,9 +11,9 @@ internal sealed class MessageEventArgs : EventArgs
 		// message must not be null. sequenceNumber passes through hqy before either field is set.
 		if (message == null)
 		{
-			throw new ArgumentNullException(StringResolver.GetString(2078466203));
+			throw new ArgumentNullException(ResourceStrings.GetString(2078466203));
 		}
-		ByteUtilities.hqy(sequenceNumber, StringResolver.GetString(2078466192));
+		ByteUtilities.hqy(sequenceNumber, ResourceStrings.GetString(2078466192));
 		SetMessage(message);
 		SetSequenceNumber(sequenceNumber);
 	}

@@ -7,7 +7,7 @@ internal sealed class NameValueMessage : lx {
     /// Both strings are converted to bytes once here, so size computation and writing use the same
     /// arrays.
     /// </summary>
-    public NameValueMessage(uint serialNumber, uint timeStamp, string name, string value, Action<ServerStatusMessage> callback) : base(serialNumber, timeStamp, callback, StringResolver.GetString(2078474754)) {
+    public NameValueMessage(uint serialNumber, uint timeStamp, string name, string value, Action<ServerStatusMessage> callback) : base(serialNumber, timeStamp, callback, ResourceStrings.GetString(2078474754)) {
         SetName(name);
         SetValue(value);
     }

@@ -35,7 +35,7 @@ internal struct NextByteCursor {
 
   public override string ToString() {
 
-    return StringResolver.GetString(2078459835) + _nextByte * 16 + StringResolver.GetString(2078459795);
+    return ResourceStrings.GetString(2078459835) + _nextByte * 16 + ResourceStrings.GetString(2078459795);
 
   }
 

@@ -44,7 +44,7 @@ internal static class SocketHelper
 			args.Dispose();
 
 			throw new SshTimeoutException(string.Format(CultureInfo.InvariantCulture,
-				StringResolver.GetString(2078471772), connectTimeout.TotalMilliseconds));
+				ResourceStrings.GetString(2078471772), connectTimeout.TotalMilliseconds));
 		}
 		connectCompleted.Dispose();
 		if (args.SocketError != SocketError.Success)
@@ -86,7 +86,7 @@ internal static class SocketHelper
 			if (ex.SocketErrorCode == SocketError.TimedOut)
 			{
 				throw new SshTimeoutException(string.Format(CultureInfo.InvariantCulture,
-					StringResolver.GetString(2078472603), timeout.TotalMilliseconds));
+					ResourceStrings.GetString(2078472603), timeout.TotalMilliseconds));
 			}
 			throw;
 		}
@@ -173,7 +173,7 @@ internal static class SocketHelper
 				if (ex.SocketErrorCode == SocketError.TimedOut)
 				{
 					throw new SshTimeoutException(string.Format(CultureInfo.InvariantCulture,
-						StringResolver.GetString(2078472603), timeout.TotalMilliseconds));
+						ResourceStrings.GetString(2078472603), timeout.TotalMilliseconds));
 				}
 				throw;
 			}
@@ -196,7 +196,7 @@ internal static class SocketHelper
                 int sent = socket.Send(data, offset + totalSent, totalToSend - totalSent, SocketFlags.None);
                 // Send returning 0 is treated as a lost connection.
                 if (sent == 0) {
-                    throw new ContainerNotOpenException(StringResolver.GetString(2078472662), DisconnectReason.ConnectionLost);
+                    throw new ContainerNotOpenException(ResourceStrings.GetString(2078472662), DisconnectReason.ConnectionLost);
                 }
                 totalSent += sent;
             } catch (SocketException ex) {

@@ -28,7 +28,7 @@ internal static class ThreadUtilities
 		// thread.
 		if (state.Callback == null)
 		{
-			throw new ArgumentNullException(StringResolver.GetString(2078472475));
+			throw new ArgumentNullException(ResourceStrings.GetString(2078472475));
 		}
 		ThreadPool.QueueUserWorkItem(state.RunCallback);
 	}

@@ -7,7 +7,7 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Collections.Concurrent;
 
-internal static partial class StringResolver
+internal static partial class ResourceStrings
 {
 	static short fixedKeyLength;
 
@@ -28,7 +28,7 @@ internal static partial class StringResolver
 	static ProbeFlags probeFlags;
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	static StringResolver()
+	static ResourceStrings()
 	{
 		int seedValue;
 		int baseKey = -2053960516;
@@ -133,7 +133,7 @@ internal static partial class StringResolver
 			byte[] plain, redirect;
 			int plainLength;
 			byte tokenByte;
-			ItemEnumerator<int> sequenceEnumerator;
+			IItemEnumerator<int> sequenceEnumerator;
 			int expectedState;
 			byte[] cipher;
 			ushort keyStream;
@@ -199,6 +199,11 @@ internal static partial class StringResolver
 					packed = -1922293327 ^ baseKey ^ offsetKey;
 					builder.Append((char) packed).Append((char) (packed >> 16));
 					resourceStream = resourceAssembly.GetManifestResourceStream(builder.ToString());
+					// The string table is not shipped: without it each key reads as its decimal digits.
+					if (resourceStream == null)
+					{
+						return key.ToString(System.Globalization.CultureInfo.InvariantCulture);
+					}
 
 					skip = 2;
 					callerTrace = new StackTrace(skip, false);
@@ -275,7 +280,7 @@ internal static partial class StringResolver
 					streamSeed = seed;
 					// seed is consumed here and zeroed, so any later setup starts from zero.
 					seed = 0;
-					ticks = Clock.ikx();
+					ticks = Clock.GetTicks();
 
 					streamSeed ^= (int) (uint) ticks;
 
@@ -287,15 +292,15 @@ internal static partial class StringResolver
 					seedCopy = streamSeed;
 					hashState = seedCopy;
 					initialSeed = hashState;
-					ItemSequence<int> sequence = new zi.NumberSequence(baseKey ^ 1385692741 | offsetKey) {jqu = initialSeed};
+					IItemEnumerable<int> sequence = new zi.NumberSequence(baseKey ^ 1385692741 | offsetKey) {Seed = initialSeed};
 					sequenceEnumerator = sequence.GetEnumerator();
 					// Every value of the sequence is folded into hashState. The finally block
 					// releases the enumerator even if enumeration throws.
 					try
 					{
-						while (sequenceEnumerator.jqj())
+						while (sequenceEnumerator.Advance())
 						{
-							sequenceValue = sequenceEnumerator.jsx();
+							sequenceValue = sequenceEnumerator.CurrentValue();
 							hashState ^= sequenceValue - mixer;
 							mixer -= 3 + hashState >> 8;
 						}
@@ -304,7 +309,7 @@ internal static partial class StringResolver
 					{
 						if (sequenceEnumerator != null)
 						{
-							sequenceEnumerator.inf();
+							sequenceEnumerator.Release();
 						}
 					}
 
@@ -568,7 +573,7 @@ internal static partial class StringResolver
 			MethodBase frameMethod = frame.GetMethod();
 			Type frameType = frameMethod != null ? frameMethod.DeclaringType : null;
 			assembly = frameType != null ? frameType.Assembly : null;
-			if (assembly != null && assembly == typeof(StringResolver).Assembly)
+			if (assembly != null && assembly == typeof(ResourceStrings).Assembly)
 				return true;
 		}
 		return false;
