@@ -138,7 +138,7 @@ static class Activation
     /// <returns></returns> 
     private static string GenerateRandomString(byte minLength, byte maxLength)
     {
-        return (string)ResourceLoader.GetSharedHost().bqb(ResourceLoader.GetResourceStream(), "", new object[] { minLength, maxLength });
+        return (string)ResourceLoader.GetSharedHost().Invoke(ResourceLoader.GetResourceStream(), "", new object[] { minLength, maxLength });
     }
     /// <summary>
     /// Based on ID passed, return English description
@@ -576,7 +576,7 @@ static class Activation
     /// </summary>
     private static void ArrangeTransactionId()
     {
-        ResourceLoader.GetSharedHost().bjg(ResourceLoader.GetResourceStream(), "UYjk_g=t7d", null);
+        ResourceLoader.GetSharedHost().Invoke(ResourceLoader.GetResourceStream(), "UYjk_g=t7d", null);
     }
     /// <summary>
     /// Sends firmware upgrade statistics report
