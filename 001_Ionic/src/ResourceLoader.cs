@@ -26,7 +26,7 @@ internal static class ResourceLoader
 	internal static void InitializeHost(Invoker invoker)
 	{
 		object[] array = new object[1] { invoker };
-		GetSharedHost().bjg(GetResourceStream(), "", array);
+		GetSharedHost().Invoke(GetResourceStream(), "", array);
 	}
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
