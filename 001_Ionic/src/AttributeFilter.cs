@@ -87,7 +87,7 @@ internal sealed class AttributeFilter : FileFilterBase
     public override string ToString()
     {
         StringBuilder stringBuilder = new StringBuilder(ResourceStrings.GetString(23368188));
-        stringBuilder.Append(EnumFormatter.hic(comparison)).Append(' ').Append(BuildAttributeText());
+        stringBuilder.Append(EnumFormatter.GetDescription(comparison)).Append(' ').Append(BuildAttributeText());
         return stringBuilder.ToString();
     }
 
@@ -102,7 +102,7 @@ internal sealed class AttributeFilter : FileFilterBase
         return flag;
     }
 
-    internal override bool MatchesPath(string filename)
+    internal override bool Evaluate(string filename)
     {
         // Directories skip the attribute test. They match under every comparison except EqualTo.
         if (Directory.Exists(filename))
@@ -133,7 +133,7 @@ internal sealed class AttributeFilter : FileFilterBase
         return flag1;
     }
 
-    internal override bool MatchesEntry(ArchiveEntry entry)
+    internal override bool Evaluate(ArchiveEntry entry)
     {
         FileAttributes attributes = entry.oep();
         return this.MatchesAttributes(attributes);

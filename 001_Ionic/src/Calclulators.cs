@@ -408,7 +408,7 @@ internal sealed partial class FileSelector
 
     private bool Evaluate(string path)
     {
-        return this.Criteria.__nda9027a0cf7671e13319bcc6(path);
+        return this.Criteria.Evaluate(path);
     }
 
     /// <summary>
@@ -496,7 +496,7 @@ internal sealed partial class FileSelector
     /// <returns>true if the entry matches.</returns>
     bool Evaluate(ArchiveEntry entry)
     {
-        return this.Criteria.__nda9027a0cf7671e13319bcc6(entry);
+        return this.Criteria.Evaluate(entry);
     }
 
     /// <summary>

@@ -995,7 +995,7 @@ internal sealed class FileTypeCriterion : FileFilterBase
     public override string ToString()
     {
         StringBuilder builder = new StringBuilder(ResourceStrings.GetString(23366029));
-        builder.Append(EnumFormatter.hic(comparisonOperator)).Append(' ').Append(GetKindString());
+        builder.Append(EnumFormatter.GetDescription(comparisonOperator)).Append(' ').Append(GetKindString());
         return builder.ToString();
     }
 
