@@ -605,7 +605,7 @@ public sealed class MainForm : Form
 
     private void OnHelpClick(object sender, EventArgs e)
     {
-        DialogHelper.ShowHelp("PresetEditor", this, string.Empty, true);
+        DialogHelper.OpenHelp("PresetEditor", this, string.Empty, true);
         TraceLog2.AppendRequest(AnalyticsEvent.HELP, string.Empty);
     }
 

@@ -431,7 +431,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 					dialog.FilterIndex = 1;
 					dialog.RestoreDirectory = false;
 					dialog.InitialDirectory = exportFolder;
-					dialog.FileName = DialogHelper.BuildFileName(DialogHelper.FileNameKind.tHistory);
+					dialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.tHistory);
 					if (dialog.ShowDialog() == DialogResult.OK)
 					{
 						LogMessage(ResourceStrings.GetString(23411825) + dialog.FileName + ResourceStrings.GetString(23366184) + analyzer.GetActiveInfo().GetDescription(), false);

@@ -858,12 +858,12 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 				{
 					if (isAutoSave)
 					{
-						string autoSaveFileName = DialogHelper.krg(DialogHelper.FileNameKind.CsvData);
+						string autoSaveFileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.CsvData);
 						ism(autoSaveFileName, false);
 					}
 					if (isReadOnly)
 					{
-						currentFileName = DialogHelper.krg(DialogHelper.FileNameKind.SweepData);
+						currentFileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.SweepData);
 						LogMessage(ResourceStrings.GetString(23401422) + currentFileName, false);
 						ist(currentFileName, true);
 						iry();
@@ -918,7 +918,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			// analyzer.IsNotRfGenerator(false) holds.
 			if (currentFileName.Length == 0 && analyzer.IsNotRfGenerator(false))
 			{
-				currentFileName = DialogHelper.krg(DialogHelper.FileNameKind.SweepData);
+				currentFileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.SweepData);
 				ist(currentFileName, true);
 			}
 		}

@@ -404,7 +404,7 @@ public sealed partial class MainForm2 : Form
                 spctrumDialog.RestoreDirectory = false;
                 spctrumDialog.InitialDirectory = exportFolder;
                 // The default name is kept in currentFileName before the dialog opens.
-                currentFileName = DialogHelper.krg(DialogHelper.FileNameKind.ApplicationRootPathWithDateSuffix);
+                currentFileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.ApplicationRootPathWithDateSuffix);
                 spctrumDialog.FileName = currentFileName;
                 if (spctrumDialog.ShowDialog() == DialogResult.OK)
                 {
@@ -433,7 +433,7 @@ public sealed partial class MainForm2 : Form
                 sweepDialog.FilterIndex = 1;
                 sweepDialog.RestoreDirectory = false;
                 sweepDialog.InitialDirectory = exportFolder;
-                sweepDialog.FileName = DialogHelper.krg(DialogHelper.FileNameKind.ExportFileCumPowerFullPath);
+                sweepDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.ExportFileCumPowerFullPath);
                 if (sweepDialog.ShowDialog() == DialogResult.OK)
                 {
                     TraceLog2.AppendRequest(AnalyticsEvent.SAVE_CSV_CUM, string.Empty);
@@ -460,7 +460,7 @@ public sealed partial class MainForm2 : Form
                 spctrumDialog.FilterIndex = 1;
                 spctrumDialog.RestoreDirectory = false;
                 spctrumDialog.InitialDirectory = exportFolder;
-                spctrumDialog.FileName = DialogHelper.krg(DialogHelper.FileNameKind.ExportFileStepPowerFullPath);
+                spctrumDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.ExportFileStepPowerFullPath);
                 if (spctrumDialog.ShowDialog() == DialogResult.OK)
                 {
                     TraceLog2.AppendRequest(AnalyticsEvent.SAVE_CSV, string.Empty);

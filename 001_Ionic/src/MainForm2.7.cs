@@ -904,23 +904,23 @@ public sealed partial class MainForm2 : Form
             saveFileDialog.InitialDirectory = exportFolder;
             if (mainTabs.SelectedTab == graphTab)
             {
-                saveFileDialog.FileName = GetDefaultFileName(DialogHelper.FileNameKind.GraphImage);
+                saveFileDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.GraphImage);
             }
             else if (mainTabs.SelectedTab == analyzerTab)
             {
-                saveFileDialog.FileName = GetDefaultFileName(DialogHelper.FileNameKind.AnalyzerImage);
+                saveFileDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.AnalyzerImage);
             }
             else if (mainTabs.SelectedTab == PageContextTab)
             {
-                saveFileDialog.FileName = GetDefaultFileName(DialogHelper.FileNameKind.ContextImage);
+                saveFileDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.ContextImage);
             }
             else if (mainTabs.SelectedTab == PageDataTab)
             {
-                saveFileDialog.FileName = GetDefaultFileName(DialogHelper.FileNameKind.DataImage);
+                saveFileDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.DataImage);
             }
             else if (mainTabs.SelectedTab == historyTab)
             {
-                saveFileDialog.FileName = GetDefaultFileName(DialogHelper.FileNameKind.HistoryImage);
+                saveFileDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.HistoryImage);
             }
 
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
@@ -1017,7 +1017,7 @@ public sealed partial class MainForm2 : Form
             saveFileDialog.FilterIndex = 1;
             saveFileDialog.RestoreDirectory = false;
             saveFileDialog.InitialDirectory = exportFolder;
-            GetDefaultFileName(DialogHelper.FileNameKind.CaptureFile);
+            DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.CaptureFile);
             saveFileDialog.FileName = outputPath;
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {

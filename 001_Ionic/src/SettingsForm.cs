@@ -162,7 +162,7 @@ public sealed class SettingsForm : Form
 
 	private void btnHelp_Click(object sender, EventArgs e)
 	{
-		DialogHelper.ktk(this);
+		DialogHelper.OpenWebsite(this);
 	}
 
 	private void btnOK_Click(object sender, EventArgs e)
@@ -274,7 +274,7 @@ public sealed class SettingsForm : Form
 		try
 		{
 			// The prompt defaults to Cancel, and declining returns before any device call.
-			if (!DialogHelper.ktn(ResourceStrings.GetString(23456821), this, (DialogHelper.DialogFlags)0, ResourceStrings.GetString(23456858), MessageBoxButtons.OKCancel, MessageBoxIcon.None, false, MessageBoxDefaultButton.Button2))
+			if (!DialogHelper.ShowMessage(ResourceStrings.GetString(23456821), this, (DialogHelper.DialogFlags)0, ResourceStrings.GetString(23456858), MessageBoxButtons.OKCancel, MessageBoxIcon.None, false, MessageBoxDefaultButton.Button2))
 			{
 				ReportMessage(ResourceStrings.GetString(23456784));
 				return;
