@@ -7,7 +7,7 @@ using System.Drawing.Printing;
 using System.Text;
 using System.Windows.Forms;
 using ZedGraph;
-using NativeSetting = RFExplorerClient.Properties.Settings;
+using NativeSetting = ObvaNiaClient.Properties.Settings;
 
 public sealed partial class MainForm2 : Form
 {

@@ -2,9 +2,11 @@
 
 using System.Windows.Forms;
 
-internal sealed class SettingsWatcher
+namespace ObvaNiaClient.Properties {
+
+internal sealed partial class Settings
 {
-    public SettingsWatcher()
+    public Settings()
     {
     }
 
@@ -18,4 +20,6 @@ internal sealed class SettingsWatcher
     private void OnSettingsSaving(object? sender, System.ComponentModel.CancelEventArgs e)
     {
     }
+}
+
 }
