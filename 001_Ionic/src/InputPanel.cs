@@ -143,8 +143,8 @@ internal sealed class InputPanel : UserControl
 	{
 		try
 		{
-			hostPanel.mjx = this;
-			hostPanel.mjz();
+			hostPanel.Layout = this;
+			hostPanel.UpdateLayout();
 		}
 		catch
 		{

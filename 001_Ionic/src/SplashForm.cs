@@ -101,7 +101,7 @@ sealed class SplashForm
         this.AutoScaleDimensions = new SizeF(96F, 96F);
         this.AutoScaleMode = AutoScaleMode.Dpi;
         this.AutoSize = true;
-        this.BackgroundImage = SplashImages.nta();
+        this.BackgroundImage = SplashImages.GetBackground();
         this.BackgroundImageLayout = ImageLayout.Zoom;
         ClientSize = new Size(380, 78);
         ControlBox = false;

@@ -254,7 +254,7 @@ internal sealed partial class SweepPanel : UserControl
         ApplyLimits(notify, SweepField.Points);
     }
 
-    public void ShowDevicePanel() => groupBox.Painter.lhg(true);
+    public void ShowDevicePanel() => groupBox.Painter.SetCollapsed(true);
 
     /// <summary>
     /// Cancel returns before anything is logged or ValueChanged is raised.
