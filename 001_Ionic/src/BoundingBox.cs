@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 /// <summary>
 /// Axis-aligned box kept as eight corners. Each corner takes the min or max of every point on each
-/// of xbc, xbd and xbe, in the pattern shown in FitToVertices.
+/// of X, Y and Z, in the pattern shown in FitToVertices.
 /// </summary>
 internal sealed class BoundingBox : IGLRenderable
 {
@@ -46,30 +46,30 @@ internal sealed class BoundingBox : IGLRenderable
             // The min/max pattern per corner must match the sign pattern in Inflate and the face
             // groups in the draw method. GetExtents also relies on _second, _third and _fourth
             // differing from _first on a single component each.
-            this._first.xbc = Math.Min(this._first.xbc, points[index].xbc);
-            this._first.xbd = Math.Min(this._first.xbd, points[index].xbd);
-            this._first.xbe = Math.Min(this._first.xbe, points[index].xbe);
-            this._second.xbc = Math.Max(this._second.xbc, points[index].xbc);
-            this._second.xbd = Math.Min(this._second.xbd, points[index].xbd);
-            this._second.xbe = Math.Min(this._second.xbe, points[index].xbe);
-            this._third.xbc = Math.Min(this._third.xbc, points[index].xbc);
-            this._third.xbd = Math.Max(this._third.xbd, points[index].xbd);
-            this._third.xbe = Math.Min(this._third.xbe, points[index].xbe);
-            this._fourth.xbc = Math.Min(this._fourth.xbc, points[index].xbc);
-            this._fourth.xbd = Math.Min(this._fourth.xbd, points[index].xbd);
-            this._fourth.xbe = Math.Max(this._fourth.xbe, points[index].xbe);
-            this._fifth.xbc = Math.Max(this._fifth.xbc, points[index].xbc);
-            this._fifth.xbd = Math.Max(this._fifth.xbd, points[index].xbd);
-            this._fifth.xbe = Math.Min(this._fifth.xbe, points[index].xbe);
-            this._sixth.xbc = Math.Max(this._sixth.xbc, points[index].xbc);
-            this._sixth.xbd = Math.Min(this._sixth.xbd, points[index].xbd);
-            this._sixth.xbe = Math.Max(this._sixth.xbe, points[index].xbe);
-            this._seventh.xbc = Math.Min(this._seventh.xbc, points[index].xbc);
-            this._seventh.xbd = Math.Max(this._seventh.xbd, points[index].xbd);
-            this._seventh.xbe = Math.Max(this._seventh.xbe, points[index].xbe);
-            this._eighth.xbc = Math.Max(this._eighth.xbc, points[index].xbc);
-            this._eighth.xbd = Math.Max(this._eighth.xbd, points[index].xbd);
-            this._eighth.xbe = Math.Max(this._eighth.xbe, points[index].xbe);
+            this._first.X = Math.Min(this._first.X, points[index].X);
+            this._first.Y = Math.Min(this._first.Y, points[index].Y);
+            this._first.Z = Math.Min(this._first.Z, points[index].Z);
+            this._second.X = Math.Max(this._second.X, points[index].X);
+            this._second.Y = Math.Min(this._second.Y, points[index].Y);
+            this._second.Z = Math.Min(this._second.Z, points[index].Z);
+            this._third.X = Math.Min(this._third.X, points[index].X);
+            this._third.Y = Math.Max(this._third.Y, points[index].Y);
+            this._third.Z = Math.Min(this._third.Z, points[index].Z);
+            this._fourth.X = Math.Min(this._fourth.X, points[index].X);
+            this._fourth.Y = Math.Min(this._fourth.Y, points[index].Y);
+            this._fourth.Z = Math.Max(this._fourth.Z, points[index].Z);
+            this._fifth.X = Math.Max(this._fifth.X, points[index].X);
+            this._fifth.Y = Math.Max(this._fifth.Y, points[index].Y);
+            this._fifth.Z = Math.Min(this._fifth.Z, points[index].Z);
+            this._sixth.X = Math.Max(this._sixth.X, points[index].X);
+            this._sixth.Y = Math.Min(this._sixth.Y, points[index].Y);
+            this._sixth.Z = Math.Max(this._sixth.Z, points[index].Z);
+            this._seventh.X = Math.Min(this._seventh.X, points[index].X);
+            this._seventh.Y = Math.Max(this._seventh.Y, points[index].Y);
+            this._seventh.Z = Math.Max(this._seventh.Z, points[index].Z);
+            this._eighth.X = Math.Max(this._eighth.X, points[index].X);
+            this._eighth.Y = Math.Max(this._eighth.Y, points[index].Y);
+            this._eighth.Z = Math.Max(this._eighth.Z, points[index].Z);
         }
     }
 
@@ -91,7 +91,7 @@ internal sealed class BoundingBox : IGLRenderable
     }
 
     /// <summary>
-    /// Spans origin to origin + height on xbe, and plus or minus the larger radius on xbc and xbd.
+    /// Spans origin to origin + height on Z, and plus or minus the larger radius on X and Y.
     /// For example, height 2, baseRadius 1 and topRadius 0.5 give extents 2, 2, 2.
     /// </summary>
     public void BuildMarker(Vertex origin, float height, float baseRadius, float topRadius)
@@ -114,30 +114,30 @@ internal sealed class BoundingBox : IGLRenderable
     /// </summary>
     public void Inflate(float amount)
     {
-        this._first.xbc -= amount;
-        this._first.xbd -= amount;
-        this._first.xbe -= amount;
-        this._second.xbc += amount;
-        this._second.xbd -= amount;
-        this._second.xbe -= amount;
-        this._third.xbc -= amount;
-        this._third.xbd += amount;
-        this._third.xbe -= amount;
-        this._fourth.xbc -= amount;
-        this._fourth.xbd -= amount;
-        this._fourth.xbe += amount;
-        this._fifth.xbc += amount;
-        this._fifth.xbd += amount;
-        this._fifth.xbe -= amount;
-        this._sixth.xbc += amount;
-        this._sixth.xbd -= amount;
-        this._sixth.xbe += amount;
-        this._seventh.xbc -= amount;
-        this._seventh.xbd += amount;
-        this._seventh.xbe += amount;
-        this._eighth.xbc += amount;
-        this._eighth.xbd += amount;
-        this._eighth.xbe += amount;
+        this._first.X -= amount;
+        this._first.Y -= amount;
+        this._first.Z -= amount;
+        this._second.X += amount;
+        this._second.Y -= amount;
+        this._second.Z -= amount;
+        this._third.X -= amount;
+        this._third.Y += amount;
+        this._third.Z -= amount;
+        this._fourth.X -= amount;
+        this._fourth.Y -= amount;
+        this._fourth.Z += amount;
+        this._fifth.X += amount;
+        this._fifth.Y += amount;
+        this._fifth.Z -= amount;
+        this._sixth.X += amount;
+        this._sixth.Y -= amount;
+        this._sixth.Z += amount;
+        this._seventh.X -= amount;
+        this._seventh.Y += amount;
+        this._seventh.Z += amount;
+        this._eighth.X += amount;
+        this._eighth.Y += amount;
+        this._eighth.Z += amount;
     }
 
     /// <summary>
@@ -146,12 +146,12 @@ internal sealed class BoundingBox : IGLRenderable
     /// </summary>
     public void GetExtents(out float width, out float height, out float depth)
     {
-        width = Math.Abs(this._first.xbc - this._second.xbc);
-        height = Math.Abs(this._first.xbd - this._third.xbd);
-        depth = Math.Abs(this._first.xbe - this._fourth.xbe);
+        width = Math.Abs(this._first.X - this._second.X);
+        height = Math.Abs(this._first.Y - this._third.Y);
+        depth = Math.Abs(this._first.Z - this._fourth.Z);
     }
 
-    public void __nf36eec69e9e553c65b7deefc(OpenGL gl, DrawPhase phase)
+    public void Render(OpenGL gl, DrawPhase phase)
     {
         // Attributes are pushed first and popped last, so the disabled states, line width, colour
         // and polygon mode do not leak into later drawing.
@@ -163,8 +163,8 @@ internal sealed class BoundingBox : IGLRenderable
         // Hit testing and normal drawing use different polygon modes.
         gl.PolygonMode(1032U, phase == DrawPhase.HitTest ? 6914U : 6913U);
         gl.Begin(7U);
-        // 24 vertices in six groups of four, one group per face: max xbd, min xbd, max xbe, min
-        // xbe, min xbc, max xbc. Every group must name corners of a single face.
+        // 24 vertices in six groups of four, one group per face: max Y, min Y, max Z, min
+        // Z, min X, max X. Every group must name corners of a single face.
         gl.Vertex((float[])this._fifth);
         gl.Vertex((float[])this._third);
         gl.Vertex((float[])this._seventh);

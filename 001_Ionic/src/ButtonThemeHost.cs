@@ -7,7 +7,7 @@ internal sealed class ButtonThemeHost : RenderContext2
 
     public ButtonThemeHost()
     {
-        Title = ResourceStrings.GetString(23511673);
+        Name = ResourceStrings.GetString(23511673);
     }
 
     public SceneView GetTheme()

@@ -9,7 +9,7 @@ static class OpenGLExtensions
 {
     public static void SetColor(this OpenGL gl, SharpGL.SceneGraph.GLColor color)
     {
-        gl.Color(color.wzj, color.wzk, color.wzl, color.wzm);
+        gl.Color(color.R, color.G, color.B, color.A);
     }
     /// <summary>
     /// Maps an object-space vertex to window coordinates using the current modelview matrix,
@@ -29,7 +29,7 @@ static class OpenGLExtensions
         double[] resultx = new double[1];
         double[] resulty = new double[1];
         double[] resultz = new double[1];
-        gl.Project(vertex.xbc, vertex.xbd, (double)vertex.xbe, modelView, projection, viewport, resultx, resulty, resultz);
+        gl.Project(vertex.X, vertex.Y, (double)vertex.Z, modelView, projection, viewport, resultx, resulty, resultz);
         return new SharpGL.SceneGraph.Vertex((float)resultx[0], (float)resulty[0], (float)resultz[0]);
     }
 
@@ -38,21 +38,21 @@ static class OpenGLExtensions
         double[] values = new double[16];
         gl.GetDouble(OpenGL.GL_MODELVIEW_MATRIX, values);
         // OpenGL returns these 16 values in column-major order.
-        return Matrix2.gml(values, 4, 4);
+        return Matrix2.FromColumnMajor(values, 4, 4);
     }
 
     public static Matrix2 GetProjectionMatrix(this OpenGL gl)
     {
         double[] values = new double[16];
         gl.GetDouble(OpenGL.GL_PROJECTION_MATRIX, values);
-        return Matrix2.gml(values, 4, 4);
+        return Matrix2.FromColumnMajor(values, 4, 4);
     }
 
     public static Matrix2 GetTextureMatrix(this OpenGL gl)
     {
         double[] values = new double[16];
         gl.GetDouble(OpenGL.GL_TEXTURE_MATRIX, values);
-        return Matrix2.gml(values, 4, 4);
+        return Matrix2.FromColumnMajor(values, 4, 4);
     }
 
     /// <summary>

@@ -42,20 +42,20 @@ internal sealed class OpenGlScope
 
 		// Release a previous display list if any
 		if (mfcDisplayList != null)
-			mfcDisplayList.__nc2f877fe2b88f36f5becfe03(glContainer);
+			mfcDisplayList.Delete(glContainer);
 
 		// A new helper is created for every compile, after any earlier list has been released
 		// above.
 		mfcDisplayList = new GlHelper();
 
-		mfcDisplayList.__n41ed1dbc9b399980ccff4dac(glContainer);
+		mfcDisplayList.Create(glContainer);
 		// The renderable draws between this call and the one after it, so its commands go into the
 		// list. The order of these calls must stay as it is.
-		mfcDisplayList.__nc53bd49f3961e5375d14683d(glContainer, GlHelper.GlState.Compile);
+		mfcDisplayList.NewList(glContainer, GlHelper.GlState.Compile);
 
-		aoRenderable.__nf36eec69e9e553c65b7deefc(glContainer, DrawPhase.Default);
+		aoRenderable.Render(glContainer, DrawPhase.Default);
 
-		mfcDisplayList.__nbe1312a508bc704841d3d31c(glContainer);
+		mfcDisplayList.EndList(glContainer);
 		// This is set only after the list is complete, so a throw while compiling leaves the scope
 		// uninitialized and Draw does nothing.
 		mfvInitialized = true;
@@ -70,7 +70,7 @@ internal sealed class OpenGlScope
 		// Nothing to do if not initialized
 		if (mfvInitialized)
 		{
-			mfcDisplayList.__n19ce1a4195f5146434548b8d(glContainer);
+			mfcDisplayList.Call(glContainer);
 		}
 	}
 
@@ -83,7 +83,7 @@ internal sealed class OpenGlScope
 		// Nothing to do if not initialized
 		if (mfvInitialized)
 		{
-			mfcDisplayList.__nc2f877fe2b88f36f5becfe03(glContainer);
+			mfcDisplayList.Delete(glContainer);
 			// Clearing the flag lets a later Initialize compile again, since Initialize returns
 			// early while it is true.
 			mfvInitialized = false;

@@ -23,7 +23,7 @@ internal abstract class ShaderObject : ViewItem, IShaderProgram {
 
     public abstract void Initialize(OpenGL gl);
 
-    public override void PrepareScene(OpenGL gl, RenderContext2 renderContext) {
+    public override void EndScene(OpenGL gl, RenderContext2 renderContext) {
     }
 
     public override void DrawScene(OpenGL gl, RenderContext2 renderContext) {

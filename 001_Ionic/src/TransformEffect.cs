@@ -24,7 +24,7 @@ internal sealed class TransformEffect : ViewItem
         transform.ApplyTransform(gl);
     }
 
-    public override void __nd96fae4a79faabe8ee183797(OpenGL gl, RenderContext2 context)
+    public override void EndScene(OpenGL gl, RenderContext2 context)
     {
         gl.PopMatrix();
     }

@@ -14,27 +14,27 @@ static class VertexFinder
     {
         for (int i = startIndex; i < vertices.Count; i++)
         {
-            if (vertices[i].xbc <= target.xbc - tolerance)
+            if (vertices[i].X <= target.X - tolerance)
             {
                 continue;
             }
-            if (vertices[i].xbc >= target.xbc + tolerance)
+            if (vertices[i].X >= target.X + tolerance)
             {
                 continue;
             }
-            if (vertices[i].xbd <= target.xbd - tolerance)
+            if (vertices[i].Y <= target.Y - tolerance)
             {
                 continue;
             }
-            if (vertices[i].xbd >= target.xbd + tolerance)
+            if (vertices[i].Y >= target.Y + tolerance)
             {
                 continue;
             }
-            if (vertices[i].xbe <= target.xbe - tolerance)
+            if (vertices[i].Z <= target.Z - tolerance)
             {
                 continue;
             }
-            if (vertices[i].xbe >= target.xbe + tolerance)
+            if (vertices[i].Z >= target.Z + tolerance)
             {
                 continue;
             }

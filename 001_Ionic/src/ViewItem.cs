@@ -2,7 +2,7 @@ internal abstract class ViewItem
 {
     public abstract void DrawScene(SharpGL.OpenGL gl, RenderContext2 context);
 
-    public abstract void __nd96fae4a79faabe8ee183797(SharpGL.OpenGL gl, RenderContext2 context);
+    public abstract void EndScene(SharpGL.OpenGL gl, RenderContext2 context);
 
     /// <summary>
     /// New items start enabled and labelled "texture"; a subclass that needs another label must set
