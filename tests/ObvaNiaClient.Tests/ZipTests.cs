@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Text;
 using Xunit;
 
@@ -37,5 +38,27 @@ public class ZipTests
 		byte[] packed = Convert.FromBase64String("QlpoOTFBWSZTWZx8a/IAAAbZgAAQYAQQABJkwBAgACEpNGIzUIBoAfdtGsnwU7KwQCXxdyRThQkJx8a/IA==");
 		packed[10] ^= 1;
 		Assert.Throws<IOException>(() => new StreamReader(new BZip2Stream(new MemoryStream(packed))).ReadToEnd());
+	}
+
+	[Fact]
+	public void ParallelCompressWriteStreamKeepsBlockOrderAndCombinesTheCrc()
+	{
+		byte[] data = new byte[300000];
+		new Random(3).NextBytes(data);
+		MemoryStream packed = new MemoryStream();
+		ParallelCompressWriteStream writer = new ParallelCompressWriteStream(packed, true);
+		writer.SetBufferSize(4096);
+		writer.Write(data, 0, data.Length);
+		writer.Close();
+
+		MemoryStream unpacked = new MemoryStream();
+		using (DeflateStream reader = new DeflateStream(new MemoryStream(packed.ToArray()), CompressionMode.Decompress))
+		{
+			reader.CopyTo(unpacked);
+		}
+		Assert.Equal(data, unpacked.ToArray());
+		Crc32 crc = new Crc32();
+		crc.Update(data, 0, data.Length);
+		Assert.Equal(crc.GetCrc(), writer.GetChecksum());
 	}
 }

@@ -1,0 +1,7 @@
+/// <summary>
+/// Compression level given to a deflate encoder.
+/// </summary>
+internal enum CompressionLevel
+{
+	Default = 6,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Match-finding strategy given to a deflate encoder.
+/// </summary>
+internal enum CompressionStrategy
+{
+	Default = 0,
+}
