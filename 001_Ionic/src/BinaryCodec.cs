@@ -22,7 +22,7 @@ abstract class BinaryCodec
     /// data from the encapsulated buffer object much like a typical .Net Stream object works.
     /// After calling these method, the internal pointer is moved to the next position.
     /// </summary>
-    protected abstract void BytesToValues();
+    protected abstract void ReadFields();
 
     /// <summary>
     /// Abstract method that the child object must implement and where custom information
@@ -172,7 +172,7 @@ abstract class BinaryCodec
         // A new buffer is built on every call, so reading always starts at the given offset
         // whatever an earlier call consumed.
         moBuffer = new BinaryBuffer(abhUnSerializeBuffer, aiStartOffset, aiUnSerializeLength);
-        BytesToValues();
+        ReadFields();
     }
         #endregion
 
@@ -267,7 +267,7 @@ abstract class BinaryCodec
     /// <returns>String object</returns>
     protected string ReadString(Encoding aoCustomThirtyTwoEncoding)
     {
-        return moBuffer.O1pkLaWL1eyAiCdhgGr(aoCustomThirtyTwoEncoding);
+        return moBuffer.ReadString(aoCustomThirtyTwoEncoding);
     }
 
     /// <summary>
@@ -275,7 +275,7 @@ abstract class BinaryCodec
     /// </summary>
     protected byte[] ReadBuffer()
     {
-        return moBuffer.DG6WS4mDGNasO9();
+        return moBuffer.ReadBinary();
     }
 
 
@@ -319,7 +319,7 @@ abstract class BinaryCodec
     /// </summary>
     protected void Write(byte[] abhBufferToWrite)
     {
-        moBuffer.RT8CbLzXdPOx1W(abhBufferToWrite);
+        moBuffer.WriteBytes(abhBufferToWrite);
     }
 
     /// <summary>
@@ -351,7 +351,7 @@ abstract class BinaryCodec
     /// </summary>
     protected void Write(UInt32 aiIntegerToWrite)
     {
-        moBuffer.Nnzo7ZnyIs2ThZh(aiIntegerToWrite);
+        moBuffer.WriteUInt32(aiIntegerToWrite);
     }
 
     /// <summary>
@@ -359,7 +359,7 @@ abstract class BinaryCodec
     /// </summary>
     protected void Write(UInt64 aiIntegerToWrite)
     {
-        moBuffer.I04jFXDLoiH6A90kr7UpDFP5p9h(aiIntegerToWrite);
+        moBuffer.WriteUInt64(aiIntegerToWrite);
     }
 
     /// <summary>
@@ -379,7 +379,7 @@ abstract class BinaryCodec
     /// </summary>
     protected void Write(String abStringToSerialize, Encoding abCustomEncoding)
     {
-        moBuffer.JgTRKXd9XmBMLObFD77r4mCoXOMO0(abStringToSerialize, abCustomEncoding);
+        moBuffer.WriteString(abStringToSerialize, abCustomEncoding);
     }
 
     /// <summary>
@@ -387,7 +387,7 @@ abstract class BinaryCodec
     /// </summary>
     protected void WriteBlob(byte[] abBufferToWrite)
     {
-        moBuffer.TDT0StQRSJMEZedAp(abBufferToWrite);
+        moBuffer.WriteBinary(abBufferToWrite);
     }
 
     /// <summary>
@@ -396,7 +396,7 @@ abstract class BinaryCodec
     /// </summary>
     protected void WriteSegment(byte[] abBufferToWrite, int aiPosition, int aiSize)
     {
-        moBuffer.nUhJkdHqgcFRHW9Ur(abBufferToWrite, aiPosition, aiSize);
+        moBuffer.WriteBinary(abBufferToWrite, aiPosition, aiSize);
     }
 
     /// <summary>
@@ -404,7 +404,7 @@ abstract class BinaryCodec
     /// </summary>
     protected void Write(ByteBuffer abSerializableObject)
     {
-        moBuffer.PtSgzNBQiuKzGiWENrgK68OKzUgET4(abSerializableObject);
+        moBuffer.WriteMpint(abSerializableObject);
     }
 
     /// <summary>

@@ -26,4 +26,9 @@ internal sealed class KexDhInitPacket : SshMessageBase, IDisconnectMessage
     {
         WriteBlob(m_arrPublicKey);
     }
+
+    internal override void Accept(IMessageVisitor visitor)
+    {
+        visitor.Visit(this);
+    }
 }

@@ -99,11 +99,11 @@ internal abstract partial class KeyBlobBase : ig
 
         public void SetFooter(byte[] data) => this.footer = data;
 
-        private ByteBuffer ReadExchangeValue() => ArgumentGuard.qoa(this.exchangeValue);
+        private ByteBuffer ReadExchangeValue() => ArgumentGuard.CreateBuffer(this.exchangeValue);
 
-        private ByteBuffer ReadReplyValue() => ArgumentGuard.qoa(this.replyValue);
+        private ByteBuffer ReadReplyValue() => ArgumentGuard.CreateBuffer(this.replyValue);
 
-        private ByteBuffer ReadSharedValue() => ArgumentGuard.qoa(this.sharedValue);
+        private ByteBuffer ReadSharedValue() => ArgumentGuard.CreateBuffer(this.sharedValue);
 
         /// <summary>
         /// Reserves 4 bytes per field beyond its content, eight fields in all. For example, all

@@ -42,7 +42,7 @@ sealed class RequestSuccessMessage
         return capacity;
     }
 
-    protected override void __n49cdac221b9b3c469129af1e()
+    protected override void ReadFields()
     {
         // An empty body is valid and leaves Port null.
         if (IsAtEnd())

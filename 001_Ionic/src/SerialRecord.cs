@@ -127,27 +127,27 @@ internal sealed class SerialRecord : BinaryCodec
 
 	private ByteBuffer GetAuxBuffer1()
 	{
-		return ArgumentGuard.qoa(auxField1);
+		return ArgumentGuard.CreateBuffer(auxField1);
 	}
 
 	private ByteBuffer GetAuxBuffer2()
 	{
-		return ArgumentGuard.qoa(auxField2);
+		return ArgumentGuard.CreateBuffer(auxField2);
 	}
 
 	private ByteBuffer GetAuxBuffer3()
 	{
-		return ArgumentGuard.qoa(auxField3);
+		return ArgumentGuard.CreateBuffer(auxField3);
 	}
 
 	private ByteBuffer GetAuxBuffer4()
 	{
-		return ArgumentGuard.qoa(auxField4);
+		return ArgumentGuard.CreateBuffer(auxField4);
 	}
 
 	private ByteBuffer GetAuxBuffer5()
 	{
-		return ArgumentGuard.qoa(auxField5);
+		return ArgumentGuard.CreateBuffer(auxField5);
 	}
 
 	/// <summary>

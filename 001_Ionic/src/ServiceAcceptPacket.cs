@@ -46,6 +46,11 @@ internal sealed class ServiceAcceptPacket : SshMessageBase
         SetPayload(ArgumentGuard.qnz(ReadBuffer()));
     }
 
+    protected override void WriteFields()
+    {
+        WriteBlob(ArgumentGuard.qny(GetPayload()));
+    }
+
     internal override void Accept(IMessageVisitor visitor)
     {
         visitor.ucg(this);

@@ -29,6 +29,19 @@ internal sealed class UserAuthInfoResponse: SshMessageBase
 		return -1;
 	}
 
+	/// <summary>
+	/// Only the client sends this message, so there is nothing to read.
+	/// </summary>
+	protected override void ReadFields()
+	{
+		throw new System.InvalidOperationException();
+	}
+
+	internal override void Accept(IMessageVisitor visitor)
+	{
+		visitor.Visit(this);
+	}
+
 	protected override void WriteFields()
 	{
 		Write((uint)GetItems().Count);

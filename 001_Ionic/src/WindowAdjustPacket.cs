@@ -28,10 +28,10 @@ internal sealed class WindowAdjustPacket : ChannelMessage
         m_nBytesToAdd = nBytesToAdd;
     }
 
-    protected override int GetPayloadLength()
+    protected override int GetInitialCapacity()
     {
         // Four bytes for the uint32 byte count.
-        return base.GetPayloadLength() + 4;
+        return base.GetInitialCapacity() + 4;
     }
 
     protected override void ReadFields()
@@ -49,7 +49,7 @@ internal sealed class WindowAdjustPacket : ChannelMessage
     /// <summary>
     /// Calls the visitor overload for this packet type.
     /// </summary>
-    internal override void Dispatch(IMessageVisitor objVisitor)
+    internal override void Accept(IMessageVisitor objVisitor)
     {
         objVisitor.Visit(this);
     }

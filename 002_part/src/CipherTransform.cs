@@ -13,6 +13,6 @@ internal abstract class CipherTransform {
     internal void Initialize(rp encoder) {
         engine = encoder;
         blockSize = encoder.hsp();
-        workingBuffer = ByteUtilities.hqz(workingBuffer, blockSize);
+        workingBuffer = ArgumentGuard.EnsureLength(workingBuffer, blockSize);
     }
 }

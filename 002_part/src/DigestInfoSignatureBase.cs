@@ -24,7 +24,7 @@ internal abstract class DigestInfoSignatureBase : ISignatureScheme
         byte[] recovered = this.key.exu(signature);
         byte[] digest = this.ComputeDigest(data);
         // Verify rebuilds the encoding that Sign signs and compares it with the key's result.
-        return ByteUtilities.hra(this.EncodeDigestInfo(digest), recovered);
+        return ByteArrayEquality.AreEqual(this.EncodeDigestInfo(digest), recovered);
     }
 
     public override byte[] Sign(byte[] data)

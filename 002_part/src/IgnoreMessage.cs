@@ -1,14 +1,14 @@
 using System;
 using System.Globalization;
 
-[vs("SSH_MSG_IGNORE", 2)]
-internal sealed class IgnoreMessage : SshData
+[MessageType("SSH_MSG_IGNORE", 2)]
+internal sealed class IgnoreMessage : SshMessageBase
 {
 	private byte[] data;
 
 	public IgnoreMessage()
 	{
-		SetData(EmptyArray<byte>.ejd);
+		SetData(EmptyArray<byte>.Empty);
 	}
 
 	public IgnoreMessage(byte[] data)
@@ -30,18 +30,15 @@ internal sealed class IgnoreMessage : SshData
 		data = value;
 	}
 
-	protected override int BufferCapacity
+	protected override int GetInitialCapacity()
 	{
-		get
-		{
-			// Adds a 4-byte length prefix plus the data bytes.
-			return base.BufferCapacity + 4 + GetData().Length;
-		}
+		// Adds a 4-byte length prefix plus the data bytes.
+		return base.GetInitialCapacity() + 4 + GetData().Length;
 	}
 
-	protected override void ReadFromBuffer()
+	protected override void ReadFields()
 	{
-		uint length = dkm();
+		uint length = ReadUInt32();
 		// The read below takes an int count, so larger lengths are refused.
 		if (length > 2147483647u)
 		{
@@ -51,20 +48,20 @@ internal sealed class IgnoreMessage : SshData
 			}));
 		}
 		// A length larger than the bytes remaining yields empty data instead of an exception.
-		if (length > this.dkc().Length - this.dkc().Position)
+		if (length > this.GetBuffer().Length - this.GetBuffer().Position)
 		{
-			SetData(EmptyArray<byte>.ejd);
+			SetData(EmptyArray<byte>.Empty);
 			return;
 		}
-		SetData(this.dki((int)length));
+		SetData(this.ReadBytes((int)length));
 	}
 
-	protected override void WriteToBuffer()
+	protected override void WriteFields()
 	{
-		dkt(GetData());
+		WriteBlob(GetData());
 	}
 
-	internal override void Accept(MessageVisitor visitor)
+	internal override void Accept(IMessageVisitor visitor)
 	{
 		visitor.frq(this);
 	}

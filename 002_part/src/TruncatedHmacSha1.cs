@@ -24,6 +24,6 @@ internal sealed class TruncatedHmacSha1 : HMACSHA1
 	protected override byte[] HashFinal()
 	{
 		// HashSize is in bits and hqz receives bytes. For example, 96 bits gives 12.
-		return ByteUtilities.hqz(base.HashFinal(), HashSize / 8);
+		return ArgumentGuard.EnsureLength(base.HashFinal(), HashSize / 8);
 	}
 }

@@ -1,0 +1,25 @@
+using System.Security.Cryptography;
+
+/// <summary>
+/// HMAC whose result is cut to the given number of bits, like TruncatedHmacSha1.
+/// </summary>
+internal sealed class TruncatedHmacMd5 : HMACMD5
+{
+	private readonly int hashSize;
+	public TruncatedHmacMd5(byte[] key, int hashSize) : base(key)
+	{
+		this.hashSize = hashSize;
+	}
+	public override int HashSize
+	{
+		get
+		{
+			return hashSize;
+		}
+	}
+	protected override byte[] HashFinal()
+	{
+		// HashSize is in bits and EnsureLength receives bytes. For example, 96 bits gives 12.
+		return ArgumentGuard.EnsureLength(base.HashFinal(), HashSize / 8);
+	}
+}
