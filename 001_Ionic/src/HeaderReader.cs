@@ -18,7 +18,7 @@ internal sealed class HeaderReader : ReaderBase
 
     public override void ReadFields(BinaryBuffer buffer)
     {
-        SetHeader(new HeaderInfo2(buffer.ReadValue(), buffer.ReadValue(), buffer.ReadValue(), buffer.ReadValue(), buffer.ReadValue(), buffer.ReadValue(),
-            buffer.ReadValue(), buffer.ReadValue(), buffer.ReadValue(), buffer.ReadValue(), buffer.ReadValue()));
+        SetHeader(new HeaderInfo2(buffer.ReadUInt64(), buffer.ReadUInt64(), buffer.ReadUInt64(), buffer.ReadUInt64(), buffer.ReadUInt64(), buffer.ReadUInt64(),
+            buffer.ReadUInt64(), buffer.ReadUInt64(), buffer.ReadUInt64(), buffer.ReadUInt64(), buffer.ReadUInt64()));
     }
 }
