@@ -49,4 +49,19 @@ internal sealed class ArchiveEntry
 	{
 		throw new NotSupportedException();
 	}
+
+	internal DateTime GetModifiedTime()
+	{
+		throw new NotSupportedException();
+	}
+
+	internal DateTime GetAccessedTime()
+	{
+		throw new NotSupportedException();
+	}
+
+	internal DateTime GetCreationTime()
+	{
+		throw new NotSupportedException();
+	}
 }

@@ -315,7 +315,7 @@ internal sealed partial class FileSelector
                     pattern = pattern.Replace('\\', System.IO.Path.DirectorySeparatorChar);
                 }
                 var nameCriteria = new NameCriteria();
-                nameCriteria.__ne09336a0cbe22cb5f5ec87f2(pattern);
+                nameCriteria.SetMatchingFileSpec(pattern);
                 nameCriteria.hko = nameOperator;
                 current = nameCriteria;
                 i += 2;
