@@ -27,7 +27,7 @@ internal sealed class CounterModeEncryptor : BlockTransform {
 			throw new ArgumentException(String.Format(CultureInfo.CurrentCulture, ResourceStrings.GetString(23518850), this.blockSize));
 		}
 		// blockBuffer holds the counter; keyStream receives its encrypted value.
-		this.cipherState.EncryptBlock(this.blockBuffer, 0, this.blockBuffer.Length, keyStream, 0);
+		this.cipherState.TransformBlock(this.blockBuffer, 0, this.blockBuffer.Length, keyStream, 0);
 		int index;
 		for (index = 0; index < this.blockSize; index++) {
 			output[outputOffset + index] = (byte)(keyStream[index] ^ input[inputOffset + index]);
@@ -54,7 +54,7 @@ internal sealed class CounterModeEncryptor : BlockTransform {
 			throw new ArgumentException(String.Format(CultureInfo.CurrentCulture, ResourceStrings.GetString(23518850), this.blockSize));
 		}
 		// Must match EncryptBlock step for step so both ends keep the same counter.
-		this.cipherState.EncryptBlock(this.blockBuffer, 0, this.blockBuffer.Length, keyStream, 0);
+		this.cipherState.TransformBlock(this.blockBuffer, 0, this.blockBuffer.Length, keyStream, 0);
 		int index;
 		for (index = 0; index < this.blockSize; index++) {
 			output[outputOffset + index] = (byte)(keyStream[index] ^ input[inputOffset + index]);

@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// Names an SSH message class and gives its message number.
 /// </summary>
-[AttributeUsage(AttributeTargets.Class, Inherited = false)]
+[AttributeUsage(AttributeTargets.Class)]
 internal sealed class MessageTypeAttribute : Attribute
 {
     private readonly string name;
@@ -13,5 +13,10 @@ internal sealed class MessageTypeAttribute : Attribute
     {
         this.name = name;
         this.number = number;
+    }
+
+    public byte GetNumber()
+    {
+        return number;
     }
 }

@@ -42,7 +42,7 @@ internal sealed class OutputFeedbackTransform : BlockTransform {
         }
         // The key stream depends only on the register, so encryption and decryption both run the
         // cipher forward.
-        this.cipherState.EncryptBlock(this.blockBuffer, 0, this.blockBuffer.Length, this.keyStream, 0);
+        this.cipherState.TransformBlock(this.blockBuffer, 0, this.blockBuffer.Length, this.keyStream, 0);
         //XOR operation performed
         for (int x = 0; x < this.blockSize; x++) {
             output[(offsetOutput + x)] = (byte) (this.keyStream[x] ^ bu[offset + x]);
@@ -73,7 +73,7 @@ internal sealed class OutputFeedbackTransform : BlockTransform {
         if (length != this.blockSize) {
             throw new System.ArgumentException(string.Format(CultureInfo.CurrentCulture, ResourceStrings.GetString(23518850), this.blockSize));
         }
-        this.cipherState.EncryptBlock(this.blockBuffer, 0, this.blockBuffer.Length, this.keyStream, 0);
+        this.cipherState.TransformBlock(this.blockBuffer, 0, this.blockBuffer.Length, this.keyStream, 0);
         // The register takes the ciphertext before the XOR. Decryption in place (bu same as
         // output) therefore still feeds back the right bytes and stays in step with the encrypting
         // side.

@@ -68,7 +68,7 @@ internal abstract class PaddedBlockTransform : KeyedTransform
 	/// <param name="offset">Offset index into the input buffer</param>
 	/// <param name="length">Total number of bytes to be encrypted</param>
 	/// <returns>Returns a byte array of encrypted bytes</returns>
-	public override Byte[] Encode2(Byte[] clearText, Int32 offset, Int32 length)
+	public override Byte[] Transform(Byte[] clearText, Int32 offset, Int32 length)
 	{
 		Int32 i, j;
 

@@ -14,6 +14,17 @@ internal abstract class SshMessageBase : BinaryCodec
     }
 
     /// <summary>
+    /// The message number from the class's MessageType attribute goes first; it is the 1 that
+    /// GetInitialCapacity counts.
+    /// </summary>
+    protected override void WriteTo(BinaryBuffer buffer)
+    {
+        MessageTypeAttribute type = (MessageTypeAttribute)System.Attribute.GetCustomAttribute(GetType(), typeof(MessageTypeAttribute));
+        buffer.WriteByte(type.GetNumber());
+        base.WriteTo(buffer);
+    }
+
+    /// <summary>
     /// Layout: 4-byte packet length at offset 4, padding-length byte at 8, payload, random padding.
     /// Both paths leave bytes 0..3 unwritten. With a codec, the payload is encoded first, so
     /// padding is computed on the encoded length.
