@@ -30,9 +30,9 @@ internal sealed class ByteDataPacket : DispatchableMessage
 		return base.GetInitialCapacity() + 4 + GetPayload().Length;
 	}
 
-	protected override void __n49cdac221b9b3c469129af1e()
+	protected override void ReadFields()
 	{
-		base.__n49cdac221b9b3c469129af1e();
+		base.ReadFields();
 		SetPayload(ReadBuffer());
 	}
 

@@ -68,9 +68,9 @@ sealed class ChannelRequestMessage2
     /// <summary>
     /// Reads fields in the same order WriteFields writes them: type, data, then flag.
     /// </summary>
-    protected override void __n49cdac221b9b3c469129af1e()
+    protected override void ReadFields()
     {
-        base.__n49cdac221b9b3c469129af1e();
+        base.ReadFields();
         requestTypeBytes = ReadBuffer();
         requestDataBytes = ReadBuffer();
         SetWantReply(ReadBool());

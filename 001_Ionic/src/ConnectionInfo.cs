@@ -13,7 +13,7 @@ internal sealed class ConnectionInfo: Message
 	{
 	}
 
-	public override PacketKind __na5a4aac86f72f0e5ec383809()
+	public override PacketKind GetKind()
 	{
 		return PacketKind.Status;
 	}
@@ -50,13 +50,13 @@ internal sealed class ConnectionInfo: Message
 
 	/// <summary>
 	/// Base fields are read first, then the state as a uint. Name and address follow only when
-	/// rfp() is at least 3 and bytes remain. The name is UTF-8 and the address is ASCII.
+	/// GetProtocolVersion() is at least 3 and bytes remain. The name is UTF-8 and the address is ASCII.
 	/// </summary>
-	protected override void __n49cdac221b9b3c469129af1e()
+	protected override void ReadFields()
 	{
-		base.__n49cdac221b9b3c469129af1e();
+		base.ReadFields();
 		SetState((ConnectionState)ReadUInt32());
-		if (rfp() < 3)
+		if (GetProtocolVersion() < 3)
 		{
 			return;
 		}

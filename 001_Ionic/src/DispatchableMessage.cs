@@ -68,7 +68,7 @@ abstract class DispatchableMessage
     /// <summary>
     /// Always throws, so reading any subclass that calls this base method throws as well.
     /// </summary>
-    protected override void __n49cdac221b9b3c469129af1e()
+    protected override void ReadFields()
     {
         throw new InvalidOperationException("Don\\'t use Load to conserve separate identifiers across transfers.");
     }

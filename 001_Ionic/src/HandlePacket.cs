@@ -6,7 +6,7 @@ internal sealed class HandlePacket : Message
     {
     }
 
-    public override PacketKind GetPacketType()
+    public override PacketKind GetKind()
     {
         return PacketKind.Handle;
     }

@@ -1,4 +1,4 @@
-internal sealed class NameAndValuePacket : ByteRecordBase
+internal sealed class NameAndValuePacket : TaskBase
 {
     private byte[] m_arrName;
     private byte[] m_arrValue;
@@ -21,7 +21,7 @@ internal sealed class NameAndValuePacket : ByteRecordBase
         SetSize(nSize);
     }
 
-    public override string GetMessageName()
+    public override string DescribeState()
     {
         return ResourceStrings.GetString(23505895);
     }
@@ -67,10 +67,10 @@ internal sealed class NameAndValuePacket : ByteRecordBase
         m_nSize = nSize;
     }
 
-    protected override int GetPayloadLength()
+    protected override int GetInitialCapacity()
     {
         // Example: name "ab" and value "xyz" add 4+2+4+4+3+4 = 21 bytes to the base length.
-        return base.GetPayloadLength() + 4 + m_arrName.Length + 4 + 4 + m_arrValue.Length + 4;
+        return base.GetInitialCapacity() + 4 + m_arrName.Length + 4 + 4 + m_arrValue.Length + 4;
     }
 
     protected override void ReadFields()

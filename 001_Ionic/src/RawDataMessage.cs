@@ -14,7 +14,7 @@ sealed class RawDataMessage
     }
 
     [global::System.Runtime.CompilerServices.SpecialName]
-    public override PacketKind Kind()
+    public override PacketKind GetKind()
     {
         return PacketKind.Data;
     }
@@ -29,15 +29,15 @@ sealed class RawDataMessage
         payload = value;
     }
 
-    protected override void __n49cdac221b9b3c469129af1e()
+    protected override void ReadFields()
     {
-        base.__n49cdac221b9b3c469129af1e();
+        base.ReadFields();
         SetPayload(ReadBuffer());
     }
 
-    protected override void Serialize()
+    protected override void WriteFields()
     {
-        base.Serialize();
+        base.WriteFields();
         WriteSegment(Payload(), 0, Payload().Length);
     }
 }

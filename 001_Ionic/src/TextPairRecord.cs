@@ -3,7 +3,7 @@ using System.Text;
 /// <summary>
 /// Record of two UTF-8 texts, each followed by a uint code.
 /// </summary>
-internal sealed class TextPairRecord : ByteRecordBase
+internal sealed class TextPairRecord : TaskBase
 {
 	private byte[] firstText;
 
@@ -26,7 +26,7 @@ internal sealed class TextPairRecord : ByteRecordBase
 		SetSecondCode(secondCode);
 	}
 
-	public override string GetTypeName()
+	public override string DescribeState()
 	{
 		return ResourceStrings.GetString(23505418);
 	}

@@ -1,0 +1,23 @@
+/// <summary>
+/// SFTP attributes reply: the request id, then the entry's metadata.
+/// </summary>
+internal sealed class FileStatMessage : Message
+{
+    private EntryMetadata metadata;
+
+    public FileStatMessage(uint protocolVersion)
+        : base(protocolVersion)
+    {
+    }
+
+    public override PacketKind GetKind()
+    {
+        return PacketKind.Attrs;
+    }
+
+    protected override void ReadFields()
+    {
+        base.ReadFields();
+        metadata = ReadItem();
+    }
+}
