@@ -1010,9 +1010,9 @@ internal sealed class SymlinkRecord : DispatchableMessage
         return base.GetInitialCapacity() + 4 + this.targetBytes.Length + 4 + this.nameBytes.Length;
     }
 
-    protected override void __n49cdac221b9b3c469129af1e()
+    protected override void ReadFields()
     {
-        base.__n49cdac221b9b3c469129af1e();
+        base.ReadFields();
         // Reads in the same order WriteFields writes: target first, then name.
         this.targetBytes = this.ReadBuffer();
         this.nameBytes = this.ReadBuffer();

@@ -61,4 +61,73 @@ public class ZipTests
 		crc.Update(data, 0, data.Length);
 		Assert.Equal(crc.GetCrc(), writer.GetChecksum());
 	}
+
+	static byte[] Inflate(byte[] packed, bool wrapped)
+	{
+		DeflateEncoder codec = new DeflateEncoder();
+		Inflater inflater = new Inflater(wrapped);
+		inflater.InitializeInflate(codec, 15);
+		codec.ntj = packed;
+		codec.ntl = packed.Length;
+		MemoryStream result = new MemoryStream();
+		byte[] chunk = new byte[1000];
+		int rc;
+		do
+		{
+			codec.OutputBuffer = chunk;
+			codec.NextOut = 0;
+			codec.AvailableBytesOut = chunk.Length;
+			rc = inflater.Inflate(DeflateStrategy.None);
+			result.Write(chunk, 0, codec.NextOut);
+		} while (rc == 0);
+		Assert.Equal(1, rc);
+		return result.ToArray();
+	}
+
+	static byte[] Text()
+	{
+		StringBuilder text = new StringBuilder();
+		for (int i = 0; i < 3000; i++)
+		{
+			text.Append("sweep ").Append(i % 37).Append(' ');
+		}
+		return Encoding.ASCII.GetBytes(text.ToString());
+	}
+
+	static byte[] Deflate(byte[] data)
+	{
+		MemoryStream packed = new MemoryStream();
+		using (DeflateStream writer = new DeflateStream(packed, CompressionMode.Compress, true))
+		{
+			writer.Write(data, 0, data.Length);
+		}
+		return packed.ToArray();
+	}
+
+	[Fact]
+	public void InflaterReadsWhatDeflateStreamWrote()
+	{
+		byte[] data = Text();
+		Assert.Equal(data, Inflate(Deflate(data), false));
+	}
+
+	[Fact]
+	public void InflaterChecksTheZlibTrailer()
+	{
+		byte[] data = Text();
+		byte[] raw = Deflate(data);
+		uint adler = Adler32.UpdateChecksum(1u, data, 0, data.Length);
+		byte[] zlib = new byte[raw.Length + 6];
+		zlib[0] = 0x78;
+		zlib[1] = 0x9C;
+		raw.CopyTo(zlib, 2);
+		for (int i = 0; i < 4; i++)
+		{
+			zlib[zlib.Length - 1 - i] = (byte)(adler >> (8 * i));
+		}
+		Assert.Equal(data, Inflate(zlib, true));
+
+		zlib[zlib.Length - 1] ^= 1;
+		Assert.Throws<CacheException>(() => Inflate(zlib, true));
+	}
 }
