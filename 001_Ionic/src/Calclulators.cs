@@ -612,7 +612,11 @@ public sealed class Crc16
     #endregion Fields
 
     #region Constructors
-    public Crc16()
+    public Crc16() : this(CrcPolynomial.Standard)
+    {
+    }
+
+    public Crc16(CrcPolynomial polynomial)
     {
         // The counter is a ushort because a byte could never reach 256 and the loop would not end.
         for (ushort i = 0; i < this.table.Length; i = (ushort)(i + 1))
@@ -625,7 +629,7 @@ public sealed class Crc16
                 // 1 gives 49345.
                 if (((num ^ num1) & 1) != 0)
                 {
-                    num = (ushort)(num >> 1 ^ 40961);
+                    num = (ushort)(num >> 1 ^ (ushort)polynomial);
                 }
                 else
                 {
