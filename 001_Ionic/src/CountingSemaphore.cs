@@ -84,7 +84,7 @@ internal sealed class CountingSemaphore : IDisposable {
 		lock (syncRoot) {
 			// A timeout equal to IMessageVisitor.DefaultTimeoutMilliseconds waits with no
 			// deadline.
-			if (millisecondsTimeout == IMessageVisitor.DefaultTimeoutMilliseconds) {
+			if (millisecondsTimeout == Timeout.Infinite) {
 				while (count < 1) {
 					Monitor.Wait(syncRoot);
 				}

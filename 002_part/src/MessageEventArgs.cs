@@ -13,7 +13,7 @@ internal sealed class MessageEventArgs : EventArgs
 		{
 			throw new ArgumentNullException(ResourceStrings.GetString(2078466203));
 		}
-		ArgumentGuard.CheckRange(sequenceNumber, ResourceStrings.GetString(2078466192));
+		ByteUtilities.hqy(sequenceNumber, ResourceStrings.GetString(2078466192));
 		SetMessage(message);
 		SetSequenceNumber(sequenceNumber);
 	}

@@ -43,7 +43,7 @@ internal static class SocketHelper
 			connectCompleted.Dispose();
 			args.Dispose();
 
-			throw new SshTimeoutException(string.Format(CultureInfo.InvariantCulture,
+			throw new OperationException(string.Format(CultureInfo.InvariantCulture,
 				ResourceStrings.GetString(2078471772), connectTimeout.TotalMilliseconds));
 		}
 		connectCompleted.Dispose();
@@ -85,7 +85,7 @@ internal static class SocketHelper
 		{
 			if (ex.SocketErrorCode == SocketError.TimedOut)
 			{
-				throw new SshTimeoutException(string.Format(CultureInfo.InvariantCulture,
+				throw new OperationException(string.Format(CultureInfo.InvariantCulture,
 					ResourceStrings.GetString(2078472603), timeout.TotalMilliseconds));
 			}
 			throw;
@@ -172,7 +172,7 @@ internal static class SocketHelper
 				}
 				if (ex.SocketErrorCode == SocketError.TimedOut)
 				{
-					throw new SshTimeoutException(string.Format(CultureInfo.InvariantCulture,
+					throw new OperationException(string.Format(CultureInfo.InvariantCulture,
 						ResourceStrings.GetString(2078472603), timeout.TotalMilliseconds));
 				}
 				throw;
@@ -196,7 +196,7 @@ internal static class SocketHelper
                 int sent = socket.Send(data, offset + totalSent, totalToSend - totalSent, SocketFlags.None);
                 // Send returning 0 is treated as a lost connection.
                 if (sent == 0) {
-                    throw new ContainerNotOpenException(ResourceStrings.GetString(2078472662), DisconnectReason.ConnectionLost);
+                    throw new CodedException(ResourceStrings.GetString(2078472662), DisconnectReason.ConnectionLost);
                 }
                 totalSent += sent;
             } catch (SocketException ex) {
