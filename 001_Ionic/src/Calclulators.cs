@@ -315,7 +315,7 @@ internal sealed partial class FileSelector
                     pattern = pattern.Replace('\\', System.IO.Path.DirectorySeparatorChar);
                 }
                 var nameCriteria = new NameCriteria();
-                nameCriteria.__ne09336a0cbe22cb5f5ec87f2(pattern);
+                nameCriteria.SetMatchingFileSpec(pattern);
                 nameCriteria.hko = nameOperator;
                 current = nameCriteria;
                 i += 2;
@@ -612,7 +612,11 @@ public sealed class Crc16
     #endregion Fields
 
     #region Constructors
-    public Crc16()
+    public Crc16() : this(CrcPolynomial.Standard)
+    {
+    }
+
+    public Crc16(CrcPolynomial polynomial)
     {
         // The counter is a ushort because a byte could never reach 256 and the loop would not end.
         for (ushort i = 0; i < this.table.Length; i = (ushort)(i + 1))
@@ -625,7 +629,7 @@ public sealed class Crc16
                 // 1 gives 49345.
                 if (((num ^ num1) & 1) != 0)
                 {
-                    num = (ushort)(num >> 1 ^ 40961);
+                    num = (ushort)(num >> 1 ^ (ushort)polynomial);
                 }
                 else
                 {
@@ -1010,9 +1014,9 @@ internal sealed class SymlinkRecord : DispatchableMessage
         return base.GetInitialCapacity() + 4 + this.targetBytes.Length + 4 + this.nameBytes.Length;
     }
 
-    protected override void __n49cdac221b9b3c469129af1e()
+    protected override void ReadFields()
     {
-        base.__n49cdac221b9b3c469129af1e();
+        base.ReadFields();
         // Reads in the same order WriteFields writes: target first, then name.
         this.targetBytes = this.ReadBuffer();
         this.nameBytes = this.ReadBuffer();
