@@ -43,6 +43,25 @@ internal static class ArgumentGuard
     }
 
     /// <summary>
+    /// Drops the zero bytes at the front; the array itself when it starts with a non-zero byte.
+    /// </summary>
+    public static byte[] TrimLeadingZeros(byte[] data)
+    {
+        int start = 0;
+        while (start < data.Length && data[start] == 0)
+        {
+            start++;
+        }
+        if (start == 0)
+        {
+            return data;
+        }
+        byte[] result = new byte[data.Length - start];
+        Buffer.BlockCopy(data, start, result, 0, result.Length);
+        return result;
+    }
+
+    /// <summary>
     /// The service's name as it travels in SERVICE_REQUEST and SERVICE_ACCEPT.
     /// </summary>
     public static byte[] qny(Connection service)

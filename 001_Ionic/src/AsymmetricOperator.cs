@@ -20,11 +20,11 @@ internal abstract class AsymmetricOperator
         }
 
         BerBuffer reader = new BerBuffer(data);
-        reader.jrc();
+        reader.ReadBigInteger();
         List<ByteBuffer> values = new List<ByteBuffer>();
         while (!reader.IsAtEnd())
         {
-            values.Add(reader.jrc());
+            values.Add(reader.ReadBigInteger());
         }
         this.keys = values.ToArray();
     }
@@ -42,14 +42,14 @@ internal abstract class AsymmetricOperator
     /// Every call creates a new provider and returns the tag it computes.
     /// </summary>
     public byte[] Encrypt(byte[] data) =>
-        this.CreateProvider().ComputeTag(data);
+        this.CreateProvider().Sign(data);
 
     public bool Verify(byte[] data, byte[] signature) =>
-        this.CreateProvider().VerifyTag(data, signature);
+        this.CreateProvider().Verify(data, signature);
 
     public abstract ByteBuffer[] GetKeys();
 
     public abstract void SetKeys(ByteBuffer[] value);
 
-    public abstract int __nfe4aadd74a5b453f88a46a49();
+    public abstract int GetKeySize();
 }

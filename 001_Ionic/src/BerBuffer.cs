@@ -62,6 +62,15 @@ internal sealed class BerBuffer
         }
         return result;
     }
+    /// <summary>
+    /// Reads an INTEGER of any length as a big integer.
+    /// </summary>
+    public ByteBuffer ReadBigInteger()
+    {
+        if (DecodeTag() != 0x02) throw new InvalidOperationException(ResourceStrings.GetString(23509252));
+        return new ByteBuffer(DecodeBytes(DecodeLength()));
+    }
+
     public void Write(bool value)
     {
         mContent.Add(0x01);

@@ -45,6 +45,26 @@ internal sealed class ByteBuffer
         return data;
     }
 
+    /// <summary>
+    /// Bits needed for the value without its sign: 255 gives 8, 256 gives 9.
+    /// </summary>
+    public int GetBitLength()
+    {
+        BigInteger magnitude = BigInteger.Abs(value);
+        int bits = 0;
+        while (!magnitude.IsZero)
+        {
+            magnitude >>= 1;
+            bits++;
+        }
+        return bits;
+    }
+
+    public static ByteBuffer ModPow(ByteBuffer value, ByteBuffer exponent, ByteBuffer modulus)
+    {
+        return new ByteBuffer(BigInteger.ModPow(value.value, exponent.value, modulus.value));
+    }
+
     public static ByteBuffer operator -(ByteBuffer left, ByteBuffer right)
     {
         return new ByteBuffer(left.value - right.value);

@@ -116,6 +116,11 @@ internal abstract partial class KeyBlobBase : ig
         /// <summary>
         /// Must write the same fields that GetInitialCapacity counts.
         /// </summary>
+        /// <summary>
+        /// The hash input is only ever written.
+        /// </summary>
+        protected override void ReadFields() => throw new NotSupportedException();
+
         protected override void WriteFields()
         {
             this.WriteBlob(this.name);

@@ -164,6 +164,14 @@ internal sealed class SerialRecord : BinaryCodec
 	/// This order defines the record layout: five blobs, then offset, length and flags, then the
 	/// five aux blobs. A reader must consume fields in exactly this order.
 	/// </summary>
+	/// <summary>
+	/// The record is only ever written.
+	/// </summary>
+	protected override void ReadFields()
+	{
+		throw new NotSupportedException();
+	}
+
 	protected override void WriteFields()
 	{
 		WriteBlob(keyBytes);

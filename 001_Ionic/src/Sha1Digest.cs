@@ -1,7 +1,7 @@
 using System.Security.Cryptography;
 using System;
 
-internal sealed class Sha1Digest : SignatureAlgorithmBase, IDisposable
+internal sealed class Sha1Digest : DigestInfoSignatureBase, IDisposable
 {
     private HashAlgorithm hashAlgorithm;
     private bool disposed;
@@ -24,7 +24,7 @@ internal sealed class Sha1Digest : SignatureAlgorithmBase, IDisposable
     /// The whole buffer is hashed in one call, and the same algorithm instance is reused across
     /// calls.
     /// </summary>
-    protected override byte[] Transform(byte[] data)
+    protected override byte[] ComputeDigest(byte[] data)
     {
         return this.hashAlgorithm.ComputeHash(data);
     }

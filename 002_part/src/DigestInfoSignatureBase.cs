@@ -1,14 +1,14 @@
 using System;
 using System.Text;
 
-internal abstract class DigestInfoSignatureBase : ISignatureScheme
+internal abstract class DigestInfoSignatureBase : MacAlgorithm
 {
-    private readonly AsymmetricKey key;
-    private readonly AlgorithmIdentifier algorithm;
+    private readonly HashingStream key;
+    private readonly UInt64Tuple algorithm;
 
     protected abstract byte[] ComputeDigest(byte[] data);
 
-    protected DigestInfoSignatureBase(AlgorithmIdentifier algorithm, AsymmetricKey key)
+    protected DigestInfoSignatureBase(UInt64Tuple algorithm, HashingStream key)
     {
         // Only the key is checked; a null algorithm passes.
         if (key == null)
@@ -31,7 +31,7 @@ internal abstract class DigestInfoSignatureBase : ISignatureScheme
     {
         byte[] digest = this.ComputeDigest(data);
         byte[] encoded = this.EncodeDigestInfo(digest);
-        return ByteUtilities.hrb(this.key.jpv(encoded));
+        return ArgumentGuard.TrimLeadingZeros(this.key.jpv(encoded));
     }
 
     /// <summary>
@@ -40,12 +40,12 @@ internal abstract class DigestInfoSignatureBase : ISignatureScheme
     /// </summary>
     protected byte[] EncodeDigestInfo(byte[] digest)
     {
-        DerSequenceWriter algorithmSequence = new DerSequenceWriter();
-        algorithmSequence.hgv(this.algorithm);
-        algorithmSequence.hgw();
-        DerSequenceWriter digestInfo = new DerSequenceWriter();
-        digestInfo.hgv(algorithmSequence);
-        digestInfo.hgv(digest);
-        return digestInfo.hgs();
+        BerBuffer algorithmSequence = new BerBuffer();
+        algorithmSequence.Write(this.algorithm);
+        algorithmSequence.WriteNull();
+        BerBuffer digestInfo = new BerBuffer();
+        digestInfo.Write(algorithmSequence);
+        digestInfo.Write(digest);
+        return digestInfo.WrapAsSequence();
     }
 }

@@ -90,4 +90,23 @@ public class SshTests
 		Assert.Equal(0u, (length + 4) % 16);
 		Assert.InRange(packet[8], 16, 31);
 	}
+
+	[Fact]
+	public void RsaSha1SignatureMatchesTheFrameworkBothWays()
+	{
+		using (var rsa = new RSACryptoServiceProvider(1024))
+		{
+			RSAParameters p = rsa.ExportParameters(true);
+			ByteBuffer Positive(byte[] b) => new ByteBuffer(new byte[] { 0 }.Concat(b).ToArray());
+			var key = new CurveElementSet(Positive(p.Modulus), Positive(p.Exponent), Positive(p.D), Positive(p.P), Positive(p.Q), Positive(p.InverseQ));
+			byte[] data = Plain;
+
+			byte[] signature = key.Encrypt(data);
+			byte[] full = new byte[128 - signature.Length].Concat(signature).ToArray();
+
+			Assert.True(rsa.VerifyData(data, "SHA1", full));
+			Assert.True(key.Verify(data, rsa.SignData(data, "SHA1")));
+			Assert.False(key.Verify(Key, rsa.SignData(data, "SHA1")));
+		}
+	}
 }
