@@ -192,7 +192,7 @@ internal sealed class ButtonRenderer : RendererBase, IDisposable {
 			graphics.SetClip (gp1);
 			// Colors turn grayscale only when Enabled is false and wsv is set. The same test gates
 			// every color and image in this class.
-			using (Brush TheBrush = new SolidBrush (!gbk().Enabled && gbk().wsv ? ColorExtensions.ToGrayscale (GetBaseColor ()) : GetBaseColor ())) { graphics.FillPath (TheBrush, gp1); }
+			using (Brush TheBrush = new SolidBrush (!GetOwner().Enabled && GetOwner().GrayWhenDisabled ? ColorExtensions.ToGrayscale (GetBaseColor ()) : GetBaseColor ())) { graphics.FillPath (TheBrush, gp1); }
 			graphics.ResetClip ();
 		}
 
@@ -201,20 +201,20 @@ internal sealed class ButtonRenderer : RendererBase, IDisposable {
 			graphics.SetClip (gp2);
 			// The brush spans the full bounds rather than the inset path, so the gradient lines up
 			// with the rim.
-			using (Brush TheBrush = new LinearGradientBrush (bounds, !gbk().Enabled && gbk().wsv ? ColorExtensions.ToGrayscale (GetTopGradientStart ()) : GetTopGradientStart (), !gbk().Enabled && gbk().wsv ? ColorExtensions.ToGrayscale (GetTopGradientEnd ()) : GetTopGradientEnd (), LinearGradientMode.Vertical)) { graphics.FillPath (TheBrush, gp2); }
+			using (Brush TheBrush = new LinearGradientBrush (bounds, !GetOwner().Enabled && GetOwner().GrayWhenDisabled ? ColorExtensions.ToGrayscale (GetTopGradientStart ()) : GetTopGradientStart (), !GetOwner().Enabled && GetOwner().GrayWhenDisabled ? ColorExtensions.ToGrayscale (GetTopGradientEnd ()) : GetTopGradientEnd (), LinearGradientMode.Vertical)) { graphics.FillPath (TheBrush, gp2); }
 			graphics.ResetClip ();
 		}
 
 		if (innerPath != null) { innerPath.Dispose (); }
 		// The inner outline is cached 2 px inside bounds and used as the clip by the segment
 		// methods. The previous path is disposed first so repeated paints do not pile up
-		// undisposed paths. This must run before DrawStartSegment and DrawEndSegment for the same
+		// undisposed paths. This must run before DrawLeftSide and DrawRightSide for the same
 		// bounds. Otherwise they clip to an outdated outline or, before the first call, only to
 		// their own rectangle.
 		innerPath = CreateRoundedPath (new Rectangle (bounds.X + 2, bounds.Y + 2, bounds.Width - 4, bounds.Height - 4), GetCornerRadius ());
 	}
 
-	public override void DrawStartSegment (Graphics graphics, Rectangle bounds, int segmentWidth) {
+	public override void DrawLeftSide (Graphics graphics, Rectangle bounds, int segmentWidth) {
 		// Smooth
 		graphics.SmoothingMode = SmoothingMode.HighQuality;
 		graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
@@ -229,15 +229,15 @@ internal sealed class ButtonRenderer : RendererBase, IDisposable {
 		Color NormalColor2;
 		Brush TheBrush;
 
-		fade = GetSegmentWidth ();
+		fade = GetKnobDiameter ();
 		// The fill runs half a segment width past the right edge of bounds so that it continues
 		// under the fade. With Height 24 the segment width is 35, so a 100-wide bounds gives a
 		// 117-wide fill.
 		ove = bounds.Width + fade / 2;
 		tab = new Rectangle (bounds.X, bounds.Y, ove, bounds.Height);
 
-		NormalColor1 = !gbk().Enabled && gbk().wsv ? ColorExtensions.ToGrayscale (GetMiddleGradientStart ()) : GetMiddleGradientStart ();
-		NormalColor2 = !gbk().Enabled && gbk().wsv ? ColorExtensions.ToGrayscale (GetMiddleGradientEnd ()) : GetMiddleGradientEnd ();
+		NormalColor1 = !GetOwner().Enabled && GetOwner().GrayWhenDisabled ? ColorExtensions.ToGrayscale (GetMiddleGradientStart ()) : GetMiddleGradientStart ();
+		NormalColor2 = !GetOwner().Enabled && GetOwner().GrayWhenDisabled ? ColorExtensions.ToGrayscale (GetMiddleGradientEnd ()) : GetMiddleGradientEnd ();
 
 		// SetClip replaces any clip the caller set, so the fill is limited to the inner rounded
 		// outline intersected with tab. ResetClip afterwards leaves the Graphics unclipped for the
@@ -268,12 +268,12 @@ internal sealed class ButtonRenderer : RendererBase, IDisposable {
 		}
 		graphics.ResetClip ();
 
-		if (gbk().wtl != null || (!string.IsNullOrEmpty (gbk().wtk))) {
+		if (GetOwner().LeftImage != null || (!string.IsNullOrEmpty (GetOwner().LeftText))) {
 			Color ForeBrush;
 			// The content area is segmentWidth - 1 wide and its right edge sits exactly on the
 			// right edge of bounds. With bounds.X 0, bounds.Width 100 and segmentWidth 35, it runs
 			// from X 66 to 100. Its Y and height come from the control, not from bounds.
-			RectangleF InternalRectangle = new RectangleF (bounds.X + 1 - (segmentWidth - bounds.Width), 1, segmentWidth - 1, gbk().Height - 2);
+			RectangleF InternalRectangle = new RectangleF (bounds.X + 1 - (segmentWidth - bounds.Width), 1, segmentWidth - 1, GetOwner().Height - 2);
 
 			if (innerPath != null) {
 				graphics.SetClip (innerPath); graphics.IntersectClip (InternalRectangle);
@@ -282,69 +282,69 @@ internal sealed class ButtonRenderer : RendererBase, IDisposable {
 			}
 
 			// An image takes precedence, and text is drawn only when there is no image.
-			if (gbk().wtl != null) {
-				Size TheSize = gbk().wtl.Size;
+			if (GetOwner().LeftImage != null) {
+				Size TheSize = GetOwner().LeftImage.Size;
 				first = (int)InternalRectangle.X;
 				// When wtm is set, the image is sized by ComputeFitSize to the content area.
 				// Otherwise it keeps its own pixel size and may be cut by the clip.
-				if (gbk().wtm) {
+				if (GetOwner().LeftImageResize) {
 					Size contains = new Size ((int)InternalRectangle.Width, (int)InternalRectangle.Height);
 					Size Size = ImageUtilities.ComputeFitSize (TheSize, contains);
 					// Centre centres the content horizontally and Near places it against the right
 					// edge. Any other value leaves it at the left edge. The vertical position is
 					// always centred.
-					if (gbk().wtq == AlignmentKinds.ContentAlignment2.Centre) {
+					if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center) {
 						first = (int)(InternalRectangle.X + (InternalRectangle.Width - Size.Width) / 2);
-					} else if (gbk().wtq == AlignmentKinds.ContentAlignment2.Near) {
+					} else if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near) {
 						first = (int)(InternalRectangle.X + InternalRectangle.Width - Size.Width);
 					}
 					Rectangle ImageRectangle2 = new Rectangle (first, (int)(InternalRectangle.Y + (InternalRectangle.Height - Size.Height) / 2), Size.Width, Size.Height);
 
-					if (!gbk().Enabled && gbk().wsv) {
+					if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled) {
 						// The disabled look needs ImageAttributes, which only the DrawImage
 						// overload with a source rectangle accepts. The destination rectangle is
 						// the same as in the normal path.
-						graphics.DrawImage (gbk().wtl, ImageRectangle2, 0, 0, gbk().wtl.Width, gbk().wtl.Height, GraphicsUnit.Pixel, ImageUtilities.CreateGrayscaleAttributes ());
+						graphics.DrawImage (GetOwner().LeftImage, ImageRectangle2, 0, 0, GetOwner().LeftImage.Width, GetOwner().LeftImage.Height, GraphicsUnit.Pixel, ImageUtilities.CreateGrayscaleAttributes ());
 					} else {
-						graphics.DrawImage (gbk().wtl, ImageRectangle2);
+						graphics.DrawImage (GetOwner().LeftImage, ImageRectangle2);
 					}
 				} else {
-					if (gbk().wtq == AlignmentKinds.ContentAlignment2.Centre) {
+					if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center) {
 						first = (int)(InternalRectangle.X + (InternalRectangle.Width - TheSize.Width) / 2);
-					} else if (gbk().wtq == AlignmentKinds.ContentAlignment2.Near) {
+					} else if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near) {
 						first = (int)(InternalRectangle.X + InternalRectangle.Width - TheSize.Width);
 					}
 					Rectangle ImageRectangle = new Rectangle (first, (int)(InternalRectangle.Y + (InternalRectangle.Height - TheSize.Height) / 2), TheSize.Width, TheSize.Height);
 
-					if (!gbk().Enabled && gbk().wsv) {
+					if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled) {
 						// DrawImageUnscaled takes no ImageAttributes, so the grayscale image goes
 						// through DrawImage into the same natural-size rectangle.
-						graphics.DrawImage (gbk().wtl, ImageRectangle, 0, 0, gbk().wtl.Width, gbk().wtl.Height, GraphicsUnit.Pixel, ImageUtilities.CreateGrayscaleAttributes ());
+						graphics.DrawImage (GetOwner().LeftImage, ImageRectangle, 0, 0, GetOwner().LeftImage.Width, GetOwner().LeftImage.Height, GraphicsUnit.Pixel, ImageUtilities.CreateGrayscaleAttributes ());
 					} else {
-						graphics.DrawImageUnscaled (gbk().wtl, ImageRectangle);
+						graphics.DrawImageUnscaled (GetOwner().LeftImage, ImageRectangle);
 					}
 				}
-			} else if (!string.IsNullOrEmpty (gbk().wtk)) {
+			} else if (!string.IsNullOrEmpty (GetOwner().LeftText)) {
 				// The measured size is used as-is for the layout rectangle, so text wider than the
 				// content area is cut by the clip.
-				SizeF TheSize = graphics.MeasureString (gbk().wtk, gbk().wtj);
+				SizeF TheSize = graphics.MeasureString (GetOwner().LeftText, GetOwner().LeftFont);
 				textWidth = InternalRectangle.X;
-				if (gbk().wtq == AlignmentKinds.ContentAlignment2.Centre) {
+				if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center) {
 					textWidth = (float)(InternalRectangle.X + ((float)InternalRectangle.Width - (float)TheSize.Width) / 2);
-				} else if (gbk().wtq == AlignmentKinds.ContentAlignment2.Near) {
+				} else if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near) {
 					textWidth = (float)(InternalRectangle.X + (float)InternalRectangle.Width - (float)TheSize.Width);
 				}
 				RectangleF textRectangle = new RectangleF (textWidth, InternalRectangle.Y + (InternalRectangle.Height - TheSize.Height) / 2, TheSize.Width, TheSize.Height);
 
-				ForeBrush = gbk().wti;
-				if (!gbk().Enabled && gbk().wsv) { ForeBrush = ColorExtensions.ToGrayscale (ForeBrush); }
-				using (Brush TheBrush2 = new SolidBrush (ForeBrush)) { graphics.DrawString (gbk().wtk, gbk().wtj, TheBrush2, textRectangle); }
+				ForeBrush = GetOwner().LeftForeColor;
+				if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled) { ForeBrush = ColorExtensions.ToGrayscale (ForeBrush); }
+				using (Brush TheBrush2 = new SolidBrush (ForeBrush)) { graphics.DrawString (GetOwner().LeftText, GetOwner().LeftFont, TheBrush2, textRectangle); }
 			}
 			graphics.ResetClip ();
 		}
 	}
 
-	public override void DrawEndSegment (Graphics graphics, Rectangle bounds, int segmentWidth) {
+	public override void DrawRightSide (Graphics graphics, Rectangle bounds, int segmentWidth) {
 		// Smooth
 		graphics.SmoothingMode = SmoothingMode.HighQuality;
 		graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
@@ -355,7 +355,7 @@ internal sealed class ButtonRenderer : RendererBase, IDisposable {
 		Rectangle tab, tab2;
 		float textWidth;
 
-		fade = GetSegmentWidth ();
+		fade = GetKnobDiameter ();
 
 		Brush TheBrush;
 
@@ -364,8 +364,8 @@ internal sealed class ButtonRenderer : RendererBase, IDisposable {
 		// px before bounds.X and is bounds.Width + 17 wide.
 		tab = new Rectangle (bounds.X - fade / 2, bounds.Y, ove, bounds.Height);
 
-		Color NormalColor1 = !gbk().Enabled && gbk().wsv ? ColorExtensions.ToGrayscale (GetBottomGradientStart ()) : GetBottomGradientStart ();
-		Color NormalColor2 = !gbk().Enabled && gbk().wsv ? ColorExtensions.ToGrayscale (GetBottomGradientEnd ()) : GetBottomGradientEnd ();
+		Color NormalColor1 = !GetOwner().Enabled && GetOwner().GrayWhenDisabled ? ColorExtensions.ToGrayscale (GetBottomGradientStart ()) : GetBottomGradientStart ();
+		Color NormalColor2 = !GetOwner().Enabled && GetOwner().GrayWhenDisabled ? ColorExtensions.ToGrayscale (GetBottomGradientEnd ()) : GetBottomGradientEnd ();
 
 		if (innerPath != null) { graphics.SetClip (innerPath); graphics.IntersectClip (tab); } else { graphics.SetClip (tab); }
 		{
@@ -392,9 +392,9 @@ internal sealed class ButtonRenderer : RendererBase, IDisposable {
 		}
 		graphics.ResetClip ();
 
-		if (gbk().wtc != null || (!string.IsNullOrEmpty (gbk().wtb))) {
+		if (GetOwner().RightImage != null || (!string.IsNullOrEmpty (GetOwner().RightText))) {
 			Color ForeBrush;
-			RectangleF InternalRectangle = new RectangleF (bounds.X, 1, segmentWidth - 1, gbk().Height - 2);
+			RectangleF InternalRectangle = new RectangleF (bounds.X, 1, segmentWidth - 1, GetOwner().Height - 2);
 
 			if (innerPath != null) {
 				graphics.SetClip (innerPath); graphics.IntersectClip (InternalRectangle);
@@ -402,59 +402,59 @@ internal sealed class ButtonRenderer : RendererBase, IDisposable {
 				graphics.SetClip (InternalRectangle);
 			}
 
-			if (gbk().wtc != null) {
-				Size TheSize = gbk().wtc.Size;
+			if (GetOwner().RightImage != null) {
+				Size TheSize = GetOwner().RightImage.Size;
 				first = (int)InternalRectangle.X;
-				if (gbk().wtd) {
+				if (GetOwner().RightImageResize) {
 					Size contains = new Size ((int)InternalRectangle.Width, (int)InternalRectangle.Height);
 					Size Size = ImageUtilities.ComputeFitSize (TheSize, contains);
 					// Far places the content against the right edge. Any value other than Centre
 					// or Far leaves it at the left edge.
-					if (gbk().wte == AlignmentKinds.ContentAlignment2.Centre) {
+					if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center) {
 						first = (int)(InternalRectangle.X + (InternalRectangle.Width - Size.Width) / 2);
-					} else if (gbk().wte == AlignmentKinds.ContentAlignment2.Far) {
+					} else if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far) {
 						first = (int)(InternalRectangle.X + InternalRectangle.Width - Size.Width);
 					}
 					Rectangle ImageRectangle2 = new Rectangle (first, (int)(InternalRectangle.Y + (InternalRectangle.Height - Size.Height) / 2), Size.Width, Size.Height);
 
-					if (!gbk().Enabled && gbk().wsv) {
-						graphics.DrawImage (gbk().wtc, ImageRectangle2, 0, 0, gbk().wtc.Width, gbk().wtc.Height, GraphicsUnit.Pixel, ImageUtilities.CreateGrayscaleAttributes ());
+					if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled) {
+						graphics.DrawImage (GetOwner().RightImage, ImageRectangle2, 0, 0, GetOwner().RightImage.Width, GetOwner().RightImage.Height, GraphicsUnit.Pixel, ImageUtilities.CreateGrayscaleAttributes ());
 					} else {
-						graphics.DrawImage (gbk().wtc, ImageRectangle2);
+						graphics.DrawImage (GetOwner().RightImage, ImageRectangle2);
 					}
 				} else {
-					if (gbk().wte == AlignmentKinds.ContentAlignment2.Centre) {
+					if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center) {
 						first = (int)(InternalRectangle.X + (InternalRectangle.Width - TheSize.Width) / 2);
-					} else if (gbk().wte == AlignmentKinds.ContentAlignment2.Far) {
+					} else if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far) {
 						first = (int)(InternalRectangle.X + InternalRectangle.Width - TheSize.Width);
 					}
 					Rectangle ImageRectangle = new Rectangle (first, (int)(InternalRectangle.Y + (InternalRectangle.Height - TheSize.Height) / 2), TheSize.Width, TheSize.Height);
 
-					if (!gbk().Enabled && gbk().wsv) {
-						graphics.DrawImage (gbk().wtc, ImageRectangle, 0, 0, gbk().wtc.Width, gbk().wtc.Height, GraphicsUnit.Pixel, ImageUtilities.CreateGrayscaleAttributes ());
+					if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled) {
+						graphics.DrawImage (GetOwner().RightImage, ImageRectangle, 0, 0, GetOwner().RightImage.Width, GetOwner().RightImage.Height, GraphicsUnit.Pixel, ImageUtilities.CreateGrayscaleAttributes ());
 					} else {
-						graphics.DrawImageUnscaled (gbk().wtc, ImageRectangle);
+						graphics.DrawImageUnscaled (GetOwner().RightImage, ImageRectangle);
 					}
 				}
-			} else if (!string.IsNullOrEmpty (gbk().wtb)) {
-				SizeF TheSize = graphics.MeasureString (gbk().wtb, gbk().wta);
+			} else if (!string.IsNullOrEmpty (GetOwner().RightText)) {
+				SizeF TheSize = graphics.MeasureString (GetOwner().RightText, GetOwner().RightFont);
 				textWidth = InternalRectangle.X;
-				if (gbk().wte == AlignmentKinds.ContentAlignment2.Centre) {
+				if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center) {
 					textWidth = (float)(InternalRectangle.X + ((float)InternalRectangle.Width - (float)TheSize.Width) / 2);
-				} else if (gbk().wte == AlignmentKinds.ContentAlignment2.Far) {
+				} else if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far) {
 					textWidth = (float)(InternalRectangle.X + (float)InternalRectangle.Width - (float)TheSize.Width);
 				}
 				RectangleF textRectangle = new RectangleF (textWidth, InternalRectangle.Y + (InternalRectangle.Height - TheSize.Height) / 2, TheSize.Width, TheSize.Height);
 
-				ForeBrush = gbk().wsz;
-				if (!gbk().Enabled && gbk().wsv) { ForeBrush = ColorExtensions.ToGrayscale (ForeBrush); }
-				using (Brush TheBrush2 = new SolidBrush (ForeBrush)) { graphics.DrawString (gbk().wtb, gbk().wta, TheBrush2, textRectangle); }
+				ForeBrush = GetOwner().RightForeColor;
+				if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled) { ForeBrush = ColorExtensions.ToGrayscale (ForeBrush); }
+				using (Brush TheBrush2 = new SolidBrush (ForeBrush)) { graphics.DrawString (GetOwner().RightText, GetOwner().RightFont, TheBrush2, textRectangle); }
 			}
 			graphics.ResetClip ();
 		}
 	}
 
-	public override void DrawBorderAndIcon (Graphics graphics, Rectangle bounds) {
+	public override void DrawContent (Graphics graphics, Rectangle bounds) {
 		// Smooth
 		graphics.SmoothingMode = SmoothingMode.HighQuality;
 		graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
@@ -476,15 +476,15 @@ internal sealed class ButtonRenderer : RendererBase, IDisposable {
 
 			// wub is checked before wua, so when both are set the focus fill and the pressed
 			// border win.
-			if (gbk().wub) {
+			if (GetOwner().IsPressed) {
 				First = GetFocusStart ();
 				Second = GetFocusEnd ();
-			} else if (gbk().wua) {
+			} else if (GetOwner().IsHovered) {
 				First = GetHoverStart ();
 				Second = GetHoverEnd ();
 			}
 
-			if (!gbk().Enabled && gbk().wsv) {
+			if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled) {
 				First = ColorExtensions.ToGrayscale (First);
 				Second = ColorExtensions.ToGrayscale (Second);
 			}
@@ -496,17 +496,17 @@ internal sealed class ButtonRenderer : RendererBase, IDisposable {
 			Color Darkest = GetBorderStart ();
 			Color Darkest2 = GetBorderEnd ();
 
-			if (gbk().wub) {
+			if (GetOwner().IsPressed) {
 				Darkest = GetPressedStart ();
 				Darkest2 = GetPressedEnd ();
-			} else if (gbk().wua) {
+			} else if (GetOwner().IsHovered) {
 				Darkest = GetSideHighlightStart ();
 				Darkest2 = GetSideHighlightEnd ();
 			}
 
 			// Grayscale is applied after the state colors are picked, so every state gets the
 			// disabled look.
-			if (!gbk().Enabled && gbk().wsv) {
+			if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled) {
 				Darkest = ColorExtensions.ToGrayscale (Darkest);
 				Darkest2 = ColorExtensions.ToGrayscale (Darkest2);
 			}
@@ -526,46 +526,46 @@ internal sealed class ButtonRenderer : RendererBase, IDisposable {
 			graphics.ResetClip ();
 
 			// wtn wins over the others. Without it, wsr chooses between wtr and wtf.
-			img = gbk().wtn ?? (gbk().wsr ? gbk().wtr : gbk().wtf);
+			img = GetOwner().ButtonImage ?? (GetOwner().Checked ? GetOwner().OnButtonImage : GetOwner().OffButtonImage);
 			
 			if (img != null) {
 				graphics.SetClip (gp);
 				
 				// The alignment and the stretch flag follow the same choice as the image, so they
 				// always belong to the image drawn.
-				var ImgAlignX = gbk().wtn != null ? gbk().wtp : gbk().wsr ? gbk().wtt : gbk().wth;
+				var ImgAlignX = GetOwner().ButtonImage != null ? GetOwner().ButtonAlignment : GetOwner().Checked ? GetOwner().OnButtonAlignment : GetOwner().OffButtonAlignment;
 
 				Size pagesize = img.Size;
 				int first = bounds.X;
 				
-				bool drawStretchedImage = gbk().wtn != null ? gbk().wto : gbk().wsr ? gbk().wts : gbk().wtg;
+				bool drawStretchedImage = GetOwner().ButtonImage != null ? GetOwner().ButtonScaleImage : GetOwner().Checked ? GetOwner().OnButtonScaleImage : GetOwner().OffButtonScaleImage;
 				
 				if (drawStretchedImage) {
 					Size containerSize = bounds.Size;
 					Size img2 = ImageUtilities.ComputeFitSize (pagesize, containerSize);
 
-					if (ImgAlignX == AlignmentKinds.Alignment.Centre) {
+					if (ImgAlignX == AlignmentKinds.Alignment.Center) {
 						first = (int)(bounds.X + ((float)bounds.Width - (float)img2.Width) / 2);
-					} else if (ImgAlignX == AlignmentKinds.Alignment.Far) {
+					} else if (ImgAlignX == AlignmentKinds.Alignment.Right) {
 						first = (int)(bounds.X + (float)bounds.Width - img2.Width);
 					}
 
 					Rectangle ImageRectangle2 = new Rectangle (first, (int)(bounds.Y + ((float)bounds.Height - (float)img2.Height) / 2), img2.Width, img2.Height);
-					if (!gbk().Enabled && gbk().wsv) {
+					if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled) {
 						graphics.DrawImage (img, ImageRectangle2, 0, 0, img.Width, img.Height, GraphicsUnit.Pixel, ImageUtilities.CreateGrayscaleAttributes ());
 					} else {
 						graphics.DrawImage (img, ImageRectangle2);
 					}
 				} else {
-					if (ImgAlignX == AlignmentKinds.Alignment.Centre) {
+					if (ImgAlignX == AlignmentKinds.Alignment.Center) {
 						first = (int)(bounds.X + ((float)bounds.Width - (float)pagesize.Width) / 2);
-					} else if (ImgAlignX == AlignmentKinds.Alignment.Far) {
+					} else if (ImgAlignX == AlignmentKinds.Alignment.Right) {
 						first = (int)(bounds.X + (float)bounds.Width - pagesize.Width);
 					}
 
 					Rectangle ImageRectangle3 = new Rectangle (first, (int)(bounds.Y + ((float)bounds.Height - (float)pagesize.Height) / 2), pagesize.Width, pagesize.Height);
 
-					if (!gbk().Enabled && gbk().wsv) {
+					if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled) {
 						graphics.DrawImage (img, ImageRectangle3, 0, 0, img.Width, img.Height, GraphicsUnit.Pixel, ImageUtilities.CreateGrayscaleAttributes ());
 					} else {
 						graphics.DrawImageUnscaled (img, ImageRectangle3);
@@ -586,8 +586,8 @@ internal sealed class ButtonRenderer : RendererBase, IDisposable {
 		int arcSize = 2 * radius;
 		// The arc diameter is twice the radius, capped by the control's height and width rather
 		// than by rect. Radius 6 gives 12, but on a control 10 high it gives 10.
-		if (arcSize > gbk().Height) { arcSize = gbk().Height; }
-		if (arcSize > gbk().Width) { arcSize = gbk().Width; }
+		if (arcSize > GetOwner().Height) { arcSize = GetOwner().Height; }
+		if (arcSize > GetOwner().Width) { arcSize = GetOwner().Width; }
 
 		// Top Left
 		gp.AddArc (rect.X, rect.Y, arcSize, arcSize, 180, 90);
@@ -610,24 +610,24 @@ internal sealed class ButtonRenderer : RendererBase, IDisposable {
 
 	#region Tab Properties
 
-	public override int GetSegmentWidth () {
+	public override int GetKnobDiameter () {
 		// The segment width is 1.61 times the control height minus two, truncated. Height 24 gives
 		// 35.42, so 35, and Height 2 gives 0.
-		float OverlapFloat = 1.61f * (gbk().Height - 2);
+		float OverlapFloat = 1.61f * (GetOwner().Height - 2);
 		int Overlap = (int)OverlapFloat;
 		return Overlap;
 	}
 
-	public override Rectangle GetSegmentBounds () {
-		int Overlap = GetSegmentWidth ();
-		Rectangle rect = GetSegmentBounds (Overlap);
+	public override Rectangle GetDefaultBounds () {
+		int Overlap = GetKnobDiameter ();
+		Rectangle rect = GetBoundsForWidth (Overlap);
 		return rect;
 	}
 
-	public override Rectangle GetSegmentBounds (int Overlap) {
+	public override Rectangle GetBoundsForWidth (int Overlap) {
 		// The bounds start at wug on X and at the top, span the full control height, and are
 		// Overlap wide.
-		Rectangle rect = new Rectangle (gbk().wug, 0, Overlap, gbk().Height);
+		Rectangle rect = new Rectangle (GetOwner().ButtonPosition, 0, Overlap, GetOwner().Height);
 		return rect;
 	}
 	#endregion

@@ -106,11 +106,11 @@ internal sealed class ButtonStyler
         button.Size = new Size(100, 35);
         button.AutoSize = false;
         button.ShapeStyle = buttonShape;
-        button.NormalFont = new Font(ResourceStrings.GetString(23383205), 9.75f, FontStyle.Bold, GraphicsUnit.Point, 0);
-        button.NormalCaption = ResourceStrings.GetString(23384896);
-        button.PressedFont = new Font(ResourceStrings.GetString(23383205), 9.75f, FontStyle.Bold, GraphicsUnit.Point, 0);
-        button.PressedForeColor = Color.White;
-        button.PressedCaption = ResourceStrings.GetString(23384886);
+        button.RightFont = new Font(ResourceStrings.GetString(23383205), 9.75f, FontStyle.Bold, GraphicsUnit.Point, 0);
+        button.RightText = ResourceStrings.GetString(23384896);
+        button.LeftFont = new Font(ResourceStrings.GetString(23383205), 9.75f, FontStyle.Bold, GraphicsUnit.Point, 0);
+        button.LeftForeColor = Color.White;
+        button.LeftText = ResourceStrings.GetString(23384886);
         button.ShowFocusRectangle = false;
         StyleButton(button);
     }

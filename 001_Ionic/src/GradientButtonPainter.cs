@@ -360,7 +360,7 @@ internal sealed class GradientButtonPainter : RendererBase, IDisposable
                 {
                     buttonInnerPath.Dispose();
                 }
-                // Kept after this method returns. DrawLeftArea and DrawRightArea clip to it, so
+                // Kept after this method returns. DrawRightSide and DrawLeftSide clip to it, so
                 // they match the current size only if DrawBackground ran first.
                 buttonInnerPath = CreateRoundedPath(innerRectangle, GetCornerRadius());
                 {
@@ -386,7 +386,7 @@ internal sealed class GradientButtonPainter : RendererBase, IDisposable
     /// Shades the right strip, then draws RightImage or, when there is none, RightText inside a tab
     /// that ends at the rectangle's right edge.
     /// </summary>
-    public override void DrawRightArea(Graphics graphic, Rectangle rectangle, int windowsAreaWidth)
+    public override void DrawLeftSide(Graphics graphic, Rectangle rectangle, int windowsAreaWidth)
     {
         graphic.SmoothingMode = SmoothingMode.HighQuality;
         graphic.PixelOffsetMode = PixelOffsetMode.HighQuality;
@@ -419,8 +419,8 @@ internal sealed class GradientButtonPainter : RendererBase, IDisposable
 
         graphic.ResetClip();
         // The image wins over the text: the text is drawn only when RightImage is null.
-        if (GetOwner().RightImage != null ||
-            !string.IsNullOrEmpty(GetOwner().RightText))
+        if (GetOwner().LeftImage != null ||
+            !string.IsNullOrEmpty(GetOwner().LeftText))
         {
             // The tab is windowsAreaWidth - 1 wide and its right end meets the rectangle's right
             // end. X=100, Width=20, windowsAreaWidth=30 gives X=91, Width=29, right edge 120. Y
@@ -437,22 +437,22 @@ internal sealed class GradientButtonPainter : RendererBase, IDisposable
                 graphic.SetClip(tabRectangle);
             }
 
-            if (GetOwner().RightImage != null)
+            if (GetOwner().LeftImage != null)
             {
-                Size backgrapSize = GetOwner().RightImage.Size;
+                Size backgrapSize = GetOwner().LeftImage.Size;
                 int horizontalOffset = (int)tabRectangle.X;
-                if (GetOwner().RightImageResize)
+                if (GetOwner().LeftImageResize)
                 {
                     Size size = new Size((int)tabRectangle.Width, (int)tabRectangle.Height);
                     Size newSize = ImageUtilities.ComputeFitSize(backgrapSize, size);
                     // On this side Near puts the content flush with the tab's right end and Center
                     // centres it. Any other value leaves it at the tab's left end. The left side
                     // uses Far for the right end instead.
-                    if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center)
+                    if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center)
                     {
                         horizontalOffset = (int)(tabRectangle.X + (tabRectangle.Width - newSize.Width) / 2);
                     }
-                    else if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Near)
+                    else if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near)
                     {
                         horizontalOffset = (int)(tabRectangle.X + tabRectangle.Width - newSize.Width);
                     }
@@ -462,26 +462,26 @@ internal sealed class GradientButtonPainter : RendererBase, IDisposable
                         newSize.Height);
                     if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
                     {
-                        graphic.DrawImage(GetOwner().RightImage, backGraphicRectangle, 0,
-                            0, GetOwner().RightImage.Width,
-                            GetOwner().RightImage.Height, GraphicsUnit.Pixel,
+                        graphic.DrawImage(GetOwner().LeftImage, backGraphicRectangle, 0,
+                            0, GetOwner().LeftImage.Width,
+                            GetOwner().LeftImage.Height, GraphicsUnit.Pixel,
                             ImageUtilities.CreateGrayscaleAttributes());
                     }
                     else
                     {
-                        graphic.DrawImage(GetOwner().RightImage, backGraphicRectangle);
+                        graphic.DrawImage(GetOwner().LeftImage, backGraphicRectangle);
                     }
                 }
                 else
                 {
-                    if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center)
+                    if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center)
                     {
                         // The int cast truncates the centre offset. A 29 px tab at X=91 with a 16
                         // px image gives 97.5, which becomes 97. An image taller than the tab gets
                         // a negative vertical offset and is cut by the clip.
                         horizontalOffset = (int)(tabRectangle.X + (tabRectangle.Width - backgrapSize.Width) / 2);
                     }
-                    else if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Near)
+                    else if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near)
                     {
                         horizontalOffset = (int)(tabRectangle.X + tabRectangle.Width - backgrapSize.Width);
                     }
@@ -491,34 +491,34 @@ internal sealed class GradientButtonPainter : RendererBase, IDisposable
                         backgrapSize.Width, backgrapSize.Height);
                     if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
                     {
-                        graphic.DrawImage(GetOwner().RightImage, backGraphicRectangle, 0,
-                            0, GetOwner().RightImage.Width,
-                            GetOwner().RightImage.Height, GraphicsUnit.Pixel,
+                        graphic.DrawImage(GetOwner().LeftImage, backGraphicRectangle, 0,
+                            0, GetOwner().LeftImage.Width,
+                            GetOwner().LeftImage.Height, GraphicsUnit.Pixel,
                             ImageUtilities.CreateGrayscaleAttributes());
                     }
                     else
                     {
                         // DrawImageUnscaled takes only the rectangle's location; the image is
                         // drawn at its own size.
-                        graphic.DrawImageUnscaled(GetOwner().RightImage,
+                        graphic.DrawImageUnscaled(GetOwner().LeftImage,
                             backGraphicRectangle);
                     }
                 }
             }
             else
             {
-                if (!string.IsNullOrEmpty(GetOwner().RightText))
+                if (!string.IsNullOrEmpty(GetOwner().LeftText))
                 {
                     // Text is placed at its measured size, so text wider than the tab is cut by
                     // the clip.
-                    SizeF stringSize = graphic.MeasureString(GetOwner().RightText,
-                        GetOwner().RightFont);
+                    SizeF stringSize = graphic.MeasureString(GetOwner().LeftText,
+                        GetOwner().LeftFont);
                     float stringOffset = tabRectangle.X;
-                    if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center)
+                    if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center)
                     {
                         stringOffset = tabRectangle.X + (tabRectangle.Width - stringSize.Width) / 2;
                     }
-                    else if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Near)
+                    else if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near)
                     {
                         stringOffset = tabRectangle.X + tabRectangle.Width - stringSize.Width;
                     }
@@ -526,7 +526,7 @@ internal sealed class GradientButtonPainter : RendererBase, IDisposable
                     RectangleF backGraphicRectangle = new RectangleF(stringOffset,
                         tabRectangle.Y + (tabRectangle.Height - stringSize.Height) / 2, stringSize.Width,
                         stringSize.Height);
-                    Color colorBack = GetOwner().RightForeColor;
+                    Color colorBack = GetOwner().LeftForeColor;
 
                     if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
                     {
@@ -535,8 +535,8 @@ internal sealed class GradientButtonPainter : RendererBase, IDisposable
 
                     using (Brush s = new SolidBrush(colorBack))
                     {
-                        graphic.DrawString(GetOwner().RightText,
-                            GetOwner().RightFont, s, backGraphicRectangle);
+                        graphic.DrawString(GetOwner().LeftText,
+                            GetOwner().LeftFont, s, backGraphicRectangle);
                     }
                 }
             }
@@ -546,10 +546,10 @@ internal sealed class GradientButtonPainter : RendererBase, IDisposable
     }
 
     /// <summary>
-    /// Mirror of DrawRightArea for the left strip. The tab starts at the rectangle's left edge, and
+    /// Mirror of DrawLeftSide for the left strip. The tab starts at the rectangle's left edge, and
     /// LeftImage wins over LeftText.
     /// </summary>
-    public override void DrawLeftArea(Graphics graphic, Rectangle rectangle, int windowsAreaWidth)
+    public override void DrawRightSide(Graphics graphic, Rectangle rectangle, int windowsAreaWidth)
     {
         graphic.SmoothingMode = SmoothingMode.HighQuality;
         graphic.PixelOffsetMode = PixelOffsetMode.HighQuality;
@@ -581,8 +581,8 @@ internal sealed class GradientButtonPainter : RendererBase, IDisposable
         }
 
         graphic.ResetClip();
-        if (GetOwner().LeftImage != null ||
-            !string.IsNullOrEmpty(GetOwner().LeftText))
+        if (GetOwner().RightImage != null ||
+            !string.IsNullOrEmpty(GetOwner().RightText))
         {
             // The tab starts at the rectangle's left edge and is windowsAreaWidth - 1 wide. Like
             // the right tab, it is inset 1 px from the owner's top and bottom.
@@ -598,21 +598,21 @@ internal sealed class GradientButtonPainter : RendererBase, IDisposable
                 graphic.SetClip(tabRectangle);
             }
 
-            if (GetOwner().LeftImage != null)
+            if (GetOwner().RightImage != null)
             {
-                Size backgrapSize = GetOwner().LeftImage.Size;
+                Size backgrapSize = GetOwner().RightImage.Size;
                 int horizontalOffset = (int)tabRectangle.X;
-                if (GetOwner().LeftImageResize)
+                if (GetOwner().RightImageResize)
                 {
                     Size size = new Size((int)tabRectangle.Width, (int)tabRectangle.Height);
                     Size newSize = ImageUtilities.ComputeFitSize(backgrapSize, size);
                     // Here Far puts the content flush with the tab's right end. Any value other
                     // than Center or Far leaves it at the left end.
-                    if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center)
+                    if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center)
                     {
                         horizontalOffset = (int)(tabRectangle.X + (tabRectangle.Width - newSize.Width) / 2);
                     }
-                    else if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Far)
+                    else if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far)
                     {
                         horizontalOffset = (int)(tabRectangle.X + tabRectangle.Width - newSize.Width);
                     }
@@ -622,23 +622,23 @@ internal sealed class GradientButtonPainter : RendererBase, IDisposable
                         newSize.Height);
                     if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
                     {
-                        graphic.DrawImage(GetOwner().LeftImage, backGraphicRectangle, 0,
-                            0, GetOwner().LeftImage.Width,
-                            GetOwner().LeftImage.Height, GraphicsUnit.Pixel,
+                        graphic.DrawImage(GetOwner().RightImage, backGraphicRectangle, 0,
+                            0, GetOwner().RightImage.Width,
+                            GetOwner().RightImage.Height, GraphicsUnit.Pixel,
                             ImageUtilities.CreateGrayscaleAttributes());
                     }
                     else
                     {
-                        graphic.DrawImage(GetOwner().LeftImage, backGraphicRectangle);
+                        graphic.DrawImage(GetOwner().RightImage, backGraphicRectangle);
                     }
                 }
                 else
                 {
-                    if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center)
+                    if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center)
                     {
                         horizontalOffset = (int)(tabRectangle.X + (tabRectangle.Width - backgrapSize.Width) / 2);
                     }
-                    else if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Far)
+                    else if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far)
                     {
                         horizontalOffset = (int)(tabRectangle.X + tabRectangle.Width - backgrapSize.Width);
                     }
@@ -648,30 +648,30 @@ internal sealed class GradientButtonPainter : RendererBase, IDisposable
                         backgrapSize.Width, backgrapSize.Height);
                     if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
                     {
-                        graphic.DrawImage(GetOwner().LeftImage, backGraphicRectangle, 0,
-                            0, GetOwner().LeftImage.Width,
-                            GetOwner().LeftImage.Height, GraphicsUnit.Pixel,
+                        graphic.DrawImage(GetOwner().RightImage, backGraphicRectangle, 0,
+                            0, GetOwner().RightImage.Width,
+                            GetOwner().RightImage.Height, GraphicsUnit.Pixel,
                             ImageUtilities.CreateGrayscaleAttributes());
                     }
                     else
                     {
-                        graphic.DrawImageUnscaled(GetOwner().LeftImage,
+                        graphic.DrawImageUnscaled(GetOwner().RightImage,
                             backGraphicRectangle);
                     }
                 }
             }
             else
             {
-                if (!string.IsNullOrEmpty(GetOwner().LeftText))
+                if (!string.IsNullOrEmpty(GetOwner().RightText))
                 {
-                    SizeF stringSize = graphic.MeasureString(GetOwner().LeftText,
-                        GetOwner().LeftFont);
+                    SizeF stringSize = graphic.MeasureString(GetOwner().RightText,
+                        GetOwner().RightFont);
                     float stringOffset = tabRectangle.X;
-                    if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center)
+                    if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center)
                     {
                         stringOffset = tabRectangle.X + (tabRectangle.Width - stringSize.Width) / 2;
                     }
-                    else if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Far)
+                    else if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far)
                     {
                         stringOffset = tabRectangle.X + tabRectangle.Width - stringSize.Width;
                     }
@@ -679,7 +679,7 @@ internal sealed class GradientButtonPainter : RendererBase, IDisposable
                     RectangleF backGraphicRectangle = new RectangleF(stringOffset,
                         tabRectangle.Y + (tabRectangle.Height - stringSize.Height) / 2, stringSize.Width,
                         stringSize.Height);
-                    Color colorBack = GetOwner().LeftForeColor;
+                    Color colorBack = GetOwner().RightForeColor;
 
                     if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
                     {
@@ -688,8 +688,8 @@ internal sealed class GradientButtonPainter : RendererBase, IDisposable
 
                     using (Brush s = new SolidBrush(colorBack))
                     {
-                        graphic.DrawString(GetOwner().LeftText,
-                            GetOwner().LeftFont, s, backGraphicRectangle);
+                        graphic.DrawString(GetOwner().RightText,
+                            GetOwner().RightFont, s, backGraphicRectangle);
                     }
                 }
             }
@@ -716,12 +716,12 @@ internal sealed class GradientButtonPainter : RendererBase, IDisposable
             Color mainColor2 = GetDisabledTopColor();
             // Mouse-over takes precedence over focus. With neither, the default pair above is
             // used.
-            if (GetOwner().IsMouseOver)
+            if (GetOwner().IsPressed)
             {
                 mainColor1 = GetHoverBorderBottomColor();
                 mainColor2 = GetPressedBorderTopColor();
             }
-            else if (GetOwner().IsFocused)
+            else if (GetOwner().IsHovered)
             {
                 mainColor1 = GetCheckedBottomColor();
                 mainColor2 = GetBorderTopColor();
@@ -743,12 +743,12 @@ internal sealed class GradientButtonPainter : RendererBase, IDisposable
 
             Color borderColor1 = GetPressedBottomColor();
             Color borderColor2 = GetFocusTopColor();
-            if (GetOwner().IsMouseOver)
+            if (GetOwner().IsPressed)
             {
                 borderColor1 = GetBorderBottomColor();
                 borderColor2 = GetHoverBorderTopColor();
             }
-            else if (GetOwner().IsFocused)
+            else if (GetOwner().IsHovered)
             {
                 borderColor1 = GetDisabledBottomColor();
                 borderColor2 = GetCheckedTopColor();
@@ -775,19 +775,19 @@ internal sealed class GradientButtonPainter : RendererBase, IDisposable
             // CustomImage overrides everything; otherwise UseAlternateImage picks AlternateImage
             // over Image. The alignment and resize choices below follow the same order and must
             // stay in step with this selection.
-            Image image = GetOwner().CustomImage ??
-                          (GetOwner().UseAlternateImage ? GetOwner().AlternateImage : GetOwner().Image);
+            Image image = GetOwner().ButtonImage ??
+                          (GetOwner().Checked ? GetOwner().OnButtonImage : GetOwner().OffButtonImage);
             if (image != null)
             {
                 graphic.SetClip(thumbPath);
-                AlignmentKinds.Alignment position = GetOwner().CustomImage != null
-                    ? GetOwner().CustomImageAlignment
-                    : GetOwner().UseAlternateImage ? GetOwner().AlternateImageAlignment : GetOwner().ImageAlignment;
+                AlignmentKinds.Alignment position = GetOwner().ButtonImage != null
+                    ? GetOwner().ButtonAlignment
+                    : GetOwner().Checked ? GetOwner().OnButtonAlignment : GetOwner().OffButtonAlignment;
                 Size imageSize = image.Size;
                 int x = rectangle.X;
-                bool resize = GetOwner().CustomImage != null
-                    ? GetOwner().CustomImageResize
-                    : GetOwner().UseAlternateImage ? GetOwner().AlternateImageResize : GetOwner().ImageResize;
+                bool resize = GetOwner().ButtonImage != null
+                    ? GetOwner().ButtonScaleImage
+                    : GetOwner().Checked ? GetOwner().OnButtonScaleImage : GetOwner().OffButtonScaleImage;
                 if (resize)
                 {
                     Size size = rectangle.Size;
@@ -881,27 +881,27 @@ internal sealed class GradientButtonPainter : RendererBase, IDisposable
     /// Preferred width is 1.53 times the owner height minus 2, truncated. A 24 px owner gives 22 *
     /// 1.53 = 33.66, which becomes 33.
     /// </summary>
-    public override int GetPreferredWidth()
+    public override int GetKnobDiameter()
     {
         float height = 1.53f * (GetOwner().Height - 2);
         int floor = (int)height;
         return floor;
     }
 
-    public override Rectangle GetArrowBounds()
+    public override Rectangle GetDefaultBounds()
     {
-        int width = GetPreferredWidth();
-        Rectangle rectangle = GetArrowBounds(width);
+        int width = GetKnobDiameter();
+        Rectangle rectangle = GetBoundsForWidth(width);
         return rectangle;
     }
 
     /// <summary>
     /// The bounds start at the owner's ArrowLeft, span its full height and take the given width.
-    /// The parameterless overload passes GetPreferredWidth().
+    /// The parameterless overload passes GetKnobDiameter().
     /// </summary>
-    public override Rectangle GetArrowBounds(int width)
+    public override Rectangle GetBoundsForWidth(int width)
     {
-        Rectangle retRectangle = new Rectangle(GetOwner().ArrowLeft, 0, width, GetOwner().Height);
+        Rectangle retRectangle = new Rectangle(GetOwner().ButtonPosition, 0, width, GetOwner().Height);
         return retRectangle;
     }
 }

@@ -328,7 +328,7 @@ internal sealed class GradientButtonRenderer : RendererBase, IDisposable
     {
         // Gray painting needs both a disabled control and GrayWhenDisabled; a disabled control
         // without the flag keeps its colours.
-        return !GetControl().Enabled && GetControl().GrayWhenDisabled;
+        return !GetOwner().Enabled && GetOwner().GrayWhenDisabled;
     }
 
     private Color AdjustColor(Color color)
@@ -417,11 +417,11 @@ internal sealed class GradientButtonRenderer : RendererBase, IDisposable
         mInnerClipPath = CreateRoundedPath(innerRect, GetInnerCornerRadius());
     }
 
-    public override void DrawRightPart(Graphics graphics, Rectangle bounds, int totalWidth)
+    public override void DrawLeftSide(Graphics graphics, Rectangle bounds, int totalWidth)
     {
         SetHighQuality(graphics);
 
-        int sideWidth = GetSideWidth();
+        int sideWidth = GetKnobDiameter();
         // The fill is widened by half the side width so it reaches under the knob. With a height
         // of 20 the side width is 31 and the extension 15.
         Rectangle edgeRect = new Rectangle(bounds.X, bounds.Y, bounds.Width + sideWidth / 2, bounds.Height);
@@ -449,31 +449,31 @@ internal sealed class GradientButtonRenderer : RendererBase, IDisposable
 
         // With neither image nor text there is nothing more to draw, so the method returns before
         // setting a content clip.
-        if (GetControl().RightSideImage == null && string.IsNullOrEmpty(GetControl().RightSideText))
+        if (GetOwner().LeftImage == null && string.IsNullOrEmpty(GetOwner().LeftText))
             return;
 
         // Content is anchored to the right end of these bounds, at X = bounds.X + 1 - (totalWidth
         // - bounds.Width). With bounds.X 0, width 30 and totalWidth 50, X is -19 and width 49, so
         // the content ends at 30 and slides left out of view as the part narrows.
-        RectangleF contentRect = new RectangleF(bounds.X + 1 - (totalWidth - bounds.Width), 1f, totalWidth - 1, GetControl().Height - 2);
+        RectangleF contentRect = new RectangleF(bounds.X + 1 - (totalWidth - bounds.Width), 1f, totalWidth - 1, GetOwner().Height - 2);
         SetClipArea(graphics, contentRect);
 
         // An image takes precedence, and text is drawn only when no image is set.
-        if (GetControl().RightSideImage != null)
+        if (GetOwner().LeftImage != null)
         {
-            Image image = GetControl().RightSideImage;
+            Image image = GetOwner().LeftImage;
             Size imageSize = image.Size;
             int nX = (int)contentRect.X;
 
-            if (GetControl().RightSideScaleImage)
+            if (GetOwner().LeftImageResize)
             {
                 Size fitSize = ImageUtilities.ComputeFitSize(imageSize, new Size((int)contentRect.Width, (int)contentRect.Height));
                 // On the right part, Near puts the image against the right end of the content area
                 // and other values leave it at the left. The left part uses Far for the right end
                 // instead.
-                if (GetControl().RightSideAlignment == AlignmentKinds.ContentAlignment2.Center)
+                if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center)
                     nX = (int)(contentRect.X + (contentRect.Width - fitSize.Width) / 2f);
-                else if (GetControl().RightSideAlignment == AlignmentKinds.ContentAlignment2.Near)
+                else if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near)
                     nX = (int)(contentRect.X + contentRect.Width - fitSize.Width);
 
                 Rectangle imageRect = new Rectangle(nX, (int)(contentRect.Y + (contentRect.Height - fitSize.Height) / 2f), fitSize.Width, fitSize.Height);
@@ -486,9 +486,9 @@ internal sealed class GradientButtonRenderer : RendererBase, IDisposable
             }
             else
             {
-                if (GetControl().RightSideAlignment == AlignmentKinds.ContentAlignment2.Center)
+                if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center)
                     nX = (int)(contentRect.X + (contentRect.Width - imageSize.Width) / 2f);
-                else if (GetControl().RightSideAlignment == AlignmentKinds.ContentAlignment2.Near)
+                else if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near)
                     nX = (int)(contentRect.X + contentRect.Width - imageSize.Width);
 
                 Rectangle imageRect = new Rectangle(nX, (int)(contentRect.Y + (contentRect.Height - imageSize.Height) / 2f), imageSize.Width, imageSize.Height);
@@ -500,23 +500,23 @@ internal sealed class GradientButtonRenderer : RendererBase, IDisposable
                     graphics.DrawImageUnscaled(image, imageRect);
             }
         }
-        else if (!string.IsNullOrEmpty(GetControl().RightSideText))
+        else if (!string.IsNullOrEmpty(GetOwner().LeftText))
         {
             // The text is measured on each paint so that it can be centred or placed against
             // either end of the content area.
-            SizeF textSize = graphics.MeasureString(GetControl().RightSideText, GetControl().RightSideFont);
+            SizeF textSize = graphics.MeasureString(GetOwner().LeftText, GetOwner().LeftFont);
             float fX = contentRect.X;
 
-            if (GetControl().RightSideAlignment == AlignmentKinds.ContentAlignment2.Center)
+            if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center)
                 fX = contentRect.X + (contentRect.Width - textSize.Width) / 2f;
-            else if (GetControl().RightSideAlignment == AlignmentKinds.ContentAlignment2.Near)
+            else if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near)
                 fX = contentRect.X + contentRect.Width - textSize.Width;
 
             RectangleF textRect = new RectangleF(fX, contentRect.Y + (contentRect.Height - textSize.Height) / 2f, textSize.Width, textSize.Height);
-            Color textColor = AdjustColor(GetControl().RightSideForeColor);
+            Color textColor = AdjustColor(GetOwner().LeftForeColor);
             using (Brush textBrush = new SolidBrush(textColor))
             {
-                graphics.DrawString(GetControl().RightSideText, GetControl().RightSideFont, textBrush, textRect);
+                graphics.DrawString(GetOwner().LeftText, GetOwner().LeftFont, textBrush, textRect);
             }
         }
 
@@ -524,11 +524,11 @@ internal sealed class GradientButtonRenderer : RendererBase, IDisposable
         graphics.ResetClip();
     }
 
-    public override void DrawLeftPart(Graphics graphics, Rectangle bounds, int totalWidth)
+    public override void DrawRightSide(Graphics graphics, Rectangle bounds, int totalWidth)
     {
         SetHighQuality(graphics);
 
-        int sideWidth = GetSideWidth();
+        int sideWidth = GetKnobDiameter();
         // Shifted left by half the side width so the fill reaches under the knob from this side.
         Rectangle edgeRect = new Rectangle(bounds.X - sideWidth / 2, bounds.Y, bounds.Width + sideWidth / 2, bounds.Height);
         Color edgeTopColor = AdjustColor(GetLeftEdgeTopColor());
@@ -551,26 +551,26 @@ internal sealed class GradientButtonRenderer : RendererBase, IDisposable
         }
         graphics.ResetClip();
 
-        if (GetControl().LeftSideImage == null && string.IsNullOrEmpty(GetControl().LeftSideText))
+        if (GetOwner().RightImage == null && string.IsNullOrEmpty(GetOwner().RightText))
             return;
 
         // Content starts at bounds.X and keeps the full totalWidth - 1, so when the part is
         // narrower than totalWidth its far end runs past the bounds and is cut off by the clip.
-        RectangleF contentRect = new RectangleF(bounds.X, 1f, totalWidth - 1, GetControl().Height - 2);
+        RectangleF contentRect = new RectangleF(bounds.X, 1f, totalWidth - 1, GetOwner().Height - 2);
         SetClipArea(graphics, contentRect);
 
-        if (GetControl().LeftSideImage != null)
+        if (GetOwner().RightImage != null)
         {
-            Image image = GetControl().LeftSideImage;
+            Image image = GetOwner().RightImage;
             Size imageSize = image.Size;
             int nX = (int)contentRect.X;
 
-            if (GetControl().LeftSideScaleImage)
+            if (GetOwner().RightImageResize)
             {
                 Size fitSize = ImageUtilities.ComputeFitSize(imageSize, new Size((int)contentRect.Width, (int)contentRect.Height));
-                if (GetControl().LeftSideAlignment == AlignmentKinds.ContentAlignment2.Center)
+                if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center)
                     nX = (int)(contentRect.X + (contentRect.Width - fitSize.Width) / 2f);
-                else if (GetControl().LeftSideAlignment == AlignmentKinds.ContentAlignment2.Far)
+                else if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far)
                     nX = (int)(contentRect.X + contentRect.Width - fitSize.Width);
 
                 Rectangle imageRect = new Rectangle(nX, (int)(contentRect.Y + (contentRect.Height - fitSize.Height) / 2f), fitSize.Width, fitSize.Height);
@@ -581,9 +581,9 @@ internal sealed class GradientButtonRenderer : RendererBase, IDisposable
             }
             else
             {
-                if (GetControl().LeftSideAlignment == AlignmentKinds.ContentAlignment2.Center)
+                if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center)
                     nX = (int)(contentRect.X + (contentRect.Width - imageSize.Width) / 2f);
-                else if (GetControl().LeftSideAlignment == AlignmentKinds.ContentAlignment2.Far)
+                else if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far)
                     nX = (int)(contentRect.X + contentRect.Width - imageSize.Width);
 
                 Rectangle imageRect = new Rectangle(nX, (int)(contentRect.Y + (contentRect.Height - imageSize.Height) / 2f), imageSize.Width, imageSize.Height);
@@ -593,28 +593,28 @@ internal sealed class GradientButtonRenderer : RendererBase, IDisposable
                     graphics.DrawImageUnscaled(image, imageRect);
             }
         }
-        else if (!string.IsNullOrEmpty(GetControl().LeftSideText))
+        else if (!string.IsNullOrEmpty(GetOwner().RightText))
         {
-            SizeF textSize = graphics.MeasureString(GetControl().LeftSideText, GetControl().LeftSideFont);
+            SizeF textSize = graphics.MeasureString(GetOwner().RightText, GetOwner().RightFont);
             float fX = contentRect.X;
 
-            if (GetControl().LeftSideAlignment == AlignmentKinds.ContentAlignment2.Center)
+            if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center)
                 fX = contentRect.X + (contentRect.Width - textSize.Width) / 2f;
-            else if (GetControl().LeftSideAlignment == AlignmentKinds.ContentAlignment2.Far)
+            else if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far)
                 fX = contentRect.X + contentRect.Width - textSize.Width;
 
             RectangleF textRect = new RectangleF(fX, contentRect.Y + (contentRect.Height - textSize.Height) / 2f, textSize.Width, textSize.Height);
-            Color textColor = AdjustColor(GetControl().LeftSideForeColor);
+            Color textColor = AdjustColor(GetOwner().RightForeColor);
             using (Brush textBrush = new SolidBrush(textColor))
             {
-                graphics.DrawString(GetControl().LeftSideText, GetControl().LeftSideFont, textBrush, textRect);
+                graphics.DrawString(GetOwner().RightText, GetOwner().RightFont, textBrush, textRect);
             }
         }
 
         graphics.ResetClip();
     }
 
-    public override void DrawBorderAndContent(Graphics graphics, Rectangle bounds)
+    public override void DrawContent(Graphics graphics, Rectangle bounds)
     {
         SetHighQuality(graphics);
 
@@ -627,12 +627,12 @@ internal sealed class GradientButtonRenderer : RendererBase, IDisposable
             Color bodyTopColor = GetBodyTopColor();
             Color bodyBottomColor = GetBodyBottomColor();
             // Selected takes precedence over pressed, and the border below repeats the same order.
-            if (GetControl().IsButtonSelected)
+            if (GetOwner().IsPressed)
             {
                 bodyTopColor = GetSelectedBodyTopColor();
                 bodyBottomColor = GetSelectedBodyBottomColor();
             }
-            else if (GetControl().IsButtonPressed)
+            else if (GetOwner().IsHovered)
             {
                 bodyTopColor = GetPressedBodyTopColor();
                 bodyBottomColor = GetPressedBodyBottomColor();
@@ -647,12 +647,12 @@ internal sealed class GradientButtonRenderer : RendererBase, IDisposable
 
             Color borderTopColor = GetBorderTopColor();
             Color borderBottomColor = GetBorderBottomColor();
-            if (GetControl().IsButtonSelected)
+            if (GetOwner().IsPressed)
             {
                 borderTopColor = GetSelectedBorderTopColor();
                 borderBottomColor = GetSelectedBorderBottomColor();
             }
-            else if (GetControl().IsButtonPressed)
+            else if (GetOwner().IsHovered)
             {
                 borderTopColor = GetPressedBorderTopColor();
                 borderBottomColor = GetPressedBorderBottomColor();
@@ -673,7 +673,7 @@ internal sealed class GradientButtonRenderer : RendererBase, IDisposable
             // A set ButtonImage overrides the on/off pair; otherwise Checked picks OnButtonImage
             // or OffButtonImage. With no image the method returns early, and the using block still
             // disposes the path.
-            Image buttonImage = GetControl().ButtonImage ?? (GetControl().Checked ? GetControl().OnButtonImage : GetControl().OffButtonImage);
+            Image buttonImage = GetOwner().ButtonImage ?? (GetOwner().Checked ? GetOwner().OnButtonImage : GetOwner().OffButtonImage);
             if (buttonImage == null)
                 return;
 
@@ -681,10 +681,10 @@ internal sealed class GradientButtonRenderer : RendererBase, IDisposable
 
             // Alignment and scaling follow the same precedence as the image choice above, so all
             // three selections must be changed together.
-            AlignmentKinds.Alignment alignment = GetControl().ButtonImage != null ? GetControl().ButtonAlignment
-                                               : GetControl().Checked ? GetControl().OnButtonAlignment : GetControl().OffButtonAlignment;
-            bool bScaleImage = GetControl().ButtonImage != null ? GetControl().ButtonScaleImage
-                             : GetControl().Checked ? GetControl().OnButtonScaleImage : GetControl().OffButtonScaleImage;
+            AlignmentKinds.Alignment alignment = GetOwner().ButtonImage != null ? GetOwner().ButtonAlignment
+                                               : GetOwner().Checked ? GetOwner().OnButtonAlignment : GetOwner().OffButtonAlignment;
+            bool bScaleImage = GetOwner().ButtonImage != null ? GetOwner().ButtonScaleImage
+                             : GetOwner().Checked ? GetOwner().OnButtonScaleImage : GetOwner().OffButtonScaleImage;
 
             Size imageSize = buttonImage.Size;
             if (bScaleImage)
@@ -697,7 +697,7 @@ internal sealed class GradientButtonRenderer : RendererBase, IDisposable
             int nX = bounds.X;
             if (alignment == AlignmentKinds.Alignment.Center)
                 nX = (int)(bounds.X + (bounds.Width - imageSize.Width) / 2f);
-            else if (alignment == AlignmentKinds.Alignment.Far)
+            else if (alignment == AlignmentKinds.Alignment.Right)
                 nX = bounds.X + bounds.Width - imageSize.Width;
 
             Rectangle imageRect = new Rectangle(nX, (int)(bounds.Y + (bounds.Height - imageSize.Height) / 2f), imageSize.Width, imageSize.Height);
@@ -724,10 +724,10 @@ internal sealed class GradientButtonRenderer : RendererBase, IDisposable
         // The diameter is clamped to the control's size, not to rect, so a rect smaller than the
         // control can still get arcs wider than itself. A height of 12 with radius 9 gives 18,
         // clamped to 12.
-        if (nDiameter > GetControl().Height)
-            nDiameter = GetControl().Height;
-        if (nDiameter > GetControl().Width)
-            nDiameter = GetControl().Width;
+        if (nDiameter > GetOwner().Height)
+            nDiameter = GetOwner().Height;
+        if (nDiameter > GetOwner().Width)
+            nDiameter = GetOwner().Width;
 
         path.AddArc(rect.X, rect.Y, nDiameter, nDiameter, 180f, 90f);
         path.AddArc(rect.X + rect.Width - nDiameter, rect.Y, nDiameter, nDiameter, 270f, 90f);
@@ -738,20 +738,20 @@ internal sealed class GradientButtonRenderer : RendererBase, IDisposable
         return path;
     }
 
-    public override int GetSideWidth()
+    public override int GetKnobDiameter()
     {
         // The side width is 1.57 times the control height, truncated, so a height of 20 gives 31.
-        return (int)(1.57f * GetControl().Height);
+        return (int)(1.57f * GetOwner().Height);
     }
 
-    public override Rectangle GetSideBounds()
+    public override Rectangle GetDefaultBounds()
     {
-        return GetSideBounds(GetSideWidth());
+        return GetBoundsForWidth(GetKnobDiameter());
     }
 
-    public override Rectangle GetSideBounds(int width)
+    public override Rectangle GetBoundsForWidth(int width)
     {
         // The side area starts at ButtonPosition and covers the full control height from the top.
-        return new Rectangle(GetControl().ButtonPosition, 0, width, GetControl().Height);
+        return new Rectangle(GetOwner().ButtonPosition, 0, width, GetOwner().Height);
     }
 }

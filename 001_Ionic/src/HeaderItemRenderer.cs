@@ -161,17 +161,17 @@ internal sealed class HeaderItemRenderer : RendererBase
 
 	#region Base Class Overrides
 
-	#region DrawButtonBorder
+	#region DrawBackground
 	/// <summary>
 	/// Draws the border of the item
 	/// </summary>
 	/// <param name="graphics">Graphics surface</param>
 	/// <param name="bounds">Item rectangle</param>
-	public override void DrawButtonBorder(Graphics graphics, Rectangle bounds)
+	public override void DrawBackground(Graphics graphics, Rectangle bounds)
 	{
 		// The border always uses the hover border colour. It is greyed only when the tool is
 		// disabled and shading is requested.
-		Color	colorBorder = this.GetTool().Enabled || !this.GetTool().DrawInactiveUsingShading ? this.GetHoverBorderColor() : ColorExtensions.ToGrayscale(this.GetHoverBorderColor());
+		Color	colorBorder = this.GetOwner().Enabled || !this.GetOwner().GrayWhenDisabled ? this.GetHoverBorderColor() : ColorExtensions.ToGrayscale(this.GetHoverBorderColor());
 		
 		// SetClip replaces any clip the caller had, and ResetClip afterwards leaves the surface
 		// unclipped rather than restoring that clip.
@@ -192,16 +192,16 @@ internal sealed class HeaderItemRenderer : RendererBase
 		// Reset clipping
 		graphics.ResetClip();
 	}
-	#endregion //DrawButtonBorder
+	#endregion //DrawBackground
 
-	#region DrawLeftItem
+	#region DrawLeftSide
 	/// <summary>
 	/// Draws the left part of the item.
 	/// </summary>
 	/// <param name="graphics">Graphics surface</param>
 	/// <param name="bounds">Area to be drawn</param>
 	/// <param name="width">Width of the area to be drawn</param>
-	public override void DrawLeftItem(Graphics graphics, Rectangle bounds, int width)
+	public override void DrawLeftSide(Graphics graphics, Rectangle bounds, int width)
 	{
 		// Top is fixed at 2 rather than bounds.Y. Example: bounds (10,0,50,24) gives (12,2,48,20),
 		// so the right edge stays at bounds.Right.
@@ -212,13 +212,13 @@ internal sealed class HeaderItemRenderer : RendererBase
 			Color	colorGradStart	= this.GetActiveFillColor();
 			// Pressed takes precedence over hovered. Shading is applied afterwards to whichever
 			// colour was chosen.
-			if (this.GetTool().IsLeftPressed)
+			if (this.GetOwner().IsLeftPressed)
 				colorGradStart	= this.GetPressedFillColor();
-			else if (this.GetTool().IsLeftHovered)
+			else if (this.GetOwner().IsLeftHovered)
 				colorGradStart	= this.GetHoverFillColor();
 			
 			// Apply shading
-			if (!this.GetTool().Enabled && this.GetTool().DrawInactiveUsingShading)
+			if (!this.GetOwner().Enabled && this.GetOwner().GrayWhenDisabled)
 				colorGradStart	= ColorExtensions.ToGrayscale(colorGradStart);
 
 			// Set clipping
@@ -234,33 +234,33 @@ internal sealed class HeaderItemRenderer : RendererBase
             }
 			
 			// Draw the image and/or text
-			if (this.GetTool().LeftImage != null || !String.IsNullOrEmpty(this.GetTool().LeftText))
+			if (this.GetOwner().LeftImage != null || !String.IsNullOrEmpty(this.GetOwner().LeftText))
 			{
 				// Laid out over the full width, then shifted so its right edge meets bounds.Right.
 				// Example: width 60 with bounds X=0, W=40 gives X=-18, W=58, and the clip hides
 				// the overflow instead of squeezing the content.
-				RectangleF			rectText	= new RectangleF(bounds.X + 2 - (width - bounds.Width), 2, width - 2, this.GetTool().Height - 4);
+				RectangleF			rectText	= new RectangleF(bounds.X + 2 - (width - bounds.Width), 2, width - 2, this.GetOwner().Height - 4);
 				
 				// Exclude the ImageRegion from the Paint region
 				graphics.IntersectClip(rectText);
 						
 				// An image wins over text. The text is drawn only when there is no image.
-				if (this.GetTool().LeftImage != null)
+				if (this.GetOwner().LeftImage != null)
 				{
 					// Calculate the image bounds
-					Size	sizeImage = this.GetTool().LeftImage.Size;		
+					Size	sizeImage = this.GetOwner().LeftImage.Size;		
 					int		x		  = (int)rectText.X;
 		
-					if (this.GetTool().LeftImageResized)
+					if (this.GetOwner().LeftImageResize)
 					{
 						// Image needs to be resized to the ImageRegion bounds
 						Size		sizeAvailable = new Size((int)rectText.Width, (int)rectText.Height);
 						Size		sizeResizeTo  = ImageUtilities.ComputeFitSize(sizeImage, sizeAvailable);
 					
 						// Any alignment not matched here keeps x at rectText.X.
-						if ( this.GetTool().LeftAlignment == AlignmentKinds.ContentAlignment2.Center )
+						if ( this.GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center )
 							x	= (int)(rectText.X + (rectText.Width - sizeResizeTo.Width) / 2f);
-						else if ( this.GetTool().LeftAlignment == AlignmentKinds.ContentAlignment2.Left )
+						else if ( this.GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near )
 							x	= (int)rectText.X + ((int)rectText.Width - sizeResizeTo.Width);
 						// Vertically centred and truncated to int. Example: Y=2, height 20 and an
 						// image 16 high give y=4.
@@ -268,17 +268,17 @@ internal sealed class HeaderItemRenderer : RendererBase
 						
 						// Grayscale needs the overload taking a source rectangle and
 						// ImageAttributes, with the source given in pixels.
-						if (!this.GetTool().Enabled && this.GetTool().DrawInactiveUsingShading)
-							graphics.DrawImage(this.GetTool().LeftImage, rectImage, 0, 0, this.GetTool().LeftImage.Width, this.GetTool().LeftImage.Height, GraphicsUnit.Pixel, ImageUtilities.CreateGrayscaleAttributes());
+						if (!this.GetOwner().Enabled && this.GetOwner().GrayWhenDisabled)
+							graphics.DrawImage(this.GetOwner().LeftImage, rectImage, 0, 0, this.GetOwner().LeftImage.Width, this.GetOwner().LeftImage.Height, GraphicsUnit.Pixel, ImageUtilities.CreateGrayscaleAttributes());
 						else
-							graphics.DrawImage(this.GetTool().LeftImage, rectImage);
+							graphics.DrawImage(this.GetOwner().LeftImage, rectImage);
 					}
 					else
 					{
 						// Place the image based on its alignment within the image region
-						if (this.GetTool().LeftAlignment == AlignmentKinds.ContentAlignment2.Center)
+						if (this.GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center)
 							x	= (int)(rectText.X + (rectText.Width - sizeImage.Width) / 2f);
-						else if (this.GetTool().LeftAlignment == AlignmentKinds.ContentAlignment2.Left)
+						else if (this.GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near)
 							x	= (int)rectText.X + ((int)rectText.Width - sizeImage.Width);
 							
 						// Draw the image 
@@ -286,35 +286,35 @@ internal sealed class HeaderItemRenderer : RendererBase
 						
 						// DrawImageUnscaled uses only the location and draws the image at its own
 						// size.
-						if (!this.GetTool().Enabled && this.GetTool().DrawInactiveUsingShading)
-							graphics.DrawImage(this.GetTool().LeftImage, rectImage, 0, 0, this.GetTool().LeftImage.Width, this.GetTool().LeftImage.Height, GraphicsUnit.Pixel, ImageUtilities.CreateGrayscaleAttributes());
+						if (!this.GetOwner().Enabled && this.GetOwner().GrayWhenDisabled)
+							graphics.DrawImage(this.GetOwner().LeftImage, rectImage, 0, 0, this.GetOwner().LeftImage.Width, this.GetOwner().LeftImage.Height, GraphicsUnit.Pixel, ImageUtilities.CreateGrayscaleAttributes());
 						else
-							graphics.DrawImageUnscaled(this.GetTool().LeftImage, rectImage);
+							graphics.DrawImageUnscaled(this.GetOwner().LeftImage, rectImage);
 					}
 				}
-				else if (!String.IsNullOrEmpty(this.GetTool().LeftText))
+				else if (!String.IsNullOrEmpty(this.GetOwner().LeftText))
 				{
 					// Calculate the text bounds
-					SizeF	sizeText = graphics.MeasureString(this.GetTool().LeftText, this.GetTool().LeftFont);
+					SizeF	sizeText = graphics.MeasureString(this.GetOwner().LeftText, this.GetOwner().LeftFont);
 					float	x		 = rectText.X;
 		
 
-                    if ( this.GetTool().LeftAlignment == AlignmentKinds.ContentAlignment2.Center )
+                    if ( this.GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center )
                         x = rectText.X + (rectText.Width - (float)sizeText.Width) / 2;
-					else if (  this.GetTool().LeftAlignment == AlignmentKinds.ContentAlignment2.Left )
+					else if (  this.GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near )
 						x	= rectText.X + (float)rectText.Width - (float)sizeText.Width;
 					// Vertically centred with the same formula as images, but kept in float.
 					RectangleF		rectContent	= new RectangleF(x, rectText.Y + ((float)rectText.Height - (float)sizeText.Height) / 2, sizeText.Width, sizeText.Height);
 					
 					// Draw the text
-					Color colorForeColor = this.GetTool().LeftForeColor;
-					if (!this.GetTool().Enabled && this.GetTool().DrawInactiveUsingShading)
+					Color colorForeColor = this.GetOwner().LeftForeColor;
+					if (!this.GetOwner().Enabled && this.GetOwner().GrayWhenDisabled)
 						colorForeColor		= ColorExtensions.ToGrayscale(colorForeColor);
 
 					Brush brushString	= new SolidBrush(colorForeColor);
                     try
                     {
-                        graphics.DrawString(this.GetTool().LeftText, this.GetTool().LeftFont, brushString, rectContent);
+                        graphics.DrawString(this.GetOwner().LeftText, this.GetOwner().LeftFont, brushString, rectContent);
                     }
                     finally
                     {
@@ -326,16 +326,16 @@ internal sealed class HeaderItemRenderer : RendererBase
 			graphics.ResetClip();
 		}
 	}
-	#endregion //DrawLeftItem
+	#endregion //DrawLeftSide
 
-	#region DrawRightItem
+	#region DrawRightSide
 	/// <summary>
 	/// Draws the right part of the item.
 	/// </summary>
 	/// <param name="graphics">Graphics surface</param>
 	/// <param name="bounds">Area to be drawn</param>
 	/// <param name="width">Width of the area to be drawn</param>
-	public override void DrawRightItem(Graphics graphics, Rectangle bounds, int width)
+	public override void DrawRightSide(Graphics graphics, Rectangle bounds, int width)
 	{
 		// Unlike the left part, there is no 2-pixel inset on the left.
 		Rectangle	rect			= new Rectangle(bounds.X, 2, bounds.Width - 2, bounds.Height - 4);
@@ -345,13 +345,13 @@ internal sealed class HeaderItemRenderer : RendererBase
 			// DisabledFillColor, and hovered uses DisabledBorderColor.
 			Color	colorGradStart	= this.GetBorderColor();
 			
-			if (this.GetTool().IsRightPressed)
+			if (this.GetOwner().IsRightPressed)
 				colorGradStart	= this.GetDisabledFillColor();
-			else if (this.GetTool().IsRightHovered)
+			else if (this.GetOwner().IsRightHovered)
 				colorGradStart	= this.GetDisabledBorderColor();
 
 			// Apply shading
-			if (!this.GetTool().Enabled && this.GetTool().DrawInactiveUsingShading)
+			if (!this.GetOwner().Enabled && this.GetOwner().GrayWhenDisabled)
 				colorGradStart	= ColorExtensions.ToGrayscale(colorGradStart);
 
 			// Set clipping
@@ -368,76 +368,76 @@ internal sealed class HeaderItemRenderer : RendererBase
 			
 			
 			// Draw the image and/or text
-			if (this.GetTool().RightImage != null || !String.IsNullOrEmpty(this.GetTool().RightText))
+			if (this.GetOwner().RightImage != null || !String.IsNullOrEmpty(this.GetOwner().RightText))
 			{
 				// Starts at bounds.X with no shift, so wider content is cut off on the right by
 				// the clip.
-				RectangleF			rectText	= new RectangleF(bounds.X, 2, width - 2, this.GetTool().Height - 4);
+				RectangleF			rectText	= new RectangleF(bounds.X, 2, width - 2, this.GetOwner().Height - 4);
 				
 				// Exclude the ImageRegion from the Paint region
 				graphics.IntersectClip(rectText);
 						
-				if (this.GetTool().RightImage != null)
+				if (this.GetOwner().RightImage != null)
 				{
 					// Calculate the image bounds
-					Size	sizeImage = this.GetTool().RightImage.Size;		
+					Size	sizeImage = this.GetOwner().RightImage.Size;		
 					int		x		  = (int)rectText.X;
 		
-					if (this.GetTool().RightImageResized)
+					if (this.GetOwner().RightImageResize)
 					{
 						// Image needs to be resized to the ImageRegion bounds
 						Size		sizeAvailable = new Size((int)rectText.Width, (int)rectText.Height);
 						Size		sizeResizeTo  = ImageUtilities.ComputeFitSize(sizeImage, sizeAvailable);
 					
-						if ( this.GetTool().RightAlignment == AlignmentKinds.ContentAlignment2.Center )
+						if ( this.GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center )
 							x	= (int)(rectText.X + (rectText.Width - sizeResizeTo.Width) / 2f);
-						else if ( this.GetTool().RightAlignment == AlignmentKinds.ContentAlignment2.Right )
+						else if ( this.GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far )
 							x	= (int)rectText.X + ((int)rectText.Width - sizeResizeTo.Width);
 						Rectangle	rectImage	= new Rectangle(x, (int)(rectText.Y + (rectText.Height - sizeResizeTo.Height) / 2f), sizeResizeTo.Width, sizeResizeTo.Height);
 						
-						if (!this.GetTool().Enabled && this.GetTool().DrawInactiveUsingShading)
-							graphics.DrawImage(this.GetTool().RightImage, rectImage, 0, 0, this.GetTool().RightImage.Width, this.GetTool().RightImage.Height, GraphicsUnit.Pixel, ImageUtilities.CreateGrayscaleAttributes());
+						if (!this.GetOwner().Enabled && this.GetOwner().GrayWhenDisabled)
+							graphics.DrawImage(this.GetOwner().RightImage, rectImage, 0, 0, this.GetOwner().RightImage.Width, this.GetOwner().RightImage.Height, GraphicsUnit.Pixel, ImageUtilities.CreateGrayscaleAttributes());
 						else
-							graphics.DrawImage(this.GetTool().RightImage, rectImage);
+							graphics.DrawImage(this.GetOwner().RightImage, rectImage);
 					}
 					else
 					{
 						// Place the image based on its alignment within the image region
-						if (this.GetTool().RightAlignment == AlignmentKinds.ContentAlignment2.Center)
+						if (this.GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center)
 							x	= (int)(rectText.X + (rectText.Width - sizeImage.Width) / 2f);
-						else if (this.GetTool().RightAlignment == AlignmentKinds.ContentAlignment2.Right)
+						else if (this.GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far)
 							x	= (int)rectText.X + ((int)rectText.Width - sizeImage.Width);
 							
 						// Draw the image 
 						Rectangle	rectImage	= new Rectangle(x, (int)(rectText.Y + (rectText.Height - sizeImage.Height) / 2f), sizeImage.Width, sizeImage.Height);
 						
-						if (!this.GetTool().Enabled && this.GetTool().DrawInactiveUsingShading)
-							graphics.DrawImage(this.GetTool().RightImage, rectImage, 0, 0, this.GetTool().RightImage.Width, this.GetTool().RightImage.Height, GraphicsUnit.Pixel, ImageUtilities.CreateGrayscaleAttributes());
+						if (!this.GetOwner().Enabled && this.GetOwner().GrayWhenDisabled)
+							graphics.DrawImage(this.GetOwner().RightImage, rectImage, 0, 0, this.GetOwner().RightImage.Width, this.GetOwner().RightImage.Height, GraphicsUnit.Pixel, ImageUtilities.CreateGrayscaleAttributes());
 						else
-							graphics.DrawImageUnscaled(this.GetTool().RightImage, rectImage);
+							graphics.DrawImageUnscaled(this.GetOwner().RightImage, rectImage);
 					}
 				}
-				else if (!String.IsNullOrEmpty(this.GetTool().RightText))
+				else if (!String.IsNullOrEmpty(this.GetOwner().RightText))
 				{
 					// Calculate the text bounds
-					SizeF	sizeText = graphics.MeasureString(this.GetTool().RightText, this.GetTool().RightFont);
+					SizeF	sizeText = graphics.MeasureString(this.GetOwner().RightText, this.GetOwner().RightFont);
 					float	x		 = rectText.X;
 		
 
-                    if ( this.GetTool().RightAlignment == AlignmentKinds.ContentAlignment2.Center )
+                    if ( this.GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center )
                         x = rectText.X + (rectText.Width - (float)sizeText.Width) / 2;
-					else if (  this.GetTool().RightAlignment == AlignmentKinds.ContentAlignment2.Right )
+					else if (  this.GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far )
 						x   = rectText.X + (float)rectText.Width - (float)sizeText.Width;
 					RectangleF		rectContent	= new RectangleF(x, rectText.Y + ((float)rectText.Height - (float)sizeText.Height) / 2, sizeText.Width, sizeText.Height);
 					
 					// Draw the text
-					Color	colorForeColor		= this.GetTool().RightForeColor;
-					if (!this.GetTool().Enabled && this.GetTool().DrawInactiveUsingShading)
+					Color	colorForeColor		= this.GetOwner().RightForeColor;
+					if (!this.GetOwner().Enabled && this.GetOwner().GrayWhenDisabled)
 						colorForeColor			= ColorExtensions.ToGrayscale(colorForeColor);
 					Brush brushString	= new SolidBrush(colorForeColor);
                     try
                     {
-                        graphics.DrawString(this.GetTool().RightText, this.GetTool().RightFont, brushString, rectContent);
+                        graphics.DrawString(this.GetOwner().RightText, this.GetOwner().RightFont, brushString, rectContent);
                     }
                     finally
                     {
@@ -447,27 +447,27 @@ internal sealed class HeaderItemRenderer : RendererBase
 			}
 		}
 	}
-	#endregion //DrawRightItem
+	#endregion //DrawRightSide
 
-	#region FillBackground
+	#region DrawContent
 	/// <summary>
 	/// Draws the background of the item
 	/// </summary>
 	/// <param name="graphics">Graphics surface</param>
 	/// <param name="bounds">Tool rectangle</param>
-	public override void FillBackground(Graphics graphics, Rectangle bounds)
+	public override void DrawContent(Graphics graphics, Rectangle bounds)
 	{
 		// The background takes its colours from the text setters. Normal uses TextColor, pressed
 		// uses HoverTextColor, and hovered uses ActiveTextColor.
 		Color	colorFill		= this.GetTextColor();
 		
-		if (this.GetTool().IsPressed)
+		if (this.GetOwner().IsPressed)
 			colorFill			= this.GetHoverTextColor();
-		else if (this.GetTool().IsHovered)
+		else if (this.GetOwner().IsHovered)
 			colorFill			= this.GetActiveTextColor();
 			
 		// Apply shading
-		if (!this.GetTool().Enabled && this.GetTool().DrawInactiveUsingShading)
+		if (!this.GetOwner().Enabled && this.GetOwner().GrayWhenDisabled)
 			colorFill	= ColorExtensions.ToGrayscale(colorFill);
 		
 		graphics.SetClip(bounds);
@@ -485,32 +485,32 @@ internal sealed class HeaderItemRenderer : RendererBase
 		graphics.ResetClip();
 	}
 
-	#endregion //FillBackground
+	#endregion //DrawContent
 
-	#region GetSlotHeight
+	#region GetKnobDiameter
 
 	/// <summary>
 	/// Returns the size of the item's slot.
 	/// </summary>
 	/// <returns></returns>
-	public override int GetSlotHeight()
+	public override int GetKnobDiameter()
 	{
 		// Two thirds of the tool height, truncated. Example: heights 24 and 25 both give 16.
-		int		width	= (int)(this.GetTool().Height / 3.0 * 2.0);
+		int		width	= (int)(this.GetOwner().Height / 3.0 * 2.0);
 		return width;
 	}
 
-	#endregion //GetSlotHeight
+	#endregion //GetKnobDiameter
 
 	#region GetSlotBounds
 	/// <summary>
 	/// Returns the bounding box of the display area for this item
 	/// </summary>
 	/// <returns>Bounding box</returns>
-	public override Rectangle GetSlotBounds()
+	public override Rectangle GetDefaultBounds()
 	{
-		int	width = this.GetSlotHeight();
-		return this.GetSlotBounds(width);
+		int	width = this.GetKnobDiameter();
+		return this.GetBoundsForWidth(width);
 	}
 
 	/// <summary>
@@ -518,10 +518,10 @@ internal sealed class HeaderItemRenderer : RendererBase
 	/// </summary>
 	/// <param name="width">Width of the display area</param>
 	/// <returns>Bounding box</returns>
-	public override Rectangle GetSlotBounds(int width)
+	public override Rectangle GetBoundsForWidth(int width)
 	{
 		// Y is always 0, relative to the tool's own top, and X starts at the tool's Left.
-		Rectangle	rect	= new Rectangle(this.GetTool().Left, 0, width, this.GetTool().Height);		
+		Rectangle	rect	= new Rectangle(this.GetOwner().ButtonPosition, 0, width, this.GetOwner().Height);		
 		return rect;
 	}
 

@@ -90,7 +90,7 @@ internal sealed class PillSwitchRenderer : RendererBase
     public Color GetKnobLowerEndPressed() { return _KnobLowerEndPressed_; }
     public void SetKnobLowerEndPressed(Color value) { _KnobLowerEndPressed_ = value; }
     #endregion
-    public override void DrawBorder(Graphics graphics, Rectangle bounds)
+    public override void DrawBackground(Graphics graphics, Rectangle bounds)
     {
     }
 
@@ -119,7 +119,7 @@ internal sealed class PillSwitchRenderer : RendererBase
         Int32 rectangleWidth = bounds.Width + knobDiameter / 2;
         // The paths are built in control coordinates from the origin, whatever bounds is. Sections
         // painted outside the pill are therefore clipped at its rounded ends.
-        System.Drawing.Rectangle gprect = new System.Drawing.Rectangle(0, 0, GetControl().Width, GetControl().Height);
+        System.Drawing.Rectangle gprect = new System.Drawing.Rectangle(0, 0, GetOwner().Width, GetOwner().Height);
         System.Drawing.Rectangle rect;
         System.Drawing.Brush topBrush, bottomBrush;
         Pen topPen, bottomPen;
@@ -141,13 +141,13 @@ internal sealed class PillSwitchRenderer : RendererBase
         {
             // The arc uses the full control height and sweeps from 135° to 270°. This is the
             // upper-left quarter of the left end, so the fill follows the rounded corner.
-            gp.AddArc(rect.X, rect.Y, GetControl().Height, GetControl().Height, 135, 135);
+            gp.AddArc(rect.X, rect.Y, GetOwner().Height, GetOwner().Height, 135, 135);
             gp.AddLine(rect.X, rect.Y, rect.X + rect.Width, rect.Y);
             gp.AddLine(rect.X + rect.Width, rect.Y, rect.X + rect.Width, rect.Y + rect.Height);
             gp.AddLine(rect.X, rect.Y + rect.Height, rect.X + rect.Width, rect.Y + rect.Height);
-            Color tempTopSectionColor = (!GetControl().Enabled && GetControl().MimicWindowsStyle) ?
+            Color tempTopSectionColor = (!GetOwner().Enabled && GetOwner().GrayWhenDisabled) ?
                 ColorExtensions.ToGrayscale(GetTopFillStart()) : GetTopFillStart();
-            Color tempTopSectionColor2 = (!GetControl().Enabled && GetControl().MimicWindowsStyle) ?
+            Color tempTopSectionColor2 = (!GetOwner().Enabled && GetOwner().GrayWhenDisabled) ?
                 ColorExtensions.ToGrayscale(GetTopFillEnd()) : GetTopFillEnd();
             using (topBrush = new LinearGradientBrush(rect,
                 tempTopSectionColor, tempTopSectionColor2, LinearGradientMode.Vertical))
@@ -169,14 +169,14 @@ internal sealed class PillSwitchRenderer : RendererBase
         {
             // The narrower ellipse, 0.75 * (Height - 1) wide (17 for a height of 24), together
             // with the second arc at 90° to 160°, gives the lower-left curve of the bottom band.
-            r.AddArc(1, rect.Y, (Int32)(0.75 * (GetControl().Height - 1)), GetControl().Height - 1, 215, 45);
+            r.AddArc(1, rect.Y, (Int32)(0.75 * (GetOwner().Height - 1)), GetOwner().Height - 1, 215, 45);
             r.AddLine(rect.X + knobDiameter / 2, rect.Y, rect.X + rect.Width, rect.Y);
             r.AddLine(rect.X + rect.Width, rect.Y, rect.X + rect.Width, rect.Y + rect.Height);
             r.AddLine(rect.X + knobDiameter / 4, rect.Y + rect.Height, rect.X + rect.Width, rect.Y + rect.Height);
-            r.AddArc(1, 1, GetControl().Height - 1, GetControl().Height - 1, 90, 70);
-            Color tempBottomSectionColor = (!GetControl().Enabled && GetControl().MimicWindowsStyle) ?
+            r.AddArc(1, 1, GetOwner().Height - 1, GetOwner().Height - 1, 90, 70);
+            Color tempBottomSectionColor = (!GetOwner().Enabled && GetOwner().GrayWhenDisabled) ?
                 ColorExtensions.ToGrayscale(GetBottomFillStart()) : GetBottomFillStart();
-            Color tempBottomSectionColor2 = (!GetControl().Enabled && GetControl().MimicWindowsStyle) ?
+            Color tempBottomSectionColor2 = (!GetOwner().Enabled && GetOwner().GrayWhenDisabled) ?
                 ColorExtensions.ToGrayscale(GetBottomFillEnd()) : GetBottomFillEnd();
             // The gradient is sized to the section rectangle, not the control. Its colours
             // therefore span only this band.
@@ -190,12 +190,12 @@ internal sealed class PillSwitchRenderer : RendererBase
         graphics.ResetClip();
         // The pill path is rebuilt so that the separator lines are clipped at the rounded ends and
         // do not stick out past the outline.
-        gprect = new System.Drawing.Rectangle(0, 0, GetControl().Width, GetControl().Height);
+        gprect = new System.Drawing.Rectangle(0, 0, GetOwner().Width, GetOwner().Height);
         regulargp = CreatePillPath(gprect);
         graphics.SetClip(regulargp);
         #region DrawHeaderBorder
         borderColor = GetTopLineColor();
-        if (!GetControl().Enabled && GetControl().MimicWindowsStyle)
+        if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
         {
             borderColor = ColorExtensions.ToGrayscale(borderColor);
         }
@@ -206,7 +206,7 @@ internal sealed class PillSwitchRenderer : RendererBase
                     bounds.X + bounds.Width + knobDiameter / 2, bounds.Y + 1);
         }
         Color bottomBorderColor = GetBottomLineColor();
-        if (!GetControl().Enabled && GetControl().MimicWindowsStyle)
+        if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
         {
             bottomBorderColor = ColorExtensions.ToGrayscale(bottomBorderColor);
         }
@@ -217,71 +217,71 @@ internal sealed class PillSwitchRenderer : RendererBase
                 bounds.X + bounds.Width + knobDiameter / 2, bounds.Y + bounds.Height - 1);
         }
         #endregion
-        if (GetControl().TextHeader != null || !String.IsNullOrEmpty(GetControl().StrTextHeader))
+        if (GetOwner().LeftImage != null || !String.IsNullOrEmpty(GetOwner().LeftText))
         {
             // The rectangle is formWidth - 2 wide, and its right edge always lands on bounds.X +
             // bounds.Width. With bounds.X 0, bounds.Width 40 and formWidth 60 it runs from x = -18
             // to 40. It is inset 2 pixels top and bottom.
-            rectX = new System.Drawing.Rectangle(bounds.X + 2 - (formWidth - bounds.Width), 2, formWidth - 2, GetControl().Height - 4);
+            rectX = new System.Drawing.Rectangle(bounds.X + 2 - (formWidth - bounds.Width), 2, formWidth - 2, GetOwner().Height - 4);
             // This intersects with the pill clip set above. Pictures or text larger than the
             // rectangle are cut off rather than spilling out.
             graphics.IntersectClip(rectX);
             #region DrawHeaderImage
             // A picture takes precedence. The header string is drawn only when TextHeader is null.
-            if (GetControl().TextHeader != null)
+            if (GetOwner().LeftImage != null)
             {
-                imageSize = GetControl().TextHeader.Size;
+                imageSize = GetOwner().LeftImage.Size;
                 tempX = rectX.X;
-                if (GetControl().ScaleImage)
+                if (GetOwner().LeftImageResize)
                 {
                     Size targetSize = new Size((Int32)rectX.Width, (Int32)rectX.Height);
                     Size newSize = ImageUtilities.ComputeFitSize(imageSize, targetSize);
                     // Center centres the picture and Near sets it against the right edge of rectX.
                     // Any other value leaves it at the left edge. If the picture is wider than
                     // rectX, tempX goes below rectX.X and the overflow is clipped.
-                    if (GetControl().TextHeaderAlign == AlignmentKinds.ContentAlignment2.Center)
+                    if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center)
                         tempX = (Single)rectX.X + ((Single)rectX.Width - newSize.Width) / 2;
                     else
-                    if (GetControl().TextHeaderAlign == AlignmentKinds.ContentAlignment2.Near)
+                    if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near)
                         tempX = (Single)rectX.X + (Single)rectX.Width - newSize.Width;
                     rect = new System.Drawing.Rectangle(
                         (Int32)tempX,
                         (Int32)((Single)rectX.Y + ((Single)rectX.Height - newSize.Height) / 2),
                         newSize.Width, newSize.Height);
-                    if (!GetControl().Enabled && GetControl().MimicWindowsStyle)
+                    if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
                     {
                         // Drawing from the full source rectangle through grayscale attributes
                         // turns the disabled picture grey at the same size as the rectangle.
-                        graphics.DrawImage(GetControl().TextHeader, rect,
-                            0, 0, GetControl().TextHeader.Width, GetControl().TextHeader.Height, GraphicsUnit.Pixel,
+                        graphics.DrawImage(GetOwner().LeftImage, rect,
+                            0, 0, GetOwner().LeftImage.Width, GetOwner().LeftImage.Height, GraphicsUnit.Pixel,
                                 ImageUtilities.CreateGrayscaleAttributes());
                     }
                     else
                     {
-                        graphics.DrawImage(GetControl().TextHeader, rect);
+                        graphics.DrawImage(GetOwner().LeftImage, rect);
                     }
                 }
                 else
                 {
-                    if (GetControl().TextHeaderAlign == AlignmentKinds.ContentAlignment2.Center)
+                    if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center)
                         tempX = (Single)rectX.X + ((Single)rectX.Width - imageSize.Width) / 2;
                     else
-                    if (GetControl().TextHeaderAlign == AlignmentKinds.ContentAlignment2.Near)
+                    if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near)
                         tempX = (Single)rectX.X + (Single)rectX.Width - imageSize.Width;
                     rect = new System.Drawing.Rectangle(
                         (Int32)tempX,
                         (Int32)((Single)rectX.Y + ((Single)rectX.Height - imageSize.Height) / 2),
                         imageSize.Width, imageSize.Height);
-                    if (!GetControl().Enabled && GetControl().MimicWindowsStyle)
+                    if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
                     {
-                        graphics.DrawImage(GetControl().TextHeader, rect,
-                            0, 0, GetControl().TextHeader.Width, GetControl().TextHeader.Height, GraphicsUnit.Pixel,
+                        graphics.DrawImage(GetOwner().LeftImage, rect,
+                            0, 0, GetOwner().LeftImage.Width, GetOwner().LeftImage.Height, GraphicsUnit.Pixel,
                                 ImageUtilities.CreateGrayscaleAttributes());
                     }
                     else
                     {
                         // This draws at the picture's own size at the location of rect.
-                        graphics.DrawImageUnscaled(GetControl().TextHeader, rect);
+                        graphics.DrawImageUnscaled(GetOwner().LeftImage, rect);
                     }
                 }
             }
@@ -289,29 +289,29 @@ internal sealed class PillSwitchRenderer : RendererBase
             else
             {
                 #region DrawHeaderText
-                if (!String.IsNullOrEmpty(GetControl().StrTextHeader))
+                if (!String.IsNullOrEmpty(GetOwner().LeftText))
                 {
                     // The text is measured with the header font, so alignment uses its real width.
                     // Text wider than rectX gives a tempX left of rectX.X and is clipped.
-                    textSize = graphics.MeasureString(GetControl().StrTextHeader, GetControl().TextHeaderFont);
+                    textSize = graphics.MeasureString(GetOwner().LeftText, GetOwner().LeftFont);
                     tempX = rectX.X;
-                    if (GetControl().TextHeaderAlign == AlignmentKinds.ContentAlignment2.Center)
+                    if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center)
                         tempX = (Single)rectX.X + ((Single)rectX.Width - (Single)textSize.Width) / 2;
                     else
-                    if (GetControl().TextHeaderAlign == AlignmentKinds.ContentAlignment2.Near)
+                    if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near)
                         tempX = (Single)rectX.X + (Single)rectX.Width - (Single)textSize.Width;
                     RectangleF textRect = new RectangleF(tempX,
                         (Single)rectX.Y + ((Single)rectX.Height - (Single)textSize.Height) / 2,
                         textSize.Width, textSize.Height);
-                    textColor = GetControl().TextHeaderColor;
-                    if (!GetControl().Enabled && GetControl().MimicWindowsStyle)
+                    textColor = GetOwner().LeftForeColor;
+                    if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
                     {
                         textColor = ColorExtensions.ToGrayscale(textColor);
                     }
                     using (textBrush = new SolidBrush(textColor))
                     {
-                        graphics.DrawString(GetControl().StrTextHeader,
-                                            GetControl().TextHeaderFont,
+                        graphics.DrawString(GetOwner().LeftText,
+                                            GetOwner().LeftFont,
                                             textBrush, textRect);
                     }
                 }
@@ -336,8 +336,8 @@ internal sealed class PillSwitchRenderer : RendererBase
         System.Drawing.Drawing2D.GraphicsPath rgn;
         Single tempX;
         System.Drawing.Color textColor;
-        System.Drawing.Rectangle knobBounds = GetKnobBounds();
-        System.Drawing.Rectangle gprect = new System.Drawing.Rectangle(0, 0, GetControl().Width, GetControl().Height);
+        System.Drawing.Rectangle knobBounds = GetDefaultBounds();
+        System.Drawing.Rectangle gprect = new System.Drawing.Rectangle(0, 0, GetOwner().Width, GetOwner().Height);
         rgn = CreatePillPath(gprect);
         #endregion
 
@@ -356,11 +356,11 @@ internal sealed class PillSwitchRenderer : RendererBase
             // The arc lies in a circle of the control height whose right edge is at the right edge
             // of the rectangle. It sweeps from 270° to 385°, giving the upper-right rounded
             // corner.
-            gp.AddArc(rect.X + rect.Width - GetControl().Height + 1, rect.Y - 1, GetControl().Height, GetControl().Height, 270, 115);
+            gp.AddArc(rect.X + rect.Width - GetOwner().Height + 1, rect.Y - 1, GetOwner().Height, GetOwner().Height, 270, 115);
             gp.AddLine(rect.X + rect.Width, rect.Y + rect.Height, rect.X, rect.Y + rect.Height);
             gp.AddLine(rect.X, rect.Y + rect.Height, rect.X, rect.Y);
-            Color tempTopSectionColor = (!this.GetControl().Enabled && this.GetControl().MimicWindowsStyle) ? ColorExtensions.ToGrayscale(GetLeftFillStart()) : GetLeftFillStart();
-            Color tempTopSectionColor2 = (!this.GetControl().Enabled && this.GetControl().MimicWindowsStyle) ? ColorExtensions.ToGrayscale(GetLeftFillEnd()) : GetLeftFillEnd();
+            Color tempTopSectionColor = (!this.GetOwner().Enabled && this.GetOwner().GrayWhenDisabled) ? ColorExtensions.ToGrayscale(GetLeftFillStart()) : GetLeftFillStart();
+            Color tempTopSectionColor2 = (!this.GetOwner().Enabled && this.GetOwner().GrayWhenDisabled) ? ColorExtensions.ToGrayscale(GetLeftFillEnd()) : GetLeftFillEnd();
             using (Brush topBrush = new LinearGradientBrush(rect,
                 tempTopSectionColor, tempTopSectionColor2, LinearGradientMode.Vertical))
             {
@@ -378,15 +378,15 @@ internal sealed class PillSwitchRenderer : RendererBase
         using (r = new System.Drawing.Drawing2D.GraphicsPath())
         {
             r.AddLine(rect.X, rect.Y, rect.X + rect.Width, rect.Y);
-            r.AddArc((rect.X + rect.Width) - (Int32)(0.75 * (GetControl().Height - 1)), rect.Y,
-                (Int32)(0.75 * (GetControl().Height - 1)), GetControl().Height - 1, 270, 45);
+            r.AddArc((rect.X + rect.Width) - (Int32)(0.75 * (GetOwner().Height - 1)), rect.Y,
+                (Int32)(0.75 * (GetOwner().Height - 1)), GetOwner().Height - 1, 270, 45);
             // The arc lies in the right end circle of the pill and sweeps from 20° to 90°. The
             // bottom band therefore follows the lower-right curve.
-            r.AddArc(GetControl().Width - GetControl().Height, 0, GetControl().Height, GetControl().Height, 20, 70);
+            r.AddArc(GetOwner().Width - GetOwner().Height, 0, GetOwner().Height, GetOwner().Height, 20, 70);
             r.AddLine(rect.X + rect.Width, rect.Y + rect.Height, rect.X, rect.Y + rect.Height);
             r.AddLine(rect.X, rect.Y + rect.Height, rect.X, rect.Y);
-            Color bottomSectionColor = (!this.GetControl().Enabled && this.GetControl().MimicWindowsStyle) ? ColorExtensions.ToGrayscale(GetRightFillStart()) : GetRightFillStart();
-            Color bottomSectionColor2 = (!this.GetControl().Enabled && this.GetControl().MimicWindowsStyle) ? ColorExtensions.ToGrayscale(GetRightFillEnd()) : GetRightFillEnd();
+            Color bottomSectionColor = (!this.GetOwner().Enabled && this.GetOwner().GrayWhenDisabled) ? ColorExtensions.ToGrayscale(GetRightFillStart()) : GetRightFillStart();
+            Color bottomSectionColor2 = (!this.GetOwner().Enabled && this.GetOwner().GrayWhenDisabled) ? ColorExtensions.ToGrayscale(GetRightFillEnd()) : GetRightFillEnd();
             using (Brush bottomBrush = new LinearGradientBrush(rect,
                 bottomSectionColor, bottomSectionColor2, LinearGradientMode.Vertical))
             {
@@ -395,12 +395,12 @@ internal sealed class PillSwitchRenderer : RendererBase
         }
         #endregion
         graphics.ResetClip();
-        gprect = new System.Drawing.Rectangle(0, 0, GetControl().Width, GetControl().Height);
+        gprect = new System.Drawing.Rectangle(0, 0, GetOwner().Width, GetOwner().Height);
         rgn = CreatePillPath(gprect);
         graphics.SetClip(rgn);
         #region DrawBottomBorder
         Color topBorderColor = GetTopEdgeColor();
-        if (!GetControl().Enabled && GetControl().MimicWindowsStyle)
+        if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
         {
             topBorderColor = ColorExtensions.ToGrayscale(topBorderColor);
         }
@@ -410,7 +410,7 @@ internal sealed class PillSwitchRenderer : RendererBase
                 bounds.X - knobBounds.Width / 2, bounds.Y + 1, bounds.X + bounds.Width, bounds.Y + 1);
         }
         Color bottomBorderColor = GetBottomEdgeColor();
-        if (!GetControl().Enabled && GetControl().MimicWindowsStyle)
+        if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
         {
             bottomBorderColor = ColorExtensions.ToGrayscale(bottomBorderColor);
         }
@@ -421,61 +421,61 @@ internal sealed class PillSwitchRenderer : RendererBase
                     bounds.X + bounds.Width, bounds.Y + bounds.Height - 1);
         }
         #endregion
-        if (this.GetControl().TextFooter != null || !String.IsNullOrEmpty(this.GetControl().StrTextFooter))
+        if (this.GetOwner().RightImage != null || !String.IsNullOrEmpty(this.GetOwner().RightText))
         {
             // Unlike the header, the footer area starts at bounds.X and extends formWidth - 2
             // pixels to the right.
-            RectangleF textRect = new RectangleF(bounds.X, 2, formWidth - 2, GetControl().Height - 4);
+            RectangleF textRect = new RectangleF(bounds.X, 2, formWidth - 2, GetOwner().Height - 4);
             graphics.IntersectClip(textRect);
             #region DrawImageFooter
             // A footer picture takes precedence. StrTextFooter is drawn only when TextFooter is
             // null.
-            if (this.GetControl().TextFooter != null)
+            if (this.GetOwner().RightImage != null)
             {
-                System.Drawing.Size size = this.GetControl().TextFooter.Size;
+                System.Drawing.Size size = this.GetOwner().RightImage.Size;
                 tempX = textRect.X;
-                if (GetControl().ScaleFooterImage)
+                if (GetOwner().RightImageResize)
                 {
                     Size targetSize = new Size((Int32)textRect.Width, (Int32)textRect.Height);
                     Size newSize = ImageUtilities.ComputeFitSize(size, targetSize);
-                    if (GetControl().TextFooterAlign == AlignmentKinds.ContentAlignment2.Center)
+                    if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center)
                         tempX = (Single)textRect.X + ((Single)textRect.Width - newSize.Width) / 2;
                     else
-                    if (GetControl().TextFooterAlign == AlignmentKinds.ContentAlignment2.Far)
+                    if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far)
                         tempX = (Single)textRect.X + (Single)textRect.Width - newSize.Width;
                     rect = new System.Drawing.Rectangle(
                         (Int32)tempX,
                         (Int32)((Single)textRect.Y + ((Single)textRect.Height - newSize.Height) / 2),
                         newSize.Width, newSize.Height);
-                    if (!GetControl().Enabled && GetControl().MimicWindowsStyle)
+                    if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
                     {
-                        graphics.DrawImage(GetControl().TextFooter, rect,
-                            0, 0, GetControl().TextFooter.Width, GetControl().TextFooter.Height, GraphicsUnit.Pixel,
+                        graphics.DrawImage(GetOwner().RightImage, rect,
+                            0, 0, GetOwner().RightImage.Width, GetOwner().RightImage.Height, GraphicsUnit.Pixel,
                                 ImageUtilities.CreateGrayscaleAttributes());
                     }
                     else
-                        graphics.DrawImage(this.GetControl().TextFooter, rect);
+                        graphics.DrawImage(this.GetOwner().RightImage, rect);
                 }
                 else
                 {
-                    if (GetControl().TextFooterAlign == AlignmentKinds.ContentAlignment2.Center)
+                    if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center)
                         tempX = (Single)textRect.X + ((Single)textRect.Width - size.Width) / 2;
                     else
-                    if (GetControl().TextFooterAlign == AlignmentKinds.ContentAlignment2.Far)
+                    if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far)
                         tempX = (Single)textRect.X + (Single)textRect.Width - size.Width;
                     rect = new System.Drawing.Rectangle(
                         (Int32)tempX,
                         (Int32)((Single)textRect.Y + ((Single)textRect.Height - size.Height) / 2),
                         size.Width, size.Height);
-                    if (!GetControl().Enabled && GetControl().MimicWindowsStyle)
+                    if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
                     {
-                        graphics.DrawImage(GetControl().TextFooter, rect,
-                            0, 0, GetControl().TextFooter.Width, GetControl().TextFooter.Height, GraphicsUnit.Pixel,
+                        graphics.DrawImage(GetOwner().RightImage, rect,
+                            0, 0, GetOwner().RightImage.Width, GetOwner().RightImage.Height, GraphicsUnit.Pixel,
                                 ImageUtilities.CreateGrayscaleAttributes());
                     }
                     else
                     {
-                        graphics.DrawImageUnscaled(this.GetControl().TextFooter, rect);
+                        graphics.DrawImageUnscaled(this.GetOwner().RightImage, rect);
                     }
                 }
             }
@@ -483,27 +483,27 @@ internal sealed class PillSwitchRenderer : RendererBase
             else
             {
                 #region DrawTextFooter
-                if (!String.IsNullOrEmpty(GetControl().StrTextFooter))
+                if (!String.IsNullOrEmpty(GetOwner().RightText))
                 {
-                    SizeF size = graphics.MeasureString(this.GetControl().StrTextFooter, this.GetControl().TextFooterFont);
+                    SizeF size = graphics.MeasureString(this.GetOwner().RightText, this.GetOwner().RightFont);
                     tempX = textRect.X;
-                    if (GetControl().TextFooterAlign == AlignmentKinds.ContentAlignment2.Center)
+                    if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center)
                         tempX = (Single)textRect.X + ((Single)textRect.Width - (Single)size.Width) / 2;
                     else
-                    if (GetControl().TextFooterAlign == AlignmentKinds.ContentAlignment2.Far)
+                    if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far)
                         tempX = (Single)textRect.X + (Single)textRect.Width - (Single)size.Width;
                     RectangleF textrect = new RectangleF(tempX,
                         (Single)textRect.Y + ((Single)textRect.Height - (Single)size.Height) / 2,
                         size.Width, size.Height);
-                    textColor = this.GetControl().TextFooterColor;
-                    if (!GetControl().Enabled && GetControl().MimicWindowsStyle)
+                    textColor = this.GetOwner().RightForeColor;
+                    if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
                     {
                         textColor = ColorExtensions.ToGrayscale(textColor);
                     }
                     using (Brush brush = new SolidBrush(textColor))
                     {
-                        graphics.DrawString(this.GetControl().StrTextFooter,
-                                            this.GetControl().TextFooterFont, brush, textrect);
+                        graphics.DrawString(this.GetOwner().RightText,
+                                            this.GetOwner().RightFont, brush, textrect);
                     }
                 }
                 #endregion
@@ -518,7 +518,7 @@ internal sealed class PillSwitchRenderer : RendererBase
     /// Each layer leaves a one-pixel ring of the one beneath it visible. For a 22-pixel knob the
     /// sizes are 24, 22, 20 and 18.
     /// </summary>
-    public override void DrawKnob(Graphics graphics, Rectangle bounds)
+    public override void DrawContent(Graphics graphics, Rectangle bounds)
     {
         // Enable the HighQuality mode to get 
         // consistent and reliable graphical results
@@ -528,13 +528,13 @@ internal sealed class PillSwitchRenderer : RendererBase
         #endregion
         // The knob is moved one pixel right for right-to-left forms, or one pixel left when
         // ShowButtonMaximum is set.
-        if (this.GetControl().FormRightToLeft)
+        if (this.GetOwner().FormRightToLeft)
         {
             bounds.X += 1;
         }
         else
         {
-            if (this.GetControl().ShowButtonMaximum)
+            if (this.GetOwner().ShowButtonMaximum)
             {
                 bounds.X -= 1;
             }
@@ -548,14 +548,14 @@ internal sealed class PillSwitchRenderer : RendererBase
         // left half with ShowButtonMaximum, and the whole knob otherwise. One pixel is trimmed at
         // top and bottom.
         tempRect.Inflate(0, -1);
-        if (this.GetControl().FormRightToLeft)
+        if (this.GetOwner().FormRightToLeft)
         {
             tempRect.X += tempRect.Width / 2;
             tempRect.Width = tempRect.Width / 2;
         }
         else
         {
-            if (this.GetControl().ShowButtonMaximum)
+            if (this.GetOwner().ShowButtonMaximum)
             {
                 tempRect.Width = tempRect.Width / 2;
             }
@@ -564,7 +564,7 @@ internal sealed class PillSwitchRenderer : RendererBase
         graphics.SetClip(tempRect);
         // With the default transparent colour this outline leaves no visible mark.
         Color borderColor = GetKnobOutlineColor();
-        if (!GetControl().Enabled && GetControl().MimicWindowsStyle)
+        if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
         {
             borderColor = ColorExtensions.ToGrayscale(borderColor);
         }
@@ -583,15 +583,15 @@ internal sealed class PillSwitchRenderer : RendererBase
         Color tempBorderColor = GetKnobFillStart();
         // Pressed wins over Hovered. Greying for a disabled control is applied after the state
         // colour has been chosen, so it greys whichever colour was picked.
-        if (this.GetControl().Pressed)
+        if (this.GetOwner().IsPressed)
         {
             tempBorderColor = GetKnobFillPressed();
         }
-        else if (this.GetControl().Hovered)
+        else if (this.GetOwner().IsHovered)
         {
             tempBorderColor = GetKnobFillHover();
         }
-        if (!GetControl().Enabled && GetControl().MimicWindowsStyle)
+        if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
         {
             tempBorderColor = ColorExtensions.ToGrayscale(tempBorderColor);
         }
@@ -604,15 +604,15 @@ internal sealed class PillSwitchRenderer : RendererBase
         #region DrawOuterRing
         bounds.Inflate(-1, -1);
         Color tempBorderColor2 = GetKnobFillEnd();
-        if (this.GetControl().Pressed)
+        if (this.GetOwner().IsPressed)
         {
             tempBorderColor2 = GetKnobFillEndPressed();
         }
-        else if (this.GetControl().Hovered)
+        else if (this.GetOwner().IsHovered)
         {
             tempBorderColor2 = GetKnobFillEndHover();
         }
-        if (!GetControl().Enabled && GetControl().MimicWindowsStyle)
+        if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
         {
             tempBorderColor2 = ColorExtensions.ToGrayscale(tempBorderColor2);
         }
@@ -625,28 +625,28 @@ internal sealed class PillSwitchRenderer : RendererBase
         #region DrawGlassSheen
         bounds.Inflate(-1, -1);
         Color topSheenColor = GetKnobLowerStart();
-        if (this.GetControl().Pressed)
+        if (this.GetOwner().IsPressed)
         {
             topSheenColor = GetKnobLowerPressed();
         }
-        else if (this.GetControl().Hovered)
+        else if (this.GetOwner().IsHovered)
         {
             topSheenColor = GetKnobLowerHover();
         }
-        if (!GetControl().Enabled && GetControl().MimicWindowsStyle)
+        if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
         {
             topSheenColor = ColorExtensions.ToGrayscale(topSheenColor);
         }
         Color bottomSheenColor = GetKnobLowerEnd();
-        if (this.GetControl().Pressed)
+        if (this.GetOwner().IsPressed)
         {
             bottomSheenColor = GetKnobLowerEndPressed();
         }
-        else if (this.GetControl().Hovered)
+        else if (this.GetOwner().IsHovered)
         {
             bottomSheenColor = GetKnobLowerEndHover();
         }
-        if (!GetControl().Enabled && GetControl().MimicWindowsStyle)
+        if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
         {
             bottomSheenColor = ColorExtensions.ToGrayscale(bottomSheenColor);
         }
@@ -664,13 +664,13 @@ internal sealed class PillSwitchRenderer : RendererBase
         graphics.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
 
 
-        #region DrawBorder
+        #region DrawBackground
         // The pill border is drawn after the knob, so the knob never covers the outline.
-        System.Drawing.Rectangle borderBounds = new System.Drawing.Rectangle(0, 0, GetControl().Width, GetControl().Height);
+        System.Drawing.Rectangle borderBounds = new System.Drawing.Rectangle(0, 0, GetOwner().Width, GetOwner().Height);
         using (GraphicsPath p = CreatePillPath(borderBounds))
         {
             Color formBorderColor = GetBorderColor();
-            if (!GetControl().Enabled && GetControl().MimicWindowsStyle)
+            if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
             {
                 formBorderColor = ColorExtensions.ToGrayscale(formBorderColor);
             }
@@ -686,24 +686,24 @@ internal sealed class PillSwitchRenderer : RendererBase
         // ImageCloseNormal wins over the checked and unchecked pictures whenever it is set. The
         // alignment and scale below follow the same precedence, so all three always come from the
         // same source.
-        Image img = this.GetControl().ImageCloseNormal ??
-            (this.GetControl().Checked ? this.GetControl().ButtonCloseImageChecked : this.GetControl().ButtonCloseImage);
+        Image img = this.GetOwner().ButtonImage ??
+            (this.GetOwner().Checked ? this.GetOwner().OnButtonImage : this.GetOwner().OffButtonImage);
 
         if (img != null)
         {
             // The clip is the knob circle from GetKnobBounds, not the shifted and shrunk bounds
             // used for placing the picture.
             graphics.SetClip(this.CreateKnobPath());
-            AlignmentKinds.Alignment imageCloseAlign = this.GetControl().ImageCloseNormal != null ? this.GetControl().ImageCloseAlign :
-                                            (this.GetControl().Checked ? this.GetControl().ButtonCloseAlignChecked :
-                                                this.GetControl().ButtonCloseAlign);
+            AlignmentKinds.Alignment imageCloseAlign = this.GetOwner().ButtonImage != null ? this.GetOwner().ButtonAlignment :
+                                            (this.GetOwner().Checked ? this.GetOwner().OnButtonAlignment :
+                                                this.GetOwner().OffButtonAlignment);
             Size imageSize = img.Size;
             // The picture is placed inside the innermost gradient bounds, 3 pixels smaller on each
             // side than the knob. Center centres it and Right sets it against the right edge. Any
             // other value leaves it at the left.
             Int32 x = bounds.X;
-            bool imageScale = this.GetControl().ImageCloseNormal != null ? this.GetControl().ImageCloseScale :
-                    (this.GetControl().Checked ? this.GetControl().ButtonCloseScaleChecked : this.GetControl().ButtonCloseScale);
+            bool imageScale = this.GetOwner().ButtonImage != null ? this.GetOwner().ButtonScaleImage :
+                    (this.GetOwner().Checked ? this.GetOwner().OnButtonScaleImage : this.GetOwner().OffButtonScaleImage);
             System.Drawing.Rectangle rect;
             if (imageScale)
             {
@@ -714,7 +714,7 @@ internal sealed class PillSwitchRenderer : RendererBase
                 else if (imageCloseAlign == AlignmentKinds.Alignment.Right)
                     x = (Int32)((Single)bounds.X + (Single)bounds.Width - (Single)newSize.Width);
                 rect = new System.Drawing.Rectangle(x, (Int32)((Single)bounds.Y + ((Single)bounds.Height - (Single)newSize.Height) / 2f), newSize.Width, newSize.Height);
-                if (!GetControl().Enabled && GetControl().MimicWindowsStyle)
+                if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
                 {
                     graphics.DrawImage(img, rect,
                         0, 0, img.Width, img.Height, GraphicsUnit.Pixel,
@@ -732,7 +732,7 @@ internal sealed class PillSwitchRenderer : RendererBase
                 else if (imageCloseAlign == AlignmentKinds.Alignment.Right)
                     x = (Int32)((Single)bounds.X + (Single)bounds.Width - (Single)imageSize.Width);
                 rect = new System.Drawing.Rectangle(x, (Int32)((Single)bounds.Y + ((Single)bounds.Height - (Single)imageSize.Height) / 2f), imageSize.Width, imageSize.Height);
-                if (!GetControl().Enabled && GetControl().MimicWindowsStyle)
+                if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
                 {
                     graphics.DrawImage(img, rect,
                         0, 0, img.Width, img.Height, GraphicsUnit.Pixel,
@@ -771,7 +771,7 @@ internal sealed class PillSwitchRenderer : RendererBase
     /// </summary>
     public GraphicsPath CreateKnobPath()
     {
-        System.Drawing.Rectangle closeButtonRectangle = GetKnobBounds();
+        System.Drawing.Rectangle closeButtonRectangle = GetDefaultBounds();
         GraphicsPath tempGraphicsPath = new GraphicsPath();
         tempGraphicsPath.AddArc(closeButtonRectangle.X, closeButtonRectangle.Y,
             closeButtonRectangle.Height, closeButtonRectangle.Height, 0, 360);
@@ -782,14 +782,14 @@ internal sealed class PillSwitchRenderer : RendererBase
     {
         // Two pixels less than the control height, so the knob fits inside the one-pixel top and
         // bottom margins. A control under 2 pixels high gives a zero or negative diameter.
-        Int32 closeButtonSize = GetControl().Height - 2;
+        Int32 closeButtonSize = GetOwner().Height - 2;
         return closeButtonSize;
     }
 
-    public override System.Drawing.Rectangle GetKnobBounds()
+    public override System.Drawing.Rectangle GetDefaultBounds()
     {
         Int32 size = GetKnobDiameter();
-        System.Drawing.Rectangle rectangle = GetKnobBounds(size);
+        System.Drawing.Rectangle rectangle = GetBoundsForWidth(size);
         return rectangle;
     }
 
@@ -798,9 +798,9 @@ internal sealed class PillSwitchRenderer : RendererBase
     /// the default diameter of Height - 2 it leaves a one-pixel margin above and below, so a
     /// 24-pixel-high control gets a 22-pixel knob from y = 1 to y = 23.
     /// </summary>
-    public override System.Drawing.Rectangle GetKnobBounds(Int32 size)
+    public override System.Drawing.Rectangle GetBoundsForWidth(Int32 size)
     {
-        System.Drawing.Rectangle rectangle = new System.Drawing.Rectangle(GetControl().CloseX, 1, size, size);
+        System.Drawing.Rectangle rectangle = new System.Drawing.Rectangle(GetOwner().ButtonPosition, 1, size, size);
         return rectangle;
     }
 }

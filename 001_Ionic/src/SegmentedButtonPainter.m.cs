@@ -5,7 +5,7 @@ using System.Drawing.Drawing2D;
 
 /// <summary>
 /// Paints a two-section switch: a rounded background, left and right coloured sections, and the
-/// knob drawn by PaintFrame. PaintBackground builds the clip path that both section painters use,
+/// knob drawn by DrawContent. DrawBackground builds the clip path that both section painters use,
 /// so it should run before them in each paint pass. The painter owns that path and Dispose releases
 /// it.
 /// </summary>
@@ -110,7 +110,7 @@ sealed class SegmentedButtonPainter : RendererBase, IDisposable
 
 	/// <summary>
 	/// Rounded path inset 2px from the most recent background bounds, rebuilt on every
-	/// PaintBackground. While it is null, the sections clip to plain rectangles and their corners
+	/// DrawBackground. While it is null, the sections clip to plain rectangles and their corners
 	/// are not rounded.
 	/// </summary>
 	private GraphicsPath innerPath = null;
@@ -441,7 +441,7 @@ sealed class SegmentedButtonPainter : RendererBase, IDisposable
 	/// Draws two rounded layers, the outer fill and a 1px inset inner fill, then caches a 2px inset
 	/// path for the section painters.
 	/// </summary>
-	public override void PaintBackground(Graphics graphics, Rectangle bounds)
+	public override void DrawBackground(Graphics graphics, Rectangle bounds)
 	{
 		// These modes stay set on the caller's Graphics after return, and every paint method sets
 		// them again for itself.
@@ -495,14 +495,14 @@ sealed class SegmentedButtonPainter : RendererBase, IDisposable
 	/// Fills the left section, shades its edge next to the knob, then draws either LeftImage or
 	/// LeftText (never both), all clipped to innerPath.
 	/// </summary>
-	public override void PaintLeftSection(Graphics graphics, Rectangle bounds, int totalWidth)
+	public override void DrawLeftSide(Graphics graphics, Rectangle bounds, int totalWidth)
 	{
 		//Smoothing mode
 		graphics.SmoothingMode = SmoothingMode.HighQuality;
 		graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
 		graphics.InterpolationMode = InterpolationMode.HighQualityBilinear;
 		//Fill
-		int width = this.GetCapWidth();
+		int width = this.GetKnobDiameter();
 		// The fill runs half a cap width past the section so it continues under the knob. Example:
 		// Height 20 gives a cap of 32, so the fill extends 16px past bounds.
 		int sectionWidth = bounds.Width + width / 2;
@@ -577,18 +577,18 @@ sealed class SegmentedButtonPainter : RendererBase, IDisposable
 				int xpos = (int)rect.X;
 				Rectangle imageRect;
 
-				if (GetOwner().LeftImageStretch)
+				if (GetOwner().LeftImageResize)
 				{
 					Size available = new Size((int)rect.Width, (int)rect.Height);
 					Size fitSize = ImageUtilities.ComputeFitSize(imageSize, available);
 					// Center centres the image; Near puts it against rect's right edge; any other
 					// value leaves it at rect's left edge. The int casts truncate, and an image
 					// wider than rect is clipped.
-					if (GetOwner().LeftImageAlign == AlignmentKinds.ContentAlignment2.Center)
+					if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center)
 					{
 						xpos = (int)(rect.X + (rect.Width - fitSize.Width) / 2f);
 					}
-					else if (GetOwner().LeftImageAlign == AlignmentKinds.ContentAlignment2.Near)
+					else if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near)
 					{
 						xpos = (int)(rect.X + rect.Width - fitSize.Width);
 					}
@@ -607,11 +607,11 @@ sealed class SegmentedButtonPainter : RendererBase, IDisposable
 				}
 				else
 				{
-					if (GetOwner().LeftImageAlign == AlignmentKinds.ContentAlignment2.Center)
+					if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center)
 					{
 						xpos = (int)(rect.X + (rect.Width - imageSize.Width) / 2f);
 					}
-					else if (GetOwner().LeftImageAlign == AlignmentKinds.ContentAlignment2.Near)
+					else if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near)
 					{
 						xpos = (int)(rect.X + rect.Width - imageSize.Width);
 					}
@@ -635,11 +635,11 @@ sealed class SegmentedButtonPainter : RendererBase, IDisposable
 				float xpos2 = rect.X;
 
 				// Text positioning reads LeftImageAlign, the same rule as for the image.
-				if (GetOwner().LeftImageAlign == AlignmentKinds.ContentAlignment2.Center)
+				if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Center)
 				{
 					xpos2 = rect.X + (rect.Width - (float)textSize.Width) / 2f;
 				}
-				else if (GetOwner().LeftImageAlign == AlignmentKinds.ContentAlignment2.Near)
+				else if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near)
 				{
 					xpos2 = rect.X + rect.Width - (float)textSize.Width;
 				}
@@ -661,16 +661,16 @@ sealed class SegmentedButtonPainter : RendererBase, IDisposable
 	}
 
 	/// <summary>
-	/// Mirrors PaintLeftSection for the section right of the knob, using Right* properties.
+	/// Mirrors DrawLeftSide for the section right of the knob, using Right* properties.
 	/// </summary>
-	public override void PaintRightSection(Graphics graphics, Rectangle bounds, int totalWidth)
+	public override void DrawRightSide(Graphics graphics, Rectangle bounds, int totalWidth)
 	{
 		//Smoothing mode
 		graphics.SmoothingMode = SmoothingMode.HighQuality;
 		graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
 		graphics.InterpolationMode = InterpolationMode.HighQualityBilinear;
 		//Fill
-		 int width = this.GetCapWidth();
+		 int width = this.GetKnobDiameter();
 		int sectionWidth = bounds.Width + width / 2;
 
 		// The fill starts half a cap width left of bounds so it runs under the knob from that
@@ -741,17 +741,17 @@ sealed class SegmentedButtonPainter : RendererBase, IDisposable
 				int xpos = (int)rect.X;
 				Rectangle imageRect;
 
-				if (GetOwner().RightImageStretch)
+				if (GetOwner().RightImageResize)
 				{
 					Size available = new Size((int)rect.Width, (int)rect.Height);
 					Size fitSize = ImageUtilities.ComputeFitSize(imageSize, available);
 					// Here Far puts the image against rect's right edge. Center centres it, and
 					// any other value leaves it at the left edge.
-					if (GetOwner().RightImageAlign == AlignmentKinds.ContentAlignment2.Center)
+					if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center)
 					{
 						xpos = (int)(rect.X + ((rect.Width - fitSize.Width) / 2f));
 					}
-					else if (GetOwner().RightImageAlign == AlignmentKinds.ContentAlignment2.Far)
+					else if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far)
 					{
 						xpos = (int)(rect.X + rect.Width - fitSize.Width);
 					}
@@ -764,11 +764,11 @@ sealed class SegmentedButtonPainter : RendererBase, IDisposable
 				}
 				else
 				{
-					if (GetOwner().RightImageAlign == AlignmentKinds.ContentAlignment2.Center)
+					if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center)
 					{
 						xpos = (int)(rect.X + ((rect.Width - imageSize.Width) / 2f));
 					}
-					else if (GetOwner().RightImageAlign == AlignmentKinds.ContentAlignment2.Far)
+					else if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far)
 					{
 						xpos = (int)(rect.X + rect.Width - imageSize.Width);
 					}
@@ -786,11 +786,11 @@ sealed class SegmentedButtonPainter : RendererBase, IDisposable
 				SizeF textSize = graphics.MeasureString(GetOwner().RightText, GetOwner().RightFont);
 				float xpos2 = rect.X;
 
-				if (GetOwner().RightImageAlign == AlignmentKinds.ContentAlignment2.Center)
+				if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Center)
 				{
 					xpos2 = rect.X + (rect.Width - (float)textSize.Width) / 2f;
 				}
-				else if (GetOwner().RightImageAlign == AlignmentKinds.ContentAlignment2.Far)
+				else if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far)
 				{
 					xpos2 = rect.X + rect.Width - (float)textSize.Width;
 				}
@@ -815,7 +815,7 @@ sealed class SegmentedButtonPainter : RendererBase, IDisposable
 	/// Draws the knob: a two-half gradient body, a gradient border, and an optional thumb image,
 	/// all inside bounds shrunk by 1px.
 	/// </summary>
-	public override void PaintFrame(Graphics graphics, Rectangle bounds)
+	public override void DrawContent(Graphics graphics, Rectangle bounds)
 	{
 		graphics.SmoothingMode = SmoothingMode.HighQuality;
 		graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
@@ -908,14 +908,14 @@ sealed class SegmentedButtonPainter : RendererBase, IDisposable
 			graphics.ResetClip();
 
 			//Image
-			Image image = GetOwner().ThumbImage ?? (GetOwner().Checked ? GetOwner().CheckedThumbImage : GetOwner().UncheckedThumbImage);
+			Image image = GetOwner().ButtonImage ?? (GetOwner().Checked ? GetOwner().OnButtonImage : GetOwner().OffButtonImage);
 			if (image != null)
 			{
 				graphics.SetClip(path);
-				AlignmentKinds.Alignment alignment = ((GetOwner().ThumbImage != null) ? GetOwner().ThumbImageAlign : (GetOwner().Checked ? GetOwner().CheckedThumbImageAlign : GetOwner().UncheckedThumbImageAlign));
+				AlignmentKinds.Alignment alignment = ((GetOwner().ButtonImage != null) ? GetOwner().ButtonAlignment : (GetOwner().Checked ? GetOwner().OnButtonAlignment : GetOwner().OffButtonAlignment));
 				Size size = image.Size;
 				int xpos = bounds.X;
-				bool stretch = (GetOwner().ThumbImage != null) ? GetOwner().ThumbImageStretch : (GetOwner().Checked ? GetOwner().CheckedThumbImageStretch : GetOwner().UncheckedThumbImageStretch);
+				bool stretch = (GetOwner().ButtonImage != null) ? GetOwner().ButtonScaleImage : (GetOwner().Checked ? GetOwner().OnButtonScaleImage : GetOwner().OffButtonScaleImage);
 				if (stretch)
 				{
 					Size available = bounds.Size;
@@ -926,7 +926,7 @@ sealed class SegmentedButtonPainter : RendererBase, IDisposable
 					{
 						xpos = (int)(bounds.X + ((float)bounds.Width - (float)fitSize.Width) / 2f);
 					}
-					else if (alignment == AlignmentKinds.Alignment.Far)
+					else if (alignment == AlignmentKinds.Alignment.Right)
 					{
 						xpos = (int)(bounds.X + (float)bounds.Width - (float)fitSize.Width);
 					}
@@ -946,7 +946,7 @@ sealed class SegmentedButtonPainter : RendererBase, IDisposable
 					{
 						xpos = (int)(bounds.X + ((float)bounds.Width - (float)size.Width) / 2f);
 					}
-					else if (alignment == AlignmentKinds.Alignment.Far)
+					else if (alignment == AlignmentKinds.Alignment.Right)
 					{
 						xpos = (int)(bounds.X + (float)bounds.Width - (float)size.Width);
 					}
@@ -994,7 +994,7 @@ sealed class SegmentedButtonPainter : RendererBase, IDisposable
 		return result;
 	}
 
-	public override int GetCapWidth()
+	public override int GetKnobDiameter()
 	{
 		// The cap width is the knob width: 1.61 times the height, truncated. Example: Height 25
 		// gives 40.25, stored as 40.
@@ -1003,9 +1003,9 @@ sealed class SegmentedButtonPainter : RendererBase, IDisposable
 		return width;
 	}
 
-	public override Rectangle GetBounds()
+	public override Rectangle GetDefaultBounds()
 	{
-		int width = this.GetCapWidth();
+		int width = this.GetKnobDiameter();
 		Rectangle rectangle = this.GetBoundsForWidth(width);
 		return rectangle;
 	}
@@ -1013,7 +1013,7 @@ sealed class SegmentedButtonPainter : RendererBase, IDisposable
 	public override Rectangle GetBoundsForWidth(int width)
 	{
 		// The knob sits at ThumbPosition and always spans the full height of the owner from y 0.
-		Rectangle rectangle = new Rectangle(GetOwner().ThumbPosition, 0, width, GetOwner().Height);
+		Rectangle rectangle = new Rectangle(GetOwner().ButtonPosition, 0, width, GetOwner().Height);
 		Rectangle bounds = rectangle;
 		return bounds;
 	}

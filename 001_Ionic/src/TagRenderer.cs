@@ -4,7 +4,7 @@ using System.Drawing;
 
 /// <summary>
 /// Draws a slanted tag header: a border, side fills, and a parallelogram tag holding an image or
-/// text. Colors turn grayscale when gbk() is not Enabled and its wsv flag is set.
+/// text. Colors turn grayscale when GetOwner() is not Enabled and its wsv flag is set.
 /// </summary>
 internal sealed class TagRenderer : RendererBase
 {
@@ -142,9 +142,9 @@ internal sealed class TagRenderer : RendererBase
         slantAngle = value;
     }
 
-    public override void __ncbe1c128dd3a94176df3a752(Graphics graphics, Rectangle bounds)
+    public override void DrawBackground(Graphics graphics, Rectangle bounds)
     {
-        Color color = (gbk().Enabled || !gbk().wsv) ? GetBorderColor() : ColorExtensions.ToGrayscale(GetBorderColor());
+        Color color = (GetOwner().Enabled || !GetOwner().GrayWhenDisabled) ? GetBorderColor() : ColorExtensions.ToGrayscale(GetBorderColor());
         graphics.SetClip(bounds);
         Pen pen = new Pen(color);
         try
@@ -159,10 +159,10 @@ internal sealed class TagRenderer : RendererBase
         }
     }
 
-    public override void FillRightEdge(Graphics graphics, Rectangle bounds, int offset)
+    public override void DrawLeftSide(Graphics graphics, Rectangle bounds, int offset)
     {
         Color color = GetRightFillColor();
-        if (!gbk().Enabled && gbk().wsv)
+        if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
         {
             color = ColorExtensions.ToGrayscale(color);
         }
@@ -189,10 +189,10 @@ internal sealed class TagRenderer : RendererBase
         graphics.ResetClip();
     }
 
-    public override void FillLeftEdge(Graphics graphics, Rectangle bounds, int offset)
+    public override void DrawRightSide(Graphics graphics, Rectangle bounds, int offset)
     {
         Color color = GetLeftFillColor();
-        if (!gbk().Enabled && gbk().wsv)
+        if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
         {
             color = ColorExtensions.ToGrayscale(color);
         }
@@ -200,7 +200,7 @@ internal sealed class TagRenderer : RendererBase
         Rectangle innerBounds = GetInnerBounds();
         graphics.SetClip(innerBounds);
         int halfOffset = GetHalfSlantOffset();
-        // Mirror of FillRightEdge: starts half the slant offset further left and widens by the
+        // Mirror of DrawLeftSide: starts half the slant offset further left and widens by the
         // same amount, so the right edge stays at bounds.Right.
         Rectangle fillBounds = new Rectangle(bounds.X - halfOffset, bounds.Y, bounds.Width + halfOffset, bounds.Height);
         graphics.IntersectClip(fillBounds);
@@ -248,9 +248,9 @@ internal sealed class TagRenderer : RendererBase
         }
 
         graphics.IntersectClip(tagBounds);
-        Color tagColor = (gbk().wsr ? GetHighlightTagColor() : GetNormalTagColor());
-        Color outlineColor = (gbk().wsr ? GetHighlightTextColor() : GetNormalTextColor());
-        if (!gbk().Enabled && gbk().wsv)
+        Color tagColor = (GetOwner().Checked ? GetHighlightTagColor() : GetNormalTagColor());
+        Color outlineColor = (GetOwner().Checked ? GetHighlightTextColor() : GetNormalTextColor());
+        if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
         {
             tagColor = ColorExtensions.ToGrayscale(tagColor);
             outlineColor = ColorExtensions.ToGrayscale(outlineColor);
@@ -281,17 +281,17 @@ internal sealed class TagRenderer : RendererBase
         // When wtn is set, it is used in every state and also decides alignment and scaling.
         // Otherwise wsr picks between the two state-specific images. An image takes precedence,
         // and text is drawn only when there is no image.
-        Image image = gbk().wtn ?? (gbk().wsr ? gbk().wtr : gbk().wtf);
-        string text = ((!gbk().wsr) ? gbk().wtb : gbk().wtk);
+        Image image = GetOwner().ButtonImage ?? (GetOwner().Checked ? GetOwner().OnButtonImage : GetOwner().OffButtonImage);
+        string text = ((!GetOwner().Checked) ? GetOwner().RightText : GetOwner().LeftText);
         if (image != null || !string.IsNullOrEmpty(text))
         {
             // Any alignment other than Center or Right leaves x at the left edge of tagBounds.
-            AlignmentKinds.Alignment alignment = ((gbk().wtn != null) ? gbk().wtp : (gbk().wsr ? gbk().wtt : gbk().wth));
+            AlignmentKinds.Alignment alignment = ((GetOwner().ButtonImage != null) ? GetOwner().ButtonAlignment : (GetOwner().Checked ? GetOwner().OnButtonAlignment : GetOwner().OffButtonAlignment));
             if (image != null)
             {
                 Size imageSize = image.Size;
                 int x = tagBounds.X;
-                bool scaleImage = ((gbk().wtn != null) ? gbk().wto : (gbk().wsr ? gbk().wts : gbk().wtg));
+                bool scaleImage = ((GetOwner().ButtonImage != null) ? GetOwner().ButtonScaleImage : (GetOwner().Checked ? GetOwner().OnButtonScaleImage : GetOwner().OffButtonScaleImage));
                 if (scaleImage)
                 {
                     Size availableSize = tagBounds.Size;
@@ -308,7 +308,7 @@ internal sealed class TagRenderer : RendererBase
                     }
 
                     Rectangle imageBounds = new Rectangle(x, (int)((float)tagBounds.Y + (float)(tagBounds.Height - fitSize.Height) / 2f), fitSize.Width, fitSize.Height);
-                    if (!gbk().Enabled && gbk().wsv)
+                    if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
                     {
                         // The grayscale path draws the whole source image through image
                         // attributes, stretched to imageBounds.
@@ -331,7 +331,7 @@ internal sealed class TagRenderer : RendererBase
                     }
 
                     Rectangle imageBounds = new Rectangle(x, (int)((float)tagBounds.Y + (float)(tagBounds.Height - imageSize.Height) / 2f), imageSize.Width, imageSize.Height);
-                    if (!gbk().Enabled && gbk().wsv)
+                    if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
                     {
                         graphics.DrawImage(image, imageBounds, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, ImageUtilities.CreateGrayscaleAttributes());
                     }
@@ -345,9 +345,9 @@ internal sealed class TagRenderer : RendererBase
             }
             else if (!string.IsNullOrEmpty(text))
             {
-                Font font = (gbk().wsr ? gbk().wtj : gbk().wta);
-                Color textColor = (gbk().wsr ? gbk().wti : gbk().wsz);
-                if (!gbk().Enabled && gbk().wsv)
+                Font font = (GetOwner().Checked ? GetOwner().LeftFont : GetOwner().RightFont);
+                Color textColor = (GetOwner().Checked ? GetOwner().LeftForeColor : GetOwner().RightForeColor);
+                if (!GetOwner().Enabled && GetOwner().GrayWhenDisabled)
                 {
                     textColor = ColorExtensions.ToGrayscale(textColor);
                 }
@@ -387,7 +387,7 @@ internal sealed class TagRenderer : RendererBase
     /// </summary>
     public Rectangle GetInnerBounds()
     {
-        return new Rectangle(1, 1, gbk().Width - 2, gbk().Height - 2);
+        return new Rectangle(1, 1, GetOwner().Width - 2, GetOwner().Height - 2);
     }
 
     public int GetSlantOffset()
@@ -395,35 +395,35 @@ internal sealed class TagRenderer : RendererBase
         // 0.0174532... is π/180, converting degrees to radians. Math.Abs gives the same offset for
         // +angle and -angle, and the cast truncates toward zero. Example: height 20 at 8 degrees
         // gives tan 8° ≈ 0.1405, times 20 ≈ 2.81, so the offset is 2.
-        int result = ((GetSlantAngle() == 0) ? 0 : ((int)(Math.Tan(Math.Abs(GetSlantAngle()) * 0.017453292519943295) * (double)gbk().Height)));
+        int result = ((GetSlantAngle() == 0) ? 0 : ((int)(Math.Tan(Math.Abs(GetSlantAngle()) * 0.017453292519943295) * (double)GetOwner().Height)));
         return result;
     }
 
     public int GetHalfSlantOffset()
     {
         // Halves before truncating: 20 pixels at 8 degrees gives 1.405, so the result is 1.
-        int result = ((GetSlantAngle() == 0) ? 0 : ((int)(Math.Tan(Math.Abs(GetSlantAngle()) * 0.017453292519943295) * (double)gbk().Height / 2.0)));
+        int result = ((GetSlantAngle() == 0) ? 0 : ((int)(Math.Tan(Math.Abs(GetSlantAngle()) * 0.017453292519943295) * (double)GetOwner().Height / 2.0)));
         return result;
     }
 
-    public override int GetHalfWidth()
+    public override int GetKnobDiameter()
     {
         // Odd widths round down: 101 gives 50.
-        int result = (int)((double)gbk().Width / 2.0);
+        int result = (int)((double)GetOwner().Width / 2.0);
         return result;
     }
 
     public override Rectangle GetDefaultBounds()
     {
-        int width = GetHalfWidth();
+        int width = GetKnobDiameter();
         Rectangle result = GetBoundsForWidth(width);
         return result;
     }
 
     public override Rectangle GetBoundsForWidth(int width)
     {
-        // Starts at gbk().wug on the X axis and at the top, spanning the control's full height.
-        Rectangle result = new Rectangle(gbk().wug, 0, width, gbk().Height);
+        // Starts at GetOwner().ButtonPosition on the X axis and at the top, spanning the control's full height.
+        Rectangle result = new Rectangle(GetOwner().ButtonPosition, 0, width, GetOwner().Height);
         return result;
     }
 }

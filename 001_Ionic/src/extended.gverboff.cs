@@ -155,7 +155,7 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
             graphics.SetClip(outerPath);
             // As in every fill below, the colour is grayed only when the owner is disabled and
             // GrayscaleWhenDisabled is true.
-            Brush paintOuter = new SolidBrush(GetOwner().Enabled == false && GetOwner().GrayscaleWhenDisabled == true ?
+            Brush paintOuter = new SolidBrush(GetOwner().Enabled == false && GetOwner().GrayWhenDisabled == true ?
                 ColorExtensions.ToGrayscale(GetOuterColor()) : GetOuterColor());
             try
             {
@@ -175,9 +175,9 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
         {
             // Border fill.
             graphics.SetClip(innerPath);
-            Color colorBorderTop = GetOwner().Enabled == false && GetOwner().GrayscaleWhenDisabled == true ?
+            Color colorBorderTop = GetOwner().Enabled == false && GetOwner().GrayWhenDisabled == true ?
                 ColorExtensions.ToGrayscale(GetInnerTopColor()) : GetInnerTopColor();
-            Color colorBorderBot = GetOwner().Enabled == false && GetOwner().GrayscaleWhenDisabled == true ?
+            Color colorBorderBot = GetOwner().Enabled == false && GetOwner().GrayWhenDisabled == true ?
                 ColorExtensions.ToGrayscale(GetInnerBottomColor()) : GetInnerBottomColor();
             Brush paintBorder = new LinearGradientBrush(rect,
                 colorBorderTop, colorBorderBot, LinearGradientMode.Vertical);
@@ -203,7 +203,7 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
     }
 
     // Draw left section.
-    public override void DrawLeftSection(Graphics graphics, Rectangle rect, int lineX)
+    public override void DrawLeftSide(Graphics graphics, Rectangle rect, int lineX)
     {
         // Enable anti-aliasing, best quality.
         graphics.SmoothingMode = SmoothingMode.HighQuality;
@@ -211,16 +211,16 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
         graphics.InterpolationMode = InterpolationMode.HighQualityBilinear;
 
         // Extra spacing for filling the section gradient.
-        int gap = GetArrowWidth();
+        int gap = GetKnobDiameter();
 
         // Create section rectangle.
         Rectangle rectMargin = new Rectangle(rect.X, rect.Y,
             rect.Width + gap / 2, rect.Height);
 
         // Draw section background.
-        Color colorImageMarginTop = GetOwner().Enabled == false && GetOwner().GrayscaleWhenDisabled == true ?
+        Color colorImageMarginTop = GetOwner().Enabled == false && GetOwner().GrayWhenDisabled == true ?
             ColorExtensions.ToGrayscale(GetLeftTopColor()) : GetLeftTopColor();
-        Color colorImageMarginBot = GetOwner().Enabled == false && GetOwner().GrayscaleWhenDisabled == true ?
+        Color colorImageMarginBot = GetOwner().Enabled == false && GetOwner().GrayWhenDisabled == true ?
             ColorExtensions.ToGrayscale(GetLeftBottomColor()) : GetLeftBottomColor();
         // Remove rounded corner to avoid artifacts.
         if (this.clipPath != null)
@@ -310,7 +310,7 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
 
                 // Determine destination image alignment.
                 int destImageX = (int)rectText.X;
-                if (GetOwner().LeftImageKeepAspect == true)
+                if (GetOwner().LeftImageResize == true)
                 {
                     // Compute aspect ratio size.
                     Size rectSize = new Size((int)rectText.Width, (int)rectText.Height);
@@ -320,7 +320,7 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
 
                     // The Left value puts the image against the right end of the area, next to the
                     // arrow. Center centers it. Any other value leaves it at the area's left end.
-                    if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Left)
+                    if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near)
                     {
                         destImageX = (int)(rectText.X + rectText.Width - sizeCalc.Width);
                     }
@@ -334,7 +334,7 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
                         sizeCalc.Width,
                         sizeCalc.Height);
 
-                    if (GetOwner().Enabled == false && GetOwner().GrayscaleWhenDisabled == true)
+                    if (GetOwner().Enabled == false && GetOwner().GrayWhenDisabled == true)
                     {
                         // Draw disabled state picture.
                         graphics.DrawImage(GetOwner().LeftImage, destImage,
@@ -349,7 +349,7 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
                 }
                 else
                 {
-                    if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Left)
+                    if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near)
                     {
                         // Without KeepAspect the image keeps its native size. If it is wider than
                         // the area, the offset goes negative and the clip cuts off the overflow.
@@ -369,7 +369,7 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
 
                     // The grayscale overload maps the whole source image onto destImage, which
                     // here has the image's own size, so the image is not scaled.
-                    if (GetOwner().Enabled == false && GetOwner().GrayscaleWhenDisabled == true)
+                    if (GetOwner().Enabled == false && GetOwner().GrayWhenDisabled == true)
                     {
                         // Draw disabled state picture.
                         graphics.DrawImage(GetOwner().LeftImage, destImage, 0, 0,
@@ -392,7 +392,7 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
 
                 // Same placement rule as for the image: Left puts the text flush with the right
                 // end of the area, Center centers it, and anything else leaves it at the left end.
-                if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Left)
+                if (GetOwner().LeftAlignment == AlignmentKinds.ContentAlignment2.Near)
                 {
                     destTextX = (rectText.X + rectText.Width - textSize.Width);
                 }
@@ -406,8 +406,8 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
                     textSize.Width,
                     textSize.Height);
 
-                Color colorText = GetOwner().LeftTextColor;
-                if (GetOwner().Enabled == false && GetOwner().GrayscaleWhenDisabled == true)
+                Color colorText = GetOwner().LeftForeColor;
+                if (GetOwner().Enabled == false && GetOwner().GrayWhenDisabled == true)
                 {
                     colorText = ColorExtensions.ToGrayscale(colorText);
                 }
@@ -430,7 +430,7 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
     }
 
     // Draw right section.
-    public override void DrawRightSection(Graphics graphics, Rectangle rect, int lineX)
+    public override void DrawRightSide(Graphics graphics, Rectangle rect, int lineX)
     {
         // Enable anti-aliasing, best quality.
         graphics.SmoothingMode = SmoothingMode.HighQuality;
@@ -438,16 +438,16 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
         graphics.InterpolationMode = InterpolationMode.HighQualityBilinear;
 
         // Extra spacing for filling the section gradient.
-        int gap = GetArrowWidth();
+        int gap = GetKnobDiameter();
 
         // Create section rectangle.
         Rectangle rectMargin = new Rectangle(rect.X - gap / 2, rect.Y,
             rect.Width + gap / 2, rect.Height);
 
         // Draw section background.
-        Color colorImageMarginTop = GetOwner().Enabled == false && GetOwner().GrayscaleWhenDisabled == true ?
+        Color colorImageMarginTop = GetOwner().Enabled == false && GetOwner().GrayWhenDisabled == true ?
             ColorExtensions.ToGrayscale(GetEdgeTopColor()) : GetEdgeTopColor();
-        Color colorImageMarginBot = GetOwner().Enabled == false && GetOwner().GrayscaleWhenDisabled == true ?
+        Color colorImageMarginBot = GetOwner().Enabled == false && GetOwner().GrayWhenDisabled == true ?
             ColorExtensions.ToGrayscale(GetEdgeBottomColor()) : GetEdgeBottomColor();
         // Remove rounded corner to avoid artifacts.
         if (this.clipPath != null)
@@ -530,14 +530,14 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
                 int destImageX = (int)textRect.X;
                 // In this section Right puts the image against the area's right end and Center
                 // centers it. Any other value leaves it at the left end, next to the arrow.
-                if (GetOwner().RightImageKeepAspect == true)
+                if (GetOwner().RightImageResize == true)
                 {
                     // Compute aspect ratio size.
                     Size rectSize = new Size((int)textRect.Width, (int)textRect.Height);
                     Size sizeCalc = ImageUtilities.ComputeFitSize(textureSize, rectSize);
 
                     // Right aligned.
-                    if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Right)
+                    if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far)
                     {
                         destImageX = (int)(textRect.X + textRect.Width - sizeCalc.Width);
                     }
@@ -551,7 +551,7 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
                         sizeCalc.Width,
                         sizeCalc.Height);
 
-                    if (GetOwner().Enabled == false && GetOwner().GrayscaleWhenDisabled == true)
+                    if (GetOwner().Enabled == false && GetOwner().GrayWhenDisabled == true)
                     {
                         // Draw disabled state picture.
                         graphics.DrawImage(GetOwner().RightImage, destImage,
@@ -567,7 +567,7 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
                 else
                 {
                     // Right aligned.
-                    if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Right)
+                    if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far)
                     {
                         destImageX = (int)(textRect.X + textRect.Width - textureSize.Width);
                     }
@@ -581,7 +581,7 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
                         textureSize.Width,
                         textureSize.Height);
 
-                    if (GetOwner().Enabled == false && GetOwner().GrayscaleWhenDisabled == true)
+                    if (GetOwner().Enabled == false && GetOwner().GrayWhenDisabled == true)
                     {
                         // Draw disabled state picture.
                         graphics.DrawImage(GetOwner().RightImage, destImage, 0, 0,
@@ -602,7 +602,7 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
                     GetOwner().RightFont);
                 float destTextX = textRect.X;
                 // Right aligned.
-                if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Right)
+                if (GetOwner().RightAlignment == AlignmentKinds.ContentAlignment2.Far)
                 {
                     destTextX = (textRect.X + textRect.Width - textSize.Width);
                 }
@@ -616,8 +616,8 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
                     textSize.Width,
                     textSize.Height);
 
-                Color colorText = GetOwner().RightTextColor;
-                if (GetOwner().Enabled == false && GetOwner().GrayscaleWhenDisabled == true)
+                Color colorText = GetOwner().RightForeColor;
+                if (GetOwner().Enabled == false && GetOwner().GrayWhenDisabled == true)
                 {
                     colorText = ColorExtensions.ToGrayscale(colorText);
                 }
@@ -640,7 +640,7 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
     }
 
     // Draw button face, border and arrows.
-    public override void DrawBorderAndArrow(Graphics graphics, Rectangle rect)
+    public override void DrawContent(Graphics graphics, Rectangle rect)
     {
         // Enable anti-aliasing, best quality.
         graphics.SmoothingMode = SmoothingMode.HighQuality;
@@ -682,7 +682,7 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
             // Grayscale is applied after the state colours are chosen, so a disabled button grays
             // whichever pair was picked. It applies only when Enabled is false and
             // GrayscaleWhenDisabled is true.
-            if (GetOwner().Enabled == false && GetOwner().GrayscaleWhenDisabled == true)
+            if (GetOwner().Enabled == false && GetOwner().GrayWhenDisabled == true)
             {
                 colorFace1 = ColorExtensions.ToGrayscale(colorFace1);
                 colorFace2 = ColorExtensions.ToGrayscale(colorFace2);
@@ -711,7 +711,7 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
                 color2 = GetPressedTopColor();
             }
 
-            if (GetOwner().Enabled == false && GetOwner().GrayscaleWhenDisabled == true)
+            if (GetOwner().Enabled == false && GetOwner().GrayWhenDisabled == true)
             {
                 color1 = ColorExtensions.ToGrayscale(color1);
                 color2 = ColorExtensions.ToGrayscale(color2);
@@ -752,7 +752,7 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
             arrowColor = GetDisabledBottomColor();
         }
 
-        if (GetOwner().Enabled == false && GetOwner().GrayscaleWhenDisabled == true)
+        if (GetOwner().Enabled == false && GetOwner().GrayWhenDisabled == true)
         {
             arrowColor = ColorExtensions.ToGrayscale(arrowColor);
         }
@@ -848,7 +848,7 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
     }
 
     // Determine arrow area width.
-    public override int GetArrowWidth()
+    public override int GetKnobDiameter()
     {
         // The width is 1.41 times the owner's height, truncated: a height of 24 gives 33.84, so
         // 33.
@@ -862,15 +862,15 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
     {
         // Default bounds are as wide as the arrow area, start at the owner's MarginX and span its
         // full height.
-        int sizeWidth = GetArrowWidth();
-        Rectangle rectMargin = GetDefaultBounds(sizeWidth);
+        int sizeWidth = GetKnobDiameter();
+        Rectangle rectMargin = GetBoundsForWidth(sizeWidth);
         return rectMargin;
     }
 
     // Determine default bounds.
-    public override Rectangle GetDefaultBounds(int sizeWidth)
+    public override Rectangle GetBoundsForWidth(int sizeWidth)
     {
-        Rectangle rectMargin = new Rectangle(GetOwner().MarginX, 0,
+        Rectangle rectMargin = new Rectangle(GetOwner().ButtonPosition, 0,
             sizeWidth, GetOwner().Height);
         return rectMargin;
     }
