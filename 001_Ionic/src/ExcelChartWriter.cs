@@ -22,7 +22,7 @@ internal sealed class ExcelChartWriter
                 this.application.DisplayAlerts = false;
                 if (this.workbook != null)
                 {
-                    ((IChartCommand)this.workbook).Close(true, fileName, Missing.Value);
+                    ((IComHost)this.workbook).Execute(true, fileName, Missing.Value);
                 }
                 this.application.Quit();
                 Marshal.ReleaseComObject(this.dataSheet);
@@ -109,7 +109,7 @@ internal sealed class ExcelChartWriter
                     ResourceStrings.GetString(23370635),
                     text2
                 }));
-                IIndexedComCollection sourceRange = ((ExcelSheet)this.dataSheet)[ResourceStrings.GetString(23362823) + "6", text2];
+                ComItem sourceRange = ((IComItemCollection)this.dataSheet)[ResourceStrings.GetString(23362823) + "6", text2];
                 this.ReportError(string.Concat(new string[]
                 {
                     title,
@@ -119,34 +119,34 @@ internal sealed class ExcelChartWriter
                     num.ToString()
                 }));
                 // The x values run from row 7, skipping the header row, down to the last data row.
-                IIndexedComCollection xValuesRange = ((ExcelSheet)this.dataSheet)[ResourceStrings.GetString(23367777) + "7", ResourceStrings.GetString(23367777) + num.ToString()];
-                Excel.ChartObjects chartObjects = (Excel.ChartObjects)((ExcelSheet)this.chartSheet).ChartObjects(Type.Missing);
+                ComItem xValuesRange = ((IComItemCollection)this.dataSheet)[ResourceStrings.GetString(23367777) + "7", ResourceStrings.GetString(23367777) + num.ToString()];
+                Excel.ChartObjects chartObjects = (Excel.ChartObjects)((IComItemCollection)this.chartSheet).LookupItem(Type.Missing);
                 // Position and size are in points, at a fixed place on the chart sheet.
-                ExcelChart newChart = chartObjects.Add(10.0, 10.0, 1000.0, 500.0).Chart;
-                newChart.IsVisible = true;
-                newChart.Parent.Text = title;
-                ((IExcelChart)newChart).SetSourceData(sourceRange, RowColumnKind.xlColumns);
+                IComDocument newChart = ((IComPropertyHolder)chartObjects.Add(10.0, 10.0, 1000.0, 500.0)).Reference;
+                newChart.IsEnabled = true;
+                newChart.Details.DisplayName = title;
+                ((IComDocument)newChart).AttachHandler(sourceRange, RowColumnKind.xlColumns);
                 // Series are 1-based, so columns 2..columnCount map to series 1..columnCount-1,
                 // and every series shares the same x values.
                 for (int i = 2; i <= this.columnCount; i++)
                 {
-                    Excel.Series series = ((IExcelChart)newChart).SeriesCollection(i - 1);
+                    Excel.Series series = (Excel.Series)((IComDocument)newChart).Render(i - 1);
                     series.XValues = xValuesRange;
                 }
                 if (stackedColumns)
                 {
-                    newChart.Layout = ChartKind.xlColumnStacked;
+                    newChart.Options = ChartKind.xlColumnStacked;
                     if (!title.Contains(ResourceStrings.GetString(23362272)))
                     {
-                        newChart.PlotBy = RowColumnKind.xlRows;
+                        newChart.Configuration = RowColumnKind.xlRows;
                     }
                 }
                 else
                 {
-                    newChart.Layout = ChartKind.xlXYScatterLinesNoMarkers;
-                    newChart.PlotBy = RowColumnKind.xlColumns;
+                    newChart.Options = ChartKind.xlXYScatterLinesNoMarkers;
+                    newChart.Configuration = RowColumnKind.xlColumns;
                 }
-                Excel.Axis axis = ((IExcelChart)newChart).Evaluate(AxisType.xlCategory, AxisGroupKind.xlPrimary);
+                Excel.Axis axis = (Excel.Axis)((IComDocument)newChart).Evaluate(AxisType.xlCategory, AxisGroupKind.xlPrimary);
                 axis.HasTitle = true;
                 axis.AxisTitle.Text = xAxisTitle;
                 axis.TickLabelPosition = Excel.XlTickLabelPosition.xlTickLabelPositionLow;
@@ -158,7 +158,7 @@ internal sealed class ExcelChartWriter
                     axis.MinimumScaleIsAuto = false;
                     axis.MinimumScale = minX;
                 }
-                Excel.Axis axis2 = ((IExcelChart)newChart).Evaluate(AxisType.xlValue, AxisGroupKind.xlPrimary);
+                Excel.Axis axis2 = (Excel.Axis)((IComDocument)newChart).Evaluate(AxisType.xlValue, AxisGroupKind.xlPrimary);
                 axis2.HasTitle = true;
                 axis2.TickLabelPosition = Excel.XlTickLabelPosition.xlTickLabelPositionLow;
                 axis2.AxisTitle.Orientation = TextOrientation.xlUpward;
@@ -180,11 +180,11 @@ internal sealed class ExcelChartWriter
                     // axis is still turned on below.
                     for (int i = this.columnCount - 1; i >= secondaryFirstSeries; i--)
                     {
-                        object series = ((IExcelChart)newChart).SeriesCollection(i);
+                        object series = ((IComDocument)newChart).Render(i);
                         series.GetType().InvokeMember(ResourceStrings.GetString(23362251), BindingFlags.SetProperty, null, series, new object[] { AxisGroupKind.xlSecondary });
                     }
-                    ((IExcelChart)newChart)[AxisType.xlValue, AxisGroupKind.xlSecondary] = true;
-                    Excel.Axis axis3 = ((IExcelChart)newChart).Evaluate(AxisType.xlValue, AxisGroupKind.xlSecondary);
+                    ((IComDocument)newChart)[AxisType.xlValue, AxisGroupKind.xlSecondary] = true;
+                    Excel.Axis axis3 = (Excel.Axis)((IComDocument)newChart).Evaluate(AxisType.xlValue, AxisGroupKind.xlSecondary);
                     axis3.HasTitle = true;
                     axis3.AxisTitle.Orientation = TextOrientation.xlUpward;
                     axis3.AxisTitle.Text = secondaryAxisTitle;
@@ -266,7 +266,7 @@ internal sealed class ExcelChartWriter
         bool flag = true;
         try
         {
-            Excel.Axis axis = ((IExcelChart)this.chart).Evaluate(AxisType.xlCategory, AxisGroupKind.xlPrimary);
+            Excel.Axis axis = (Excel.Axis)((IComDocument)this.chart).Evaluate(AxisType.xlCategory, AxisGroupKind.xlPrimary);
             axis.HasTitle = true;
             axis.AxisTitle.Text = xAxisTitle;
             axis.TickLabelPosition = Excel.XlTickLabelPosition.xlTickLabelPositionLow;
@@ -277,7 +277,7 @@ internal sealed class ExcelChartWriter
                 axis.MinimumScaleIsAuto = false;
                 axis.MinimumScale = minX;
             }
-            Excel.Axis axis2 = ((IExcelChart)this.chart).Evaluate(AxisType.xlValue, AxisGroupKind.xlPrimary);
+            Excel.Axis axis2 = (Excel.Axis)((IComDocument)this.chart).Evaluate(AxisType.xlValue, AxisGroupKind.xlPrimary);
             axis2.HasTitle = true;
             axis2.TickLabelPosition = Excel.XlTickLabelPosition.xlTickLabelPositionLow;
             axis2.AxisTitle.Orientation = TextOrientation.xlUpward;
@@ -292,7 +292,7 @@ internal sealed class ExcelChartWriter
             // Only titles the secondary axis; ApplySecondaryAxis is what enables it.
             if (!string.IsNullOrEmpty(secondaryAxisTitle))
             {
-                Excel.Axis axis3 = ((IExcelChart)this.chart).Evaluate(AxisType.xlValue, AxisGroupKind.xlSecondary);
+                Excel.Axis axis3 = (Excel.Axis)((IComDocument)this.chart).Evaluate(AxisType.xlValue, AxisGroupKind.xlSecondary);
                 axis3.HasTitle = true;
                 axis3.AxisTitle.Orientation = TextOrientation.xlUpward;
                 axis3.AxisTitle.Text = secondaryAxisTitle;
@@ -315,10 +315,10 @@ internal sealed class ExcelChartWriter
         {
             for (int i = firstSeries; i <= lastSeries; i++)
             {
-                object series = ((IExcelChart)this.chart).SeriesCollection(i);
+                object series = ((IComDocument)this.chart).Render(i);
                 series.GetType().InvokeMember(ResourceStrings.GetString(23362251), BindingFlags.SetProperty, null, series, new object[] { AxisGroupKind.xlSecondary });
             }
-            ((IExcelChart)this.chart)[AxisType.xlValue, AxisGroupKind.xlSecondary] = true;
+            ((IComDocument)this.chart)[AxisType.xlValue, AxisGroupKind.xlSecondary] = true;
         }
         catch (Exception ex)
         {
@@ -329,7 +329,7 @@ internal sealed class ExcelChartWriter
     }
     private void ReportError(string message)
     {
-        this.OnError(new ValueEventArgs(message));
+        this.OnError(new TextEventArgs(message));
     }
     /// <summary>
     /// Lock-free add. The combine is retried until no other thread has replaced the list in
@@ -362,18 +362,18 @@ internal sealed class ExcelChartWriter
         }
         while (eventHandler != eventHandler2);
     }
-    private void OnError(ValueEventArgs e)
+    private void OnError(TextEventArgs e)
     {
         if (this.errorHandler != null)
         {
             this.errorHandler(this, e);
         }
     }
-    private ExcelApplication application;
-    private ExcelWorkbook workbook;
+    private Excel.Application application;
+    private IComHost workbook;
     private Excel.Worksheet dataSheet;
     private Excel.Worksheet chartSheet;
-    private ExcelChart chart;
+    private IComDocument chart;
     private int maxRowCount = -1;
     private int columnCount;
     private EventHandler errorHandler;

@@ -14,7 +14,7 @@ public interface IComDocument
     [LCIDConversion(2)]
     [return: MarshalAs(UnmanagedType.IDispatch)]
     [DispId(23)]
-    object Evaluate([In] [Optional] [MarshalAs(UnmanagedType.Struct)] object func, [In] [Optional] ComOptions options);
+    object Evaluate([In] [Optional] [MarshalAs(UnmanagedType.Struct)] object func, [In] [Optional] AxisGroupKind options);
 
     [DispId(81)]
     IComTextItem Details
@@ -77,7 +77,7 @@ public interface IComDocument
     /// DispId.
     /// </summary>
     [DispId(1400)]
-    ComOptionSet Options
+    ChartKind Options
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(1400)]
@@ -89,7 +89,7 @@ public interface IComDocument
     }
 
     [DispId(202)]
-    ComConfiguration Configuration
+    RowColumnKind Configuration
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(202)]

@@ -17,5 +17,5 @@ public interface IComDynamicCollection : IEnumerable
     [DispId(181)]
     [LCIDConversion(1)]
     [return: MarshalAs(UnmanagedType.Interface)]
-    za Invoke([In] [Optional] [MarshalAs(UnmanagedType.Struct)] object func);
+    IComHost Invoke([In] [Optional] [MarshalAs(UnmanagedType.Struct)] object func);
 }

@@ -11,7 +11,7 @@ public interface IComPropertyHolder
     /// The interface is dispatch-only, so only DispId 7 ties this property to the server.
     /// </summary>
     [DispId(7)]
-    ComReference Reference
+    IComDocument Reference
     {
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(7)]
