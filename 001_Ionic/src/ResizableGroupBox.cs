@@ -30,7 +30,7 @@ internal sealed class ResizableGroupBox : System.Windows.Forms.GroupBox
 		this.layout.CountLabel.Top = this.layout.CaptureCheckBox.Bottom + 4;
 		this.layout.IntervalUpDown.Top = this.layout.ResetButton.Bottom + 4;
 		this.layout.IntervalLabel.Top = this.layout.ResetButton.Bottom + 4;
-		this.layout.IntervalUnitLabel.Top = this.layout.ResetButton.Bottom + 4;
+		this.layout.SizeLabel.Top = this.layout.ResetButton.Bottom + 4;
 		// Each column's Left comes from the Right edge set just before it, so the order of these
 		// assignments matters.
 		int inputLeft = this.layout.CountLabel.Right + 2;
@@ -38,7 +38,7 @@ internal sealed class ResizableGroupBox : System.Windows.Forms.GroupBox
 		this.layout.IntervalUpDown.Left = inputLeft;
 		int buttonLeft = this.layout.CountUpDown.Right + 2;
 		this.layout.ResetButton.Left = buttonLeft;
-		this.layout.IntervalUnitLabel.Left = buttonLeft;
+		this.layout.SizeLabel.Left = buttonLeft;
 		int optionLeft = this.layout.ResetButton.Right + 6;
 		this.layout.ShowCursorCheckBox.Left = optionLeft;
 		this.layout.HighlightCheckBox.Left = optionLeft;
