@@ -17,17 +17,17 @@ internal class ArrowItem : GraphObject, ICloneable, ISerializable, IDisposable
 		: base(x, y, x2 - x, y2 - y)
 	{
 		line = new LineBase(color);
-		GetLocation().vxj(AlignH.Left);
-		GetLocation().vxl(AlignV.Top);
+		Location.AlignH = AlignH.Left;
+		Location.AlignV = AlignV.Top;
 	}
 
 	public ArrowItem(double x, double y, double x2, double y2)
-		: this(LineBase.avp.vwx, x, y, x2, y2)
+		: this(LineBase.Default.Color, x, y, x2, y2)
 	{
 	}
 
 	public ArrowItem()
-		: this(LineBase.avp.vwx, 0.0, 0.0, 1.0, 1.0)
+		: this(LineBase.Default.Color, 0.0, 0.0, 1.0, 1.0)
 	{
 	}
 
@@ -54,17 +54,21 @@ internal class ArrowItem : GraphObject, ICloneable, ISerializable, IDisposable
 		line = value;
 	}
 
-	protected override void ReleaseResources(bool disposeManagedResources)
+	public void Dispose()
+	{
+		ReleaseResources(true);
+		GC.SuppressFinalize(this);
+	}
+
+	protected virtual void ReleaseResources(bool disposeManagedResources)
 	{
 		if (!disposed)
 		{
 			if (disposeManagedResources && line != null)
 			{
-				line.Dispose();
 				line = null;
 			}
 			disposed = true;
-			base.ReleaseResources(disposeManagedResources);
 		}
 	}
 
@@ -86,10 +90,10 @@ internal class ArrowItem : GraphObject, ICloneable, ISerializable, IDisposable
 		info.AddValue(ResourceStrings.GetString(23524698), line);
 	}
 
-	public override void __nf4362bece8bc013850d7faf7(Graphics g, PaneBase pane, float scaleFactor, HitRegion[] status = null, bool forRelativePositionOptimization = false)
+	public override void Draw(Graphics g, PaneBase pane, float scaleFactor)
 	{
-		PointF pixPos = GetLocation().vyj(pane);
-		PointF pixPos2 = GetLocation().vyk(pane);
+		PointF pixPos = Location.TransformTopLeft(pane);
+		PointF pixPos2 = Location.TransformBottomRight(pane);
 		if (pixPos.X > -10000f && pixPos.X < 100000f && pixPos.Y > -100000f && pixPos.Y < 100000f && pixPos2.X > -10000f && pixPos2.X < 100000f && pixPos2.Y > -100000f && pixPos2.Y < 100000f)
 		{
 			float dy = pixPos2.Y - pixPos.Y;
@@ -99,7 +103,7 @@ internal class ArrowItem : GraphObject, ICloneable, ISerializable, IDisposable
 			Matrix transform = g.Transform;
 			g.TranslateTransform(pixPos.X, pixPos.Y);
 			g.RotateTransform(num);
-			using (Pen outPen = line.vwq(pane, scaleFactor))
+			using (Pen outPen = line.GetPen(pane, scaleFactor))
 			{
 				g.DrawLine(outPen, 0f, 0f, drawingLength, 0f);
 			}
@@ -107,15 +111,15 @@ internal class ArrowItem : GraphObject, ICloneable, ISerializable, IDisposable
 		}
 	}
 
-	public override bool __n5ca1c1ee825e595b1c3ddeb7(PointF ptF, PaneBase pane, Graphics g, float scaleFactor)
+	public override bool PointInBox(PointF ptF, PaneBase pane, Graphics g, float scaleFactor)
 	{
-		if (!base.__n5ca1c1ee825e595b1c3ddeb7(ptF, pane, g, scaleFactor))
+		if (!base.PointInBox(ptF, pane, g, scaleFactor))
 		{
 			return false;
 		}
-		PointF pt = location.vyj(pane);
-		PointF pt2 = location.vyk(pane);
-		using (Pen pen = new Pen(Color.Black, (float)RenderContext.of.fxe * 2f))
+		PointF pt = _location.TransformTopLeft(pane);
+		PointF pt2 = _location.TransformBottomRight(pane);
+		using (Pen pen = new Pen(Color.Black, (float)RenderContext.Default.NearestTol * 2f))
 		{
 			using (GraphicsPath graphicsPath = new GraphicsPath())
 			{
@@ -125,9 +129,9 @@ internal class ArrowItem : GraphObject, ICloneable, ISerializable, IDisposable
 		}
 	}
 
-	public override void GetLabels(PaneBase pane, Graphics g, float scaleFactor, out string shape, out string coords)
+	public override void GetCoords(PaneBase pane, Graphics g, float scaleFactor, out string shape, out string coords)
 	{
-		RectangleF rect = location.vyl(pane);
+		RectangleF rect = _location.TransformRect(pane);
 		using (Matrix matrix = new Matrix())
 		{
 			if (rect.Right == 0f)

@@ -21,9 +21,9 @@ internal sealed class HatchedRangeLabel : ArrowItem, ICloneable, ISerializable, 
     public HatchedRangeLabel(string text, double x, double endX)
     {
         this.text = text;
-        this.GetLocation().vxp(x);
+        this.Location.X = x;
         this.endX = endX;
-        this.SetZOrder(ZOrder.E_BehindCurves);
+        this.ZOrder = ZOrder.E_BehindCurves;
     }
 
     public float GetTextOffset()
@@ -58,15 +58,15 @@ internal sealed class HatchedRangeLabel : ArrowItem, ICloneable, ISerializable, 
         info.AddValue("size", (object)this.textOffset);
     }
 
-    public override void __nf4362bece8bc013850d7faf7(Graphics graphics, PaneBase pane,
-        float scaleFactor, HitRegion[] hitRegions = null, bool highlighted = false)
+    public override void Draw(Graphics graphics, PaneBase pane,
+        float scaleFactor)
     {
-        if (!this.GetEnabled())
+        if (!this.IsVisible)
             return;
-        PointF pointF1 = this.GetLocation().vyj(pane);
-        this.GetLocation().vyk(pane);
-        Location location = new Location(this.endX, this.GetLocation().vxq(), CoordType.AxisXYScale);
-        PointF pointF2 = location.vyj(pane);
+        PointF pointF1 = this.Location.TransformTopLeft(pane);
+        this.Location.TransformBottomRight(pane);
+        Location location = new Location(this.endX, this.Location.Y, CoordType.AxisXYScale);
+        PointF pointF2 = location.TransformTopLeft(pane);
         float height1 = pointF2.X - pointF1.X;
         // The width floor stops a zero or reversed range from giving a non-positive width; an end
         // left of the start yields 0.3.
@@ -76,39 +76,39 @@ internal sealed class HatchedRangeLabel : ArrowItem, ICloneable, ISerializable, 
         // path.
         Matrix transform = graphics.Transform;
         // The comparisons are strict, so a range that only touches a plot edge is not drawn.
-        if ((double)pointF1.X < (double)((RenderContext)(object)pane).fty().vle().Right && (double)pointF2.X > (double)((RenderContext)(object)pane).fty().vle().Left)
+        if ((double)pointF1.X < (double)((RenderContext)(object)pane).Chart.Rect.Right && (double)pointF2.X > (double)((RenderContext)(object)pane).Chart.Rect.Left)
         {
             float height2 = height1 / 2f;
             RectangleF rectangleF;
             // The range is clipped to the plot. A start inside the plot draws from the start;
             // otherwise drawing begins at the left edge.
-            if ((double)pointF1.X < (double)((RenderContext)(object)pane).fty().vle().Right && (double)pointF1.X > (double)((RenderContext)(object)pane).fty().vle().Left)
+            if ((double)pointF1.X < (double)((RenderContext)(object)pane).Chart.Rect.Right && (double)pointF1.X > (double)((RenderContext)(object)pane).Chart.Rect.Left)
             {
-                graphics.TranslateTransform(pointF1.X, ((RenderContext)(object)pane).fty().vle().Bottom);
+                graphics.TranslateTransform(pointF1.X, ((RenderContext)(object)pane).Chart.Rect.Bottom);
                 // When the end is past the right edge, the width is cut to Right - start and the
                 // text centres on the visible part.
-                if ((double)pointF2.X > (double)((RenderContext)(object)pane).fty().vle().Right)
+                if ((double)pointF2.X > (double)((RenderContext)(object)pane).Chart.Rect.Right)
                 {
-                    rectangleF = new RectangleF(0.0f, -((RenderContext)(object)pane).fty().vle().Height, ((RenderContext)(object)pane).fty().vle().Right - pointF1.X, ((RenderContext)(object)pane).fty().vle().Height);
-                    height2 = (float)(((double)((RenderContext)(object)pane).fty().vle().Right - (double)pointF1.X) / 2.0);
+                    rectangleF = new RectangleF(0.0f, -((RenderContext)(object)pane).Chart.Rect.Height, ((RenderContext)(object)pane).Chart.Rect.Right - pointF1.X, ((RenderContext)(object)pane).Chart.Rect.Height);
+                    height2 = (float)(((double)((RenderContext)(object)pane).Chart.Rect.Right - (double)pointF1.X) / 2.0);
                 }
                 else
-                    rectangleF = new RectangleF(0.0f, -((RenderContext)(object)pane).fty().vle().Height, height1, ((RenderContext)(object)pane).fty().vle().Height);
+                    rectangleF = new RectangleF(0.0f, -((RenderContext)(object)pane).Chart.Rect.Height, height1, ((RenderContext)(object)pane).Chart.Rect.Height);
             }
             else
             {
-                graphics.TranslateTransform(((RenderContext)(object)pane).fty().vle().Left, ((RenderContext)(object)pane).fty().vle().Bottom);
-                if ((double)pointF2.X < (double)((RenderContext)(object)pane).fty().vle().Right)
+                graphics.TranslateTransform(((RenderContext)(object)pane).Chart.Rect.Left, ((RenderContext)(object)pane).Chart.Rect.Bottom);
+                if ((double)pointF2.X < (double)((RenderContext)(object)pane).Chart.Rect.Right)
                 {
                     // When the start is left of the plot, the visible width is end - Left, which
                     // the outer check keeps positive.
-                    rectangleF = new RectangleF(0.0f, -((RenderContext)(object)pane).fty().vle().Height, pointF2.X - ((RenderContext)(object)pane).fty().vle().Left, ((RenderContext)(object)pane).fty().vle().Height);
-                    height2 = (float)((double)-((RenderContext)(object)pane).fty().vle().Left + (double)pointF2.X) / 2f;
+                    rectangleF = new RectangleF(0.0f, -((RenderContext)(object)pane).Chart.Rect.Height, pointF2.X - ((RenderContext)(object)pane).Chart.Rect.Left, ((RenderContext)(object)pane).Chart.Rect.Height);
+                    height2 = (float)((double)-((RenderContext)(object)pane).Chart.Rect.Left + (double)pointF2.X) / 2f;
                 }
                 else
                 {
-                    rectangleF = new RectangleF(0.0f, -((RenderContext)(object)pane).fty().vle().Height, ((RenderContext)(object)pane).fty().vle().Width, ((RenderContext)(object)pane).fty().vle().Height);
-                    height2 = (float)((double)((RenderContext)(object)pane).fty().vle().Left + (double)((RenderContext)(object)pane).fty().vle().Right) / 2f;
+                    rectangleF = new RectangleF(0.0f, -((RenderContext)(object)pane).Chart.Rect.Height, ((RenderContext)(object)pane).Chart.Rect.Width, ((RenderContext)(object)pane).Chart.Rect.Height);
+                    height2 = (float)((double)((RenderContext)(object)pane).Chart.Rect.Left + (double)((RenderContext)(object)pane).Chart.Rect.Right) / 2f;
                 }
             }
             if (!string.IsNullOrEmpty(this.text))
@@ -133,7 +133,7 @@ internal sealed class HatchedRangeLabel : ArrowItem, ICloneable, ISerializable, 
                         graphics.RotateTransform(-90f);
                         // The text box is 2 sizes high and centred on the range midpoint; it ends
                         // about its estimated length below the plot top.
-                        graphics.DrawString(this.text, this.font, (Brush)solidBrush, new RectangleF(((RenderContext)(object)pane).fty().vle().Height - (float)((double)this.text.Length * 0.850000023841858 * (double)this.font.Size), height2 - (float)this.font.Size, (float)this.text.Length * this.font.Size, 2f * this.font.Size), sf);
+                        graphics.DrawString(this.text, this.font, (Brush)solidBrush, new RectangleF(((RenderContext)(object)pane).Chart.Rect.Height - (float)((double)this.text.Length * 0.850000023841858 * (double)this.font.Size), height2 - (float)this.font.Size, (float)this.text.Length * this.font.Size, 2f * this.font.Size), sf);
                     }
                 }
                 finally

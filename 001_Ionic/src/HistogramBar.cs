@@ -8,7 +8,7 @@ using ZedGraph;
 /// A bar series that draws each point as a labelled bar. The bars list and the points list share
 /// indices.
 /// </summary>
-public sealed class HistogramBar : BarSeries, ICloneable, ISerializable, IDisposable
+public sealed class HistogramBar : BarSeries, ICloneable, ISerializable
 {
     public HistogramBar(string label, PointList points, Color color, FillStyle fillStyle = FillStyle.None) : base(label, points, color)
     {
@@ -107,7 +107,7 @@ public sealed class HistogramBar : BarSeries, ICloneable, ISerializable, IDispos
         {
             return;
         }
-        this.GetPoints()[index].Y = value;
+        this.Points[index].Y = value;
         this.GetBar(index).SetBaseValue(value);
         this.GetBar(index).SetSuffixText(text + this.valueSuffix);
     }
@@ -137,7 +137,7 @@ public sealed class HistogramBar : BarSeries, ICloneable, ISerializable, IDispos
         try
         {
             this.bars.Clear();
-            this.SetPoints(points);
+            this.Points = points;
             this.SetFillType(fillStyle);
             int num = 0;
             while ((long)num < (long)((ulong)points.Count))
@@ -168,14 +168,14 @@ public sealed class HistogramBar : BarSeries, ICloneable, ISerializable, IDispos
                     }
                     labeledBar.SetSuffixText(points[num].Y.ToString(ResourceStrings.GetString(23383595)) + this.valueSeparator + this.valueSuffix);
                 }
-                labeledBar.GetStyle().SetColor(color);
-                labeledBar.GetStyle().SetFillColor(color);
+                labeledBar.Border.Color = color;
+                labeledBar.Fill.Color = color;
                 labeledBar.SetFill(fillStyle);
-                labeledBar.GetStyle().SetWidth(5f);
+                labeledBar.Border.Width = 5f;
                 this.bars.Add(labeledBar);
                 num++;
             }
-            this.GetLabel().SetVisible(false);
+            this.Label.IsVisible = false;
         }
         catch
         {
@@ -189,7 +189,7 @@ public sealed class HistogramBar : BarSeries, ICloneable, ISerializable, IDispos
         if (this.bars != null && index >= 0)
         {
             this.bars[index].SetFontStyle(FontStyle.Bold);
-            this.bars[index].GetStyle().SetColor(color);
+            this.bars[index].Border.Color = color;
         }
     }
     /// <summary>
@@ -277,7 +277,7 @@ public sealed class HistogramBar : BarSeries, ICloneable, ISerializable, IDispos
     public void ClearBars()
     {
         this.bars.Clear();
-        this.SetVisible(false);
+        this.IsVisible = false;
         this.SetCategory(string.Empty);
     }
     public override void Draw(Graphics graphics, RenderContext context, int position, float scaleFactor)
@@ -286,7 +286,7 @@ public sealed class HistogramBar : BarSeries, ICloneable, ISerializable, IDispos
         {
             for (int i = 0; i < this.bars.Count; i++)
             {
-                this.bars[i].DrawBar(graphics, context, this, i, this.BaseAxis(context), this.ValueAxis(context), this.GetBarPixelWidth(context.GetXAxis().GetScale()), scaleFactor);
+                this.bars[i].DrawBar(graphics, context, this, i, this.BaseAxis(context), this.ValueAxis(context), this.GetBarPixelWidth(context.XAxis.Scale), scaleFactor);
             }
         }
     }
@@ -294,7 +294,7 @@ public sealed class HistogramBar : BarSeries, ICloneable, ISerializable, IDispos
     {
         // Converts the bar width from axis units to pixels by measuring from the axis minimum. Abs
         // covers reversed axes, and the result is at least 1 pixel so narrow bars still show.
-        float val = Math.Abs(scale.Transform(scale.GetMin() + this.barWidth) - scale.Transform(scale.GetMin()));
+        float val = Math.Abs(scale.Transform(scale.Min + this.barWidth) - scale.Transform(scale.Min));
         if (val <= 0f)
         {
             return 1f;

@@ -6,7 +6,7 @@ using System.Security.Permissions;
 using ZedGraph;
 using PointPair=ZedGraph.PointPair;
 
-public sealed class LabeledBar: ZedGraph.Bar, ICloneable, ISerializable, IDisposable
+public sealed class LabeledBar: ZedGraph.Bar, ICloneable, ISerializable
 {
 	private double startValue;
 
@@ -93,22 +93,22 @@ public sealed class LabeledBar: ZedGraph.Bar, ICloneable, ISerializable, IDispos
 	}
 
 	/// <summary>
-	/// Nothing is drawn when the point's dou() is true. The bar runs from the value taken from
+	/// Nothing is drawn when the point is invalid. The bar runs from the value taken from
 	/// context to highValue.
 	/// </summary>
 	public void DrawBar(Graphics g, RenderContext context, CurveItem curve, int index, AxisBase xAxis, AxisBase yAxis, float barWidth, float scaleFactor)
 	{
 		TracePointSearcher searcher=new TracePointSearcher(context, false);
-		searcher.TryGetValueRange(curve, index, out double xValue, out double lowValue, out double highValue);
-		if (!curve.eyg()[index].dou())
+		searcher.GetValues(curve, index, out double xValue, out double lowValue, out double highValue);
+		if (!curve.Points[index].IsInvalid)
 		{
-			float named=System.Convert.ToSingle(context.ftu().GetScale().__ncfd58383428b2f18216ea34c());
-			float yEmpty=yAxis.GetScale().whi(curve.exu(), index, named);
-			float yHigh=yAxis.GetScale().whi(curve.exu(), index, highValue);
+			float named=System.Convert.ToSingle(context.YAxis.Scale.Min);
+			float yEmpty=yAxis.Scale.Transform(curve.IsOverrideOrdinal, index, named);
+			float yHigh=yAxis.Scale.Transform(curve.IsOverrideOrdinal, index, highValue);
 			// Subtracting a full bar width and adding back half centres the bar on x. With centre
 			// 100 and width 10, the bar spans 95 to 105.
-			float num=xAxis.GetScale().whi(curve.exu(), index, xValue)-barWidth+barWidth/2f;
-			DrawBarSegment(g, context, num, num+barWidth, yEmpty, yHigh, scaleFactor, curve.exq(), curve.eyg()[index]);
+			float num=xAxis.Scale.Transform(curve.IsOverrideOrdinal, index, xValue)-barWidth+barWidth/2f;
+			DrawBarSegment(g, context, num, num+barWidth, yEmpty, yHigh, scaleFactor, curve.IsSelected, curve.Points[index]);
 		}
 	}
 
@@ -160,32 +160,32 @@ public sealed class LabeledBar: ZedGraph.Bar, ICloneable, ISerializable, IDispos
 		{
 			bottom=10000f;
 		}
-		vjl().vwl(context.fvs());
-		vjn().voo(context.fvq());
+		Border.IsVisible=context.GetBarBorderVisible();
+		Fill.IsVisible=context.GetBarFillVisible();
 		// A zero-width bar draws neither fill nor text.
 		if (right!=left)
 		{
 			// The fill always starts at y = 1 and ignores top. The text rectangle uses the real
 			// top.
 			RectangleF insideBarArea=new RectangleF(left, 1f, right-left, bottom-1f);
-			vjn().vph(g, context, insideBarArea, hasOutline);
+			Fill.Draw(g, context, insideBarArea, hasOutline);
 			RectangleF rectangleF=new RectangleF(left, top, right-left, bottom-top);
 			string value=string.Empty;
 			// The text is the header, the header plus a newline and the suffix, the suffix alone,
 			// or empty, depending on the two context flags.
-			if (context.fvm())
+			if (context.GetShowBarHeader())
 			{
 				value=GetHeaderText();
-				if (context.fvo())
+				if (context.GetShowBarValue())
 				{
 					value=value+Environment.NewLine+GetSuffixText();
 				}
 			}
-			else if (context.fvo())
+			else if (context.GetShowBarValue())
 			{
 				value=GetSuffixText();
 			}
-			vjl().vlb(g, context, scaleFactor, rectangleF, value, GetFill(), fontStyle);
+			Border.Draw(g, context, scaleFactor, rectangleF, value, GetFill(), fontStyle);
 		}
 	}
 }

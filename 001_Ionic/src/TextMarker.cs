@@ -43,12 +43,12 @@ internal sealed class TextMarker: ArrowItem, ICloneable, ISerializable, IDisposa
 	}
 
 	public TextMarker(double x, double y)
-		: this(ZedGraph.LineBase.avp.vwx, 12f, x, y)
+		: this(ZedGraph.LineBase.Default.Color, 12f, x, y)
 	{
 	}
 
 	public TextMarker()
-		: this(ZedGraph.LineBase.avp.vwx, 12f, 0.0, 0.0)
+		: this(ZedGraph.LineBase.Default.Color, 12f, 0.0, 0.0)
 	{
 	}
 
@@ -146,7 +146,7 @@ internal sealed class TextMarker: ArrowItem, ICloneable, ISerializable, IDisposa
 	{
 		textColor=value;
 		// Changing the text colour also recolours the arrow outline.
-		GetLine()._color=textColor;
+		GetLine().Color=textColor;
 	}
 
 	object ICloneable.Clone()
@@ -193,14 +193,14 @@ internal sealed class TextMarker: ArrowItem, ICloneable, ISerializable, IDisposa
 		info.AddValue(ResourceStrings.GetString(23366601) , arrowWidth);
 	}
 
-	public override void __nf4362bece8bc013850d7faf7(Graphics g, PaneBase pane, float scaleFactor, HitRegion[] hitRegions=null, bool isHighlighted=false)
+	public override void Draw(Graphics g, PaneBase pane, float scaleFactor)
 	{
-		if (!GetEnabled())
+		if (!IsVisible)
 		{
 			return;
 		}
-		PointF pointF=GetLocation().vyj(pane);
-		PointF pointF2=GetLocation().vyk(pane);
+		PointF pointF=Location.TransformTopLeft(pane);
+		PointF pointF2=Location.TransformBottomRight(pane);
 		// Drawing is skipped unless both ends fall inside a wide coordinate window. This keeps
 		// extreme values out of GDI+ calls.
 		if (pointF.X>-10000f && pointF.X<100000f && pointF.Y>-100000f && pointF.Y<100000f && pointF2.X>-10000f && pointF2.X<100000f && pointF2.Y>-100000f && pointF2.Y<100000f)
@@ -210,7 +210,7 @@ internal sealed class TextMarker: ArrowItem, ICloneable, ISerializable, IDisposa
 			// is relative to the arrow tip.
 			Matrix transform=g.Transform;
 			g.TranslateTransform(pointF.X, pointF.Y);
-			Pen pen=line.vwq(pane, scaleFactor);
+			Pen pen=line.GetPen(pane, scaleFactor);
 			try
 			{
 				// Triangle with its tip at the origin and its base num above it. For width 12 the

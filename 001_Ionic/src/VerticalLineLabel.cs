@@ -23,10 +23,10 @@ internal sealed class VerticalLineLabel : ArrowItem, ICloneable, ISerializable, 
         double y)
     {
         this.text = text;
-        this.GetLocation().vxp(x);
-        this.GetLocation().vxr(y);
+        this.Location.X = x;
+        this.Location.Y = y;
         this.endX = endX;
-        this.SetZOrder(ZOrder.A_InFront);
+        this.ZOrder = ZOrder.A_InFront;
     }
 
     public float GetTextOffset()
@@ -70,29 +70,29 @@ internal sealed class VerticalLineLabel : ArrowItem, ICloneable, ISerializable, 
         info.AddValue("size", (object)this.textOffset);
     }
 
-    public override void __nf4362bece8bc013850d7faf7(Graphics graphics, PaneBase pane,
-        float scaleFactor, HitRegion[] hitRegions = null, bool highlighted = false)
+    public override void Draw(Graphics graphics, PaneBase pane,
+        float scaleFactor)
     {
         // Disabled items draw nothing.
-        if (!this.GetEnabled())
+        if (!this.IsVisible)
             return;
-        PointF pointF1 = this.GetLocation().vyj(pane);
-        Location location = new Location(this.endX, this.GetLocation().vxq(), CoordType.AxisXYScale);
-        PointF pointF2 = location.vyj(pane);
+        PointF pointF1 = this.Location.TransformTopLeft(pane);
+        Location location = new Location(this.endX, this.Location.Y, CoordType.AxisXYScale);
+        PointF pointF2 = location.TransformTopLeft(pane);
         // The incoming transform is saved so the translate and rotate below can be undone; both
         // branches reach the restore at the end.
         Matrix transform = graphics.Transform;
         // The line is drawn only when the start is left of the plot's right edge and the end is
         // right of its left edge.
-        if ((double)pointF1.X <= (double)((RenderContext)(object)pane).fty().vle().Right && (double)pointF2.X >= (double)((RenderContext)(object)pane).fty().vle().Left)
+        if ((double)pointF1.X <= (double)((RenderContext)(object)pane).Chart.Rect.Right && (double)pointF2.X >= (double)((RenderContext)(object)pane).Chart.Rect.Left)
         {
             // The origin moves to the line's X at the plot bottom, so the line runs from y =
             // -Height up to 0.
-            graphics.TranslateTransform(pointF1.X, ((RenderContext)(object)pane).fty().vle().Bottom);
+            graphics.TranslateTransform(pointF1.X, ((RenderContext)(object)pane).Chart.Rect.Bottom);
             using (Pen pen = new Pen(Color.Lime))
             {
                 pen.Width = 0.5f;
-                PointF pt1 = new PointF(0.0f, -((RenderContext)(object)pane).fty().vle().Height);
+                PointF pt1 = new PointF(0.0f, -((RenderContext)(object)pane).Chart.Rect.Height);
                 PointF pt2 = new PointF(0.0f, 0.0f);
                 graphics.DrawLine(pen, pt1, pt2);
             }
@@ -119,7 +119,7 @@ internal sealed class VerticalLineLabel : ArrowItem, ICloneable, ISerializable, 
                             dist = 0.5f;
 
                         float height2 = dist / 2f;
-                        float top = ((RenderContext)(object)pane).fty().vle().Height - height1;
+                        float top = ((RenderContext)(object)pane).Chart.Rect.Height - height1;
                         // The box is 2 sizes high and starts 1.5 sizes above the midpoint. With
                         // dist 20 and size 7, y = 10 - 10.5 = -0.5.
                         float y = height2 - (float)this.font.Size * 3f / 2f;
