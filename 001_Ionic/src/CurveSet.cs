@@ -30,12 +30,12 @@ sealed class CurveSet
 				// Markers start disabled, and each label is the 1-based row number, so row 0 shows
 				// "1".
 				this.Curves[num][i] = new TextMarker(this.Colors[i], 17f, 0.0, 0.0);
-				this.Curves[num][i].SetZOrder(ZOrder.A_InFront);
-				this.Curves[num][i].SetHitTestable(true);
-				this.Curves[num][i].GetLine().vwd(DashStyle.Solid);
-				this.Curves[num][i].SetEnabled(false);
+				this.Curves[num][i].ZOrder = ZOrder.A_InFront;
+				this.Curves[num][i].IsClippedToChartRect = true;
+				this.Curves[num][i].GetLine().Style = DashStyle.Solid;
+				this.Curves[num][i].IsVisible = false;
 				this.Curves[num][i].SetLabel((num + 1).ToString("G"));
-				this.Curves[num][i].GetLocation().vxp(1000.0);
+				this.Curves[num][i].Location.X = 1000.0;
 			}
 		}
 	}
@@ -49,7 +49,7 @@ sealed class CurveSet
 		{
 			for (int j = 0; j < 5; j++)
 			{
-				context.mon().Add(this.Curves[i][j]);
+				context.GraphObjList.Add(this.Curves[i][j]);
 			}
 		}
 	}
@@ -63,7 +63,7 @@ sealed class CurveSet
 		TextMarker[] array = this.Curves[(int)row];
 		foreach (TextMarker marker in array)
 		{
-			marker.GetLocation().vxp(value);
+			marker.Location.X = value;
 		}
 	}
 
@@ -71,7 +71,7 @@ sealed class CurveSet
 	{
 		if (this.Curves != null)
 		{
-			return this.Curves[(int)row][0].GetLocation().vxo();
+			return this.Curves[(int)row][0].Location.X;
 		}
 		return 0.0;
 	}
@@ -80,7 +80,7 @@ sealed class CurveSet
 	{
 		if (this.Curves != null)
 		{
-			return this.Curves[(int)row][(int)source].GetLocation().vxq();
+			return this.Curves[(int)row][(int)source].Location.Y;
 		}
 		return 0.0;
 	}
@@ -89,9 +89,9 @@ sealed class CurveSet
 	{
 		// Aligns the target marker with the row's value as read by GetFirstValue before setting
 		// its own value and enabling it.
-		this.Curves[(int)row][(int)source].GetLocation().vxp(this.Curves[(int)row][0].GetLocation().vxo());
-		this.Curves[(int)row][(int)source].GetLocation().vxr(value);
-		this.Curves[(int)row][(int)source].SetEnabled(true);
+		this.Curves[(int)row][(int)source].Location.X = this.Curves[(int)row][0].Location.X;
+		this.Curves[(int)row][(int)source].Location.Y = value;
+		this.Curves[(int)row][(int)source].IsVisible = true;
 	}
 
 	public void ClearLabels(ushort row)
@@ -113,7 +113,7 @@ sealed class CurveSet
 		TextMarker[] array = this.Curves[(int)row];
 		foreach (TextMarker marker in array)
 		{
-			marker.SetEnabled(false);
+			marker.IsVisible = false;
 		}
 	}
 
@@ -122,7 +122,7 @@ sealed class CurveSet
 		TextMarker[] array = this.Curves[(int)row];
 		foreach (TextMarker marker in array)
 		{
-			if (marker.GetEnabled())
+			if (marker.IsVisible)
 			{
 				return true;
 			}
@@ -135,7 +135,7 @@ sealed class CurveSet
 		TextMarker[] array = this.Curves[(int)row];
 		foreach (TextMarker marker in array)
 		{
-			marker.SetEnabled(true);
+			marker.IsVisible = true;
 		}
 	}
 

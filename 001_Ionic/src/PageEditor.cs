@@ -121,7 +121,7 @@ internal sealed class PageEditor : System.Windows.Forms.UserControl {
 
     public void ConfigureHost() {
         try {
-            this.groupPanel.tuy = this;
+            this.groupPanel.Layout = this;
             if (this.host != null && this.host.IsRfGenerator(false)) {
                 this.CurrentAveraging = DeviceController.MeasurementSource.Average;
                 // A generator keeps only the first two of the five averaging entries. Index 2 is
@@ -132,7 +132,7 @@ internal sealed class PageEditor : System.Windows.Forms.UserControl {
                 this.AveragingBox.Items.RemoveAt(2);
                 this.AveragingBox.Items.RemoveAt(2);
             }
-            this.groupPanel.tva();
+            this.groupPanel.UpdateLayout();
         }
         catch {
         }

@@ -65,7 +65,7 @@ internal sealed class SignalPlotControl : UserControl{
 	/// The title is always the header on the first line and the record text on the second.
 	/// </summary>
 	private void UpdateTitle(){
-		graph.GraphPane.GetTitle().SetText(headerText + Environment.NewLine + recordText);
+		graph.GraphPane.Title.Text = headerText + Environment.NewLine + recordText;
 	}
 
 	public void BindSession(DeviceController controller){
@@ -169,22 +169,22 @@ internal sealed class SignalPlotControl : UserControl{
 	public void InitializeGraph(){
 		try{
 			RenderContext pane = graph.GraphPane;
-			pane.GetLegend().SetVisible(false);
-			pane.GetXAxis().GetTitle().SetText(ResourceStrings.GetString(23383669));
-			pane.GetXAxis().GetScale().SetMax(32768.0);
-			pane.GetXAxis().GetMajorGrid().SetVisible(true);
-			pane.GetXAxis().GetMinorGrid().SetVisible(true);
-			pane.GetXAxis().SetType(ScaleKind.Linear);
-			pane.GetXAxis().GetMajorGrid().SetDashOff(0f);
-			pane.GetXAxis().GetMajorGrid().SetDashOn(0f);
-			pane.GetYAxis().GetTitle().SetVisible(false);
-			pane.GetYAxis().SetType(ScaleKind.Linear);
-			pane.GetYAxis().GetScale().SetAlign(AlignP.Inside);
-			pane.GetYAxis().SetZeroLineVisible(false);
-			pane.GetYAxis().GetScale().SetMin(0.0);
-			pane.GetYAxis().GetScale().SetMax(10.0);
-			pane.GetXAxis().GetScale().SetMin(0.0);
-			pane.GetXAxis().GetScale().SetMax(1000.0);
+			pane.Legend.IsVisible = false;
+			pane.XAxis.Title.Text = ResourceStrings.GetString(23383669);
+			pane.XAxis.Scale.Max = 32768.0;
+			pane.XAxis.MajorGrid.IsVisible = true;
+			pane.XAxis.MinorGrid.IsVisible = true;
+			pane.XAxis.Type = ScaleKind.Linear;
+			pane.XAxis.MajorGrid.DashOff = 0f;
+			pane.XAxis.MajorGrid.DashOn = 0f;
+			pane.YAxis.Title.IsVisible = false;
+			pane.YAxis.Type = ScaleKind.Linear;
+			pane.YAxis.Scale.Align = AlignP.Inside;
+			pane.YAxis.MajorGrid.IsZeroLine = false;
+			pane.YAxis.Scale.Min = 0.0;
+			pane.YAxis.Scale.Max = 10.0;
+			pane.XAxis.Scale.Min = 0.0;
+			pane.XAxis.Scale.Max = 1000.0;
 			graph.IsShowPointValues = true;
 			graph.Dock = DockStyle.Fill;
 			graph.ContextMenuBuilder += OnContextMenuBuilding;
@@ -196,8 +196,8 @@ internal sealed class SignalPlotControl : UserControl{
 				float reference = -1f;
 				// A curve label with a second tab-separated field is read as that row's offset,
 				// and the shown Y is made relative to it; without one, no relative value is shown.
-				if (!string.IsNullOrEmpty(curveItem.GetLabel().GetText())){
-					string[] parts = curveItem.GetLabel().GetText().Split('\t');
+				if (!string.IsNullOrEmpty(curveItem.Label.Text)){
+					string[] parts = curveItem.Label.Text.Split('\t');
 					text = parts[0];
 					if (parts.Length > 1){
 						reference = (float)Convert.ToDouble(parts[1]);
@@ -253,12 +253,12 @@ internal sealed class SignalPlotControl : UserControl{
 	/// record; markers come back from the record, not from the old pane.
 	/// </summary>
 	private void Redraw(bool resetZoom){
-		graph.GraphPane.GetCurveList().Clear();
-		graph.GraphPane.GetGraphObjects().Clear();
+		graph.GraphPane.CurveList.Clear();
+		graph.GraphPane.GraphObjList.Clear();
 		if (device != null && device.GetFormatter().GetCount() > 0){
 			ushort index = settings.GetChannel();
 			CodeRecord record = device.GetFormatter().GetRecord(index);
-			graph.GraphPane.GetTitle().SetText(headerText + Environment.NewLine + recordText);
+			graph.GraphPane.Title.Text = headerText + Environment.NewLine + recordText;
 			string text = ResourceStrings.GetString(23384021) + record.GetTimestamp().ToString(ResourceStrings.GetString(23384004)) + ResourceStrings.GetString(23383973) + record.GetSampleRate();
 			if (record.HasBitData()){
 				text = text + ResourceStrings.GetString(23383952) + record.GetSymbolRate().ToString(ResourceStrings.GetString(23383947), System.Globalization.CultureInfo.InvariantCulture)
@@ -288,9 +288,9 @@ internal sealed class SignalPlotControl : UserControl{
 		}
 		graph.ScrollMinX = 0.0;
 		// Scrolling reaches 5% past the axis maximum, e.g. 1000 gives 1050.
-		graph.ScrollMaxX = graph.GraphPane.GetXAxis().GetScale().GetMax() * 1.05;
+		graph.ScrollMaxX = graph.GraphPane.XAxis.Scale.Max * 1.05;
 		graph.IsAutoScrollRange = true;
-		graph.SetScrollGrace(0.05);
+		graph.ScrollGrace = 0.05;
 		UpdateTimeAxis();
 	}
 
@@ -354,7 +354,7 @@ internal sealed class SignalPlotControl : UserControl{
 			if (realTime){
 				// In time mode a scaled copy is plotted; X is multiplied by 1/rate, e.g. sample
 				// 500 at rate 1000 becomes 0.5.
-				PointPairList scaledList = pointPairList.Copy();
+				PointPairList scaledList = pointPairList.Clone();
 				double period = Math.Pow(record.GetSampleRate(), -1.0);
 				scaledList.ScaleX(period);
 				curve = graph.GraphPane.AddCurve(text, scaledList, color, SymbolType.None);
@@ -363,7 +363,7 @@ internal sealed class SignalPlotControl : UserControl{
 				curve = graph.GraphPane.AddCurve(text, pointPairList, color, SymbolType.None);
 			}
 
-			curve.GetLine().SetWidth(width);
+			curve.Line.Width = width;
 		}
 	}
 
@@ -421,20 +421,20 @@ internal sealed class SignalPlotControl : UserControl{
 		pointPairList.Add(x + 0.5 * edge, y - 0.5 * height);
 		pointPairList.Add(x, y);
 		TextObj textObj = new TextObj(label, x + width / 2.0, y, CoordType.AxisXYScale, AlignH.Center, AlignV.Center);
-		textObj.SetHitTestable(true);
-		textObj.SetZOrder(ZOrder.D_BehindAxis);
-		textObj.GetFontSpec().SetSize(7f);
-		textObj.GetFontSpec().GetBorder().SetVisible(false);
-		textObj.GetFontSpec().GetFill().SetVisible(false);
+		textObj.IsClippedToChartRect = true;
+		textObj.ZOrder = ZOrder.D_BehindAxis;
+		textObj.FontSpec.Size = 7f;
+		textObj.FontSpec.Border.IsVisible = false;
+		textObj.FontSpec.Fill.IsVisible = false;
 		if (darkTheme){
-			textObj.GetFontSpec().SetFontColor(Color.White);
+			textObj.FontSpec.FontColor = Color.White;
 		}
 		else{
-			textObj.GetFontSpec().SetFontColor(Color.Black);
+			textObj.FontSpec.FontColor = Color.Black;
 		}
 
-		graph.GraphPane.GetGraphObjects().Add(textObj);
-		graph.GraphPane.AddCurve(curveName, pointPairList, color, SymbolType.None).GetLine().SetWidth(2f);
+		graph.GraphPane.GraphObjList.Add(textObj);
+		graph.GraphPane.AddCurve(curveName, pointPairList, color, SymbolType.None).Line.Width = 2f;
 	}
 
 	/// <summary>
@@ -532,7 +532,7 @@ internal sealed class SignalPlotControl : UserControl{
 
 		// The row offset is part of the label so the tooltip can show Y relative to this row.
 		graph.GraphPane.AddCurve(ResourceStrings.GetString(23383256) + rowOffsets[2].ToString(ResourceStrings.GetString(23383595)), pointPairList, Color.DarkGreen, SymbolType.None)
-			.GetLine().SetWidth(2f);
+			.Line.Width = 2f;
 		graph.GraphPane.AxisChange();
 		graph.Refresh();
 	}
@@ -540,50 +540,50 @@ internal sealed class SignalPlotControl : UserControl{
 	private void AddInfoLabel(string text){
 		// Placed in chart-fraction coordinates (1% across, 2% down), so it stays top left when
 		// zooming.
-		infoLabel = new TextObj(text, 0.01, 0.02, CoordType.ChartFraction, -1);
-		infoLabel.SetHitTestable(true);
+		infoLabel = new TextObj(text, 0.01, 0.02, CoordType.ChartFraction);
+		infoLabel.IsClippedToChartRect = true;
 		if (darkTheme){
-			infoLabel.GetFontSpec().SetFontColor(Color.LightBlue);
-			infoLabel.GetFontSpec().SetDropShadowColor(Color.DarkBlue);
+			infoLabel.FontSpec.FontColor = Color.LightBlue;
+			infoLabel.FontSpec.DropShadowColor = Color.DarkBlue;
 		}
 		else{
-			infoLabel.GetFontSpec().SetFontColor(Color.DarkBlue);
-			infoLabel.GetFontSpec().SetDropShadowColor(Color.LightBlue);
+			infoLabel.FontSpec.FontColor = Color.DarkBlue;
+			infoLabel.FontSpec.DropShadowColor = Color.LightBlue;
 		}
 
-		infoLabel.GetLocation().SetAlignH(AlignH.Left);
-		infoLabel.GetLocation().SetAlignV(AlignV.Top);
-		infoLabel.GetFontSpec().SetBold(false);
-		infoLabel.GetFontSpec().SetSize(10f);
-		infoLabel.GetFontSpec().GetBorder().SetVisible(false);
-		infoLabel.GetFontSpec().GetFill().SetVisible(false);
-		infoLabel.GetFontSpec().SetStringAlignment(StringAlignment.Near);
-		infoLabel.GetFontSpec().SetDropShadow(true);
-		infoLabel.GetFontSpec().SetDropShadowOffset(0.1f);
-		infoLabel.GetFontSpec().SetFamily(ResourceStrings.GetString(23383205));
-		graph.GraphPane.GetGraphObjects().Add(infoLabel);
+		infoLabel.Location.AlignH = AlignH.Left;
+		infoLabel.Location.AlignV = AlignV.Top;
+		infoLabel.FontSpec.IsBold = false;
+		infoLabel.FontSpec.Size = 10f;
+		infoLabel.FontSpec.Border.IsVisible = false;
+		infoLabel.FontSpec.Fill.IsVisible = false;
+		infoLabel.FontSpec.StringAlignment = StringAlignment.Near;
+		infoLabel.FontSpec.IsDropShadow = true;
+		infoLabel.FontSpec.DropShadowOffset = 0.1f;
+		infoLabel.FontSpec.Family = ResourceStrings.GetString(23383205);
+		graph.GraphPane.GraphObjList.Add(infoLabel);
 	}
 
 	private void AddMarkerLabel(string text, float x, float y){
 		// Axis coordinates, so the marker moves with the data when zooming.
 		TextObj textObj = new TextObj(text, x, y, CoordType.AxisXYScale, AlignH.Center, AlignV.Center);
-		textObj.SetHitTestable(true);
-		textObj.SetZOrder(ZOrder.A_InFront);
+		textObj.IsClippedToChartRect = true;
+		textObj.ZOrder = ZOrder.A_InFront;
 		if (darkTheme){
-			textObj.GetFontSpec().SetFontColor(Color.White);
+			textObj.FontSpec.FontColor = Color.White;
 		}
 		else{
-			textObj.GetFontSpec().SetFontColor(Color.Black);
+			textObj.FontSpec.FontColor = Color.Black;
 		}
 
-		textObj.GetFontSpec().SetBold(false);
-		textObj.GetFontSpec().SetSize(8f);
-		textObj.GetFontSpec().GetBorder().SetVisible(false);
-		textObj.GetFontSpec().GetFill().SetVisible(false);
-		textObj.GetFontSpec().SetStringAlignment(StringAlignment.Near);
-		textObj.GetFontSpec().SetFamily(ResourceStrings.GetString(23383205));
-		textObj.GetFontSpec().SetStringAlignment(StringAlignment.Center);
-		graph.GraphPane.GetGraphObjects().Add(textObj);
+		textObj.FontSpec.IsBold = false;
+		textObj.FontSpec.Size = 8f;
+		textObj.FontSpec.Border.IsVisible = false;
+		textObj.FontSpec.Fill.IsVisible = false;
+		textObj.FontSpec.StringAlignment = StringAlignment.Near;
+		textObj.FontSpec.Family = ResourceStrings.GetString(23383205);
+		textObj.FontSpec.StringAlignment = StringAlignment.Center;
+		graph.GraphPane.GraphObjList.Add(textObj);
 		graph.Refresh();
 	}
 
@@ -599,16 +599,16 @@ internal sealed class SignalPlotControl : UserControl{
 			ushort index = settings.GetChannel();
 			CodeRecord record = device.GetFormatter().GetRecord(index);
 			ushort startStep =
-				(ushort)Math.Truncate(graph.GraphPane.GetXAxis().GetScale().GetMin() / Math.Pow(record.GetSampleRate(), -1.0));
+				(ushort)Math.Truncate(graph.GraphPane.XAxis.Scale.Min / Math.Pow(record.GetSampleRate(), -1.0));
 			ushort endStep =
-				(ushort)Math.Round(graph.GraphPane.GetXAxis().GetScale().GetMax() / Math.Pow(record.GetSampleRate(), -1.0));
+				(ushort)Math.Round(graph.GraphPane.XAxis.Scale.Max / Math.Pow(record.GetSampleRate(), -1.0));
 			settings.ApplyFilter(startStep, endStep);
 		}
 		else{
 			// Start is truncated and end rounded up, e.g. 99.2 gives 100, so the filter covers the
 			// whole visible range.
-			settings.ApplyFilter((ushort)Math.Truncate(graph.GraphPane.GetXAxis().GetScale().GetMin()),
-				(ushort)Math.Round(graph.GraphPane.GetXAxis().GetScale().GetMax() + 0.5));
+			settings.ApplyFilter((ushort)Math.Truncate(graph.GraphPane.XAxis.Scale.Min),
+				(ushort)Math.Round(graph.GraphPane.XAxis.Scale.Max + 0.5));
 		}
 
 		Redraw(true);
@@ -674,24 +674,24 @@ internal sealed class SignalPlotControl : UserControl{
 		if (realTime){
 			// With nothing plotted the axis defaults to 32768 samples, or the same span in time at
 			// the settings rate, e.g. rate 32768 gives 1.0.
-			if (graph.GraphPane.GetCurveList().Count == 0){
+			if (graph.GraphPane.CurveList.Count == 0){
 				float period = (float)Math.Pow(settings.ParseRate(), -1.0);
-				graph.GraphPane.GetXAxis().GetScale().SetMax(32768f * period);
+				graph.GraphPane.XAxis.Scale.Max = 32768f * period;
 			}
 
-			graph.GraphPane.GetXAxis().GetTitle().SetText(ResourceStrings.GetString(23383424));
+			graph.GraphPane.XAxis.Title.Text = ResourceStrings.GetString(23383424);
 		}
 		else{
-			if (graph.GraphPane.GetCurveList().Count == 0){
-				graph.GraphPane.GetXAxis().GetScale().SetMax(32768.0);
+			if (graph.GraphPane.CurveList.Count == 0){
+				graph.GraphPane.XAxis.Scale.Max = 32768.0;
 			}
 
-			graph.GraphPane.GetXAxis().GetTitle().SetText(ResourceStrings.GetString(23383419));
+			graph.GraphPane.XAxis.Title.Text = ResourceStrings.GetString(23383419);
 		}
 
 		// Ten major and fifty minor steps across the axis, e.g. max 1000 gives 100 and 20.
-		graph.GraphPane.GetXAxis().GetScale().SetMajorStep(graph.GraphPane.GetXAxis().GetScale().GetMax() / 10.0);
-		graph.GraphPane.GetXAxis().GetScale().SetMinorStep(graph.GraphPane.GetXAxis().GetScale().GetMax() / 50.0);
+		graph.GraphPane.XAxis.Scale.MajorStep = graph.GraphPane.XAxis.Scale.Max / 10.0;
+		graph.GraphPane.XAxis.Scale.MinorStep = graph.GraphPane.XAxis.Scale.Max / 50.0;
 		graph.GraphPane.AxisChange();
 		graph.Refresh();
 	}
@@ -760,25 +760,25 @@ internal sealed class SignalPlotControl : UserControl{
 		// new colours.
 		darkTheme = dark;
 		RenderContext pane = graph.GraphPane;
-		pane.GetChart().GetBorder().SetColor(Color.Gray);
-		pane.GetChart().GetBorder().SetAntiAlias(true);
-		pane.SetFill(fill);
-		pane.GetChart().SetFill(fill);
-		pane.GetTitle().GetFontSpec().SetFontColor(color);
-		pane.GetYAxis().GetTitle().GetFontSpec().SetFontColor(color);
-		pane.GetXAxis().GetTitle().GetFontSpec().SetFontColor(color);
-		pane.GetYAxis().GetScale().GetFontSpec().SetFontColor(color);
-		pane.GetXAxis().GetScale().GetFontSpec().SetFontColor(color);
-		pane.GetLegend().GetFontSpec().SetFontColor(color);
-		pane.GetLegend().SetFill(fill);
-		pane.GetYAxis().GetMajorGrid().SetColor(Color.Gray);
-		pane.GetYAxis().GetMinorGrid().SetColor(Color.Gray);
-		pane.GetXAxis().GetMajorGrid().SetColor(Color.Gray);
-		pane.GetXAxis().GetMinorGrid().SetColor(Color.Gray);
-		pane.GetYAxis().GetMajorTic().SetColor(Color.Gray);
-		pane.GetYAxis().GetMinorTic().SetColor(Color.Gray);
-		pane.GetXAxis().GetMajorTic().SetColor(Color.Gray);
-		pane.GetXAxis().GetMinorTic().SetColor(Color.Gray);
+		pane.Chart.Border.Color = Color.Gray;
+		pane.Chart.Border.IsAntiAlias = true;
+		pane.Fill = fill;
+		pane.Chart.Fill = fill;
+		pane.Title.FontSpec.FontColor = color;
+		pane.YAxis.Title.FontSpec.FontColor = color;
+		pane.XAxis.Title.FontSpec.FontColor = color;
+		pane.YAxis.Scale.FontSpec.FontColor = color;
+		pane.XAxis.Scale.FontSpec.FontColor = color;
+		pane.Legend.FontSpec.FontColor = color;
+		pane.Legend.Fill = fill;
+		pane.YAxis.MajorGrid.Color = Color.Gray;
+		pane.YAxis.MinorGrid.Color = Color.Gray;
+		pane.XAxis.MajorGrid.Color = Color.Gray;
+		pane.XAxis.MinorGrid.Color = Color.Gray;
+		pane.YAxis.MajorTic.Color = Color.Gray;
+		pane.YAxis.MinorTic.Color = Color.Gray;
+		pane.XAxis.MajorTic.Color = Color.Gray;
+		pane.XAxis.MinorTic.Color = Color.Gray;
 		Redraw(true);
 	}
 
@@ -799,7 +799,7 @@ internal sealed class SignalPlotControl : UserControl{
 		Controls.Add(graph);
 	}
 
-	private void OnContextMenuBuilding(GraphControl sender, ContextMenuStrip menu, Point mousePoint, GraphControl.ContextMenuTarget target){
+	private void OnContextMenuBuilding(GraphControl sender, ContextMenuStrip menu, Point mousePoint, GraphControl.ContextMenuObjectState target){
 		// Saved so the marker is placed where the menu was opened, not where the item is clicked.
 		menuPoint = mousePoint;
 		ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem();

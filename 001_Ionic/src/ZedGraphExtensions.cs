@@ -6,7 +6,7 @@ using ZedGraph;
 /// <summary>
 /// What the charts used from their copy of ZedGraph and the ZedGraph package does not have: the
 /// bar options of a pane (set from the colour theme, read by LabeledBar when it draws), the bar
-/// drawing calls of LabeledBar, and the peak search on a point list.
+/// drawing calls of LabeledBar, and the scaling and peak search of a point list.
 /// </summary>
 internal static class ZedGraphExtensions
 {
@@ -137,6 +137,17 @@ internal static class ZedGraphExtensions
 		{
 			format.Alignment = StringAlignment.Center;
 			g.DrawString(text, font, textBrush, rect, format);
+		}
+	}
+
+	/// <summary>
+	/// Multiplies the X of every point by factor.
+	/// </summary>
+	public static void ScaleX(this PointPairList points, double factor)
+	{
+		foreach (PointPair point in points)
+		{
+			point.X *= factor;
 		}
 	}
 
