@@ -27,6 +27,8 @@ internal interface IGLSceneElement
     void Draw(OpenGL gl);
 }
 
+// A copy of ZedGraph's IPointList: the package's interface is built in its place (ChartAliases.cs).
+#if ZEDGRAPH_COPY
 /// <summary>
 /// Public, unlike the other contracts here; through ICloneable, implementers must also provide
 /// Clone.
@@ -36,3 +38,4 @@ public interface PointList : ICloneable
     ZedGraph.PointPair this[int index] { get; }
     int Count { get; }
 }
+#endif
