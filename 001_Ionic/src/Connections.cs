@@ -142,7 +142,7 @@ internal interface IAsyncSession : IDisposable
     void WaitOne(WaitHandle handle, TimeSpan timeout);
     /// <summary>
     /// Each pair is bound by its type argument rather than its name, e.g. AddFailedHandler gets
-    /// ChannelOpenMessage and AddTimedOutHandler gets ChannelOpenConfirmationMessage.
+    /// ChannelOpenMessage and AddTimedOutHandler gets ChannelSuccessMessage.
     /// </summary>
     void AddValueChangedHandler(EventHandler<ValueEventArgs2<ChannelCloseMessage>> handler);
     void RemoveValueChangedHandler(EventHandler<ValueEventArgs2<ChannelCloseMessage>> handler);
@@ -150,8 +150,8 @@ internal interface IAsyncSession : IDisposable
     void RemoveItemChangedHandler(EventHandler<ValueEventArgs2<ChannelDataMessage>> handler);
     void AddStatusChangedHandler(EventHandler<ValueEventArgs2<ChannelEofMessage>> handler);
     void RemoveStatusChangedHandler(EventHandler<ValueEventArgs2<ChannelEofMessage>> handler);
-    void AddSessionStartedHandler(EventHandler<ValueEventArgs2<ChannelSuccessMessage>> handler);
-    void RemoveSessionStartedHandler(EventHandler<ValueEventArgs2<ChannelSuccessMessage>> handler);
+    void AddSessionStartedHandler(EventHandler<ValueEventArgs2<ChannelExtendedDataMessage>> handler);
+    void RemoveSessionStartedHandler(EventHandler<ValueEventArgs2<ChannelExtendedDataMessage>> handler);
     void AddSessionEndedHandler(EventHandler<ValueEventArgs2<ChannelFailureMessage>> handler);
     void RemoveSessionEndedHandler(EventHandler<ValueEventArgs2<ChannelFailureMessage>> handler);
     void AddRequestedHandler(EventHandler<ValueEventArgs2<ConnectionOpenedMessage>> handler);
@@ -162,8 +162,8 @@ internal interface IAsyncSession : IDisposable
     void RemoveFailedHandler(EventHandler<ValueEventArgs2<ChannelOpenMessage>> handler);
     void AddCancelledHandler(EventHandler<ValueEventArgs2<ChannelRequestMessage>> handler);
     void RemoveCancelledHandler(EventHandler<ValueEventArgs2<ChannelRequestMessage>> handler);
-    void AddTimedOutHandler(EventHandler<ValueEventArgs2<ChannelOpenConfirmationMessage>> handler);
-    void RemoveTimedOutHandler(EventHandler<ValueEventArgs2<ChannelOpenConfirmationMessage>> handler);
+    void AddTimedOutHandler(EventHandler<ValueEventArgs2<ChannelSuccessMessage>> handler);
+    void RemoveTimedOutHandler(EventHandler<ValueEventArgs2<ChannelSuccessMessage>> handler);
     void AddExpiredHandler(EventHandler<ValueEventArgs2<WindowAdjustPacket>> handler);
     void RemoveExpiredHandler(EventHandler<ValueEventArgs2<WindowAdjustPacket>> handler);
     /// <summary>

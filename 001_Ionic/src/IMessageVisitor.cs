@@ -16,6 +16,36 @@ internal interface IMessageVisitor
 
     void Visit(UserAuthInfoResponse message);
 
+    void Visit(ConnectionOpenedMessage message);
+
+    void Visit(UserAuthFailureMessage message);
+
+    void Visit(UserAuthNoneRequestMessage message);
+
+    /// <summary>
+    /// Adds a handler for USERAUTH_SUCCESS.
+    /// </summary>
+    void ubr(System.EventHandler<ValueEventArgs2<UserAuthSuccessMessage>> handler);
+
+    void ubs(System.EventHandler<ValueEventArgs2<UserAuthSuccessMessage>> handler);
+
+    /// <summary>
+    /// Adds a handler for USERAUTH_FAILURE.
+    /// </summary>
+    void ubp(System.EventHandler<ValueEventArgs2<UserAuthFailureMessage>> handler);
+
+    void ubq(System.EventHandler<ValueEventArgs2<UserAuthFailureMessage>> handler);
+
+    /// <summary>
+    /// Sends a message.
+    /// </summary>
+    void ubw(SshMessageBase message);
+
+    /// <summary>
+    /// Waits for the handle, or for the session to fail.
+    /// </summary>
+    void ubv(System.Threading.WaitHandle waitHandle);
+
     void VisitChannelOpenFailure(ChannelOpenFailureMessage message);
 
     void VisitDisconnect(DisconnectMessage message);

@@ -19,12 +19,12 @@ sealed class QueryJob : NamedPacket, IDisposable
 	}
 
 	[SpecialName]
-	public override string __n78fe2f62105a4cadc3c33da0()
+	public override string GetDisplayName()
 	{
 		return ResourceStrings.GetString(23506551);
 	}
 
-	public override ResolveState __ndd66f81fafe7eba467962a24(IMessageVisitor messageBroker)
+	public override ResolveState Resolve(IMessageVisitor messageBroker)
 	{
 		if (messageBroker == null)
 		{
@@ -36,7 +36,7 @@ sealed class QueryJob : NamedPacket, IDisposable
 		messageBroker.ubp(OnDataReceived);
 		try
 		{
-			messageBroker.ubw(new rp(Connection.Connection, base.GetName()));
+			messageBroker.ubw(new UserAuthNoneRequestMessage(Connection.Connection, base.GetName()));
 			messageBroker.ubv(waitHandle);
 		}
 		finally
@@ -54,9 +54,9 @@ sealed class QueryJob : NamedPacket, IDisposable
 		waitHandle.Set();
 	}
 
-	private void OnDataReceived(object sender, ValueEventArgs2<oc> e)
+	private void OnDataReceived(object sender, ValueEventArgs2<UserAuthFailureMessage> e)
 	{
-		if (e.GetValue().fsf())
+		if (e.GetValue().IsPartialSuccess())
 		{
 			state = ResolveState.Resolved;
 		}
@@ -64,7 +64,7 @@ sealed class QueryJob : NamedPacket, IDisposable
 		{
 			state = ResolveState.Unresolved;
 		}
-		base.SetAliases(e.GetValue().fsb());
+		base.SetAliases(e.GetValue().GetAllowedMethods());
 		waitHandle.Set();
 	}
 

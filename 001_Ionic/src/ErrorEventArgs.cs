@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Event data for a connection or channel that failed. Nothing in the tree raises it; only the type the connection interfaces
+/// name is here.
+/// </summary>
+internal sealed class ErrorEventArgs : EventArgs
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// An authentication method as the session runs it.
+/// </summary>
+internal interface IResourceLocator
+{
+    ResolveState Resolve(IAsyncSession session);
+}
