@@ -127,27 +127,27 @@ internal sealed class SerialRecord : BinaryCodec
 
 	private ByteBuffer GetAuxBuffer1()
 	{
-		return ArgumentGuard.qoa(auxField1);
+		return ArgumentGuard.CreateBuffer(auxField1);
 	}
 
 	private ByteBuffer GetAuxBuffer2()
 	{
-		return ArgumentGuard.qoa(auxField2);
+		return ArgumentGuard.CreateBuffer(auxField2);
 	}
 
 	private ByteBuffer GetAuxBuffer3()
 	{
-		return ArgumentGuard.qoa(auxField3);
+		return ArgumentGuard.CreateBuffer(auxField3);
 	}
 
 	private ByteBuffer GetAuxBuffer4()
 	{
-		return ArgumentGuard.qoa(auxField4);
+		return ArgumentGuard.CreateBuffer(auxField4);
 	}
 
 	private ByteBuffer GetAuxBuffer5()
 	{
-		return ArgumentGuard.qoa(auxField5);
+		return ArgumentGuard.CreateBuffer(auxField5);
 	}
 
 	/// <summary>
@@ -164,6 +164,14 @@ internal sealed class SerialRecord : BinaryCodec
 	/// This order defines the record layout: five blobs, then offset, length and flags, then the
 	/// five aux blobs. A reader must consume fields in exactly this order.
 	/// </summary>
+	/// <summary>
+	/// The record is only ever written.
+	/// </summary>
+	protected override void ReadFields()
+	{
+		throw new NotSupportedException();
+	}
+
 	protected override void WriteFields()
 	{
 		WriteBlob(keyBytes);
