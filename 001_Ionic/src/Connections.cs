@@ -115,7 +115,7 @@ internal interface IWaitHandleGroup : IDisposable
 
 internal interface IAsyncSession : IDisposable
 {
-    ISessionChannel GetChannel();
+    IConfigurationSource GetChannel();
     bool IsConnected();
     CountingSemaphore GetConfiguration();
     WaitHandle GetWaitHandle();

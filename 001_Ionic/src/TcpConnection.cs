@@ -32,7 +32,7 @@ sealed class TcpConnection
     /// </summary>
     public void Connect(IPEndPoint endPoint, IPlainEventSource source)
     {
-        if (!qly())
+        if (!IsConnected())
         {
             throw new ActivationException("SSH connection is not open.");
         }
@@ -44,19 +44,19 @@ sealed class TcpConnection
 
         try
         {
-            socket = SocketHelper.gqk(endPoint, qlz().__ne38042cc6dde2b43b5b54f03());
-            Attach(new ConnectionOpenedMessage(qlm(), qlk(), __n71ad4f1b32f6050defc592d0(), __na60622dcddc978a812427be1()));
+            socket = SocketHelper.ConnectWithTimeout(endPoint, GetConnectionInfo().GetTimeout());
+            Attach(new ConnectionOpenedMessage(GetRemoteChannel(), GetLocalChannel(), GetLocalWindowSize(), GetLocalPacketSize()));
         }
         catch (Exception ex)
         {
-            qme(new ChannelOpenFailureMessage(qlm(), ex.ToString(), 2, "Error while creating socket to port-forwarded port."));
+            SendMessage(new ChannelOpenFailureMessage(GetRemoteChannel(), ex.ToString(), 2, "Error while creating socket to port-forwarded port."));
             throw;
         }
 
         // Receiving starts only after the channel-opened message has been attached.
-        byte[] buffer = new byte[__n68ecb409cb8ab167fcaa14e9()];
+        byte[] buffer = new byte[GetRemotePacketSize()];
 
-        SocketHelper.gqn(socket, buffer, 0, buffer.Length, __n7e7e63ccbd1bc9bdcb528008);
+        SocketHelper.ReceiveLoop(socket, buffer, 0, buffer.Length, SendData);
     }
 
     protected override void OnFailed(Exception exception)
@@ -120,7 +120,7 @@ sealed class TcpConnection
     /// Close order: unhook the signal so it cannot fire again, then half-close sending, then let
     /// the base close, and dispose the socket last.
     /// </summary>
-    protected override void __naff9dd8a75af83f6cf672848()
+    protected override void Close()
     {
         var source = signalSource;
         if (source != null)
@@ -131,7 +131,7 @@ sealed class TcpConnection
 
         ShutdownSocket(SocketShutdown.Send);
 
-        base.__naff9dd8a75af83f6cf672848();
+        base.Close();
 
         CloseSocket();
     }
@@ -144,7 +144,7 @@ sealed class TcpConnection
         var current = socket;
         if (ArgumentGuard.qol(current))
         {
-            SocketHelper.gqr(current, data, 0, data.Length);
+            SocketHelper.SendAll(current, data, 0, data.Length);
         }
     }
 }

@@ -4,7 +4,7 @@ using System.Text;
 
 internal interface IConfigurationSource
 {
-    IDictionary<string, ConfigEntry> GetSettingsMap();
+    IDictionary<string, TaskBase> GetSettingsMap();
 
     Encoding GetEncoding();
 
