@@ -183,7 +183,7 @@ internal sealed class SocksServer : PollingMonitor {
     wait.AddCount();
     try {
       using (var session = this.GetSource().GetPeer()) {
-        session.AddErrorHandler(new EventHandler<ErrorEventArgs>(this.OnUnhandledException));
+        session.AddDisconnectedHandler(new EventHandler<ErrorEventArgs>(this.OnUnhandledException));
         if (!this.ComponentExecute(session, clientSocket, this.GetSource().GetChannel().GetTimeout())) {
           DropConnection(clientSocket);
           return;
@@ -213,7 +213,7 @@ internal sealed class SocksServer : PollingMonitor {
       DropConnection(capturedSocket);
     }
     ;
-    this.AddTick(failed);
+    this.AddEventHandler(failed);
     try {
       var CommandVersion = SocketHelper.ReadByte(capturedSocket, recvTimeOut);
       if (CommandVersion == -1) {
@@ -233,7 +233,7 @@ internal sealed class SocksServer : PollingMonitor {
       }
       return false;
     } finally {
-      this.RemoveTick(failed);
+      this.RemoveEventHandler(failed);
     }
   }
   private static void DropConnection(Socket clientSocket) {
@@ -266,12 +266,12 @@ internal sealed class SocksServer : PollingMonitor {
       return false;
     }
     var port = new byte[2];
-    if (SocketHelper.Read(clientSocket, port, 0, port.Length, recvTimeOut) == 0) {
+    if (SocketHelper.ReceiveExactly(clientSocket, port, 0, port.Length, recvTimeOut) == 0) {
       return false;
     }
     var clientPort = (uint)((port[0] * 256) + port[1]);
     var addr = new byte[4];
-    if (SocketHelper.Read(clientSocket, addr, 0, addr.Length, recvTimeOut) == 0) {
+    if (SocketHelper.ReceiveExactly(clientSocket, addr, 0, addr.Length, recvTimeOut) == 0) {
       return false;
     }
     var clientIP = new IPAddress(addr);
@@ -285,8 +285,8 @@ internal sealed class SocksServer : PollingMonitor {
     SocketHelper.WriteByte(clientSocket, 0);
     if (session.IsOpen()) {
       SocketHelper.WriteByte(clientSocket, 90);
-      SocketHelper.Write(clientSocket, port, 0, port.Length);
-      SocketHelper.Write(clientSocket, addr, 0, addr.Length);
+      SocketHelper.SendAll(clientSocket, port, 0, port.Length);
+      SocketHelper.SendAll(clientSocket, addr, 0, addr.Length);
       return true;
     }
     SocketHelper.WriteByte(clientSocket, 91);
@@ -298,13 +298,13 @@ internal sealed class SocksServer : PollingMonitor {
       return false;
     }
     var authMethods = new byte[receivedBytes];
-    if (SocketHelper.Read(clientSocket, authMethods, 0, authMethods.Length, recvTimeOut) == 0) {
+    if (SocketHelper.ReceiveExactly(clientSocket, authMethods, 0, authMethods.Length, recvTimeOut) == 0) {
       return false;
     }
     if (authMethods.Contains((byte)0)) {
-      SocketHelper.Write(clientSocket, new byte[] { 5, 0 }, 0, 2);
+      SocketHelper.SendAll(clientSocket, new byte[] { 5, 0 }, 0, 2);
     } else {
-      SocketHelper.Write(clientSocket, new byte[] { 5, 255 }, 0, 2);
+      SocketHelper.SendAll(clientSocket, new byte[] { 5, 255 }, 0, 2);
       return false;
     }
     int command = SocketHelper.ReadByte(clientSocket, recvTimeOut);
@@ -333,21 +333,21 @@ internal sealed class SocksServer : PollingMonitor {
       return false;
     }
     var destPort = new byte[2];
-    if (SocketHelper.Read(clientSocket, destPort, 0, destPort.Length, recvTimeOut) == 0) {
+    if (SocketHelper.ReceiveExactly(clientSocket, destPort, 0, destPort.Length, recvTimeOut) == 0) {
       return false;
     }
     var port = (uint)((destPort[0] * 256) + destPort[1]);
     this.RaiseStatusChanged(destAddr, port);
     session.Open(destAddr, port, this, clientSocket);
     var response = BuildSocksResponse(session.IsOpen());
-    SocketHelper.Write(clientSocket, response, 0, response.Length);
+    SocketHelper.SendAll(clientSocket, response, 0, response.Length);
     return true;
   }
   private static string ReceiveDestinationAddress(int addressType, Socket socket, TimeSpan recvTimeOut) {
     switch (addressType) {
       case 1:
         var ip4Addr = new byte[4];
-        if (SocketHelper.Read(socket, ip4Addr, 0, 4, recvTimeOut) == 0) {
+        if (SocketHelper.ReceiveExactly(socket, ip4Addr, 0, 4, recvTimeOut) == 0) {
           return null;
         }
         return new IPAddress(ip4Addr).ToString();
@@ -357,13 +357,13 @@ internal sealed class SocksServer : PollingMonitor {
           return null;
         }
         var host = new byte[lengthHost];
-        if (SocketHelper.Read(socket, host, 0, host.Length, recvTimeOut) == 0) {
+        if (SocketHelper.ReceiveExactly(socket, host, 0, host.Length, recvTimeOut) == 0) {
           return null;
         }
         return BinaryCodec.Ascii.GetString(host, 0, host.Length);
       case 4:
         var ip6Addr = new byte[16];
-        if (SocketHelper.Read(socket, ip6Addr, 0, 16, recvTimeOut) == 0) {
+        if (SocketHelper.ReceiveExactly(socket, ip6Addr, 0, 16, recvTimeOut) == 0) {
           return null;
         }
         return new IPAddress(ip6Addr).ToString();
@@ -388,7 +388,7 @@ internal sealed class SocksServer : PollingMonitor {
     var identdList = new System.Text.StringBuilder();
     var singleByte = new byte[1];
     while (true) {
-      if (SocketHelper.Read(clientSocket, singleByte, 0, 1, recvTimeOut) == 0) {
+      if (SocketHelper.ReceiveExactly(clientSocket, singleByte, 0, 1, recvTimeOut) == 0) {
         return null;
       }
       var nextByte = singleByte[0];

@@ -104,8 +104,16 @@ internal abstract class ViewportBase : IDisposable
         throw new NotSupportedException();
     }
 
+    /// <summary>
+    /// Raises the disconnected event with the exception.
+    /// </summary>
     protected virtual void OnFailed(Exception exception)
     {
+        EventHandler<ErrorEventArgs> handler = disconnected;
+        if (handler != null)
+        {
+            handler(this, new ErrorEventArgs(exception));
+        }
     }
 
     protected virtual void Close()
