@@ -23,6 +23,38 @@ internal interface IMessageVisitor
     void Visit(UserAuthNoneRequestMessage message);
 
     /// <summary>
+    /// The KEXINIT this side sent.
+    /// </summary>
+    KexInitPacket GetClientKexInit();
+
+    /// <summary>
+    /// This side's identification string.
+    /// </summary>
+    string uah();
+
+    /// <summary>
+    /// The server's identification string.
+    /// </summary>
+    string uaf();
+
+    /// <summary>
+    /// Starts accepting the named message.
+    /// </summary>
+    void SendText(string messageName);
+
+    /// <summary>
+    /// Stops accepting the named message.
+    /// </summary>
+    void SendCommand(string messageName);
+
+    /// <summary>
+    /// Adds a handler for KEXDH_REPLY.
+    /// </summary>
+    void ubj(System.EventHandler<ValueEventArgs2<KeyExchangeReplyMessage>> handler);
+
+    void ubk(System.EventHandler<ValueEventArgs2<KeyExchangeReplyMessage>> handler);
+
+    /// <summary>
     /// Adds a handler for USERAUTH_SUCCESS.
     /// </summary>
     void ubr(System.EventHandler<ValueEventArgs2<UserAuthSuccessMessage>> handler);

@@ -6,6 +6,11 @@ internal sealed class KexDhInitPacket : SshMessageBase, IDisconnectMessage
 {
     private byte[] m_arrPublicKey;
 
+    public KexDhInitPacket(byte[] publicKey)
+    {
+        m_arrPublicKey = publicKey;
+    }
+
     public ByteBuffer GetPublicKey()
     {
         return ArgumentGuard.CreateBuffer(m_arrPublicKey);

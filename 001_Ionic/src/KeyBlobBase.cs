@@ -2,7 +2,7 @@
 
 using System;
 
-internal abstract partial class KeyBlobBase : ig
+internal abstract partial class KeyBlobBase : DiffieHellmanExchange
 {
     protected KeyBlobBase()
     {

@@ -1,0 +1,109 @@
+using System.Security.Cryptography;
+
+/// <summary>
+/// Diffie-Hellman key exchange over a prime and a generator that the subclass sets. The client
+/// value is g^x mod p for a random x; the shared key is the server value to the x. The exchange
+/// hash is computed by the subclass (BuildPayload) and hashed here with the algorithm of its size.
+/// </summary>
+internal abstract class DiffieHellmanExchange
+{
+    private IMessageVisitor session;
+    private ByteBuffer privateExponent;
+    private byte[] signature;
+    private byte[] sharedKey;
+
+    /// <summary>Client KEXINIT payload.</summary>
+    protected byte[] dpq;
+
+    /// <summary>Server KEXINIT payload.</summary>
+    protected byte[] dpr;
+
+    /// <summary>Client exchange value e.</summary>
+    protected byte[] dps;
+
+    /// <summary>Server exchange value f.</summary>
+    protected byte[] dpt;
+
+    /// <summary>Server host key.</summary>
+    protected byte[] dpv;
+
+    /// <summary>Generator g.</summary>
+    protected ByteBuffer dpo;
+
+    /// <summary>Prime p.</summary>
+    protected ByteBuffer dpp;
+
+    /// <summary>
+    /// Size in bits of the hash the exchange uses.
+    /// </summary>
+    protected abstract int __nabc29acb23058304cc6e759c();
+
+    /// <summary>
+    /// The exchange hash input.
+    /// </summary>
+    protected abstract byte[] BuildPayload();
+
+    /// <summary>
+    /// Keeps the session and both KEXINIT payloads.
+    /// </summary>
+    public virtual void Initialize(IMessageVisitor visitor, KexInitPacket kexInit)
+    {
+        session = visitor;
+        dpq = visitor.GetClientKexInit().Serialize();
+        dpr = kexInit.Serialize();
+    }
+
+    public virtual void Detach()
+    {
+    }
+
+    protected IMessageVisitor jsh()
+    {
+        return session;
+    }
+
+    protected void jsm(SshMessageBase message)
+    {
+        session.ubw(message);
+    }
+
+    /// <summary>
+    /// Picks a random x one byte shorter than p, and sets the client value e = g^x mod p.
+    /// </summary>
+    protected void dpx()
+    {
+        byte[] random = CryptoFactory.GenerateRandomBytes(dpp.ToByteArray().Length - 1);
+        byte[] positive = new byte[random.Length + 1];
+        System.Buffer.BlockCopy(random, 0, positive, 1, random.Length);
+        privateExponent = new ByteBuffer(positive);
+        dps = ByteBuffer.ModPow(dpo, privateExponent, dpp).ToByteArray();
+    }
+
+    /// <summary>
+    /// Keeps the server's host key, value f and signature, and computes the shared key f^x mod p.
+    /// </summary>
+    protected void __n350f66f2a5edcec4b491c37a(byte[] hostKey, ByteBuffer serverValue, byte[] signature)
+    {
+        dpv = hostKey;
+        dpt = serverValue.ToByteArray();
+        this.signature = signature;
+        sharedKey = ByteBuffer.ModPow(serverValue, privateExponent, dpp).ToByteArray();
+    }
+
+    protected byte[] jsj()
+    {
+        return sharedKey;
+    }
+
+    /// <summary>
+    /// Hashes with SHA-1, SHA-256, SHA-384 or SHA-512 as the hash size says.
+    /// </summary>
+    protected byte[] __n6b38a6b62b18e2105df1e2d0(byte[] data)
+    {
+        int size = __nabc29acb23058304cc6e759c();
+        using (HashAlgorithm hash = size == 256 ? CryptoFactory.CreateSha256() : size == 384 ? (HashAlgorithm)CryptoFactory.CreateSha384() : size == 512 ? CryptoFactory.CreateSha512() : CryptoFactory.CreateSha1())
+        {
+            return hash.ComputeHash(data);
+        }
+    }
+}
