@@ -31,9 +31,9 @@ internal interface IRemoteSession : IWaitHandleSet, IDisposable
     /// <summary>
     /// Unlike OpenFileHandle, this takes data rather than a path.
     /// </summary>
-    FileHandle WriteFileData(byte[] data, bool option);
+    EntryMetadata WriteFileData(byte[] data, bool option);
 
-    FileHandle OpenFileHandle(string path, bool option);
+    EntryMetadata OpenFileHandle(string path, bool option);
 
     /// <summary>
     /// Pass the AsyncOpenResult only to EndOpenFile. EndOpenFileByPath accepts the same type, so
@@ -41,16 +41,16 @@ internal interface IRemoteSession : IWaitHandleSet, IDisposable
     /// </summary>
     AsyncOpenResult BeginOpenFile(string path, AsyncCallback callback, object state);
 
-    FileHandle EndOpenFile(AsyncOpenResult asyncResult);
+    EntryMetadata EndOpenFile(AsyncOpenResult asyncResult);
 
-    FileHandle OpenFileByPath(string path);
+    EntryMetadata OpenFileByPath(string path);
 
     /// <summary>
     /// Finish with EndOpenFileByPath, not EndOpenFile, even though both take AsyncOpenResult.
     /// </summary>
     AsyncOpenResult BeginOpenFileByPath(string path, AsyncCallback callback, object state);
 
-    FileHandle EndOpenFileByPath(AsyncOpenResult asyncResult);
+    EntryMetadata EndOpenFileByPath(AsyncOpenResult asyncResult);
 
     /// <summary>
     /// Removes a remote file.
@@ -94,14 +94,14 @@ internal interface IRemoteSession : IWaitHandleSet, IDisposable
     /// This returns an array of pairs rather than a dictionary, so duplicate names and their order
     /// are kept.
     /// </summary>
-    System.Collections.Generic.KeyValuePair<string, FileHandle>[] ParseEntryMap(byte[] data);
+    System.Collections.Generic.KeyValuePair<string, EntryMetadata>[] ParseEntryMap(byte[] data);
 
     /// <summary>
     /// EndQueryDirectory yields one string for the query.
     /// </summary>
-    AsyncQueryResult BeginQueryDirectory(string path, AsyncCallback callback, object state);
+    AsyncStringResult BeginQueryDirectory(string path, AsyncCallback callback, object state);
 
-    string EndQueryDirectory(AsyncQueryResult asyncResult);
+    string EndQueryDirectory(AsyncStringResult asyncResult);
 
     void CreateDirectory(string path);
 
@@ -114,17 +114,17 @@ internal interface IRemoteSession : IWaitHandleSet, IDisposable
     /// </summary>
     /// <param name="path">The path of the remote file or directory for which to set the file attributes.</param>
     /// <param name="attributes">The file attributes to set.</param>
-    void SetFileAttributes(string path, FileHandle attributes);
+    void SetFileAttributes(string path, EntryMetadata attributes);
 
     DirectoryHandle OpenDirectoryHandle(string path, bool option);
 
     void CreateSymbolicLink(string linkPath, string targetPath);
 
     /// <summary>
-    /// This takes a FileHandle, while QueueWriteBlock takes raw handle bytes plus an explicit
+    /// This takes a EntryMetadata, while QueueWriteBlock takes raw handle bytes plus an explicit
     /// 64-bit offset.
     /// </summary>
-    void WriteBlock(byte[] data, FileHandle handle);
+    void WriteBlock(byte[] data, EntryMetadata handle);
 
     /// <summary>
     /// Writes bytes at specific offset in the specific file.
@@ -136,7 +136,7 @@ internal interface IRemoteSession : IWaitHandleSet, IDisposable
     /// <param name="length">The number of bytes to write into the remote file.</param>
     /// <param name="asyncWaitHandle">The event, upon which to wait until the write operation is finished.</param>
     /// <param name="uploadCallback">The callback to invoke against each write operation, thus providing progress update.</param>
-    void QueueWriteBlock(byte[] handle, ulong offset, byte[] input, int inputOffset, int length, System.Threading.AutoResetEvent asyncWaitHandle, Action<ServerStatusMessage> uploadCallback);
+    void QueueWriteBlock(byte[] handle, ulong offset, byte[] input, int inputOffset, int length, System.Threading.AutoResetEvent asyncWaitHandle, Action<ConnectionInfo> uploadCallback);
 
     void ParseHandleBytes(byte[] data);
 

@@ -10,13 +10,13 @@ internal interface ISignedPackage : IDisposable
 
     byte[] GetSignature();
 
-    void SignPackage(MessageVisitor visitor, SigningOptions options);
+    void SignPackage(IMessageVisitor visitor, KexInitPacket options);
 
     void ValidateSignature();
 
-    KeyMaterial GetPublicKey();
+    ByteTransform GetPublicKey();
 
-    KeyMaterial GetPrivateKey();
+    ByteTransform GetPrivateKey();
 
     /// <summary>
     /// Each call returns a HashAlgorithm, which is IDisposable. The caller should dispose it after
@@ -26,7 +26,7 @@ internal interface ISignedPackage : IDisposable
 
     System.Security.Cryptography.HashAlgorithm CreateVerifyHash();
 
-    KeyInfo GetKeyInfo();
+    BufferedStreamCodec GetKeyInfo();
 
-    KeyInfo GetAltKeyInfo();
+    BufferedStreamCodec GetAltKeyInfo();
 }

@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Async result whose completion value is the attributes of a path; all behaviour comes from AsyncResult2.
+/// </summary>
+internal sealed class AsyncOpenResult : AsyncResult2<EntryMetadata>
+{
+    internal AsyncOpenResult(AsyncCallback callback, object state) : base(callback, state)
+    {
+    }
+}

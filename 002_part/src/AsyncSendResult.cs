@@ -1,0 +1,12 @@
+using System;
+
+/// <summary>
+/// Async result of closing a handle, which completes with no value; all behaviour comes from
+/// AsyncResult2.
+/// </summary>
+internal sealed class AsyncSendResult : AsyncResult2<object>
+{
+    internal AsyncSendResult(AsyncCallback callback, object state) : base(callback, state)
+    {
+    }
+}
