@@ -14,11 +14,11 @@ internal sealed class CaptureWriter : CaptureFileBase, IDisposable
 
     /// <summary>
     /// String payloads are encoded as UTF-8 bytes. Overloads without a format use
-    /// CaptureFileBase.erc. A missing comment or tag becomes empty, and a missing sequence becomes
+    /// CaptureFileBase.DefaultPort. A missing comment or tag becomes empty, and a missing sequence becomes
     /// 0.
     /// </summary>
     public CaptureWriter(string name, string frameName, string payload)
-        : this(name, CaptureFileBase.erc, frameName, Encoding.UTF8.GetBytes(payload))
+        : this(name, CaptureFileBase.DefaultPort, frameName, Encoding.UTF8.GetBytes(payload))
     {
     }
 
@@ -38,22 +38,22 @@ internal sealed class CaptureWriter : CaptureFileBase, IDisposable
     }
 
     public CaptureWriter(string name, string frameName, string payload, ItemFlags flags, string title, int sequence)
-        : this(name, CaptureFileBase.erc, frameName, Encoding.UTF8.GetBytes(payload), flags, title, sequence, string.Empty, string.Empty)
+        : this(name, CaptureFileBase.DefaultPort, frameName, Encoding.UTF8.GetBytes(payload), flags, title, sequence, string.Empty, string.Empty)
     {
     }
 
     public CaptureWriter(string name, string frameName, string payload, ItemFlags flags, string title, int sequence, string comment)
-        : this(name, CaptureFileBase.erc, frameName, Encoding.UTF8.GetBytes(payload), flags, title, sequence, comment, string.Empty)
+        : this(name, CaptureFileBase.DefaultPort, frameName, Encoding.UTF8.GetBytes(payload), flags, title, sequence, comment, string.Empty)
     {
     }
 
     public CaptureWriter(string name, string frameName, string payload, ItemFlags flags, string title, int sequence, string comment, string tag)
-        : this(name, CaptureFileBase.erc, frameName, Encoding.UTF8.GetBytes(payload), flags, title, sequence, comment, tag)
+        : this(name, CaptureFileBase.DefaultPort, frameName, Encoding.UTF8.GetBytes(payload), flags, title, sequence, comment, tag)
     {
     }
 
     public CaptureWriter(string name, string frameName, byte[] payload)
-        : this(name, CaptureFileBase.erc, frameName, payload)
+        : this(name, CaptureFileBase.DefaultPort, frameName, payload)
     {
     }
 
@@ -73,17 +73,17 @@ internal sealed class CaptureWriter : CaptureFileBase, IDisposable
     }
 
     public CaptureWriter(string name, string frameName, byte[] payload, ItemFlags flags, string title, int sequence)
-        : this(name, CaptureFileBase.erc, frameName, payload, flags, title, sequence, string.Empty, string.Empty)
+        : this(name, CaptureFileBase.DefaultPort, frameName, payload, flags, title, sequence, string.Empty, string.Empty)
     {
     }
 
     public CaptureWriter(string name, string frameName, byte[] payload, ItemFlags flags, string title, int sequence, string comment)
-        : this(name, CaptureFileBase.erc, frameName, payload, flags, title, sequence, comment, string.Empty)
+        : this(name, CaptureFileBase.DefaultPort, frameName, payload, flags, title, sequence, comment, string.Empty)
     {
     }
 
     public CaptureWriter(string name, string frameName, byte[] payload, ItemFlags flags, string title, int sequence, string comment, string tag)
-        : this(name, CaptureFileBase.erc, frameName, payload, flags, title, sequence, comment, tag)
+        : this(name, CaptureFileBase.DefaultPort, frameName, payload, flags, title, sequence, comment, tag)
     {
     }
 
@@ -94,9 +94,9 @@ internal sealed class CaptureWriter : CaptureFileBase, IDisposable
     public CaptureWriter(string name, int format, string frameName, byte[] payload, ItemFlags flags, string title, int sequence, string comment, string tag)
         : base(name, format, frameName, flags, title, sequence, comment, tag, new NamedPacket[1] { new FrameSource(frameName, payload) })
     {
-        // Only FrameSource packets get OnFrameReceived; any other packet kind that esq() returns
+        // Only FrameSource packets get OnFrameReceived; any other packet kind that GetPackets() returns
         // is skipped.
-        NamedPacket[] packets = esq();
+        NamedPacket[] packets = GetPackets();
         foreach (NamedPacket packet in packets)
         {
             FrameSource frameSource = packet as FrameSource;
@@ -172,9 +172,9 @@ internal sealed class CaptureWriter : CaptureFileBase, IDisposable
 
         if (disposing)
         {
-            if (esq() != null)
+            if (GetPackets() != null)
             {
-                NamedPacket[] packets = esq();
+                NamedPacket[] packets = GetPackets();
                 foreach (NamedPacket packet in packets)
                 {
                     (packet as IDisposable)?.Dispose();

@@ -10,10 +10,10 @@ internal sealed class NotifyingContainer : CaptureFileBase, IDisposable
 
 	/// <summary>
 	/// Shorter constructors fill missing arguments with empty strings, zero, ItemFlags.None or
-	/// CaptureFileBase.DefaultId, then chain to the full one.
+	/// CaptureFileBase.DefaultPort, then chain to the full one.
 	/// </summary>
 	public NotifyingContainer(string sName, string sTitle)
-		: this(sName, CaptureFileBase.DefaultId, sTitle, ItemFlags.None, string.Empty, 0, string.Empty, string.Empty)
+		: this(sName, CaptureFileBase.DefaultPort, sTitle, ItemFlags.None, string.Empty, 0, string.Empty, string.Empty)
 	{
 	}
 
@@ -33,17 +33,17 @@ internal sealed class NotifyingContainer : CaptureFileBase, IDisposable
 	}
 
 	public NotifyingContainer(string sName, string sTitle, ItemFlags flags, string sDescription, int nIndex)
-		: this(sName, CaptureFileBase.DefaultId, sTitle, flags, sDescription, nIndex, string.Empty, string.Empty)
+		: this(sName, CaptureFileBase.DefaultPort, sTitle, flags, sDescription, nIndex, string.Empty, string.Empty)
 	{
 	}
 
 	public NotifyingContainer(string sName, string sTitle, ItemFlags flags, string sDescription, int nIndex, string sExtra)
-		: this(sName, CaptureFileBase.DefaultId, sTitle, flags, sDescription, nIndex, sExtra, string.Empty)
+		: this(sName, CaptureFileBase.DefaultPort, sTitle, flags, sDescription, nIndex, sExtra, string.Empty)
 	{
 	}
 
 	public NotifyingContainer(string sName, string sTitle, ItemFlags flags, string sDescription, int nIndex, string sExtra, string sComment)
-		: this(sName, CaptureFileBase.DefaultId, sTitle, flags, sDescription, nIndex, sExtra, sComment)
+		: this(sName, CaptureFileBase.DefaultPort, sTitle, flags, sDescription, nIndex, sExtra, sComment)
 	{
 	}
 
@@ -55,7 +55,7 @@ internal sealed class NotifyingContainer : CaptureFileBase, IDisposable
 	{
 		// Every ChildItem among the items is subscribed so its changes are re-raised here; items
 		// of other types are skipped.
-		foreach (NamedPacket objItem in GetItems())
+		foreach (NamedPacket objItem in GetPackets())
 		{
 			ChildItem objChild = objItem as ChildItem;
 			if (objChild != null)
@@ -114,9 +114,9 @@ internal sealed class NotifyingContainer : CaptureFileBase, IDisposable
 		if (disposing)
 		{
 			// Items that implement IDisposable are disposed; the others are left as they are.
-			if (GetItems() != null)
+			if (GetPackets() != null)
 			{
-				foreach (NamedPacket objItem in GetItems())
+				foreach (NamedPacket objItem in GetPackets())
 				{
 					IDisposable objDisposable = objItem as IDisposable;
 					if (objDisposable != null)

@@ -19,7 +19,7 @@ internal sealed class SeriesDefinition : CaptureFileBase, System.IDisposable {
     /// <param name="name">The name.</param>
     /// <param name="groupName">The name of the item group.</param>
     /// <param name="parameters">The parameters of the series.</param>
-    public SeriesDefinition(string name, string groupName, params Parameter[] parameters) : this(name, CaptureFileBase.DefaultVersion, groupName, ItemFlags.None, string.Empty, 0, string.Empty, string.Empty, parameters) {
+    public SeriesDefinition(string name, string groupName, params Parameter[] parameters) : this(name, CaptureFileBase.DefaultPort, groupName, ItemFlags.None, string.Empty, 0, string.Empty, string.Empty, parameters) {
     }
 
     /// <summary>
@@ -47,19 +47,19 @@ internal sealed class SeriesDefinition : CaptureFileBase, System.IDisposable {
     /// <summary>
     /// Initializes a new instance of the <see cref="SeriesDefinition" /> class.
     /// </summary>
-    public SeriesDefinition(string name, string groupName, ItemFlags flags, string extraName, int extraVersion, params Parameter[] parameters) : this(name, CaptureFileBase.DefaultVersion, groupName, flags, extraName, extraVersion, string.Empty, string.Empty, parameters) {
+    public SeriesDefinition(string name, string groupName, ItemFlags flags, string extraName, int extraVersion, params Parameter[] parameters) : this(name, CaptureFileBase.DefaultPort, groupName, flags, extraName, extraVersion, string.Empty, string.Empty, parameters) {
     }
 
     /// <summary>
     /// Initializes a new instance of the <see cref="SeriesDefinition" /> class.
     /// </summary>
-    public SeriesDefinition(string name, string groupName, ItemFlags flags, string extraName, int extraVersion, string description, params Parameter[] parameters) : this(name, CaptureFileBase.DefaultVersion, groupName, flags, extraName, extraVersion, description, string.Empty, parameters) {
+    public SeriesDefinition(string name, string groupName, ItemFlags flags, string extraName, int extraVersion, string description, params Parameter[] parameters) : this(name, CaptureFileBase.DefaultPort, groupName, flags, extraName, extraVersion, description, string.Empty, parameters) {
     }
 
     /// <summary>
     /// Initializes a new instance of the <see cref="SeriesDefinition" /> class.
     /// </summary>
-    public SeriesDefinition(string name, string groupName, ItemFlags flags, string extraName, int extraVersion, string description, string comment, params Parameter[] parameters) : this(name, CaptureFileBase.DefaultVersion, groupName, flags, extraName, extraVersion, description, comment, parameters) {
+    public SeriesDefinition(string name, string groupName, ItemFlags flags, string extraName, int extraVersion, string description, string comment, params Parameter[] parameters) : this(name, CaptureFileBase.DefaultPort, groupName, flags, extraName, extraVersion, description, comment, parameters) {
     }
 
     /// <summary>
@@ -75,7 +75,7 @@ internal sealed class SeriesDefinition : CaptureFileBase, System.IDisposable {
     /// <param name="comment">The comment.</param>
     /// <param name="parameters">The parameters of the series.</param>
     public SeriesDefinition(string name, int version, string groupName, ItemFlags flags, string extraName, int extraVersion, string description, string comment, params Parameter[] parameters) : base(name, version, groupName, flags, extraName, extraVersion, description, comment, new NamedPacket[] { new ItemGroup(groupName, parameters) }) {
-        // Every shorter constructor lands here, filling omitted values with DefaultVersion,
+        // Every shorter constructor lands here, filling omitted values with DefaultPort,
         // ItemFlags.None, empty strings and 0. The same parameters array goes both into the single
         // ItemGroup handed to the base and into items. Collection<T> wraps the array rather than
         // copying it. Later changes to the caller's array therefore show through, and adding or
