@@ -5,7 +5,7 @@ internal sealed class DocumentService : ServiceBase
 {
     private int timeoutMilliseconds;
 
-    private DocumentEngine engine;
+    private IXmlDocumentProvider engine;
 
     private bool strictMode;
 
@@ -58,10 +58,10 @@ internal sealed class DocumentService : ServiceBase
     internal DocumentService(
       CaptureFileBase source,
       bool ownsSource,
-      ExecutionPolicy policy)
+      IServiceFactory policy)
       : base(source, ownsSource, policy)
     {
-        this.timeoutMilliseconds = IMessageVisitor.DefaultTimeoutMilliseconds;
+        this.timeoutMilliseconds = System.Threading.Timeout.Infinite;
         this.SetStrictMode(true);
     }
 
@@ -80,12 +80,12 @@ internal sealed class DocumentService : ServiceBase
 
     public XmlDocument GetPrimaryDocument()
     {
-        return this.engine.GetPrimaryDocument();
+        return this.engine.GetDocument();
     }
 
     public XmlDocument GetSecondaryDocument()
     {
-        return this.engine.GetSecondaryDocument();
+        return this.engine.GetDefaultDocument();
     }
 
     public bool GetStrictMode()
@@ -100,7 +100,7 @@ internal sealed class DocumentService : ServiceBase
 
     public XmlDocument ApplyTransform(XmlDocument document)
     {
-        return this.engine.Transform(document, this.GetStrictMode());
+        return this.engine.MergeDocument(document, this.GetStrictMode());
     }
 
     public XmlDocument ApplyTransform(string xml)
@@ -114,20 +114,20 @@ internal sealed class DocumentService : ServiceBase
     {
         XmlDocument xmlDocument = new XmlDocument();
         xmlDocument.LoadXml(ResourceStrings.GetString(23504590));
-        return this.engine.Transform(xmlDocument, this.GetStrictMode());
+        return this.engine.MergeDocument(xmlDocument, this.GetStrictMode());
     }
 
     protected override void OnInitialize()
     {
         base.OnInitialize();
-        this.engine = this.GetEngineFactory().CreateEngine(this.GetSource(), this.timeoutMilliseconds);
-        this.engine.Initialize();
+        this.engine = this.GetEngineFactory().CreateXmlProvider(this.GetSource(), this.timeoutMilliseconds);
+        this.engine.Acquire();
     }
 
     protected override void OnStart()
     {
         base.OnStart();
-        this.engine.Start();
+        this.engine.Release();
     }
 
     protected override void Dispose(bool disposing)

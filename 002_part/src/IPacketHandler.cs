@@ -3,5 +3,5 @@ internal interface IPacketHandler
     /// <summary>
     /// The context arrives with each packet, so one handler can serve several sessions.
     /// </summary>
-    void HandlePacket(PacketData packet, SessionContext context);
+    void HandlePacket(CaptureFileBase packet, IAsyncSession context);
 }

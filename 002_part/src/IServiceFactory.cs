@@ -6,27 +6,27 @@ internal interface IServiceFactory
     IPacketHandler CreatePacketHandler();
 
     /// <summary>
-    /// One SessionContext from here can feed CreateRemoteSession, CreateRecordSet and
+    /// One IAsyncSession from here can feed CreateRemoteSession, CreateRecordSet and
     /// CreateXmlProvider.
     /// </summary>
-    SessionContext CreateMessage(ConnectionInfo connectionInfo);
+    IAsyncSession CreateMessage(CaptureFileBase connectionInfo);
 
-    IRemoteSession CreateRemoteSession(SessionContext context, int value, Encoding encoding, RuntimeContext runtimeContext);
+    IRemoteSession CreateRemoteSession(IAsyncSession context, int value, Encoding encoding, IPacketFactory runtimeContext);
 
-    SessionPool CreateSessionPool();
+    BufferedPipeStream CreateSessionPool();
 
     ISignedPackage CreateSignedPackage(IDictionary<string, System.Type> types, string[] names);
 
     IBufferedReader CreateBufferedReader(string text, IRemoteSession session, uint size);
 
-    RuntimeContext CreateContext();
+    IPacketFactory CreateContext();
 
     /// <summary>
     /// Compared with IRecordSession.TryAddRecord, count is the only extra parameter.
     /// </summary>
-    RecordEntry CreateRecordSet(SessionContext context, string path, uint value1, uint value2, uint value3, uint value4, IDictionary<EntryKey, uint> entries, int count);
+    RecordEntry CreateRecordSet(IAsyncSession context, string path, uint value1, uint value2, uint value3, uint value4, IDictionary<UniformKey, uint> entries, int count);
 
     TransportChannel CreateTransportChannel();
 
-    IXmlDocumentProvider CreateXmlProvider(SessionContext context, int value);
+    IXmlDocumentProvider CreateXmlProvider(IAsyncSession context, int value);
 }
