@@ -1185,7 +1185,7 @@ public sealed class CurveData
 /// ZedGraph curve item drawn as open/high/low/close bars. Y is used as high and Z as low.
 /// </summary>
 [Serializable]
-public sealed class OhlcItem : CurveItem, ICloneable, ISerializable
+public sealed class OhlcItem : OHLCBarItem, ICloneable, ISerializable
 {
     [CLSCompliant(false)]
     protected OHLCBar ohlcBar;
@@ -1223,12 +1223,12 @@ public sealed class OhlcItem : CurveItem, ICloneable, ISerializable
         return ohlcBar;
     }
 
-    internal override bool IsXBased(RenderContext pane)
+    internal bool IsXBased(RenderContext pane)
     {
         return pane.BarSettings.GetBase() == BarBase.X;
     }
 
-    internal override bool IsValidFor(RenderContext pane)
+    internal bool IsValidFor(RenderContext pane)
     {
         return true;
     }
@@ -1293,7 +1293,7 @@ public sealed class OhlcItem : CurveItem, ICloneable, ISerializable
         }
     }
 
-    public override bool GetToolTipText(RenderContext pane, int index, out string coords)
+    public override bool GetCoords(RenderContext pane, int index, out string coords)
     {
         coords = string.Empty;
         if (index < 0 || index >= Points.Count)
