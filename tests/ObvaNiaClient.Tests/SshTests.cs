@@ -109,4 +109,21 @@ public class SshTests
 			Assert.False(key.Verify(Key, rsa.SignData(data, "SHA1")));
 		}
 	}
+
+	[Fact]
+	public void EntryMetadataSendsOnlyTheChangedAttributes()
+	{
+		var time = new DateTime(2020, 1, 2, 3, 4, 5);
+		var entry = new EntryMetadata(time, time, 10, 1, 2, 0x81A4, null);
+		entry.SetSize(99);
+		entry.SetUserId(5);
+
+		EntryMetadata back = EntryMetadata.FromBytes(entry.ToBytes());
+
+		Assert.Equal(99, back.GetSize());
+		Assert.Equal(5, back.GetUserId());
+		Assert.Equal(2, back.GetGroupId());
+		Assert.False(back.IsRegularFile());
+		Assert.Equal(DateTime.MinValue, back.GetModifiedTime());
+	}
 }
