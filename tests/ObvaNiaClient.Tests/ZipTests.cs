@@ -23,6 +23,13 @@ public class ZipTests
 	}
 
 	[Fact]
+	public void Crc16OfTheCheckStringIsTheStandardValueForEachPolynomial()
+	{
+		Assert.Equal(0xBB3D, new Crc16().ComputeChecksum(Check));
+		Assert.Equal(0x2189, new Crc16(CrcPolynomial.CRC_16_KERMIT).ComputeChecksum(Check));
+	}
+
+	[Fact]
 	public void BZip2StreamReadsWhatBzip2Wrote()
 	{
 		byte[] packed = Convert.FromBase64String("QlpoOTFBWSZTWZx8a/IAAAbZgAAQYAQQABJkwBAgACEpNGIzUIBoAfdtGsnwU7KwQCXxdyRThQkJx8a/IA==");
