@@ -9,7 +9,6 @@ global using ScaleState = ZedGraph.ZoomState;
 global using FillStyle = ZedGraph.FillType;
 global using GraphObject = ZedGraph.GraphObj;
 global using PointList = ZedGraph.IPointList;
-global using CurveItem = ZedGraph.CurveItem;
 global using SymbolLineCurve = ZedGraph.LineItem;
 global using BarSeries = ZedGraph.BarItem;
 global using TracePointSearcher = ZedGraph.ValueHandler;
