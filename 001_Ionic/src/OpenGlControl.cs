@@ -40,7 +40,7 @@ internal sealed class OpenGlControl : OpenGLControl
 		// the previous frame's time.
 		this.frameWatch.Restart();
 		this.GL.MakeCurrent();
-		this.scene.__nf4362bece8bc013850d7faf7(null);
+		this.scene.Draw(null);
 		this.OnOpenGLDraw(new GraphicsCanvas(e.Graphics));
 		if (this.ShowDrawTime)
 		{
@@ -51,7 +51,7 @@ internal sealed class OpenGlControl : OpenGLControl
 		IntPtr hdc = e.Graphics.GetHdc();
 		this.GL.Blit(hdc);
 		e.Graphics.ReleaseHdc(hdc);
-		this.__neae2cb4ff05d8b57648d8945(new GraphicsCanvas(e.Graphics));
+		this.OnGdiDraw(new GraphicsCanvas(e.Graphics));
 		this.frameWatch.Stop();
 		this.frameTime = this.frameWatch.Elapsed.TotalMilliseconds;
 	}

@@ -192,7 +192,7 @@ internal sealed class SceneView : IShaderProgram {
     }
 
     if (IsPickingEnabled() && item is IResourceProvider) {
-      ((IResourceProvider)item).GetResource().Render(openGL, mode);
+      ((IResourceProvider)item).GetBounds().Render(openGL, mode);
     }
 
     // Render all children.
@@ -236,7 +236,7 @@ internal sealed class SceneView : IShaderProgram {
       selectionLookup[pickNameCounter] = item;
 
       IResourceProvider provider = (IResourceProvider)item;
-      provider.GetResource().Render(openGL, DrawPhase.HitTest);
+      provider.GetBounds().Render(openGL, DrawPhase.HitTest);
 
       //	Increment the name counter.
       pickNameCounter++;

@@ -1197,7 +1197,7 @@ public sealed class OhlcItem : OHLCBarItem, ICloneable, ISerializable
     }
 
     public OhlcItem(string label, PointList points, Color color)
-        : base(label, points)
+        : base(label, points, color)
     {
         ohlcBar = new OHLCBar(color);
     }
@@ -1225,7 +1225,7 @@ public sealed class OhlcItem : OHLCBarItem, ICloneable, ISerializable
 
     internal bool IsXBased(RenderContext pane)
     {
-        return pane.BarSettings.GetBase() == BarBase.X;
+        return pane.BarSettings.Base == BarBase.X;
     }
 
     internal bool IsValidFor(RenderContext pane)
@@ -1270,7 +1270,7 @@ public sealed class OhlcItem : OHLCBarItem, ICloneable, ISerializable
         // For an X base, high is at the top and low at the bottom, with open and close a quarter
         // in. For a height of 40, open is 10 below the top and close is 10 above the bottom. For a
         // Y base the same layout runs right to left.
-        if (pane.BarSettings.GetBase() == BarBase.X)
+        if (pane.BarSettings.Base == BarBase.X)
         {
             pixBase = rect.Left + rect.Width / 2f;
             pixHigh = rect.Top;
@@ -1287,9 +1287,9 @@ public sealed class OhlcItem : OHLCBarItem, ICloneable, ISerializable
             pixClose = pixLow + rect.Width / 4f;
         }
         float halfSize = 2f * scaleFactor;
-        using (Pen pen = new Pen(ohlcBar.GetColor(), ohlcBar._width))
+        using (Pen pen = new Pen(ohlcBar.Color, ohlcBar.Width))
         {
-            ohlcBar.Draw(graphics, pane, pane.BarSettings.GetBase() == BarBase.X, pixBase, pixHigh, pixLow, pixOpen, pixClose, halfSize, pen);
+            ohlcBar.Draw(graphics, pane, pane.BarSettings.Base == BarBase.X, pixBase, pixHigh, pixLow, pixOpen, pixClose, halfSize, pen);
         }
     }
 
@@ -1302,28 +1302,28 @@ public sealed class OhlcItem : OHLCBarItem, ICloneable, ISerializable
         }
         AxisBase valueAxis = ValueAxis(pane);
         AxisBase baseAxis = BaseAxis(pane);
-        float halfSize = ohlcBar.GetSize() * pane.CalcScaleFactor();
+        float halfSize = ohlcBar.Size * pane.CalcScaleFactor();
         PointPair point = Points[index];
         double x = point.X;
         double y = point.Y;
         double z = point.Z;
-        if (point.IsInvalid())
+        if (point.IsInvalid)
         {
             return false;
         }
         // Values of zero or below have no position on a log axis, so no tooltip area is given for
         // them.
-        if (x <= 0.0 && baseAxis.AxisScale.IsLog())
+        if (x <= 0.0 && baseAxis.Scale.IsLog)
         {
             return false;
         }
-        if ((y <= 0.0 || z <= 0.0) && valueAxis.AxisScale.IsLog())
+        if ((y <= 0.0 || z <= 0.0) && valueAxis.Scale.IsLog)
         {
             return false;
         }
-        float pixBase = baseAxis.GetScale().Transform(IsOverrideOrdinal, index, x);
-        float pixHigh = valueAxis.GetScale().Transform(IsOverrideOrdinal, index, y);
-        float pixLow = valueAxis.GetScale().Transform(IsOverrideOrdinal, index, z);
+        float pixBase = baseAxis.Scale.Transform(IsOverrideOrdinal, index, x);
+        float pixHigh = valueAxis.Scale.Transform(IsOverrideOrdinal, index, y);
+        float pixLow = valueAxis.Scale.Transform(IsOverrideOrdinal, index, z);
         // The hit area is halfSize to each side of the base pixel.
         float left = pixBase - halfSize;
         if (baseAxis is XAxis || baseAxis is X2Axis)
