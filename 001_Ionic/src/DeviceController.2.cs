@@ -140,24 +140,24 @@ public sealed partial class DeviceController : IDisposable
         }
         else if (unit == LevelUnit.dBuV)
         {
-            if (source == MeasurementSource.Live)
+            if (source == MeasurementSource.Realtime)
             {
                 Sample storedSample = ResultLog.GetSample(index);
                 try
                 {
                     Monitor.Enter(SampleQueueStore);
-                    for (iAccumulateIndex = 0; iAccumulateIndex < SampleQueueStore.GetTotalSteps(); iAccumulateIndex++)
+                    for (iAccumulateIndex = 0; iAccumulateIndex < SampleQueueStore.GetPointCount(); iAccumulateIndex++)
                     {
                         if (iAccumulateIndex < SampleQueueStore.GetReceivedCount())
                         {
                             if (SampleQueueStore.GetFrequencyMhz(iAccumulateIndex) >= minFrequencyMhz && SampleQueueStore.GetFrequencyMhz(iAccumulateIndex) < maxFrequencyMhz)
                             {
-                                accumulateWatt += DbmToWatt(SampleQueueStore.GetAmplitudeDbm(iAccumulateIndex));
+                                accumulateWatt += DbmToWatt(SampleQueueStore.GetAmplitude(iAccumulateIndex));
                             }
                         }
                         else if (storedSample != null && storedSample.GetFrequencyMhz(iAccumulateIndex) >= minFrequencyMhz && storedSample.GetFrequencyMhz(iAccumulateIndex) < maxFrequencyMhz)
                         {
-                            accumulateWatt += DbmToWatt(storedSample.GetAmplitudeDbm(iAccumulateIndex));
+                            accumulateWatt += DbmToWatt(storedSample.GetAmplitude(iAccumulateIndex));
                         }
                     }
                 }
@@ -173,29 +173,29 @@ public sealed partial class DeviceController : IDisposable
             }
             else
             {
-                result = DbmToDbuV(GetAmplitudeFloor());
+                result = DbmToDbuV(GetMinimumAmplitude());
             }
         }
         else if (unit == LevelUnit.Watt)
         {
-            if (source == MeasurementSource.Live)
+            if (source == MeasurementSource.Realtime)
             {
                 Sample storedSample = ResultLog.GetSample(index);
                 try
                 {
                     Monitor.Enter(SampleQueueStore);
-                    for (iAccumulateIndex = 0; iAccumulateIndex < SampleQueueStore.GetTotalSteps(); iAccumulateIndex++)
+                    for (iAccumulateIndex = 0; iAccumulateIndex < SampleQueueStore.GetPointCount(); iAccumulateIndex++)
                     {
                         if (iAccumulateIndex < SampleQueueStore.GetReceivedCount())
                         {
                             if (SampleQueueStore.GetFrequencyMhz(iAccumulateIndex) >= minFrequencyMhz && SampleQueueStore.GetFrequencyMhz(iAccumulateIndex) < maxFrequencyMhz)
                             {
-                                accumulateWatt += DbmToWatt(SampleQueueStore.GetAmplitudeDbm(iAccumulateIndex));
+                                accumulateWatt += DbmToWatt(SampleQueueStore.GetAmplitude(iAccumulateIndex));
                             }
                         }
                         else if (storedSample != null && storedSample.GetFrequencyMhz(iAccumulateIndex) >= minFrequencyMhz && storedSample.GetFrequencyMhz(iAccumulateIndex) < maxFrequencyMhz)
                         {
-                            accumulateWatt += DbmToWatt(storedSample.GetAmplitudeDbm(iAccumulateIndex));
+                            accumulateWatt += DbmToWatt(storedSample.GetAmplitude(iAccumulateIndex));
                         }
                     }
                 }
@@ -211,7 +211,7 @@ public sealed partial class DeviceController : IDisposable
             }
             else
             {
-                result = DecibelsToLinear(GetAmplitudeFloor());
+                result = DecibelsToLinear(GetMinimumAmplitude());
             }
         }
         return result;
@@ -229,7 +229,7 @@ public sealed partial class DeviceController : IDisposable
         double accumulateWatt = 0.0;
         double result = 0.0;
 
-        if (source == MeasurementSource.Live)
+        if (source == MeasurementSource.Realtime)
         {
             // Steps already received in the current sweep come from SampleQueueStore. Steps not
             // yet received are filled from the stored sample at index, so a sweep in progress
@@ -238,7 +238,7 @@ public sealed partial class DeviceController : IDisposable
             try
             {
                 Monitor.Enter(SampleQueueStore);
-                for (iAccumulateIndex = 0; iAccumulateIndex < SampleQueueStore.GetTotalSteps(); iAccumulateIndex++)
+                for (iAccumulateIndex = 0; iAccumulateIndex < SampleQueueStore.GetPointCount(); iAccumulateIndex++)
                 {
                     frequencyMhz = 0.0;
                     if (SampleQueueStore != null && iAccumulateIndex < SampleQueueStore.GetReceivedCount())
@@ -246,7 +246,7 @@ public sealed partial class DeviceController : IDisposable
                         frequencyMhz = SampleQueueStore.GetFrequencyMhz(iAccumulateIndex);
                         if (frequencyMhz >= minFrequencyMhz && frequencyMhz < maxFrequencyMhz)
                         {
-                            accumulateWatt += DbmToWatt(SampleQueueStore.GetAmplitudeDbm(iAccumulateIndex));
+                            accumulateWatt += DbmToWatt(SampleQueueStore.GetAmplitude(iAccumulateIndex));
                         }
                     }
                     else if (storedSample != null)
@@ -254,7 +254,7 @@ public sealed partial class DeviceController : IDisposable
                         frequencyMhz = storedSample.GetFrequencyMhz(iAccumulateIndex);
                         if (frequencyMhz >= minFrequencyMhz && frequencyMhz < maxFrequencyMhz)
                         {
-                            accumulateWatt += DbmToWatt(storedSample.GetAmplitudeDbm(iAccumulateIndex));
+                            accumulateWatt += DbmToWatt(storedSample.GetAmplitude(iAccumulateIndex));
                         }
                     }
                 }
@@ -273,7 +273,7 @@ public sealed partial class DeviceController : IDisposable
         }
         else
         {
-            result = GetAmplitudeFloor();
+            result = GetMinimumAmplitude();
         }
         return result;
     }
@@ -296,7 +296,7 @@ public sealed partial class DeviceController : IDisposable
         }
         else
         {
-            amp = GetAmplitudeFloor();
+            amp = GetMinimumAmplitude();
         }
         return amp;
     }
@@ -453,7 +453,7 @@ public sealed partial class DeviceController : IDisposable
         // A report is built when the port is open or the log holds samples, and otherwise the
         // default text is returned. The model names are indexed by enum value, and the extra text
         // marks the model currently detected.
-        if (IsPortOpen || ResultLog.GetCount() > 0u)
+        if (IsPortOpen || ResultLog.GetNextVersion() > 0u)
         {
             string mainModelText = modelNames[(int)primaryModel];
             if (DetectedModel != secondaryModel)
@@ -497,7 +497,7 @@ public sealed partial class DeviceController : IDisposable
         // level is appended only when it is positive.
         if (IsNotRfGenerator(false))
         {
-            if (IsPortOpen || ResultLog.GetCount() > 0u)
+            if (IsPortOpen || ResultLog.GetNextVersion() > 0u)
             {
                 sReturnString = ResourceStrings.GetString(23424098) + GetStartFrequency().ToString(frequencyFormat, ci) +
                     ResourceStrings.GetString(23424084) + GetStopFrequency().ToString(frequencyFormat, ci) +

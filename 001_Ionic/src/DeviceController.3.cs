@@ -305,7 +305,7 @@ public sealed partial class DeviceController : IDisposable
 							{
 								string strPageData = ResourceStrings.GetString(23423581) + strTemp.Substring(2, 1024);
 								strTemp = strTemp.Substring(1028);
-								Page page = new Page();
+								Page page = new Page(128, 8);
 								if (page.Parse(strPageData))
 								{
 									Monitor.Enter(PendingMessages);
@@ -466,7 +466,7 @@ public sealed partial class DeviceController : IDisposable
 										}
 										Sample sweepData = new Sample(dStartValue, lastSweep.StepSize, iSteps);
 										int iGainOffset = 0;
-										if (ConnectionMode != default(ConnectionKind) && IsOffsetSupported() && !IsSubGigaModel() && DetectedModel != DeviceModel.MODEL_2400_PLUS)
+										if (ConnectionMode != default(ConnectionKind) && SupportsGainSetting() && !IsSubGigaModel() && DetectedModel != DeviceModel.MODEL_2400_PLUS)
 										{
 											iGainOffset = Convert.ToInt32(GetGainOffset());
 										}
@@ -495,7 +495,7 @@ public sealed partial class DeviceController : IDisposable
 												if (TraceIncoming)
 												{
 													Monitor.Enter(PendingMessages);
-													PendingMessages.Enqueue(sweepData.ToText());
+													PendingMessages.Enqueue(sweepData.Dump());
 													Monitor.Exit(PendingMessages);
 												}
 												// Outside tracking, sweeps of 5 points or fewer are
@@ -516,15 +516,15 @@ public sealed partial class DeviceController : IDisposable
 												{
 													trackingSample = new Sample(PairedDevice.GetThresholdLow() + GetCorrection(), PairedDevice.GetRangeDistance(), (ushort)(PairedDevice.GetSampleCount2() + 1));
 												}
-												if (sweepData.GetCount() == 3)
+												if (sweepData.GetPointCount() == 3)
 												{
-													if (sweepData.GetLevel((ushort)0) > sweepData.GetLevel((ushort)1) || sweepData.GetLevel((ushort)2) > sweepData.GetLevel((ushort)1))
+													if (sweepData.GetAmplitude((ushort)0) > sweepData.GetAmplitude((ushort)1) || sweepData.GetAmplitude((ushort)2) > sweepData.GetAmplitude((ushort)1))
 													{
-														PendingMessages.Enqueue(ResourceStrings.GetString(23423795) + ElapsedCounter.ToString() + ResourceStrings.GetString(23385967) + sweepData.ToText());
+														PendingMessages.Enqueue(ResourceStrings.GetString(23423795) + ElapsedCounter.ToString() + ResourceStrings.GetString(23385967) + sweepData.Dump());
 													}
 												}
-												float fPeakLevel = sweepData.GetLevel(sweepData.GetPeakIndex());
-												trackingSample.SetLevel(ElapsedCounter, fPeakLevel);
+												float fPeakLevel = sweepData.GetAmplitude(sweepData.FindMaxIndex());
+												trackingSample.SetAmplitude(ElapsedCounter, fPeakLevel);
 												// The step advances when not sniffing, when not
 												// running, or when the peak exceeds -80.0 +
 												// offsetValue + gain offset (-80.0 when both are 0).
@@ -672,7 +672,7 @@ public sealed partial class DeviceController : IDisposable
 									if (lastSweep != null)
 									{
 										int iGainOffset = 0;
-										if (ConnectionMode != default(ConnectionKind) && IsOffsetSupported() && !IsSubGigaModel())
+										if (ConnectionMode != default(ConnectionKind) && SupportsGainSetting() && !IsSubGigaModel())
 										{
 											iGainOffset = Convert.ToInt32(GetGainOffset());
 										}
@@ -773,6 +773,163 @@ public sealed partial class DeviceController : IDisposable
 			// strTemp is cleared when this outer loop repeats, so partial data from before a port
 			// loss is not kept.
 			Thread.Sleep(500);
+		}
+	}
+
+	/// <summary>
+	/// The receive dispatcher: takes what ReadLoop queued in PendingMessages and turns it into
+	/// state and events. A sweep configuration sets the sweep range; a sweep goes to the history
+	/// (while tracking it becomes the active reading instead); a screen dump goes to the page
+	/// store; a memory block ('q'/'Q' frame) is copied to the memory image at the address last
+	/// requested; the '2', '3' and '^' frames carry the main serial, the expansion serial and the
+	/// unlock challenge; the model line carries main model, expansion model and firmware. With
+	/// processAll false one message is handled, otherwise the queue is emptied. text is the last
+	/// text message handled, empty when there was none. Returns true when a sweep was taken.
+	/// </summary>
+	public bool ProcessReceivedData(bool processAll, out string text)
+	{
+		bool sweepReceived = false;
+		text = string.Empty;
+		do
+		{
+			object message = null;
+			Monitor.Enter(PendingMessages);
+			if (PendingMessages.Count > 0)
+			{
+				message = PendingMessages.Dequeue();
+			}
+			Monitor.Exit(PendingMessages);
+			if (message == null)
+			{
+				break;
+			}
+
+			if (message is ParsedSentence)
+			{
+				ParsedSentence config = (ParsedSentence)message;
+				StartDistance = config.StartValue;
+				stepSize = config.StepSize;
+				stepIndex = config.GetLastIndex();
+				ReferenceDistance = config.TopAmplitude;
+				ReferenceTilt = config.BottomAmplitude;
+				// The same point counts that LoadSweep reads as Wi-Fi analyzer sweeps.
+				if (stepIndex + 1 == 13 || stepIndex + 1 == 28)
+				{
+					operatingMode = OperatingMode.MODE_WIFI_ANALYZER;
+				}
+				else
+				{
+					operatingMode = OperatingMode.MODE_SPECTRUM_ANALYZER;
+				}
+				OnGainChanged(EventArgs.Empty);
+			}
+			else if (message is Sample)
+			{
+				Sample sample = (Sample)message;
+				sweepReceived = true;
+				if (IsRunning || IsStopPending)
+				{
+					// A tracking pass: it is the reading the tracking result is judged on.
+					activeInfo = sample;
+					primaryTrace.Add(sample);
+					OnConnected(EventArgs.Empty);
+				}
+				else
+				{
+					ResultLog.Add(sample);
+					receivedSamples++;
+					measuredFrequency = sample.GetFrequencyMhz(sample.FindMaxIndex());
+					UpdateSampleTiming(ResultLog.GetNextVersion(), sample.GetTimestamp());
+					OnClosing(EventArgs.Empty);
+				}
+			}
+			else if (message is Page)
+			{
+				Page page = (Page)message;
+				page.SetFlags(primaryModel);
+				limits.AddPage(page);
+				SetCursorIndex(limits.GetPageCount());
+				OnWarning(EventArgs.Empty);
+			}
+			else
+			{
+				text = message.ToString();
+				ProcessReceivedText(text);
+			}
+		}
+		while (processAll);
+		return sweepReceived;
+	}
+
+	/// <summary>
+	/// Applies one text message of the queue to the device state.
+	/// </summary>
+	private void ProcessReceivedText(string text)
+	{
+		if (text == ResourceStrings.GetString(23423742))
+		{
+			// ReadLoop found the port closed while it was still flagged open.
+			ClosePort(false);
+		}
+		else if (text.Length > 5 && text.StartsWith(ResourceStrings.GetString(23425707)) && text[4] == 'M')
+		{
+			// The model line, the one header ReadLoop does not take as a sweep configuration.
+			string[] fields = text.Substring(6).Split(new string[] { ResourceStrings.GetString(23381728) }, StringSplitOptions.None);
+			byte mainCode;
+			byte expansionCode;
+			if (fields.Length >= 3 && byte.TryParse(fields[0], out mainCode) && byte.TryParse(fields[1], out expansionCode))
+			{
+				primaryModel = (DeviceModel)mainCode;
+				secondaryModel = (DeviceModel)expansionCode;
+				DetectedModel = IsAlternateProtocol ? secondaryModel : primaryModel;
+				StatusText = fields[2];
+				DeviceVersion = text;
+				IsIdentified = true;
+				AppendStatusLine();
+				OnScanCompleted(EventArgs.Empty);
+			}
+		}
+		else if (text.Length > 3 && text[0] == '$' && (text[1] == 'q' || text[1] == 'Q'))
+		{
+			// Header of 3 ('q') or 4 ('Q') characters and 2 trailing characters around the data.
+			int start = text[1] == 'Q' ? 4 : 3;
+			int length = text.Length - start - 2;
+			rawData = new byte[Math.Max(length, 0)];
+			for (int i = 0; i < rawData.Length; i++)
+			{
+				rawData[i] = Convert.ToByte(text[start + i]);
+			}
+			uint page = memoryAddress / 4096u;
+			if (page < memoryPages.Length)
+			{
+				int offset = (int)(memoryAddress % 4096u);
+				Array.Copy(rawData, 0, memoryPages[page].GetData(), offset, Math.Min(rawData.Length, 4096 - offset));
+			}
+			commandPending = true;
+		}
+		else if (text.Length >= 18 && text[0] == '$' && (text[1] == '2' || text[1] == '3'))
+		{
+			if (text[1] == '2')
+			{
+				serialNumber = text.Substring(2, 16);
+			}
+			else
+			{
+				Tag = text.Substring(2, 16);
+			}
+		}
+		else if (text.Length >= 18 && text[0] == '$' && text[1] == '^')
+		{
+			byte[] challenge = new byte[16];
+			for (int i = 0; i < challenge.Length; i++)
+			{
+				challenge[i] = Convert.ToByte(text[2 + i]);
+			}
+			challengeBytes = challenge;
+		}
+		else
+		{
+			DeviceName = text;
 		}
 	}
 }

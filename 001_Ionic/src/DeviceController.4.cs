@@ -243,7 +243,7 @@ public sealed partial class DeviceController : IDisposable
         {
             Thread.Sleep(100);
             string empty = string.Empty;
-            this.ReadResponse(false, out empty);
+            this.ProcessReceivedData(false, out empty);
             received = this.ConsumePendingFlag();
         }
         while (!received && !(DateTime.Now - now > new TimeSpan(0, 0, 5)));
@@ -327,7 +327,7 @@ public sealed partial class DeviceController : IDisposable
         short id = -1;
         MemoryImage page = this.memoryPages[1];
         string empty = string.Empty;
-        this.ReadResponse(true, out empty);
+        this.ProcessReceivedData(true, out empty);
         this.Log(ResourceStrings.GetString(23501411), false);
         this.SendMemoryRequest(4096U, 0, true);
         DateTime now = DateTime.Now;
@@ -335,7 +335,7 @@ public sealed partial class DeviceController : IDisposable
         {
             Thread.Sleep(100);
             string msg;
-            this.ReadResponse(false, out msg);
+            this.ProcessReceivedData(false, out msg);
             received = this.ConsumePendingFlag();
         }
         while (!received && !(DateTime.Now - now > new TimeSpan(0, 0, 5)));
@@ -355,7 +355,7 @@ public sealed partial class DeviceController : IDisposable
     {
         this.recordCount = 0;
         string msg;
-        this.ReadResponse(true, out msg);
+        this.ProcessReceivedData(true, out msg);
         int expansionIndex = 0;
         bool received = true;
         for (ushort page = 256; page < this.memoryPages.Length & received; page += 1)
@@ -464,7 +464,7 @@ public sealed partial class DeviceController : IDisposable
                 {
                     Thread.Sleep(50);
                     string response;
-                    this.ReadResponse(false, out response);
+                    this.ProcessReceivedData(false, out response);
                     confirmed = (response == ResourceStrings.GetString(23501624) || response == ResourceStrings.GetString(23501613));
                     if (confirmed)
                     {
@@ -510,8 +510,8 @@ public sealed partial class DeviceController : IDisposable
         this.SetReferenceWithScale(minimum + 15.0);
         this.SetStartFrequency(this.ResultLog.GetSample(0u).GetStartFrequency());
         this.stepSize = this.ResultLog.GetSample(0u).GetStepFrequency();
-        this.SetChannelNumber((ushort)(this.ResultLog.GetSample(0u).GetTotalPoints() - 1));
-        if (this.ResultLog.GetSample(0u).GetTotalPoints() == 13 || this.ResultLog.GetSample(0u).GetTotalPoints() == 28)
+        this.SetChannelNumber((ushort)(this.ResultLog.GetSample(0u).GetPointCount() - 1));
+        if (this.ResultLog.GetSample(0u).GetPointCount() == 13 || this.ResultLog.GetSample(0u).GetPointCount() == 28)
         {
             this.operatingMode = OperatingMode.MODE_WIFI_ANALYZER;
         }
@@ -519,11 +519,11 @@ public sealed partial class DeviceController : IDisposable
         {
             this.operatingMode = OperatingMode.MODE_SPECTRUM_ANALYZER;
         }
-        this.buildDate = this.ResultLog.GetSample(0u).GetTotalPoints().ToString() + ResourceStrings.GetString(23500985);
+        this.buildDate = this.ResultLog.GetSample(0u).GetPointCount().ToString() + ResourceStrings.GetString(23500985);
         if (this.ResultLog.GetNextVersion() > 1u)
         {
             this.averageInterval = 0.0;
-            TimeSpan timeSpan = this.ResultLog.GetSample(this.ResultLog.GetNextVersion() - 1u).GetTime() - this.ResultLog.GetSample(0u).GetTime();
+            TimeSpan timeSpan = this.ResultLog.GetSample(this.ResultLog.GetNextVersion() - 1u).GetTimestamp() - this.ResultLog.GetSample(0u).GetTimestamp();
             this.averageInterval = timeSpan.TotalHours * 3600.0 / (this.ResultLog.GetNextVersion() - 1u);
             if (this.averageInterval < 1.0)
             {
@@ -612,6 +612,7 @@ public sealed partial class DeviceController : IDisposable
         if (send)
         {
             this.commandPending = false;
+            this.memoryAddress = address;
             this.SendRaw(ResourceStrings.GetString(23500943) + Convert.ToChar(mode).ToString() + Convert.ToChar(blocks).ToString() + Convert.ToChar(address & 255u).ToString() + Convert.ToChar(address >> 8 & 255u).ToString() + Convert.ToChar(address >> 16 & 255u).ToString() + Convert.ToChar(address >> 24 & 255u).ToString());
         }
     }
@@ -698,7 +699,7 @@ public sealed partial class DeviceController : IDisposable
             string text;
             do
             {
-                this.ReadResponse(false, out text);
+                this.ProcessReceivedData(false, out text);
                 hasText = !string.IsNullOrEmpty(text);
                 found = (hasText && text == expected);
             }
@@ -709,7 +710,7 @@ public sealed partial class DeviceController : IDisposable
             }
         }
         string remaining;
-        this.ReadResponse(true, out remaining);
+        this.ProcessReceivedData(true, out remaining);
         return found;
     }
 
@@ -1066,7 +1067,7 @@ public sealed partial class DeviceController : IDisposable
         {
             return false;
         }
-        if (this.EndsWithIgnoreCase(path, ResourceStrings.GetString(23436759)))
+        if (EndsWithIgnoreCase(path, ResourceStrings.GetString(23436759)))
         {
             this.ResultLog.SetFormatKind(FileHeader.FormatKind.Extended);
             this.correction = 0.0;
@@ -1086,8 +1087,8 @@ public sealed partial class DeviceController : IDisposable
                 Sample sample = this.ResultLog.GetSample(0u);
                 this.SetStartFrequency(sample.GetStartFrequency());
                 this.stepSize = sample.GetStepFrequency();
-                this.SetChannelNumber((ushort)(sample.GetTotalPoints() - 1));
-                if (sample.GetTotalPoints() == 13 || sample.GetTotalPoints() == 28)
+                this.SetChannelNumber((ushort)(sample.GetPointCount() - 1));
+                if (sample.GetPointCount() == 13 || sample.GetPointCount() == 28)
                 {
                     this.operatingMode = OperatingMode.MODE_WIFI_ANALYZER;
                 }
@@ -1095,11 +1096,11 @@ public sealed partial class DeviceController : IDisposable
                 {
                     this.operatingMode = OperatingMode.MODE_SPECTRUM_ANALYZER;
                 }
-                this.buildDate = sample.GetTotalPoints().ToString() + ResourceStrings.GetString(23500985);
+                this.buildDate = sample.GetPointCount().ToString() + ResourceStrings.GetString(23500985);
                 if (this.ResultLog.GetNextVersion() > 1u)
                 {
                     this.averageInterval = 0.0;
-                    TimeSpan timeSpan = this.ResultLog.GetSample(this.ResultLog.GetNextVersion() - 1u).GetTime() - sample.GetTime();
+                    TimeSpan timeSpan = this.ResultLog.GetSample(this.ResultLog.GetNextVersion() - 1u).GetTimestamp() - sample.GetTimestamp();
                     this.averageInterval = timeSpan.TotalHours * 3600.0 / (this.ResultLog.GetNextVersion() - 1u);
                     if (this.averageInterval < 1.0)
                     {
@@ -1118,7 +1119,7 @@ public sealed partial class DeviceController : IDisposable
         }
         else
         {
-            if (!this.EndsWithIgnoreCase(path, ResourceStrings.GetString(23435859)))
+            if (!EndsWithIgnoreCase(path, ResourceStrings.GetString(23435859)))
             {
                 return false;
             }
@@ -1147,8 +1148,8 @@ public sealed partial class DeviceController : IDisposable
         Sample sample = this.ResultLog.GetSample(0u);
         this.SetStartFrequency(sample.GetStartFrequency());
         this.stepSize = sample.GetStepFrequency();
-        this.SetChannelNumber((ushort)(sample.GetTotalPoints() - 1));
-        if (sample.GetTotalPoints() == 13 || sample.GetTotalPoints() == 28)
+        this.SetChannelNumber((ushort)(sample.GetPointCount() - 1));
+        if (sample.GetPointCount() == 13 || sample.GetPointCount() == 28)
         {
             this.operatingMode = OperatingMode.MODE_WIFI_ANALYZER;
         }
@@ -1156,11 +1157,11 @@ public sealed partial class DeviceController : IDisposable
         {
             this.operatingMode = OperatingMode.MODE_SPECTRUM_ANALYZER;
         }
-        this.buildDate = sample.GetTotalPoints().ToString() + ResourceStrings.GetString(23500985);
+        this.buildDate = sample.GetPointCount().ToString() + ResourceStrings.GetString(23500985);
         if (this.ResultLog.GetNextVersion() > 1u)
         {
             this.averageInterval = 0.0;
-            TimeSpan timeSpan = this.ResultLog.GetSample(this.ResultLog.GetNextVersion() - 1u).GetTime() - sample.GetTime();
+            TimeSpan timeSpan = this.ResultLog.GetSample(this.ResultLog.GetNextVersion() - 1u).GetTimestamp() - sample.GetTimestamp();
             this.averageInterval = timeSpan.TotalHours * 3600.0 / (this.ResultLog.GetNextVersion() - 1u);
             if (this.averageInterval < 1.0)
             {
@@ -1173,7 +1174,7 @@ public sealed partial class DeviceController : IDisposable
 
     public void RestartDevice()
     {
-        this.GetLimits().Reset();
+        this.GetLimits().ClearAll();
         this.SetCursorIndex(0);
     }
 
@@ -1247,7 +1248,7 @@ public sealed partial class DeviceController : IDisposable
     public void SetSweepMode()
     { 
         string s = string.Empty;
-        if (this.IsAlternateSweepActive())
+        if (this.IsConnected2())
         {
             s = ResourceStrings.GetString(23500629);
         }
@@ -1255,14 +1256,14 @@ public sealed partial class DeviceController : IDisposable
         {
             s = ResourceStrings.GetString(23500635);
         }
-        this.Log(ResourceStrings.GetString(23500609) + ((this.IsAlternateSweepActive()) ? ResourceStrings.GetString(23500581) : ResourceStrings.GetString(23500593)),true);
+        this.Log(ResourceStrings.GetString(23500609) + ((this.IsConnected2()) ? ResourceStrings.GetString(23500581) : ResourceStrings.GetString(23500593)),true);
         this.SendRaw(s);
     }
 
     public void SetAltSweepMode()
     {
         string s = string.Empty;
-        if (this.IsAlternateSweepActive())
+        if (this.IsConnected2())
         {
             s = ResourceStrings.GetString(23500635);
         }
@@ -1270,7 +1271,7 @@ public sealed partial class DeviceController : IDisposable
         {
             s = ResourceStrings.GetString(23500629);
         }
-        this.Log(ResourceStrings.GetString(23500585) + ((this.IsAlternateSweepActive()) ? ResourceStrings.GetString(23500581) : ResourceStrings.GetString(23500593)), true);
+        this.Log(ResourceStrings.GetString(23500585) + ((this.IsConnected2()) ? ResourceStrings.GetString(23500581) : ResourceStrings.GetString(23500593)), true);
         this.SendRaw(s);
     }
 

@@ -37,7 +37,7 @@ public sealed partial class DeviceController : IDisposable
         for (int i = 0; i < attempts; i++)
         {
             Thread.Sleep(50);
-            ReadReply(false, out reply);
+            ProcessReceivedData(false, out reply);
             // Either of the two replies counts as acknowledgement. On timeout the method returns
             // false and leaves AwaitingStart or AwaitingStop unchanged.
             if (reply == ResourceStrings.GetString(23499963) || reply == ResourceStrings.GetString(23499936))
@@ -52,7 +52,7 @@ public sealed partial class DeviceController : IDisposable
                     for (int j = 0; j < 5; j++)
                     {
                         Thread.Sleep(100);
-                        ReadReply(true, out discarded);
+                        ProcessReceivedData(true, out discarded);
                     }
                 }
                 Log(ResourceStrings.GetString(23499925), false);
@@ -291,7 +291,7 @@ public sealed partial class DeviceController : IDisposable
 
     public void SendSetupForState()
     {
-        if (IsSetupRequested())
+        if (GetIsEnabled())
         {
             SendSetupOn();
         }
@@ -401,7 +401,7 @@ public sealed partial class DeviceController : IDisposable
         // OpenPort gives the port, so the checksum covers the bytes actually sent.
         byte[] bytes = Encoding.GetEncoding(28591).GetBytes(packet);
         Crc16 crc = new Crc16(CrcPolynomial.Standard);
-        ushort checksum = crc.Compute(bytes);
+        ushort checksum = crc.ComputeChecksum(bytes);
         Log(ResourceStrings.GetString(23499459) + checksum.ToString(ResourceStrings.GetString(23359342)) + ResourceStrings.GetString(23499445) + packet + ResourceStrings.GetString(23342233), true);
         return checksum;
     }
@@ -566,7 +566,7 @@ public sealed partial class DeviceController : IDisposable
                 // count, and every later sample merges into it.
                 if (ResultLog.GetMaximum() == null)
                 {
-                    ResultLog.SetMaximum(new Sample(result.GetStartValue(), result.GetEndValue(), result.GetPointCount()));
+                    ResultLog.SetMaximum(new Sample(result.GetStartFrequency(), result.GetStepFrequency(), result.GetPointCount()));
                 }
                 ResultLog.GetMaximum().Merge(result);
             }

@@ -529,7 +529,7 @@ public sealed partial class DeviceController : System.IDisposable
 		bool result = false;
 		if (activeInfo != null)
 		{
-			result = activeInfo.GetCount() > 0 && activeInfo.GetAmplitude(activeInfo.GetPeakIndex()) > -80.0 + offsetValue + Convert.ToInt32(GetGainOffset());
+			result = activeInfo.GetPointCount() > 0 && activeInfo.GetAmplitude(activeInfo.FindMaxIndex()) > -80.0 + offsetValue + Convert.ToInt32(GetGainOffset());
 		}
 		return result;
 	}
@@ -1292,7 +1292,7 @@ public sealed partial class DeviceController : System.IDisposable
 			}
 			if (channel != savedSettings.Channel)
 			{
-				SetChannel(savedSettings.Channel);
+				SelectChannel(savedSettings.Channel);
 				System.Threading.Thread.Sleep(100);
 			}
 			if (offsetValue != savedSettings.Offset)
@@ -1331,5 +1331,73 @@ public sealed partial class DeviceController : System.IDisposable
 			return cachedOutputMode;
 		}
 		return OperatingState.HOLD;
+	}
+
+	public void AddPortOpened(EventHandler handler)
+	{
+		EventHandler eventHandler = PortOpened;
+		EventHandler eventHandler2;
+		do
+		{
+			eventHandler2 = eventHandler;
+			EventHandler value = (EventHandler)Delegate.Combine(eventHandler2, handler);
+			eventHandler = Interlocked.CompareExchange(ref PortOpened, value, eventHandler2);
+		}
+		while ((object)eventHandler != eventHandler2);
+	}
+
+	public void RemovePortOpened(EventHandler handler)
+	{
+		EventHandler eventHandler = PortOpened;
+		EventHandler eventHandler2;
+		do
+		{
+			eventHandler2 = eventHandler;
+			EventHandler value = (EventHandler)Delegate.Remove(eventHandler2, handler);
+			eventHandler = Interlocked.CompareExchange(ref PortOpened, value, eventHandler2);
+		}
+		while ((object)eventHandler != eventHandler2);
+	}
+
+	private void OnPortOpened(EventArgs e)
+	{
+		if (PortOpened != null)
+		{
+			PortOpened(this, e);
+		}
+	}
+
+	public void AddPortClosed(EventHandler handler)
+	{
+		EventHandler eventHandler = PortClosed;
+		EventHandler eventHandler2;
+		do
+		{
+			eventHandler2 = eventHandler;
+			EventHandler value = (EventHandler)Delegate.Combine(eventHandler2, handler);
+			eventHandler = Interlocked.CompareExchange(ref PortClosed, value, eventHandler2);
+		}
+		while ((object)eventHandler != eventHandler2);
+	}
+
+	public void RemovePortClosed(EventHandler handler)
+	{
+		EventHandler eventHandler = PortClosed;
+		EventHandler eventHandler2;
+		do
+		{
+			eventHandler2 = eventHandler;
+			EventHandler value = (EventHandler)Delegate.Remove(eventHandler2, handler);
+			eventHandler = Interlocked.CompareExchange(ref PortClosed, value, eventHandler2);
+		}
+		while ((object)eventHandler != eventHandler2);
+	}
+
+	private void OnPortClosed(EventArgs e)
+	{
+		if (PortClosed != null)
+		{
+			PortClosed(this, e);
+		}
 	}
 }

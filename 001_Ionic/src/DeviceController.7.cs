@@ -49,7 +49,7 @@ public sealed partial class DeviceController : IDisposable
 		{
 			Thread.Sleep(1000 * delaySeconds);
 			string buffer;
-			this.ReadSerialData(true, out buffer);
+			this.ProcessReceivedData(true, out buffer);
 			this.OnReadingUpdated(null);
 			int deviation = Convert.ToInt32(this.measuredFrequency * 1000.0 * 1000.0 - targetFrequency * 1000.0);
 			offset = (double)deviation / 1000.0;
@@ -242,7 +242,7 @@ public sealed partial class DeviceController : IDisposable
 				Thread.Sleep(10);
 				for (short retries = 30; appliedLevel != level && (int)retries > 0; retries -= 1)
 				{
-					this.ReadSerialData(true, out buffer);
+					this.ProcessReceivedData(true, out buffer);
 					Thread.Sleep(100);
 				}
 				if (appliedLevel != level)
@@ -348,7 +348,7 @@ public sealed partial class DeviceController : IDisposable
 		{
 			Thread.Sleep(1000 * delaySeconds);
 			string buffer;
-			this.ReadSerialData(true, out buffer);
+			this.ProcessReceivedData(true, out buffer);
 			this.OnReadingUpdated(null);
 			int deviation = Convert.ToInt32(this.measuredFrequency * 1000.0 * 1000.0 - targetFrequency * 1000.0);
 			if (deviation > 100000)
@@ -519,7 +519,7 @@ public sealed partial class DeviceController : IDisposable
 		{
 			Thread.Sleep(1000 * delaySeconds);
 			string buffer;
-			this.ReadSerialData(true, out buffer);
+			this.ProcessReceivedData(true, out buffer);
 			this.OnReadingUpdated(null);
 			int deviation = Convert.ToInt32(this.measuredFrequency * 1000.0 * 1000.0 - targetFrequency * 1000.0);
 			if (deviation > 100000)
@@ -715,7 +715,7 @@ public sealed partial class DeviceController : IDisposable
 			int retries = 300;
 			while (this.ResultLog.GetNextVersion() < 3u && retries > 0)
 			{
-				this.ReadSerialData(true, out buffer);
+				this.ProcessReceivedData(true, out buffer);
 				Thread.Sleep(10);
 				retries--;
 			}
@@ -725,8 +725,8 @@ public sealed partial class DeviceController : IDisposable
 				return false;
 			}
 			Sample sample = this.ResultLog.MaxOver(this.ResultLog.GetNextVersion() - 3u, this.ResultLog.GetNextVersion() - 1u);
-			ushort peakIndex = sample.GetPeakIndex();
-			frequency = sample.GetFrequency(peakIndex);
+			ushort peakIndex = sample.FindMaxIndex();
+			frequency = sample.GetFrequencyMhz(peakIndex);
 			deviation = Convert.ToInt32(frequency * 1000.0 * 1000.0 - targetFrequency * 1000.0);
 			int absoluteDeviation = Math.Abs(deviation);
 			double amplitude = sample.GetAmplitude(peakIndex);
@@ -935,7 +935,7 @@ public sealed partial class DeviceController : IDisposable
 		}
 		if (this.channel != DeviceController.ChannelId.DSP_FAST)
 		{
-			this.SetChannel(DeviceController.ChannelId.DSP_FAST);
+			this.SelectChannel(DeviceController.ChannelId.DSP_FAST);
 			Thread.Sleep(50);
 		}
 		if ((double)this.offsetValue != 0.0)
@@ -951,7 +951,7 @@ public sealed partial class DeviceController : IDisposable
 		if (this.DetectedModel == DeviceController.DeviceModel.MODEL_WSUB1G_PLUS)
 		{
 			this.channelA = 175;
-			if (this.IsAlternateBand())
+			if (this.IsConnected2())
 			{
 				this.channelB = 69;
 			}
@@ -968,7 +968,7 @@ public sealed partial class DeviceController : IDisposable
 		this.NotifyDeviceChanged();
 		Thread.Sleep(500);
 		string text = string.Empty;
-		this.ReadSerialData(true, out text);
+		this.ProcessReceivedData(true, out text);
 	}
 
 	public void FinishLog()
@@ -998,7 +998,7 @@ public sealed partial class DeviceController : IDisposable
 			{
 				this.EmitLog(string.Empty);
 			}
-			this.ReadSerialData(true, out buffer);
+			this.ProcessReceivedData(true, out buffer);
 			span = this.GetBinWidth();
 			if (Math.Abs(span - expectedSpan) < 0.005)
 			{

@@ -26,7 +26,7 @@ public sealed partial class DeviceController : IDisposable
 	private ConnectionKind ConnectionMode;
 	private bool isCalibrated;
 	private ChannelMode channelMode;
-	private CrcTable crcTable;
+	private Crc16 crcTable;
 	private bool AwaitingStart;
 	private bool AwaitingStop;
 	private float[] RawSamplesA;
@@ -37,6 +37,7 @@ public sealed partial class DeviceController : IDisposable
 	private uint packetCounter;
 	private bool ConnectInProgress;
 	private byte[] challengeBytes;
+	private uint memoryAddress;
 	private byte ChannelIndex;
 	private bool ChannelFlag;
 	private DeviceController PairedDevice;
@@ -79,6 +80,7 @@ public sealed partial class DeviceController : IDisposable
 	private byte rangeCode;
 	private int sampleCount;
 	private double averageInterval;
+	private TimeSpan intervalSum;
 	private Queue PendingMessages;
 	private Thread readerThread;
 	private volatile bool isReading;
@@ -132,6 +134,10 @@ public sealed partial class DeviceController : IDisposable
 	private EventHandler SyncChanged;
 	private EventHandler ErrorRaised;
 	private EventHandler CalibrationChanged;
+	private EventHandler ScanCompleted;
+	private EventHandler ClosingRaised;
+	private EventHandler PortOpened;
+	private EventHandler PortClosed;
 	private SampleHistory pendingInfo;
 	private Sample activeInfo;
 	private EventHandler ConnectedRaised;
@@ -198,6 +204,7 @@ public sealed partial class DeviceController : IDisposable
 	private double spreadFactor = 15.0;
 	private Mutex bufferLock = new Mutex();
 	private string lastMessage = string.Empty;
+	private string LastCommand = string.Empty;
 	private TimeSpan elapsedTime = TimeSpan.Zero;
 	private bool ReopenPending = true;
 	private int TransmitDepth = 10;
@@ -1197,5 +1204,46 @@ public sealed partial class DeviceController : IDisposable
 			this.Tag = string.Empty;
 		}
 		return FormatSerialNumber(this.Tag);
+	}
+
+	/// <summary>
+	/// True for the PLUS models, judged on the model in use (the expansion while it is active).
+	/// </summary>
+	public bool IsExtendedModel()
+	{
+		return this.DetectedModel == DeviceModel.MODEL_WSUB1G_PLUS || this.DetectedModel == DeviceModel.MODEL_2400_PLUS || this.IsHighBandPlusModel();
+	}
+
+	/// <summary>
+	/// A stop is given longer to be acknowledged while a PLUS expansion is fitted.
+	/// </summary>
+	private bool NeedsLongerTimeout()
+	{
+		return this.HasPlusExpansion();
+	}
+
+	/// <summary>
+	/// The generator takes no address below 101.
+	/// </summary>
+	private bool NeedsMinimumAddress()
+	{
+		return this.IsRfGenerator(false);
+	}
+
+	/// <summary>
+	/// The current time in the format the sweep timestamps use.
+	/// </summary>
+	private string GetTimeText()
+	{
+		return DateTime.Now.ToString(ResourceStrings.GetString(23384004));
+	}
+
+	/// <summary>
+	/// Moves the high threshold back so that its corrected value is the 23.438 returned in its
+	/// place.
+	/// </summary>
+	private void ResetThresholdRange()
+	{
+		this.thresholdHigh = 23.438 - this.correction;
 	}
 }

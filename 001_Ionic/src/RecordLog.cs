@@ -191,7 +191,7 @@ using System.Linq;
                 binWriter.Write(m1stSweep.GetStartTime());
                 binWriter.Write(m1stSweep.GetSampleInterval());
                 binWriter.Write(GetNextVersion());
-                binWriter.Write(m1stSweep.GetSampleCount());
+                binWriter.Write(m1stSweep.GetPointCount());
 
                 binWriter.Write(sPath);
                 binWriter.Write(sCaptureLabel);
@@ -236,11 +236,11 @@ using System.Linq;
                         iRealNumberItems++;
 
                         //Spectrum data
-                        for (UInt16 uiCurrentStep = 0; uiCurrentStep < m1stSweep.GetSampleCount(); uiCurrentStep++)
+                        for (UInt16 uiCurrentStep = 0; uiCurrentStep < m1stSweep.GetPointCount(); uiCurrentStep++)
                         {
                             gzBinWrite.Write((double)(mArraySweeps[i].GetValueAt(uiCurrentStep, DetailToSave, (DetailToSave != null))));
                         }
-                        iTotalExtraData = iTotalExtraData + (sizeof(double) * m1stSweep.GetSampleCount());
+                        iTotalExtraData = iTotalExtraData + (sizeof(double) * m1stSweep.GetPointCount());
                     }
 
                     //We can only correctly save this at the end, so save space and save memory stream
@@ -422,7 +422,7 @@ using System.Linq;
                     {
                         // Samples are stored as double in the file and narrowed to float here.
                         fValue = (float)(fileReader.ReadDouble());
-                        CurrentSweep.SetSample(j, fValue);
+                        CurrentSweep.SetAmplitude(j, fValue);
                     }
 
                     AddRecord(CurrentSweep);
@@ -467,7 +467,7 @@ using System.Linq;
         uint uiStartingIndex = Convert.ToUInt32((bMax == true) ? GetVersionNumber() : 0);
         for (uint i = uiStartingIndex; i <= GetVersionNumber(); i++)
         {
-            for (UInt16 j = 0; j < mArraySweeps[0].GetSampleCount(); j++)
+            for (UInt16 j = 0; j < mArraySweeps[0].GetPointCount(); j++)
             {
                 double dAmplitude = mArraySweeps[i].GetValueAt(j, DetailToSave, (DetailToSave != null));
                 if (fAbsoluteMax < dAmplitude)

@@ -45,7 +45,7 @@ public sealed class RecordStore
     /// </summary>
     public RecordStore()
     {
-        CodeRecord.rgn(this);
+        CodeRecord.Initialize(this);
     }
     #endregion
 
@@ -198,17 +198,17 @@ public sealed class RecordStore
                         break;
                     // Numbers use InvariantCulture so they do not depend on regional settings. The
                     // date from ToShortDateString still does.
-                    writerFile.WriteLine(sweepEntryObj.rgp().ToShortDateString() + chSeparator.ToString() + sweepEntryObj.rgp().ToString(ResourceStrings.GetString(23427103)) + chSeparator.ToString() + sweepEntryObj.rgq().ToString(ResourceStrings.GetString(23383947), CultureInfo.InvariantCulture) + chSeparator.ToString() + sweepEntryObj.rgv().ToString() + chSeparator.ToString() + sweepEntryObj.rgt().ToString(ResourceStrings.GetString(23383947), CultureInfo.InvariantCulture) + chSeparator.ToString() + sweepEntryObj.rgu().ToString(ResourceStrings.GetString(23394367), CultureInfo.InvariantCulture));
+                    writerFile.WriteLine(sweepEntryObj.GetTimestamp().ToShortDateString() + chSeparator.ToString() + sweepEntryObj.GetTimestamp().ToString(ResourceStrings.GetString(23427103)) + chSeparator.ToString() + sweepEntryObj.GetStartFrequencyMHz().ToString(ResourceStrings.GetString(23383947), CultureInfo.InvariantCulture) + chSeparator.ToString() + sweepEntryObj.GetEndFrequencyKHz().ToString() + chSeparator.ToString() + sweepEntryObj.GetStepFrequencyMHz().ToString(ResourceStrings.GetString(23383947), CultureInfo.InvariantCulture) + chSeparator.ToString() + sweepEntryObj.GetAmplitudeOffsetDB().ToString(ResourceStrings.GetString(23394367), CultureInfo.InvariantCulture));
 
                     // Write all values of the record in a single line
                     liPeakMax = String.Empty;
                     // Each record takes two lines: the summary above, then its rgr() values joined
                     // by the separator, with none before the first value.
-                    for (liSweepCounter = 0; liSweepCounter < sweepEntryObj.rgr(); liSweepCounter++)
+                    for (liSweepCounter = 0; liSweepCounter < sweepEntryObj.GetChannelCount(); liSweepCounter++)
                     {
                         if (liSweepCounter != 0)
                             liPeakMax = liPeakMax + chSeparator.ToString();
-                        liPeakMax = liPeakMax + sweepEntryObj.rhd(liSweepCounter).ToString();
+                        liPeakMax = liPeakMax + sweepEntryObj.GetChannel(liSweepCounter).ToString();
                     }
                     writerFile.WriteLine(liPeakMax);
                 }
@@ -280,23 +280,23 @@ public sealed class RecordStore
                 locRecordRow = moDataSet.Tables[ResourceStrings.GetString(23384496)].NewRow();
                 locRecordRow[ResourceStrings.GetString(23452751)] = GetRowTag();
                 // A null rgx() is stored as an empty string instead of being left DBNull.
-                if (loRecord.rgx() != null)
-                    locRecordRow[ResourceStrings.GetString(23426869)] = loRecord.rgx();
+                if (loRecord.GetDescription() != null)
+                    locRecordRow[ResourceStrings.GetString(23426869)] = loRecord.GetDescription();
                 else
                     locRecordRow[ResourceStrings.GetString(23426869)] = string.Empty;
-                locRecordRow[ResourceStrings.GetString(23426873)] = loRecord.rgp();
-                locRecordRow[ResourceStrings.GetString(23426839)] = loRecord.rgr();
-                locRecordRow[ResourceStrings.GetString(23426820)] = loRecord.rgq();
-                locRecordRow[ResourceStrings.GetString(23426289)] = loRecord.rgt();
-                locRecordRow[ResourceStrings.GetString(23426276)] = loRecord.rgv();
-                locRecordRow[ResourceStrings.GetString(23426259)] = loRecord.rgu();
+                locRecordRow[ResourceStrings.GetString(23426873)] = loRecord.GetTimestamp();
+                locRecordRow[ResourceStrings.GetString(23426839)] = loRecord.GetChannelCount();
+                locRecordRow[ResourceStrings.GetString(23426820)] = loRecord.GetStartFrequencyMHz();
+                locRecordRow[ResourceStrings.GetString(23426289)] = loRecord.GetStepFrequencyMHz();
+                locRecordRow[ResourceStrings.GetString(23426276)] = loRecord.GetEndFrequencyKHz();
+                locRecordRow[ResourceStrings.GetString(23426259)] = loRecord.GetAmplitudeOffsetDB();
 
                 // Indexes of the point rows that belong to this record
-                if (loRecord.rhb() > 0)
+                if (loRecord.GetPointCount() > 0)
                 {
                     // If the first record has 3 points, it lists 0, 1 and 2. A second record with
                     // 2 points then lists 3 and 4.
-                    for (liPointRef = 0; liPointRef < loRecord.rhb(); liPointRef++)
+                    for (liPointRef = 0; liPointRef < loRecord.GetPointCount(); liPointRef++)
                     {
                         if (!string.IsNullOrEmpty(lsValues))
                             lsValues = lsValues + ResourceStrings.GetString(23382792) + liPointCounter.ToString();
@@ -309,45 +309,45 @@ public sealed class RecordStore
                     locRecordRow[ResourceStrings.GetString(23426236)] = lsValues;
                 }
 
-                locRecordRow[ResourceStrings.GetString(23426198)] = JoinValues(loRecord.rfv);
-                if (loRecord.rgm != null)
-                    locRecordRow[ResourceStrings.GetString(23426181)] = JoinValues(loRecord.rgm);
-                if (loRecord.rgl != null)
-                    locRecordRow[ResourceStrings.GetString(23426163)] = JoinValues(loRecord.rgl);
-                if (loRecord.rfw != null)
-                    locRecordRow[ResourceStrings.GetString(23426157)] = JoinValues(loRecord.rfw);
-                if (loRecord.rfx != null)
-                    locRecordRow[ResourceStrings.GetString(23426139)] = JoinValues(loRecord.rfx);
-                if (loRecord.rfy != null)
-                    locRecordRow[ResourceStrings.GetString(23426102)] = JoinValues(loRecord.rfy);
-                if (loRecord.rfz != null)
-                    locRecordRow[ResourceStrings.GetString(23426083)] = JoinValues(loRecord.rfz);
+                locRecordRow[ResourceStrings.GetString(23426198)] = JoinValues(loRecord.ChannelsControl0);
+                if (loRecord.Connected != null)
+                    locRecordRow[ResourceStrings.GetString(23426181)] = JoinValues(loRecord.Connected);
+                if (loRecord.ChannelsControl1 != null)
+                    locRecordRow[ResourceStrings.GetString(23426163)] = JoinValues(loRecord.ChannelsControl1);
+                if (loRecord.ChannelsControl2 != null)
+                    locRecordRow[ResourceStrings.GetString(23426157)] = JoinValues(loRecord.ChannelsControl2);
+                if (loRecord.FixedMaskValues != null)
+                    locRecordRow[ResourceStrings.GetString(23426139)] = JoinValues(loRecord.FixedMaskValues);
+                if (loRecord.BitStrings != null)
+                    locRecordRow[ResourceStrings.GetString(23426102)] = JoinValues(loRecord.BitStrings);
+                if (loRecord.Addresses != null)
+                    locRecordRow[ResourceStrings.GetString(23426083)] = JoinValues(loRecord.Addresses);
 
                 // Only these four CodeType values are written. Any other value leaves the column
                 // DBNull, and loading then falls back to its default name.
-                if (CodeRecord.CodeType.PT2264 == loRecord.rht())
+                if (CodeRecord.CodeType.PT2264 == loRecord.GetCodeType())
                     locRecordRow[ResourceStrings.GetString(23426077)] = CodeRecord.CodeType.PT2264.ToString();
-                else if (CodeRecord.CodeType.HT12 == loRecord.rht())
+                else if (CodeRecord.CodeType.HT12 == loRecord.GetCodeType())
                     locRecordRow[ResourceStrings.GetString(23426077)] = CodeRecord.CodeType.HT12.ToString();
-                else if (CodeRecord.CodeType.EXTERNAL == loRecord.rht())
+                else if (CodeRecord.CodeType.EXTERNAL == loRecord.GetCodeType())
                     locRecordRow[ResourceStrings.GetString(23426077)] = CodeRecord.CodeType.EXTERNAL.ToString();
-                else if (CodeRecord.CodeType.NONE == loRecord.rht())
+                else if (CodeRecord.CodeType.NONE == loRecord.GetCodeType())
                     locRecordRow[ResourceStrings.GetString(23426077)] = CodeRecord.CodeType.NONE.ToString();
 
                 // The record row goes in before its point rows. The running index, not a key, is
                 // what links the two tables.
                 moDataSet.Tables[ResourceStrings.GetString(23384496)].Rows.Add(locRecordRow);
 
-                if (loRecord.rhb() > 0)
+                if (loRecord.GetPointCount() > 0)
                 {
-                    for (liPoint = 0; liPoint < loRecord.rhb(); liPoint++)
+                    for (liPoint = 0; liPoint < loRecord.GetPointCount(); liPoint++)
                     {
                         locPointRow = moDataSet.Tables[ResourceStrings.GetString(23426062)].NewRow();
                         locPointRow[ResourceStrings.GetString(23426555)] = liPointRowIndex;
                         locPointRow[ResourceStrings.GetString(23426540)] = ResourceStrings.GetString(23426394);
-                        locPointRow[ResourceStrings.GetString(23355478)] = loRecord.rgb[liPoint].hre();
-                        locPointRow[ResourceStrings.GetString(23426523)] = loRecord.rgb[liPoint].hrg();
-                        locPointRow[ResourceStrings.GetString(23426499)] = loRecord.rgb[liPoint].hri();
+                        locPointRow[ResourceStrings.GetString(23355478)] = loRecord.Points[liPoint].GetX();
+                        locPointRow[ResourceStrings.GetString(23426523)] = loRecord.Points[liPoint].GetY();
+                        locPointRow[ResourceStrings.GetString(23426499)] = loRecord.Points[liPoint].GetLabel();
                         locPointRow[ResourceStrings.GetString(23426504)] = string.Empty;
                         moDataSet.Tables[ResourceStrings.GetString(23426062)].Rows.Add(locPointRow);
                         liPointRowIndex++;
@@ -573,29 +573,29 @@ public sealed class RecordStore
                     }
 
                     locSweepData = new CodeRecord(lfStartFrequency, lfEndFrequency, liStartStep, liRBWkHz, lfAmplitudeOffset);
-                    locSweepData.rgd = ltLocalDate;
+                    locSweepData.Timestamp = ltLocalDate;
 
                     // A name matching none of the four leaves rhs uncalled.
                     if (lsCalculatorModule == CodeRecord.CodeType.PT2264.ToString())
-                        locSweepData.rhs(CodeRecord.CodeType.PT2264);
+                        locSweepData.SetCodeType(CodeRecord.CodeType.PT2264);
                     else if (lsCalculatorModule == CodeRecord.CodeType.HT12.ToString())
-                        locSweepData.rhs(CodeRecord.CodeType.HT12);
+                        locSweepData.SetCodeType(CodeRecord.CodeType.HT12);
                     else if (lsCalculatorModule == CodeRecord.CodeType.EXTERNAL.ToString())
-                        locSweepData.rhs(CodeRecord.CodeType.EXTERNAL);
+                        locSweepData.SetCodeType(CodeRecord.CodeType.EXTERNAL);
                     else if (lsCalculatorModule == CodeRecord.CodeType.NONE.ToString())
-                        locSweepData.rhs(CodeRecord.CodeType.NONE);
+                        locSweepData.SetCodeType(CodeRecord.CodeType.NONE);
 
                     // rgm is set only when the file had a value, while the other arrays are
                     // assigned even when null.
                     if (lyPeakIndexes != null)
-                        locSweepData.rgm = lyPeakIndexes;
-                    locSweepData.rfv = lyActiveRadioModule;
-                    locSweepData.rgl = lyActualRadioModule;
-                    locSweepData.rfw = lyInactivveRadioModule;
-                    locSweepData.rfx = lyFrequencyKHzArray;
-                    locSweepData.rfy = lysAmplitudeDBMArray;
-                    locSweepData.rfz = lyTrackingFrequencyKHzArray;
-                    locSweepData.rgy(lsRecordText);
+                        locSweepData.Connected = lyPeakIndexes;
+                    locSweepData.ChannelsControl0 = lyActiveRadioModule;
+                    locSweepData.ChannelsControl1 = lyActualRadioModule;
+                    locSweepData.ChannelsControl2 = lyInactivveRadioModule;
+                    locSweepData.FixedMaskValues = lyFrequencyKHzArray;
+                    locSweepData.BitStrings = lysAmplitudeDBMArray;
+                    locSweepData.Addresses = lyTrackingFrequencyKHzArray;
+                    locSweepData.SetDescription(lsRecordText);
 
                     // Rows are added in file order, so each row number also serves as the record
                     // index used when attaching points below.
@@ -617,7 +617,7 @@ public sealed class RecordStore
                         locCurrentDataRow = locPointDataRows[lcxPeaksArray[liSweepArray][liPeakArray]];
                         // lcxPeaksOwner maps each list back to its record, which holds because
                         // records were added in row order.
-                        moRecords[lcxPeaksOwner[liSweepArray]].rha((float)locCurrentDataRow[ResourceStrings.GetString(23355478)], (float)locCurrentDataRow[ResourceStrings.GetString(23426523)], (string)locCurrentDataRow[ResourceStrings.GetString(23426499)]);
+                        moRecords[lcxPeaksOwner[liSweepArray]].AddPoint((float)locCurrentDataRow[ResourceStrings.GetString(23355478)], (float)locCurrentDataRow[ResourceStrings.GetString(23426523)], (string)locCurrentDataRow[ResourceStrings.GetString(23426499)]);
                     }
                 }
             }

@@ -139,7 +139,7 @@ public class ScanRecord
 	/// Get the number of amplitude samples in this record
 	/// </summary>
 	/// <returns>Total number of sweeps points</returns>
-	public UInt16 GetSampleCount()
+	public UInt16 GetPointCount()
 	{
 		return SampleCount;
 	}
@@ -198,7 +198,7 @@ public class ScanRecord
 			// The destination is sized by sample count, not payload length. If the payload is
 			// longer, CopyTo throws and false is returned, but a already holds the new zeroed
 			// array.
-			a = new Byte[GetSampleCount()];
+			a = new Byte[GetPointCount()];
 			payload.CopyTo(a, 0);
 		}
 		catch (Exception exc)
@@ -247,7 +247,7 @@ public class ScanRecord
 	/// </summary>
 	/// <param name="a">Index of the sweep, starting from 0</param>
 	/// <param name="b">Sweep point amplitude value</param>
-	public void SetSample(UInt16 a, Single b)
+	public void SetAmplitude(UInt16 a, Single b)
 	{
 		// An out-of-range index is ignored without error.
 		if (a < SampleCount)

@@ -1,7 +1,7 @@
 /// <summary>
 /// Client to Daemon : synchronous commands to make RFControl action like UI button do.
 /// </summary>
-internal enum DeviceCommand
+internal enum AnalyticsEvent
 {
     /// <summary>
     /// Set the mode of device to Realtime Spectrum Analyzer mode.
@@ -23,13 +23,13 @@ internal enum DeviceCommand
     /// These values run without gaps up to HELP = 65. Append new commands after HELP so existing
     /// numbers keep their meaning.
     /// </summary>
-    SAVE_ZALRENIA = 4,
+    SAVE_RFE = 4,
     SAVE_CSV = 5,
-    LOAD_ZALRENIA = 6,
-    TRACE_ON = 7,
-    TRACE_OFF = 8,
-    CLEARMODE = 9,
-    DARKMODE = 10,
+    LOAD_RFE = 6,
+    GRAPH_ON = 7,
+    GRAPH_OFF = 8,
+    DARK_THEME_OFF = 9,
+    DARK_THEME_ON = 10,
     ADD_RS = 11,
     ADD_LIMIT = 12,
     GET_RECORD = 13,
@@ -87,5 +87,7 @@ internal enum DeviceCommand
     IMPORT_PRESET = 62,
     RESET_PRESET = 63,
     RESET_ALL_PRESET = 64,
-    HELP = 65
+    HELP = 65,
+    CONFIG_PRESETS = 66,
+    LOAD_PRESETS = 67
 }

@@ -24,8 +24,8 @@ public sealed class DeviceStore
     //Generates a new instance of this class.
     public DeviceStore()
     {
-        // Passes this store to RemoteDevice before any device is added.
-        RemoteDevice.Initialize(this);
+        // Passes this store to CodeRecord before any device is added.
+        CodeRecord.Initialize(this);
     }
     /// <summary>
     /// Event to update any progress to user
@@ -72,7 +72,7 @@ public sealed class DeviceStore
     /// We will simulate the full list of remote controls for maximum expected numbers of remotes on the field, 
     /// in case all bit combinations are needed
     /// </summary>
-    private RemoteDevice[] devices = new RemoteDevice[MaxDevices];
+    private CodeRecord[] devices = new CodeRecord[MaxDevices];
 
 
     /// <summary>
@@ -90,7 +90,7 @@ public sealed class DeviceStore
     /// Raise event back to user
     /// </summary>
     /// <param name="args"></param>
-    private void RaiseEvent(ErrorEventArgs args)
+    private void RaiseEvent(TextEventArgs args)
     {
         // With no handlers registered the message is dropped. Handlers run synchronously on the
         // reporting thread.
@@ -208,7 +208,7 @@ public sealed class DeviceStore
             {
                 writer.WriteLine(ResourceStrings.GetString(2078456731) + DeviceStore.GetExportTitle());
                 writer.WriteLine(ResourceStrings.GetString(2078434629) + separator.ToString() + ResourceStrings.GetString(2078456825) + separator.ToString() + ResourceStrings.GetString(2078456814) + separator.ToString() + ResourceStrings.GetString(2078456176) + separator.ToString() + ResourceStrings.GetString(2078456798) + separator.ToString() + ResourceStrings.GetString(2078456783));
-                foreach (RemoteDevice RemoteControl in devices)
+                foreach (CodeRecord RemoteControl in devices)
                 {
                     // Add fills slots contiguously, so the first null marks the end of the list.
                     if (RemoteControl == null) break;
@@ -279,7 +279,7 @@ public sealed class DeviceStore
 
             for (int iIndex = 0; iIndex < devices.Length; iIndex++)
             {
-                RemoteDevice RemoteControlLocal = devices[iIndex];
+                CodeRecord RemoteControlLocal = devices[iIndex];
                 // Stops at the first empty slot; later slots are never visited.
                 if (RemoteControlLocal == null)
                     break;
@@ -408,17 +408,17 @@ public sealed class DeviceStore
                     RowLocal[ResourceStrings.GetString(2078455835)] = stringChannels;
                 }
                 //Add Encoder type
-                if (RemoteControlLocal.GetEncoder() == RemoteDevice.EncoderType.PT2264)
-                    RowLocal[ResourceStrings.GetString(2078455813)] = RemoteDevice.EncoderType.PT2264.ToString();
+                if (RemoteControlLocal.GetCodeType() == CodeRecord.CodeType.PT2264)
+                    RowLocal[ResourceStrings.GetString(2078455813)] = CodeRecord.CodeType.PT2264.ToString();
                 else
-                    if (RemoteDevice.EncoderType.HT12 == RemoteControlLocal.GetEncoder())
-                        RowLocal[ResourceStrings.GetString(2078455813)] = RemoteDevice.EncoderType.HT12.ToString();
+                    if (CodeRecord.CodeType.HT12 == RemoteControlLocal.GetCodeType())
+                        RowLocal[ResourceStrings.GetString(2078455813)] = CodeRecord.CodeType.HT12.ToString();
                     else
-                        if (RemoteDevice.EncoderType.EXTERNAL == RemoteControlLocal.GetEncoder())
-                            RowLocal[ResourceStrings.GetString(2078455813)] = RemoteDevice.EncoderType.EXTERNAL.ToString();
+                        if (CodeRecord.CodeType.EXTERNAL == RemoteControlLocal.GetCodeType())
+                            RowLocal[ResourceStrings.GetString(2078455813)] = CodeRecord.CodeType.EXTERNAL.ToString();
                         else
-                            if (RemoteDevice.EncoderType.NONE == RemoteControlLocal.GetEncoder())
-                                RowLocal[ResourceStrings.GetString(2078455813)] = RemoteDevice.EncoderType.NONE.ToString();
+                            if (CodeRecord.CodeType.NONE == RemoteControlLocal.GetCodeType())
+                                RowLocal[ResourceStrings.GetString(2078455813)] = CodeRecord.CodeType.NONE.ToString();
 
                 // The row is added only after all of its columns are set.
                 dataSet.Tables[ResourceStrings.GetString(2078456200)].Rows.Add(RowLocal);
@@ -639,31 +639,31 @@ public sealed class DeviceStore
                         this.ReportError(ResourceStrings.GetString(2078456700) + Environment.NewLine + sLocal);
 
                     //Now instantiate a new remote control record, with parsed data
-                    RemoteDevice RemoteLocal = new RemoteDevice(dShowFrequencyMHzLow,
+                    CodeRecord RemoteLocal = new CodeRecord(dShowFrequencyMHzLow,
                                                     dStepFrequencyMHz,
                                                     (ushort)nChannelsOn,
                                                     nEndFrequencyKHz,
                                                     fAmplitudeOffsetDB);
                     RemoteLocal.Timestamp = dtLast;
                     // An unrecognised encoder name leaves the encoder the constructor set.
-                    if (sEncoder == RemoteDevice.EncoderType.PT2264.ToString())
+                    if (sEncoder == CodeRecord.CodeType.PT2264.ToString())
                     {
-                        RemoteLocal.SetEncoder(RemoteDevice.EncoderType.PT2264);
+                        RemoteLocal.SetCodeType(CodeRecord.CodeType.PT2264);
                     }
                     else
-                        if (sEncoder == RemoteDevice.EncoderType.HT12.ToString())
+                        if (sEncoder == CodeRecord.CodeType.HT12.ToString())
                         {
-                            RemoteLocal.SetEncoder(RemoteDevice.EncoderType.HT12);
+                            RemoteLocal.SetCodeType(CodeRecord.CodeType.HT12);
                         }
                         else
-                            if (sEncoder == RemoteDevice.EncoderType.EXTERNAL.ToString())
+                            if (sEncoder == CodeRecord.CodeType.EXTERNAL.ToString())
                             {
-                                RemoteLocal.SetEncoder(RemoteDevice.EncoderType.EXTERNAL);
+                                RemoteLocal.SetCodeType(CodeRecord.CodeType.EXTERNAL);
                             }
                             else
-                                if (sEncoder == RemoteDevice.EncoderType.NONE.ToString())
+                                if (sEncoder == CodeRecord.CodeType.NONE.ToString())
                                 {
-                                    RemoteLocal.SetEncoder(RemoteDevice.EncoderType.NONE);
+                                    RemoteLocal.SetCodeType(CodeRecord.CodeType.NONE);
                                 }
 
                     // Without the field, Connected keeps the value the constructor gave it.
@@ -721,7 +721,7 @@ public sealed class DeviceStore
     /// </summary>
     /// <param name="handle"></param>
     /// <returns></returns>
-    public RemoteDevice GetDevice(ushort handle)
+    public CodeRecord GetDevice(ushort handle)
     {
         // The handle is compared as int. With an empty store lastIndex is -1, so even handle 0
         // returns null. The stored reference itself is returned.
@@ -747,7 +747,7 @@ public sealed class DeviceStore
         if (devices != null)
             Array.Clear(devices, 0, devices.Length);
         //Set to new instance
-        devices = new RemoteDevice[MaxDevices];
+        devices = new CodeRecord[MaxDevices];
 
         this.lastIndex = -1;
     }
@@ -755,7 +755,7 @@ public sealed class DeviceStore
     /// Add a new remote control to our list
     /// </summary>
     /// <param name="RemoteControl"></param>
-    public bool Add(RemoteDevice RemoteControl)
+    public bool Add(CodeRecord RemoteControl)
     {
         try
         {
@@ -781,6 +781,6 @@ public sealed class DeviceStore
     /// <param name="message"></param>
     public void ReportError(string message)
     {
-        this.RaiseEvent(new ErrorEventArgs(message));
+        this.RaiseEvent(new TextEventArgs(message));
     }
 }//DeviceStore

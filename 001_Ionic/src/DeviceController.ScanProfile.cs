@@ -1,0 +1,11 @@
+using System;
+
+public sealed partial class DeviceController : IDisposable
+{
+	/// <summary>
+	/// Scan profile kept by GetScanProfile and SetScanProfile; nothing reads a member of it.
+	/// </summary>
+	public enum ScanProfile
+	{
+	}
+}

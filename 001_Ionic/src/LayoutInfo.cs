@@ -1,0 +1,6 @@
+/// <summary>
+/// Layout kept by ProjectSettings; nothing reads a member of it.
+/// </summary>
+internal sealed class LayoutInfo
+{
+}

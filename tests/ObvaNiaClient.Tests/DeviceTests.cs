@@ -1,0 +1,129 @@
+using System;
+using System.IO;
+using Xunit;
+
+public class DeviceTests
+{
+	private static string TempFile(string extension)
+	{
+		return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + extension);
+	}
+
+	/// <summary>
+	/// A version 1 sweep file (no times, uncompressed): version text, start, step, sweep count,
+	/// point count, then the amplitudes of each sweep.
+	/// </summary>
+	private static void WriteSweepFile(string path, double start, double step, double[][] sweeps)
+	{
+		using (BinaryWriter writer = new BinaryWriter(File.Create(path)))
+		{
+			writer.Write(ResourceStrings.GetString(23495710) + "1");
+			writer.Write(start);
+			writer.Write(step);
+			writer.Write((ushort)sweeps.Length);
+			writer.Write((ushort)sweeps[0].Length);
+			foreach (double[] sweep in sweeps)
+			{
+				foreach (double amplitude in sweep)
+				{
+					writer.Write(amplitude);
+				}
+			}
+		}
+	}
+
+	[Fact]
+	public void LoadSweepFillsTheHistoryAndTheSweepRange()
+	{
+		string path = TempFile(ResourceStrings.GetString(23436759));
+		WriteSweepFile(path, 2400.0, 0.5, new[] { new[] { -80.0, -60.5, -90.0 }, new[] { -70.0, -65.0, -95.0 } });
+		using (DeviceController analyzer = new DeviceController(true))
+		{
+			Assert.True(analyzer.LoadSweep(path));
+			SampleHistory history = analyzer.GetSecondaryTrace();
+			Assert.Equal(2u, history.GetNextVersion());
+			Assert.Equal(-60.5f, history.GetSample(0).GetAmplitude(1));
+			Assert.Equal(-95f, history.GetSample(1).GetAmplitude(2));
+			Assert.Equal(2400.0, analyzer.GetStartFrequency());
+			Assert.Equal(2401.0, analyzer.GetSweepEnd());
+		}
+		File.Delete(path);
+	}
+
+	[Fact]
+	public void LoadSweepRefusesAnUnknownExtension()
+	{
+		using (DeviceController analyzer = new DeviceController(true))
+		{
+			Assert.False(analyzer.LoadSweep(TempFile(".txt")));
+		}
+	}
+
+	[Fact]
+	public void HistoryKeepsMaxHoldAverageAndMedianOverSweeps()
+	{
+		SampleHistory history = new SampleHistory(10, true);
+		float[][] levels = { new[] { -80f, -50f }, new[] { -60f, -70f }, new[] { -100f, -40f } };
+		foreach (float[] sweep in levels)
+		{
+			float[] copy = sweep;
+			history.Add(new Sample(100.0, 1.0, ref copy, DateTime.Now));
+		}
+		Assert.Equal(-60f, history.GetMaximum().GetAmplitude(0));
+		Assert.Equal(-40f, history.GetMaximum().GetAmplitude(1));
+		Assert.Equal(-80f, history.AverageOver(0, 2).GetAmplitude(0));
+		Assert.Equal(-50f, history.MedianOver(0, 2).GetAmplitude(1));
+	}
+
+	[Fact]
+	public void CsvImportBecomesTheActiveSweep()
+	{
+		string separator = ResourceStrings.GetString(23500699);
+		string path = TempFile(".csv");
+		File.WriteAllLines(path, new[] { "100.0" + separator + "-50.5", "100.5" + separator + "-60", "101.0" + separator + "-70" });
+		using (DeviceController analyzer = new DeviceController(true))
+		{
+			Assert.True(analyzer.ImportCsvTrace(path));
+			Sample sample = analyzer.GetActiveInfo();
+			Assert.Equal(3, sample.GetPointCount());
+			Assert.Equal(0.5, sample.GetStepFrequency());
+			Assert.Equal(-50.5f, sample.GetAmplitude(0));
+			Assert.Equal(-70f, sample.GetAmplitude(2));
+		}
+		File.Delete(path);
+	}
+
+	[Fact]
+	public void PageStoreLoadsALegacyScreenDumpFile()
+	{
+		string path = TempFile(".rfs");
+		using (BinaryWriter writer = new BinaryWriter(File.Create(path)))
+		{
+			writer.Write(ResourceStrings.GetString(23495950));
+			writer.Write((ushort)1);
+			writer.Write((ushort)1);
+			for (int i = 0; i < 1024; i++)
+			{
+				writer.Write((byte)(i % 251));
+			}
+		}
+		PageStore store = new PageStore();
+		Assert.True(store.Load(path));
+		Assert.Equal(1, store.GetPageCount());
+		Assert.Equal((byte)(261 % 251), store.GetPage(1).GetMemMapValue(261));
+		Assert.Equal(new DateTime(2000, 1, 1), store.GetPage(1).GetDate());
+		File.Delete(path);
+	}
+
+	[Fact]
+	public void UnitConversionsAndBandPowerSumInWatts()
+	{
+		Assert.Equal(107.0, DeviceController.ConvertLevelUnit(DeviceController.LevelUnit.dBm, 0.0, DeviceController.LevelUnit.dBuV), 6);
+		Assert.Equal(30.0, DeviceController.ConvertLevelUnit(DeviceController.LevelUnit.Watt, 1.0, DeviceController.LevelUnit.dBm), 6);
+		using (DeviceController analyzer = new DeviceController(true))
+		{
+			var trace = new System.Collections.Generic.List<System.Drawing.PointF> { new System.Drawing.PointF(1f, -10f), new System.Drawing.PointF(2f, -10f) };
+			Assert.Equal(-6.99, analyzer.SumTracePower(trace, 0, 2), 2);
+		}
+	}
+}
