@@ -126,4 +126,18 @@ public class DeviceTests
 			Assert.Equal(-6.99, analyzer.SumTracePower(trace, 0, 2), 2);
 		}
 	}
+
+	[Fact]
+	public void CalibrationCurveFileFillsTheGapsBetweenPoints()
+	{
+		string path = TempFile(".csv");
+		File.WriteAllLines(path, new[] { ResourceStrings.GetString(23427240), "10 2", "13 5" });
+		using (DeviceController analyzer = new DeviceController(true))
+		{
+			Assert.True(analyzer.HasCalibrationKey(path));
+			Assert.Equal(3f, analyzer.GetCalibrationValue(11));
+			Assert.Equal(5f, analyzer.GetCalibrationValue(100));
+		}
+		File.Delete(path);
+	}
 }
