@@ -77,8 +77,8 @@ internal sealed partial class SurfaceView : UserControl
 		_Session = session;
 		if (_Session != null)
 		{
-			_AmplitudeBottom = _Session.GetAmplitudeBottom();
-			_AmplitudeTop = _Session.GetAmplitudeTop();
+			_AmplitudeBottom = _Session.GetAdjustedWithScale();
+			_AmplitudeTop = _Session.GetReferenceWithScale();
 		}
 	}
 
@@ -726,7 +726,7 @@ internal sealed partial class SurfaceView : UserControl
 	/// </summary>
 	public void LoadSamples(SampleHistory history, uint index, bool highlight)
 	{
-		if (_Session.GetSecondaryTrace().GetCount() == 0u)
+		if (_Session.GetSecondaryTrace().GetNextVersion() == 0u)
 		{
 			return;
 		}
@@ -738,15 +738,15 @@ internal sealed partial class SurfaceView : UserControl
 		SetSampleCount(_Session.GetSecondaryTrace().GetSample(0u).GetPointCount());
 		if (GetHoldMode() == DeviceController.MeasurementSource.MaxHold)
 		{
-			if (_HoldHistory.GetCount() == 0u && _Session.GetSecondaryTrace().GetMaximum() != null)
+			if (_HoldHistory.GetNextVersion() == 0u && _Session.GetSecondaryTrace().GetMaximum() != null)
 			{
 				BuildMaxHold();
 			}
-			if (_HoldHistory.GetCount() == 0u)
+			if (_HoldHistory.GetNextVersion() == 0u)
 			{
 				return;
 			}
-			position = _HoldHistory.GetCount() - 1u;
+			position = _HoldHistory.GetNextVersion() - 1u;
 		}
 		else
 		{
@@ -789,7 +789,7 @@ internal sealed partial class SurfaceView : UserControl
 	{
 		_HoldHistory.Reset();
 		SampleHistory trace = _Session.GetSecondaryTrace();
-		if (trace == null || trace.GetCount() < 5u)
+		if (trace == null || trace.GetNextVersion() < 5u)
 		{
 			return;
 		}
@@ -797,14 +797,14 @@ internal sealed partial class SurfaceView : UserControl
 		ushort pointCount = trace.GetSample(0u).GetPointCount();
 		uint lastSource;
 		uint total;
-		if (trace.GetCount() < 100u)
+		if (trace.GetNextVersion() < 100u)
 		{
 			lastSource = 0u;
-			total = trace.GetCount();
+			total = trace.GetNextVersion();
 		}
 		else
 		{
-			lastSource = trace.GetCount() - 100u;
+			lastSource = trace.GetNextVersion() - 100u;
 			total = 100u;
 		}
 
