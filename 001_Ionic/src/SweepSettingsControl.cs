@@ -264,7 +264,7 @@ internal sealed class SweepSettingsControl : System.Windows.Forms.UserControl
 
     public void ShowPanel()
     {
-        groupBox.overlay.SetVisible(true);
+        groupBox.overlay.SetCollapsed(true);
     }
 
     private void OnResetClick(object a, EventArgs b)
