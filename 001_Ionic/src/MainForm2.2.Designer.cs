@@ -337,7 +337,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.ExitMenuItem.Name = ResourceStrings.GetString(23412132);
 		this.ExitMenuItem.Size = new System.Drawing.Size(300, 22);
 		this.ExitMenuItem.Text = ResourceStrings.GetString(23412114);
-		this.ExitMenuItem.Click += new System.EventHandler(this.OnExitMenuItemClick);
+		this.ExitMenuItem.Click += new System.EventHandler(this.OnLoadRfeClick);
 		// 
 		// ToolsMenuItem
 		// 
@@ -350,7 +350,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.EditMenuItem.Name = ResourceStrings.GetString(23412058);
 		this.EditMenuItem.Size = new System.Drawing.Size(300, 22);
 		this.EditMenuItem.Text = ResourceStrings.GetString(23412022);
-		this.EditMenuItem.Click += new System.EventHandler(this.OnEditMenuItemClick);
+		this.EditMenuItem.Click += new System.EventHandler(this.OnSaveRfeClick);
 		// 
 		// autoSaveItem
 		// 
@@ -376,14 +376,14 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.ViewZoomMenuItem.Name = ResourceStrings.GetString(23411358);
 		this.ViewZoomMenuItem.Size = new System.Drawing.Size(300, 22);
 		this.ViewZoomMenuItem.Text = ResourceStrings.GetString(23411317);
-		this.ViewZoomMenuItem.Click += new System.EventHandler(this.OnViewZoomMenuItemClick);
+		this.ViewZoomMenuItem.Click += new System.EventHandler(this.OnExportCumulativeCsvClick);
 		// 
 		// LogCopyMenuItem
 		// 
 		this.LogCopyMenuItem.Name = ResourceStrings.GetString(23411295);
 		this.LogCopyMenuItem.Size = new System.Drawing.Size(300, 22);
 		this.LogCopyMenuItem.Text = ResourceStrings.GetString(23411277);
-		this.LogCopyMenuItem.Click += new System.EventHandler(this.OnLogCopyMenuItemClick);
+		this.LogCopyMenuItem.Click += new System.EventHandler(this.OnExportStepCsvClick);
 		// 
 		// DataSeparatorTwo
 		// 
@@ -488,7 +488,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.RowsMenuItem.Name = ResourceStrings.GetString(23411189);
 		this.RowsMenuItem.Size = new System.Drawing.Size(300, 22);
 		this.RowsMenuItem.Text = ResourceStrings.GetString(23411177);
-		this.RowsMenuItem.Click += new System.EventHandler(this.OnRowsMenuItemClick);
+		this.RowsMenuItem.Click += new System.EventHandler(this.OnRunSweepClick);
 		// 
 		// ColumnsMenuItem
 		// 
@@ -535,7 +535,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.ChartSaveMenuItem.Name = ResourceStrings.GetString(23410339);
 		this.ChartSaveMenuItem.Size = new System.Drawing.Size(300, 22);
 		this.ChartSaveMenuItem.Text = ResourceStrings.GetString(23410323);
-		this.ChartSaveMenuItem.Click += new System.EventHandler(this.OnChartSaveMenuItemClick);
+		this.ChartSaveMenuItem.Click += new System.EventHandler(this.OnSaveScreenshotClick);
 		// 
 		// ChartSeparatorFive
 		// 
@@ -547,7 +547,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.LogSaveMenuItem.Name = ResourceStrings.GetString(23410296);
 		this.LogSaveMenuItem.Size = new System.Drawing.Size(300, 22);
 		this.LogSaveMenuItem.Text = ResourceStrings.GetString(23410269);
-		this.LogSaveMenuItem.Click += new System.EventHandler(this.OnLogSaveMenuItemClick);
+		this.LogSaveMenuItem.Click += new System.EventHandler(this.OnResetBufferClick);
 		// 
 		// ExportSeparator
 		// 
@@ -559,7 +559,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.ViewMenuItem.Name = ResourceStrings.GetString(23410192);
 		this.ViewMenuItem.Size = new System.Drawing.Size(300, 22);
 		this.ViewMenuItem.Text = ResourceStrings.GetString(23410190);
-		this.ViewMenuItem.Click += new System.EventHandler(this.OnViewMenuItemClick);
+		this.ViewMenuItem.Click += new System.EventHandler(this.OnExitClick);
 		// 
 		// PrintMenuItem
 		// 
@@ -1065,7 +1065,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.LogClearMenuItem.Name = ResourceStrings.GetString(23407700);
 		this.LogClearMenuItem.Size = new System.Drawing.Size(243, 22);
 		this.LogClearMenuItem.Text = ResourceStrings.GetString(23407694);
-		this.LogClearMenuItem.Click += new System.EventHandler(this.OnLogClearMenuItemClick);
+		this.LogClearMenuItem.Click += new System.EventHandler(this.OnClearConsoleClick);
 		// 
 		// ChartCopyMenuItem
 		// 
@@ -1493,7 +1493,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.ExportMenuItem.Name = ResourceStrings.GetString(23404908);
 		this.ExportMenuItem.Size = new System.Drawing.Size(371, 22);
 		this.ExportMenuItem.Text = ResourceStrings.GetString(23404892);
-		this.ExportMenuItem.Click += new System.EventHandler(this.OnExportMenuItemClick);
+		this.ExportMenuItem.Click += new System.EventHandler(this.OnAboutClick);
 		// 
 		// ToolbarComboBox
 		// 
@@ -1635,7 +1635,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertPasteButton, ResourceStrings.GetString(23420695));
 		this.AlertPasteButton.UseVisualStyleBackColor = true;
 		this.AlertPasteButton.Visible = false;
-		this.AlertPasteButton.Click += new System.EventHandler(this.OnAlertPasteClick);
+		this.AlertPasteButton.Click += new System.EventHandler(this.OnAutoAdjustAmplitudeClick);
 		// 
 		// AlertDisableButton
 		// 
@@ -1649,7 +1649,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertDisableButton, ResourceStrings.GetString(23420016));
 		this.AlertDisableButton.UseVisualStyleBackColor = true;
 		this.AlertDisableButton.Visible = false;
-		this.AlertDisableButton.Click += new System.EventHandler(this.OnAlertDisableClick);
+		this.AlertDisableButton.Click += new System.EventHandler(this.OnBottomUpClick);
 		// 
 		// AlertHelpButton
 		// 
@@ -1663,7 +1663,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertHelpButton, ResourceStrings.GetString(23419913));
 		this.AlertHelpButton.UseVisualStyleBackColor = true;
 		this.AlertHelpButton.Visible = false;
-		this.AlertHelpButton.Click += new System.EventHandler(this.OnAlertHelpClick);
+		this.AlertHelpButton.Click += new System.EventHandler(this.OnTopDownClick);
 		// 
 		// AlertCopyButton
 		// 
@@ -1677,7 +1677,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertCopyButton, ResourceStrings.GetString(23420326));
 		this.AlertCopyButton.UseVisualStyleBackColor = true;
 		this.AlertCopyButton.Visible = false;
-		this.AlertCopyButton.Click += new System.EventHandler(this.OnAlertCopyClick);
+		this.AlertCopyButton.Click += new System.EventHandler(this.OnTopUpClick);
 		// 
 		// AlertSnoozeButton
 		// 
@@ -1693,7 +1693,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.AlertSnoozeButton.Visible = false;
 		this.AlertSnoozeButton.Click += new System.EventHandler((sender, args) =>
 		{
-			ShiftOffset(-5d);
+			ShiftBottomAmplitude(-5d);
 		});
 		// 
 		// AlertEnableButton
@@ -1708,7 +1708,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertEnableButton, ResourceStrings.GetString(23419613));
 		this.AlertEnableButton.UseVisualStyleBackColor = true;
 		this.AlertEnableButton.Visible = false;
-		this.AlertEnableButton.Click += new System.EventHandler(this.OnAlertEnableClick);
+		this.AlertEnableButton.Click += new System.EventHandler(this.OnCenterOnNoiseClick);
 		// 
 		// AlertCancelButton
 		// 
@@ -1722,7 +1722,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertCancelButton, ResourceStrings.GetString(23419506));
 		this.AlertCancelButton.UseVisualStyleBackColor = true;
 		this.AlertCancelButton.Visible = false;
-		this.AlertCancelButton.Click += new System.EventHandler(this.OnAlertCancelClick);
+		this.AlertCancelButton.Click += new System.EventHandler(this.OnZeroSpanClick);
 		// 
 		// AlertResetButton
 		// 
@@ -1736,7 +1736,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertResetButton, ResourceStrings.GetString(23419449));
 		this.AlertResetButton.UseVisualStyleBackColor = true;
 		this.AlertResetButton.Visible = false;
-		this.AlertResetButton.Click += new System.EventHandler(this.OnAlertResetClick);
+		this.AlertResetButton.Click += new System.EventHandler(this.OnMinSpanClick);
 		// 
 		// AlertAddButton
 		// 
@@ -1749,7 +1749,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.AlertAddButton.Text = ResourceStrings.GetString(23419850);
 		this.AlertAddButton.UseVisualStyleBackColor = true;
 		this.AlertAddButton.Visible = false;
-		this.AlertAddButton.Click += new System.EventHandler(this.OnAlertAddClick);
+		this.AlertAddButton.Click += new System.EventHandler(this.OnStepLeftClick);
 		// 
 		// AlertRemoveButton
 		// 
@@ -1763,7 +1763,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertRemoveButton, ResourceStrings.GetString(23419801));
 		this.AlertRemoveButton.UseVisualStyleBackColor = true;
 		this.AlertRemoveButton.Visible = false;
-		this.AlertRemoveButton.Click += new System.EventHandler(this.OnAlertRemoveClick);
+		this.AlertRemoveButton.Click += new System.EventHandler(this.OnShiftLeftHalfClick);
 		// 
 		// AlertEditButton
 		// 
@@ -1777,7 +1777,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertEditButton, ResourceStrings.GetString(23419698));
 		this.AlertEditButton.UseVisualStyleBackColor = true;
 		this.AlertEditButton.Visible = false;
-		this.AlertEditButton.Click += new System.EventHandler(this.OnAlertEditClick);
+		this.AlertEditButton.Click += new System.EventHandler(this.OnZoomOutClick);
 		// 
 		// AlertUpButton
 		// 
@@ -1791,7 +1791,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertUpButton, ResourceStrings.GetString(23419091));
 		this.AlertUpButton.UseVisualStyleBackColor = true;
 		this.AlertUpButton.Visible = false;
-		this.AlertUpButton.Click += new System.EventHandler(this.OnAlertUpClick);
+		this.AlertUpButton.Click += new System.EventHandler(this.OnStepRightClick);
 		// 
 		// AlertApplyButton
 		// 
@@ -1805,7 +1805,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertApplyButton, ResourceStrings.GetString(23419020));
 		this.AlertApplyButton.UseVisualStyleBackColor = true;
 		this.AlertApplyButton.Visible = false;
-		this.AlertApplyButton.Click += new System.EventHandler(this.OnAlertApplyClick);
+		this.AlertApplyButton.Click += new System.EventHandler(this.OnMaxSpanClick);
 		// 
 		// AlertDownButton
 		// 
@@ -1819,7 +1819,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertDownButton, ResourceStrings.GetString(23418922));
 		this.AlertDownButton.UseVisualStyleBackColor = true;
 		this.AlertDownButton.Visible = false;
-		this.AlertDownButton.Click += new System.EventHandler(this.OnAlertDownClick);
+		this.AlertDownButton.Click += new System.EventHandler(this.OnZoomInClick);
 		// 
 		// AlertTestButton
 		// 
@@ -1835,10 +1835,10 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.AlertTestButton.Visible = false;
 		this.AlertTestButton.Click += new System.EventHandler((sender, args) =>
 		{
-			double fTempValue = TaskQueue.GetOffset();
+			double fTempValue = TaskQueue.GetStart();
 			fTempValue += analyzer.GetBinWidth() * 0.5;
-			TaskQueue.SetOffset(fTempValue);
-			UpdateOffsetDisplay();
+			TaskQueue.SetStart(fTempValue);
+			iqz();
 		});
 		// 
 		// PageContextTab
@@ -2352,7 +2352,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.recordList.Name = ResourceStrings.GetString(23417072);
 		this.recordList.Size = new System.Drawing.Size(220, 341);
 		this.recordList.TabIndex = 0;
-		this.recordList.AddChangedHandler(new System.EventHandler(this.OnRecordListChanged));
+		this.recordList.AddChangedHandler(new System.EventHandler(this.HandleRefreshRequest));
 		// 
 		// OptionsGroup
 		// 

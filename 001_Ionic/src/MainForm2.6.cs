@@ -357,7 +357,7 @@ public sealed partial class MainForm2 : Form
         FilterClearMenuItem.Enabled = mainTabs.SelectedTab == graphTab;
         LogClearMenuItem.Enabled = mainTabs.SelectedTab == PageLogTab;
     }
-    private void OnSweepModeChanged(object sender, EventArgs e)
+    private void OnDisplayOptionChanged(object sender, EventArgs e)
     {
         EnsureModeChecked();
         if (DataClearMenuItem.Checked)
@@ -1158,13 +1158,13 @@ public sealed partial class MainForm2 : Form
     /// </summary>
     /// <param name="sender"></param>
     /// <param name="e"></param>
-    private void OnMainLayout(object sender, LayoutEventArgs e)
+    private void OnFormLayout(object sender, LayoutEventArgs e)
     {
         UpdateLayout();
         ResizeWaterfallCanvas();
     }
     //Results graph canvas resize event
-    private void OnTabsResize(object sender, EventArgs e)
+    private void OnTabsResized(object sender, EventArgs e)
     {
         // Work is done only when the client size really changed. The stored size is updated last,
         // so a failed canvas refresh still records it.
