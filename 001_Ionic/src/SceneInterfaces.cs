@@ -27,12 +27,5 @@ internal interface IGLSceneElement
     void Draw(OpenGL gl);
 }
 
-/// <summary>
-/// Public, unlike the other contracts here; through ICloneable, implementers must also provide
-/// Clone.
-/// </summary>
-public interface PointList : ICloneable
-{
-    ZedGraph.PointPair this[int index] { get; }
-    int Count { get; }
-}
+// PointList, the point list contract of the charts, is ZedGraph's IPointList under the tree's
+// name (see ChartAliases.cs); it was declared here as a copy of it.
