@@ -1838,7 +1838,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			double fTempValue = TaskQueue.GetStart();
 			fTempValue += analyzer.GetBinWidth() * 0.5;
 			TaskQueue.SetStart(fTempValue);
-			iqz();
+			UpdateGraphRange();
 		});
 		// 
 		// PageContextTab

@@ -20,7 +20,7 @@ public sealed partial class MainForm2 : Form
         generatorSweep.Name = ResourceStrings.GetString(23453889);
         generatorSweep.AddPageChanged(new EventHandler(OnUnusedD));
         generatorSweep.AddValuesChanged(new EventHandler(OnStopSweepClick));
-        generatorSweep.AddErrorRaised(new EventHandler(ixs));
+        generatorSweep.AddErrorRaised(new EventHandler(OnLogMessage));
 
         explorerSweep.AutoSize = true;
         explorerSweep.Location = new Point(0, 0);
@@ -68,8 +68,8 @@ public sealed partial class MainForm2 : Form
         TaskQueue.Margin = new Padding(4, 0, 0, 0);
         TaskQueue.Location = new Point(0, 0);
         TaskQueue.Name = ResourceStrings.GetString(23453752);
-        TaskQueue.AddApplied(new EventHandler(itc));
-        TaskQueue.AddError(new EventHandler(ixs));
+        TaskQueue.AddApplied(new EventHandler(OnAmplitudeChanged));
+        TaskQueue.AddError(new EventHandler(OnLogMessage));
 
         actionBar.AutoSize = true;
         actionBar.Location = new Point(0, 0);
@@ -123,7 +123,7 @@ public sealed partial class MainForm2 : Form
         router.Name = ResourceStrings.GetString(23454176);
         router.TabIndex = 51;
         router.AddSettingChanged(new EventHandler(OnMarkerTimeStamp));
-        router.AddLogMessage(new EventHandler(ixs));
+        router.AddLogMessage(new EventHandler(OnLogMessage));
         router.AddItemAdded(new EventHandler(SaveCustomCommand));
 
         chartRefresher2.AutoSize = true;
@@ -391,7 +391,7 @@ public sealed partial class MainForm2 : Form
         // The cast only holds because this handler is attached solely to the menu items built in
         // RebuildRecentFilesMenu.
         ToolStripMenuItem item = (ToolStripMenuItem)sender;
-        isv(item.Text);
+        LoadRfeFile(item.Text);
     }
 
     private void OnSweepStateChanged(object sender, EventArgs e)

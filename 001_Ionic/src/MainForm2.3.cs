@@ -496,12 +496,12 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 					}
 					// The stop frequency is start plus step times the channel number. For a start
 					// of 100, a step of 0.5 and 200 channels it is 200.
-					irw(startFrequency, startFrequency + stepSize * analyzer.GetChannelNumber(), referenceOffset, adjustedReference);
+					SendSweepConfiguration(startFrequency, startFrequency + stepSize * analyzer.GetChannelNumber(), referenceOffset, adjustedReference);
 				}
 				// currentStatus changes only after the whole row has been applied. An exception
 				// earlier leaves the previous name in place.
 				currentStatus = a;
-				iso();
+				ShowPlaybackGraphs();
 				iqv();
 				if (b)
 				{
@@ -678,7 +678,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			if (a != ResourceStrings.GetString(23459944) || currentStatus == ResourceStrings.GetString(23459944))
 			{
 				currentStatus = a;
-				iso();
+				ShowPlaybackGraphs();
 			}
 			// Saving under this name also selects it in the toolbar combo box.
 			if (a == ResourceStrings.GetString(23459944))
@@ -859,13 +859,13 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 					if (isAutoSave)
 					{
 						string autoSaveFileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.CsvData);
-						ism(autoSaveFileName, false);
+						ExportVisibleTrace(autoSaveFileName, false);
 					}
 					if (isReadOnly)
 					{
 						currentFileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.SweepData);
 						LogMessage(ResourceStrings.GetString(23401422) + currentFileName, false);
-						ist(currentFileName, true);
+						SaveRfeFile(currentFileName, true);
 						iry();
 					}
 				}
@@ -919,10 +919,10 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			if (currentFileName.Length == 0 && analyzer.IsNotRfGenerator(false))
 			{
 				currentFileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.SweepData);
-				ist(currentFileName, true);
+				SaveRfeFile(currentFileName, true);
 			}
 		}
-		iqz();
+		UpdateGraphRange();
 		try
 		{
 			// A keepDays of 0 turns cleanup off. Only top-level files matching the pattern are

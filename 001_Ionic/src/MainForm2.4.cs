@@ -18,8 +18,8 @@ public sealed partial class MainForm2 : Form
         if (primaryGraph == null)
             return;
 
-        double dMin = iss(analyzer.GetStartFrequency());
-        double dMax = iss(analyzer.GetStopFrequency());
+        double dMin = RoundToThousandths(analyzer.GetStartFrequency());
+        double dMax = RoundToThousandths(analyzer.GetStopFrequency());
         double dGridY = 1;
 
         // The Wi-Fi branch below calls these same two setters again, so in that mode its bounds

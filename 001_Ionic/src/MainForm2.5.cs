@@ -206,12 +206,12 @@ public sealed partial class MainForm2 : Form
 
             if (ColumnsMenuItem.Checked || (PrintPreviewMenuItem.Checked && analyzer.GetOperatingMode() != DeviceController.OperatingMode.MODE_WIFI_ANALYZER))
             {
-                pointsFirst.Add(dFrequency, ConvertToUnit(dDbmAmplitude), analyzer.GetMinAmplitude());  // Current Sweep
+                pointsFirst.Add(dFrequency, ConvertToSelectedUnits(dDbmAmplitude), analyzer.GetMinAmplitude());  // Current Sweep
             }
 
             if (AboutMenuItem.Checked && analyzer.GetOperatingMode() != DeviceController.OperatingMode.MODE_WIFI_ANALYZER)//Min
             {
-                minData.Add(dFrequency, ConvertToUnit(dMinAmplitude), analyzer.GetMinAmplitude());
+                minData.Add(dFrequency, ConvertToSelectedUnits(dMinAmplitude), analyzer.GetMinAmplitude());
             }
             // Max peak is always built in Wi-Fi mode, whatever HelpMenuItem says, because the
             // channel bars are drawn from maxPeakData.
@@ -235,11 +235,11 @@ public sealed partial class MainForm2 : Form
                 double dBaseAmplitude = analyzer.GetMinAmplitude();
                 // In watts the bar base is a small positive level instead of the dBm minimum
                 // amplitude.
-                if (GetCurrentUnit() == DeviceController.LevelUnit.Watt)
+                if (GetSelectedLevelUnit() == DeviceController.LevelUnit.Watt)
                 {
                     dBaseAmplitude = 1e-15;
                 }
-                maxPeakData.Add(dWIFIX, ConvertToUnit(dAmplitude), dBaseAmplitude);
+                maxPeakData.Add(dWIFIX, ConvertToSelectedUnits(dAmplitude), dBaseAmplitude);
 
                 // Only the first 28 points get a channel label.
                 if (analyzer.GetOperatingMode() == DeviceController.OperatingMode.MODE_WIFI_ANALYZER && iCurveIndex < 28)
@@ -263,7 +263,7 @@ public sealed partial class MainForm2 : Form
                             {
                                 double dChannelX = graphSettings.GetChannel40Mhz(n40MhzIndex).X;
                                 double dChannelPeak = graphSettings.GetPeakReading(WifiChannelTable.Bandwidth.Bandwidth40Mhz);
-                                pointsSixth.Add(dChannelX, ConvertToUnit(dChannelPeak), dBaseAmplitude);
+                                pointsSixth.Add(dChannelX, ConvertToSelectedUnits(dChannelPeak), dBaseAmplitude);
                                 pendingValues.Add(ResourceStrings.GetString(23400569) + graphSettings.GetChannel40Mhz(n40MhzIndex).Y.ToString() + Environment.NewLine + dChannelX.ToString(ResourceStrings.GetString(23371428)) + ResourceStrings.GetString(23449600));
                                 n40MhzIndex++;
                             }
@@ -271,7 +271,7 @@ public sealed partial class MainForm2 : Form
                             {
                                 double dChannelX = graphSettings.GetChannel80Mhz(n80MhzIndex).X;
                                 double dChannelPeak = graphSettings.GetPeakReading(WifiChannelTable.Bandwidth.Bandwidth80Mhz);
-                                pointsSeventh.Add(dChannelX, ConvertToUnit(dChannelPeak), dBaseAmplitude);
+                                pointsSeventh.Add(dChannelX, ConvertToSelectedUnits(dChannelPeak), dBaseAmplitude);
                                 pendingUnits.Add(ResourceStrings.GetString(23400569) + graphSettings.GetChannel80Mhz(n80MhzIndex).Y.ToString() + Environment.NewLine + dChannelX.ToString(ResourceStrings.GetString(23371428)) + ResourceStrings.GetString(23449600));
                                 n80MhzIndex++;
                             }
@@ -279,7 +279,7 @@ public sealed partial class MainForm2 : Form
                             {
                                 double dChannelX = graphSettings.GetChannel160Mhz(n160MhzIndex).X;
                                 double dChannelPeak = graphSettings.GetPeakReading(WifiChannelTable.Bandwidth.Bandwidth160Mhz);
-                                pointsEighth.Add(dChannelX, ConvertToUnit(dChannelPeak), dBaseAmplitude);
+                                pointsEighth.Add(dChannelX, ConvertToSelectedUnits(dChannelPeak), dBaseAmplitude);
                                 pendingLabels.Add(ResourceStrings.GetString(23400569) + graphSettings.GetChannel160Mhz(n160MhzIndex).Y.ToString() + Environment.NewLine + dChannelX.ToString(ResourceStrings.GetString(23371428)) + ResourceStrings.GetString(23449600));
                                 n160MhzIndex++;
                                 // Readings are cleared only after a 160 MHz group, so they cover
@@ -311,7 +311,7 @@ public sealed partial class MainForm2 : Form
             }
             if (ChartGridMenuItem.Checked && analyzer.GetOperatingMode() != DeviceController.OperatingMode.MODE_WIFI_ANALYZER && analyzer.GetSecondaryTrace().GetMaxHoldSample() != null)
             {
-                double dMaxHold = ConvertToUnit(analyzer.GetSecondaryTrace().GetMaxHoldSample().GetAmplitudeDbm(iCurveIndex, analyzer.GetCalibration2(), ColumnsMenuItem.Checked));
+                double dMaxHold = ConvertToSelectedUnits(analyzer.GetSecondaryTrace().GetMaxHoldSample().GetAmplitudeDbm(iCurveIndex, analyzer.GetCalibration2(), ColumnsMenuItem.Checked));
                 maxHoldData.Add(dFrequency, dMaxHold, analyzer.GetMinAmplitude());
             }
             if ((SettingsMenuItem.Checked && analyzer.GetOperatingMode() != DeviceController.OperatingMode.MODE_WIFI_ANALYZER) || analyzer.GetIsCalibrated())//Average
@@ -325,7 +325,7 @@ public sealed partial class MainForm2 : Form
                     avgDivision += 1;
                 }
                 dSumAmplitude /= avgDivision;
-                averageData.Add(dFrequency, ConvertToUnit(dSumAmplitude), analyzer.GetMinAmplitude());
+                averageData.Add(dFrequency, ConvertToSelectedUnits(dSumAmplitude), analyzer.GetMinAmplitude());
             }
         }
 
@@ -426,9 +426,9 @@ public sealed partial class MainForm2 : Form
             if (analyzer.GetOperatingMode() == DeviceController.OperatingMode.MODE_WIFI_ANALYZER)
             {
                 seriesLeft.RebuildBars(pendingNames, maxPeakData, Color.Red, FillStyle.Solid, false);
-                seriesLeft.SetValueSeparator(GetUnitText());
-                if (GetCurrentUnit() == DeviceController.LevelUnit.Watt)
-                    ApplyWattFormat(seriesLeft);
+                seriesLeft.SetValueSeparator(GetUnitsText());
+                if (GetSelectedLevelUnit() == DeviceController.LevelUnit.Watt)
+                    ApplyPowerUnitLabels(seriesLeft);
                 if (SettingsSaveMenuItem.Checked)
                     seriesLeft.HighlightBar(maxPeakData.GetPeakIndex(), Color.LightCoral);
                 else
@@ -445,17 +445,17 @@ public sealed partial class MainForm2 : Form
                     seriesRight.RebuildBars(pendingValues, pointsSixth, Color.Green, FillStyle.Solid, false);
                     seriesUpper.RebuildBars(pendingUnits, pointsSeventh, Color.DodgerBlue, FillStyle.Solid, false);
                     seriesLower.RebuildBars(pendingLabels, pointsEighth, Color.Magenta, FillStyle.Solid, false);
-                    if (GetCurrentUnit() == DeviceController.LevelUnit.Watt)
+                    if (GetSelectedLevelUnit() == DeviceController.LevelUnit.Watt)
                     {
-                        ApplyWattFormat(seriesRight);
-                        ApplyWattFormat(seriesUpper);
-                        ApplyWattFormat(seriesLower);
+                        ApplyPowerUnitLabels(seriesRight);
+                        ApplyPowerUnitLabels(seriesUpper);
+                        ApplyPowerUnitLabels(seriesLower);
                     }
                     else
                     {
-                        seriesRight.SetValueSeparator(GetUnitText());
-                        seriesUpper.SetValueSeparator(GetUnitText());
-                        seriesLower.SetValueSeparator(GetUnitText());
+                        seriesRight.SetValueSeparator(GetUnitsText());
+                        seriesUpper.SetValueSeparator(GetUnitsText());
+                        seriesLower.SetValueSeparator(GetUnitsText());
                     }
                     // Four line breaks push the value text of the wider bars below the 20 MHz
                     // labels.
@@ -534,7 +534,7 @@ public sealed partial class MainForm2 : Form
                     analyzer.SetNoiseFloor(dMarkerFrequency);
                     // The marker amplitude is in display units and is converted back to dBm for
                     // the analyzer.
-                    analyzer.SetAverageOffset(DeviceController.ConvertLevelUnit(GetCurrentUnit(), dMarkerAmplitude, DeviceController.LevelUnit.dBm));
+                    analyzer.SetAverageOffset(DeviceController.ConvertLevelUnit(GetSelectedLevelUnit(), dMarkerAmplitude, DeviceController.LevelUnit.dBm));
                 }
                 else
                 {
@@ -586,7 +586,7 @@ public sealed partial class MainForm2 : Form
                                 // converted to the display unit so it compares directly with
                                 // dLevel.
                                 double dThresholdDbm = analyzer.GetMinAmplitude() + analyzer.GetOffsetValue();
-                                double dThreshold = DeviceController.ConvertLevelUnit(DeviceController.LevelUnit.dBm, dThresholdDbm, GetCurrentUnit());
+                                double dThreshold = DeviceController.ConvertLevelUnit(DeviceController.LevelUnit.dBm, dThresholdDbm, GetSelectedLevelUnit());
                                 for (ushort nBar = 0; nBar < objBars.GetBarCount(); nBar++)
                                 {
                                     objBars.GetBarRange(nBar, out dBarStart, out dBarEnd, out dBarWidth);
@@ -594,7 +594,7 @@ public sealed partial class MainForm2 : Form
                                     // Bars outside the sweep range get the threshold as their
                                     // level, so they never get text.
                                     if (analyzer.GetSweepStart() <= dBarStart && dBarEnd <= analyzer.GetSweepEnd())
-                                        dLevel = analyzer.GetBandLevel((ushort)nSweepIndex, dBarStart, dBarEnd, DeviceController.MeasurementSource.Realtime, GetCurrentUnit());
+                                        dLevel = analyzer.GetBandLevel((ushort)nSweepIndex, dBarStart, dBarEnd, DeviceController.MeasurementSource.Realtime, GetSelectedLevelUnit());
                                     else
                                         dLevel = dThreshold;
 
@@ -603,15 +603,15 @@ public sealed partial class MainForm2 : Form
                                     // The bar value is set either way.
                                     if (dLevel > dThreshold)
                                     {
-                                        if (GetCurrentUnit() == DeviceController.LevelUnit.Watt)
+                                        if (GetSelectedLevelUnit() == DeviceController.LevelUnit.Watt)
                                         {
                                             double dScaled = dLevel;
-                                            string strUnit = ScaleWattUnit(ref dScaled);
+                                            string strUnit = ConvertPowerUnit(ref dScaled);
                                             strText = dScaled.ToString(ResourceStrings.GetString(23394367)) + strUnit;
                                         }
                                         else
                                         {
-                                            strText = dLevel.ToString(GetNumberFormat()) + GetCurrentUnit().ToString();
+                                            strText = dLevel.ToString(GetValueFormat()) + GetSelectedLevelUnit().ToString();
                                         }
                                     }
                                     objBars.SetBarValue(nBar, dLevel, strText);
@@ -686,7 +686,7 @@ public sealed partial class MainForm2 : Form
                     double dEnergy = DeviceController.WattToDbm(dEnergywPower / (currentSweep.GetSpanMhz() * 1000000));
                     // ScaleWattUnit rescales dEnergywPower in place, so it has to run after
                     // dEnergy is computed from the unscaled watts.
-                    string unit = ScaleWattUnit(ref dEnergywPower);
+                    string unit = ConvertPowerUnit(ref dEnergywPower);
 
                     chartLegend.SetValue(dMaxXValue);
 
@@ -707,7 +707,7 @@ public sealed partial class MainForm2 : Form
             // averageData is always filled when calibrated, because the average condition includes
             // GetIsCalibrated.
             analyzer.SetNoiseFloor(averageData[averageData.GetPeakIndex()].X);
-            analyzer.SetAverageOffset(DeviceController.ConvertLevelUnit(GetCurrentUnit(), averageData[averageData.GetPeakIndex()].Y, DeviceController.LevelUnit.dBm));
+            analyzer.SetAverageOffset(DeviceController.ConvertLevelUnit(GetSelectedLevelUnit(), averageData[averageData.GetPeakIndex()].Y, DeviceController.LevelUnit.dBm));
         }
     }
 
@@ -727,7 +727,7 @@ public sealed partial class MainForm2 : Form
             mainSignal.SetValueAt(0, eSource, dValue);
             if (generatorSweep.MarkerSource == eSource && DataClearMenuItem.Checked)
             {
-                mainSignal.SetLabelAt(0, eSource, mainSignal.GetFirstValue(0).ToString(ResourceStrings.GetString(23461039)) + ResourceStrings.GetString(23400544) + dValue.ToString(GetNumberFormat()) + GetUnitText());
+                mainSignal.SetLabelAt(0, eSource, mainSignal.GetFirstValue(0).ToString(ResourceStrings.GetString(23461039)) + ResourceStrings.GetString(23400544) + dValue.ToString(GetValueFormat()) + GetUnitsText());
             }
         }
     }

@@ -905,8 +905,8 @@ public sealed partial class MainForm2 : Form
         }
         // The axis limits are passed through irj, so the stored values and the drawn values may be
         // in different units.
-        primaryGraph.wob.ftu().nvs().__n4ec5349689e9d0cd240d3d05(irj(analyzer.GetAdjustedWithScale()));
-        primaryGraph.wob.ftu().nvs().__nd1b1ba2f973bf8062d687b5b(irj(analyzer.GetReferenceWithScale()));
+        primaryGraph.wob.ftu().nvs().__n4ec5349689e9d0cd240d3d05(ConvertToSelectedUnits(analyzer.GetAdjustedWithScale()));
+        primaryGraph.wob.ftu().nvs().__nd1b1ba2f973bf8062d687b5b(ConvertToSelectedUnits(analyzer.GetReferenceWithScale()));
         primaryGraph.Refresh();
     }
     private void OnAmplitudeChanged(object sender, EventArgs e)
@@ -937,21 +937,21 @@ public sealed partial class MainForm2 : Form
         // Shifts the start by half the bin width. The step buttons below move by a tenth of it.
         newValue -= 0.5 * analyzer.GetBinWidth();
         TaskQueue.SetStart(newValue);
-        iqz();
+        UpdateGraphRange();
     }
     private void OnStepLeftClick(object sender, EventArgs e)
     {
         double centerFreq = analyzer.GetStartFrequency();
         centerFreq -= (analyzer.GetBinWidth() / 10d);
         TaskQueue.SetStart(centerFreq);
-        iqz();
+        UpdateGraphRange();
     }
     private void OnStepRightClick(object sender, EventArgs e)
     {
         double centerFreq = analyzer.GetStartFrequency();
         centerFreq += (analyzer.GetBinWidth() / 10d);
         TaskQueue.SetStart(centerFreq);
-        iqz();
+        UpdateGraphRange();
     }
     private void OnZoomInClick(object sender, EventArgs e)
     {
@@ -1011,8 +1011,8 @@ public sealed partial class MainForm2 : Form
         // Both limits start from the analyzer's range converted with irj, and each checked trace
         // may adjust them by reference. At the end reduceAmount becomes the top (reference) and
         // increaseAmount the bottom (adjusted).
-        double reduceAmount = irj(analyzer.rtg());
-        double increaseAmount = irj(analyzer.rth());
+        double reduceAmount = ConvertToSelectedUnits(analyzer.rtg());
+        double increaseAmount = ConvertToSelectedUnits(analyzer.rth());
 
         int firstIndex, lastIndex;
         if (PrintPreviewMenuItem.Checked)
@@ -1061,8 +1061,8 @@ public sealed partial class MainForm2 : Form
         }
 
         // irk is applied before storing, so the limits go back into the analyzer's own units.
-        analyzer.SetReferenceWithScale(irk(reduceAmount));
-        analyzer.SetAdjustedWithScale(irk(increaseAmount));
+        analyzer.SetReferenceWithScale(ConvertToDbm(reduceAmount));
+        analyzer.SetAdjustedWithScale(ConvertToDbm(increaseAmount));
         TaskQueue.SetPowerLimits(analyzer.GetAdjustedWithScale(), analyzer.GetReferenceWithScale());
 
         if (analyzer.IsDeviceOnline() && ReportSaveMenuItem.Checked && !ChartAxisMenuItem.Checked)

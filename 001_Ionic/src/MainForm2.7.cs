@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Timers;
 using System.Text;
 
-using RFESeriesBase;
+
 using System.Diagnostics;
 using System.Windows.Forms;
 using ZedGraph;
@@ -401,11 +401,11 @@ public sealed partial class MainForm2 : Form
         SortDescendingMenuItem.Checked = a.ToString() == SortDescendingMenuItem.Text;
         DbuVMenu.Checked = a.ToString() == DbuVMenu.Text;
         GroupByMenuItem.Checked = a.ToString() == GroupByMenuItem.Text;
-        analyzer.SetPowerUnit(GetAmplitudeUnit());
-        TraceLog2.AppendRequest(AnalyticsEvent.SET_AMP_UNIT, GetAmplitudeUnit().ToString());
-        frequencyMarkers.SetAmplitudeUnit(GetAmplitudeUnit());
-        labelEnd.SetAmplitudeUnit(GetAmplitudeUnit());
-        labelStart.SetAmplitudeUnit(GetAmplitudeUnit());
+        analyzer.SetPowerUnit(GetSelectedLevelUnit());
+        TraceLog2.AppendRequest(AnalyticsEvent.SET_AMP_UNIT, GetSelectedLevelUnit().ToString());
+        frequencyMarkers.SetAmplitudeUnit(GetSelectedLevelUnit());
+        labelEnd.SetAmplitudeUnit(GetSelectedLevelUnit());
+        labelStart.SetAmplitudeUnit(GetSelectedLevelUnit());
         TaskQueue.SetModified(true);
         UpdateAmplitudeAxis();
         RefreshGraphs();

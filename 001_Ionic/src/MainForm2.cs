@@ -13,6 +13,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ZedGraph;
+using Label = System.Windows.Forms.Label;
 
 #endregion
 
