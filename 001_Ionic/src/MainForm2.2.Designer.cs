@@ -1378,9 +1378,9 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 				}
 
 				EnsureModeChecked();
-				UpdateDeviceControls();
+				UpdateButtonStatus();
 				UpdateInfoPanel(leftPanel, analyzer);
-				UpdateStatusDisplay();
+				UpdateStatusBar();
 
 				if (graphsReady)
 				{
@@ -1392,7 +1392,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 					}
 				}
 
-				RestoreGraphState();
+				UpdateAmplitudeAxis();
 				RefreshGraphs();
 			}
 		});
@@ -1593,8 +1593,8 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			UpdateLayout();
 			if (IsWaterfallChecked())
 			{
-				PrepareWaterfall();
-				RefreshTraceSettings();
+				ShowWaterfallGraphs();
+				RefreshWaterfallOptions();
 				UpdateGraphSettings();
 			}
 		});
@@ -2592,7 +2592,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			Cursor.Current = Cursors.WaitCursor;
 			chart.SetHoldMode(DeviceController.MeasurementSource.MaxHold);
 			RefreshMenuChecks();
-			RefreshTraceSettings();
+			RefreshWaterfallOptions();
 			UpdateGraphSettings();
 			chart.Invalidate();
 			Cursor.Current = Cursors.Default;

@@ -57,9 +57,9 @@ public sealed partial class MainForm2 : Form
         configuration.AutoSize = true;
         configuration.Location = new Point(0, 0);
         configuration.Name = ResourceStrings.GetString(23453787);
-        configuration.qwh(new EventHandler(irz));
-        configuration.qwk(new EventHandler(isa));
-        configuration.qwn(new EventHandler(isb));
+        configuration.qwh(new EventHandler(OnDeviceConnected));
+        configuration.qwk(new EventHandler(OnDeviceDataReceived));
+        configuration.qwn(new EventHandler(OnSubTabChanged));
 
         TaskQueue.AutoSize = true;
         TaskQueue.SetCenter(2435d);
@@ -83,7 +83,7 @@ public sealed partial class MainForm2 : Form
             // line of this handler.
             Cursor.Current = Cursors.WaitCursor;
             chartTitle = string.Empty;
-            iry();
+            UpdateGraphRange();
             ClearTrackingData();
             ShowHintLabel();
             // The point count is set before PushToDevice so that the device receives the new count
@@ -93,7 +93,7 @@ public sealed partial class MainForm2 : Form
             logger.CommitValue();
             analyzer.SetParent(dataState);
             analyzer.StartSniffing(true);
-            iqv();
+            UpdateButtonStatus();
             RefreshTrackingLabel();
             UpdateTrackingStatus();
             double start = chartRefresher2.GetStartFrequency();
@@ -176,13 +176,13 @@ public sealed partial class MainForm2 : Form
             if (mainTabs.SelectedTab == analyzerTab)
             {
                 dataFilePath = namePrompt.HistoryCombo.Text;
-                isq();
+                UpdateStepTitle();
                 secondaryGraph.Refresh();
             }
             else
             {
                 headerText = namePrompt.HistoryCombo.Text;
-                isp();
+                UpdateCumulativeTitle();
                 primaryGraph.Refresh();
             }
         }
@@ -399,14 +399,14 @@ public sealed partial class MainForm2 : Form
         // The graphs are redrawn here only while paused. iqv runs in every case.
         if (analyzer.IsPaused())
             RefreshGraphs();
-        iqv();
+        UpdateButtonStatus();
     }
 
     private void OnSweepStopRequested(object sender, EventArgs e)
     {
         if (analyzer.IsPaused())
             RefreshGraphs();
-        iqv();
+        UpdateButtonStatus();
     }
 
     private void SavePresetAsNew(object sender, EventArgs e)
@@ -435,7 +435,7 @@ public sealed partial class MainForm2 : Form
         // stays chosen.
         string name = ToolbarComboBox.Text;
         SaveRecord(name);
-        iqy();
+        RefreshPresetList();
         ToolbarComboBox.SelectedItem = name;
     }
 
@@ -443,7 +443,7 @@ public sealed partial class MainForm2 : Form
     {
         TraceLog2.AppendRequest(AnalyticsEvent.DEL_PRESET, string.Empty);
         string name = ToolbarComboBox.Text;
-        ira(name);
+        DeletePresetRecord(name);
         // Removing a name that is not in the list does nothing. The default preset is selected
         // afterwards in either case.
         ToolbarComboBox.Items.Remove(name);
@@ -519,7 +519,7 @@ public sealed partial class MainForm2 : Form
             PageSettingsTab.BackColor = backColor;
             PageContextTab.BackColor = backColor;
             analyzerTab.BackColor = backColor;
-            inc.BackColor = backColor;
+            PowerChannelTab.BackColor = backColor;
 
             secondary.mom(secondaryFill);
             secondary.fty().vlh(secondaryFill);
@@ -547,7 +547,7 @@ public sealed partial class MainForm2 : Form
             {
                 peakLabel.wkq().vpp(labelColor);
                 peakLabel.wkq().vqn(labelFill);
-                ico.wkq().vpp(accentColor);
+                overlayLabel.wkq().vpp(accentColor);
                 footerLabel.wkq().vqg().vog(axisColor);
             }
 
@@ -582,8 +582,8 @@ public sealed partial class MainForm2 : Form
             if (graphsReady)
                 colorPanel.BackColor = axisColor;
 
-            ixv();
-            ixu();
+            ShowWaterfallGraphs();
+            ShowPreviewGraphs();
             UpdateInfoPanel(leftPanel, analyzer);
             UpdateInfoPanel(bottomPanel, dataState);
         }

@@ -58,7 +58,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 				catch
 				{
 				}
-				ish(true);
+				ReportTraceVisibility(true);
 				// The first-row column stands for the whole ten-row group. If it is missing while
 				// other columns of the group exist, Columns.Add throws on the duplicate name and
 				// the outer catch ends the load. These columns must be added or removed together.
@@ -462,8 +462,8 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 				}
 				bool isAnalyzerTab = mainTabs.SelectedTab == analyzerTab;
 				UpdateChannelMenu(isAnalyzerTab);
-				ixr();
-				ixt();
+				SyncChannelMenuChecks();
+				UpdateGraphTabSettings();
 				// Rescales the saved step so the saved span fits the current buffer. The span is
 				// step × (savedPointCount − 1): a step of 0.5 with 112 saved points spans 55.5,
 				// which gives 0.5 again when bufferSize is 112 and 0.25 when it is 223.
@@ -478,9 +478,9 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 					{
 						analyzer.SetStartFrequency(startFrequency);
 						analyzer.SetStepSize(stepSize);
-						iry();
+						UpdateGraphRange();
 					}
-					iri();
+					UpdateAmplitudeAxis();
 				}
 				else
 				{
@@ -502,7 +502,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 				// earlier leaves the previous name in place.
 				currentStatus = a;
 				ShowPlaybackGraphs();
-				iqv();
+				UpdateButtonStatus();
 				if (b)
 				{
 					ApplyColorTheme();
@@ -830,12 +830,12 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 				{
 					if (mainTabs.SelectedTab == analyzerTab)
 					{
-						jbb();
+						RefreshTrackingView();
 					}
 				}
 				else
 				{
-					if (mainTabs.SelectedTab == graphTab || mainTabs.SelectedTab == inc)
+					if (mainTabs.SelectedTab == graphTab || mainTabs.SelectedTab == PowerChannelTab)
 					{
 						RefreshGraphs();
 					}
@@ -847,7 +847,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			}
 			else if (analyzer.GetOperatingMode() == DeviceController.OperatingMode.MODE_TRACKING && mainTabs.SelectedTab == analyzerTab)
 			{
-				jaz(true);
+				UpdateTrackingLine(true);
 			}
 			// refreshCounter is the interval in seconds, and 0 turns timed saving off. The clock
 			// restarts even when the trace holds nothing to save.
@@ -866,7 +866,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 						currentFileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.SweepData);
 						LogMessage(ResourceStrings.GetString(23401422) + currentFileName, false);
 						SaveRfeFile(currentFileName, true);
-						iry();
+						UpdateGraphRange();
 					}
 				}
 			}

@@ -62,7 +62,7 @@ public sealed partial class MainForm2 : Form
         // gives 50 with a minor step of 5, and a span above 3000 keeps the default of 1.
         primaryGraph.wob.fts().nvs().weq(dGridY);
         primaryGraph.wob.fts().nvs().wes(dGridY / 10);
-        ita();
+        RefreshMarkers();
 
         TaskQueue.RefreshState(true);
     }

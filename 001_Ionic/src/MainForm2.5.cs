@@ -339,7 +339,7 @@ public sealed partial class MainForm2 : Form
         {
             channelSlots[nSlot].SetVisible(channelSlots[nSlot].GetMaximumX() > dScaleMin && channelSlots[nSlot].GetMinimumX() < dScaleMax && !(analyzer.GetOperatingMode() == DeviceController.OperatingMode.MODE_WIFI_ANALYZER));
         }
-        markerOverlay.SetHighlighted(false);
+        overlayLabel.IsVisible = false;
 
         // Limit lines, alarm and marker readout apply only when not calibrated. The calibrated
         // branch at the end only takes the average trace's peak.
@@ -401,7 +401,7 @@ public sealed partial class MainForm2 : Form
             {
                 bAlarm = true;
                 curveMarkers.GetLine().SetWidth(10f);
-                markerOverlay.SetHighlighted(true);
+                overlayLabel.IsVisible = true;
             }
             else
                 curveMarkers.GetLine().SetWidth(1f);
@@ -526,7 +526,7 @@ public sealed partial class MainForm2 : Form
                         channelMenuItems[0].Checked = false;
                         mainSignal.HideRow(0);
                         generatorSweep.Commit();
-                        RefreshMarkerMenu();
+                        SyncChannelMenuChecks();
                     }
                     mainSignal.SetRowValue(0, dMarkerFrequency);
                     generatorSweep.Prepare();
@@ -626,7 +626,7 @@ public sealed partial class MainForm2 : Form
                 }
             }
 
-            UpdateMarkerPanel();
+            UpdateCurveValues();
             generatorSweep.Commit();
             if (!isLoaded)
             {
@@ -635,7 +635,7 @@ public sealed partial class MainForm2 : Form
 
             // Integrated power uses the average trace if enabled, else max peak, else the current
             // trace.
-            if (mainTabs.SelectedTab == analysisTabPage && (analyzer.GetSecondaryTrace().GetCount() != 0 || analyzer.HasSamples()))
+            if (mainTabs.SelectedTab == PowerChannelTab && (analyzer.GetSecondaryTrace().GetCount() != 0 || analyzer.HasSamples()))
             {
                 double dMaxXValue = 0;
                 string strLabel = ResourceStrings.GetString(23400533);

@@ -248,13 +248,13 @@ public sealed partial class MainForm2 : Form
             markerController.Reset();
         }
         currentFileName = string.Empty;
-        iqv();
+        UpdateButtonStatus();
         // The graphs are redrawn right away only while paused. When live, new data will redraw
         // them.
         if (analyzer.IsPaused())
         {
             UpdatePlaybackStatus();
-            iri();
+            UpdateAmplitudeAxis();
             RefreshGraphs();
             primaryGraph.Invalidate();
         }
@@ -293,7 +293,7 @@ public sealed partial class MainForm2 : Form
     {
         // On the two graph tabs surfaces are refreshed only when one of the two tool items is
         // checked. On every other tab they are always refreshed.
-        if ((mainTabs.SelectedTab == graphTab) || (mainTabs.SelectedTab == inc))
+        if ((mainTabs.SelectedTab == graphTab) || (mainTabs.SelectedTab == PowerChannelTab))
         {
             RefreshGraphs();
             if (ToolsRoleMenuItem.Checked || ToolsLanguageMenuItem.Checked) {
@@ -366,8 +366,8 @@ public sealed partial class MainForm2 : Form
             channelMenuItems[0].Checked = true;
             mainSignal.ShowRow(0);
         }
-        ixr();
-        iqv();
+        SyncChannelMenuChecks();
+        UpdateButtonStatus();
         if (analyzer.IsPaused())
         {
             RefreshGraphs();
@@ -749,20 +749,20 @@ public sealed partial class MainForm2 : Form
                 ColumnsMenuItem.Checked = false;
                 EnsureModeChecked();
                 configuration.qwv();
-                iqv();
+                UpdateButtonStatus();
                 UpdateInfoPanel(leftPanel, analyzer);
                 LogMessage("Loaded " + fileName + ", " + analyzer.GetSecondaryTrace().GetNextVersion().ToString() + " steps ", false);
                 // currentFileName must be set before UpdatePlaybackStatus, which reads it to build
                 // the status text. ClearPlaybackData above emptied it.
                 currentFileName = fileName;
                 UpdatePlaybackStatus();
-                iya();
+                UpdateStatusBar();
                 if (frequencyMarkers.Count > 0) {
                     // Markers are shifted by the sum of the offset value and the gain offset of
                     // the newly loaded file.
                     frequencyMarkers.goz(analyzer.GetOffsetValue() + analyzer.GetGainOffset());
                 }
-                iri();
+                UpdateAmplitudeAxis();
                 RefreshGraphs();
                 UpdateGraphSettings();
                 AddToRecentFiles(currentFileName);
@@ -834,7 +834,7 @@ public sealed partial class MainForm2 : Form
     private void OnGraphContextMenuBuilding(GraphControl sender, ContextMenuStrip menuStrip, Point mousePt, GraphControl.ContextMenuTarget context)
     {
         menuStrip.Items["clearRefPointsMenuItem"].Click += new EventHandler(OnSaveScreenshotClick);
-        menuStrip.Items["zoomFitAllMenuItem"].Click += new EventHandler(iqq);
+        menuStrip.Items["zoomFitAllMenuItem"].Click += new EventHandler(OnAutoAdjustAmplitudeClick);
         // The CSV item is added only when the graph tab is selected while the menu is built.
         if (mainTabs.SelectedTab == graphTab) {
             ToolStripMenuItem reftoCsvMenuItem = new ToolStripMenuItem();
@@ -883,7 +883,7 @@ public sealed partial class MainForm2 : Form
         primaryGraph.wob.ftu().nvs().wfg(false);
         primaryGraph.wob.ftu().nvs().wfi(false);
         // Main panel:
-        primaryGraph.wob.ftu().nwl().vss(" Montitor Mode with RBW set to " + irl() + " kHz");
+        primaryGraph.wob.ftu().nwl().vss(" Montitor Mode with RBW set to " + GetRbwText() + " kHz");
         primaryGraph.wob.ftu().nwe().vzw(GroupByMenuItem.Checked);
         if (GroupByMenuItem.Checked)
         {

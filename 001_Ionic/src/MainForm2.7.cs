@@ -220,7 +220,7 @@ public sealed partial class MainForm2 : Form
                 bufferManager.Enabled = Math.Abs(analyzer.GetCorrection()) < 0.001;
             }
 
-            if (mainTabs.SelectedTab == historyTab)
+            if (mainTabs.SelectedTab == PowerChannelTab)
             {
                 configuration.Visible = true;
                 int num6 = StatusBar.Top - num - 10;
@@ -468,7 +468,7 @@ public sealed partial class MainForm2 : Form
 
         if (mainTabs.SelectedTab == analyzerTab)
         {
-            UpdateAnalyzerView();
+            RefreshAllViews();
         }
 
         UpdateButtonStatus();
@@ -594,7 +594,7 @@ public sealed partial class MainForm2 : Form
 
         obj.SetHoldMode(DeviceController.MeasurementSource.Realtime);
         RefreshMenuChecks();
-        ResetWaterfall();
+        RefreshWaterfallOptions();
         UpdateGraphSettings();
         obj.Invalidate();
     }
@@ -752,7 +752,7 @@ public sealed partial class MainForm2 : Form
         // Items are looked up by resource-string key. A missing key makes the collection indexer
         // return null, and this line throws.
         b.Items[ResourceStrings.GetString(23382766)].Click += OnSaveScreenshotClick;
-        b.Items[ResourceStrings.GetString(23399455)].Click += OnGraphMenuItemClick;
+        b.Items[ResourceStrings.GetString(23399455)].Click += OnNoOpClick;
         b.Items[ResourceStrings.GetString(23399080)].Visible = false;
         b.Items[ResourceStrings.GetString(23399065)].Visible = false;
         b.Items[ResourceStrings.GetString(23399052)].Visible = false;
@@ -852,7 +852,7 @@ public sealed partial class MainForm2 : Form
         }
         else
         {
-            if (mainTabs.SelectedTab != historyTab)
+            if (mainTabs.SelectedTab != PowerChannelTab)
             {
                 using (var dialog = new ConfirmDialog(this))
                 {
@@ -918,7 +918,7 @@ public sealed partial class MainForm2 : Form
             {
                 saveFileDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.DataImage);
             }
-            else if (mainTabs.SelectedTab == historyTab)
+            else if (mainTabs.SelectedTab == PowerChannelTab)
             {
                 saveFileDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.HistoryImage);
             }
@@ -1225,7 +1225,7 @@ public sealed partial class MainForm2 : Form
     private void OnOutputFolderChanged(object a, EventArgs b)
     {
         exportFolder = FilterHeightBox.Text;
-        SaveFolderSettings();
+        SaveSettings();
     }
 
     private bool ValidateFrequency(double a)

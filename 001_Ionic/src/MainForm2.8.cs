@@ -443,8 +443,8 @@ public sealed partial class MainForm2 : Form
         }
         this.explorerSweep.Source = (DeviceController.MeasurementSource)toolStripMenuItem.Tag;
         this.SyncChannelMenuChecks();
-        this.UpdateAnalyzerTabSettings();
-        this.RefreshAnalyzerGraphs();
+        this.UpdateGraphTabSettings();
+        this.RefreshTrackingView();
         this.explorerSweep.Redraw();
     }
 
@@ -457,8 +457,8 @@ public sealed partial class MainForm2 : Form
             this.generatorSweep.Redraw();
             return;
         }
-        this.UpdateAnalyzerTabSettings();
-        this.RefreshAnalyzerGraphs();
+        this.UpdateGraphTabSettings();
+        this.RefreshTrackingView();
         this.explorerSweep.Redraw();
     }
 
@@ -492,8 +492,8 @@ public sealed partial class MainForm2 : Form
                     // Rewrites every text box from the curve data, so the typed text is replaced
                     // by the formatted value.
                     this.UpdateChannelMenu(true);
-                    this.UpdateAnalyzerTabSettings();
-                    this.RefreshAnalyzerGraphs();
+                    this.UpdateGraphTabSettings();
+                    this.RefreshTrackingView();
                     this.explorerSweep.Redraw();
                 }
                 else
@@ -720,7 +720,7 @@ public sealed partial class MainForm2 : Form
                 // back only when the device answered while num6 was still below 40.
                 if (num6 < 40)
                 {
-                    this.RestoreSweepRange(num2, num3, num4, num5);
+                    this.SendSweepConfiguration(num2, num3, num4, num5);
                 }
                 // Stored even after a timeout, so choosing the same item again does not resend the
                 // request.

@@ -224,7 +224,7 @@ public sealed partial class MainForm2 : Form
         if (this.autoSaveItem.Checked && this.currentFileName.Length == 0 && analyzer.IsNotRfGenerator(false) && analyzer.GetSecondaryTrace().GetCount() > 0u)
         {
             this.currentFileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.NONE);
-            this.SaveDataFile(this.currentFileName, true);
+            this.SaveRfeFile(this.currentFileName, true);
             this.LogMessage(ResourceStrings.GetString(23414843) + this.currentFileName, false);
         }
         RunAdjustmentPulse();
@@ -250,14 +250,14 @@ public sealed partial class MainForm2 : Form
                     configuration.SetSampleCount(100);
                 }
             }
-            UpdateMenus();
+            UpdateButtonStatus();
             if (this.frequencyMarkers.Count > 0)
             {
                 // Markers are shifted by the sum of the device offset and the gain offset.
                 this.frequencyMarkers.ApplyOffset(analyzer.GetOffsetValue() + analyzer.GetGainOffset());
             }
             ApplyDeviceSettings();
-            this.UpdateConnectionControls();
+            this.UpdatePortControls();
             // Leaves the settings page for the graph; any other selected tab is kept.
             if (this.mainTabs.SelectedTab == this.PageSettingsTab)
             {
@@ -440,7 +440,7 @@ public sealed partial class MainForm2 : Form
         this.dataState.SetSelectedPort(this.analyzer.GetPortName());
         this.generatorTracker.RefreshPorts();
         this.UpdatePortControls();
-        this.UpdateConnectionControls();
+        this.UpdatePortControls();
         this.isPrinting = false;
         // At or above 0.001 the device gets SendInit and isPrinting is set. Below that, the
         // configuration is sent instead.
@@ -495,7 +495,7 @@ public sealed partial class MainForm2 : Form
         }
         this.selectedIndex++;
         this.ValidateSweepRange(flag);
-        this.UpdateMenus();
+        this.UpdateButtonStatus();
     }
     private void OnTimestampStatus(object sender, EventArgs e)
     {
@@ -533,32 +533,32 @@ public sealed partial class MainForm2 : Form
                 {
                     // The five right-side options also update trace visibility.
                     this.ChartGridMenuItem.Checked = this.cache.GetRightOption4();
-                    this.OnTraceSelectionChanged(null, null);
-                    this.UpdateTraceVisibility(false);
+                    this.OnDisplayOptionChanged(null, null);
+                    this.ReportTraceVisibility(false);
                 }
                 else if (text == ResourceStrings.GetString(23395669))
                 {
                     this.HelpMenuItem.Checked = this.cache.GetRightOption3();
-                    this.OnTraceSelectionChanged(null, null);
-                    this.UpdateTraceVisibility(false);
+                    this.OnDisplayOptionChanged(null, null);
+                    this.ReportTraceVisibility(false);
                 }
                 else if (text == ResourceStrings.GetString(23395698))
                 {
                     this.PrintPreviewMenuItem.Checked = this.cache.GetRightOption1();
-                    this.OnTraceSelectionChanged(null, null);
-                    this.UpdateTraceVisibility(false);
+                    this.OnDisplayOptionChanged(null, null);
+                    this.ReportTraceVisibility(false);
                 }
                 else if (text == ResourceStrings.GetString(23395683))
                 {
                     this.SettingsMenuItem.Checked = this.cache.GetRightOption2();
-                    this.OnTraceSelectionChanged(null, null);
-                    this.UpdateTraceVisibility(false);
+                    this.OnDisplayOptionChanged(null, null);
+                    this.ReportTraceVisibility(false);
                 }
                 else if (text == ResourceStrings.GetString(23395654))
                 {
                     this.AboutMenuItem.Checked = this.cache.GetRightOption5();
-                    this.OnTraceSelectionChanged(null, null);
-                    this.UpdateTraceVisibility(false);
+                    this.OnDisplayOptionChanged(null, null);
+                    this.ReportTraceVisibility(false);
                 }
                 else if (text == ResourceStrings.GetString(23388810))
                 {
@@ -600,7 +600,7 @@ public sealed partial class MainForm2 : Form
         try
         {
             this.UpdateChannelMenu(true);
-            this.RefreshGeneratorControls();
+            this.UpdatePortControls();
             this.RefreshTrackingView();
             this.explorerSweep.RefreshView();
         }
@@ -614,7 +614,7 @@ public sealed partial class MainForm2 : Form
         try
         {
             this.UpdateChannelMenu(false);
-            this.RefreshAnalyzerControls();
+            this.UpdateButtonStatus();
             this.RefreshGraphs();
             this.generatorSweep.RefreshView();
         }
@@ -691,7 +691,7 @@ public sealed partial class MainForm2 : Form
         this.analyzer.SetSelectedPort(this.dataState.GetPortName());
         this.explorerTracker.ScanPorts();
         this.explorerTracker.RefreshPorts();
-        this.UpdateConnectionControls();
+        this.UpdatePortControls();
         this.deviceConnection.SetSession(this.bufferManager.GetActiveSession());
         this.generatorTracker.ShowConnected();
     }
@@ -866,7 +866,7 @@ public sealed partial class MainForm2 : Form
     {
         bool flag = this.dataState.IsDeviceOnline() && this.dataState.IsRfGenerator(false);
         this.UpdateInfoPanel(this.bottomPanel, this.dataState);
-        this.RefreshGeneratorControls();
+        this.UpdatePortControls();
         // The action bar is enabled only when dataState is online and a generator, and the
         // analyzer is online too.
         this.actionBar.Enabled = (flag && this.analyzer.IsDeviceOnline());
@@ -966,7 +966,7 @@ public sealed partial class MainForm2 : Form
         this.secondaryGraph.TabStop = false;
         this.secondaryGraph.SetUseExtendedPrintDialog(true);
         this.secondaryGraph.Visible = true;
-        this.secondaryGraph.ContextMenuBuilder += new GraphControl.ContextMenuHandler(this.OnGraphContextMenu);
+        this.secondaryGraph.ContextMenuBuilder += new GraphControl.ContextMenuHandler(this.OnGraphContextMenuBuilding);
         RenderContext pane = this.secondaryGraph.GraphPane;
         this.labelCursor = new FrequencyMarkerList();
         this.labelHover = new FrequencyMarkerList();
@@ -1022,7 +1022,7 @@ public sealed partial class MainForm2 : Form
             }
             return point.X.ToString(ResourceStrings.GetString(23383947)) + ResourceStrings.GetString(23400802) + point.Y.ToString(ResourceStrings.GetString(23383595));
         });
-        this.secondaryGraph.ZoomEvent += new GraphControl.ZoomHandler(this.OnGraphZoom);
+        this.secondaryGraph.ZoomEvent += new GraphControl.ZoomHandler(this.OnGraphScaleChanged);
         this.trackingLabel = new TextObj(ResourceStrings.GetString(23413809), 0.01, 0.02, CoordType.ChartFraction, -1);
         this.trackingLabel.SetHitTestable(true);
         this.trackingLabel.GetFontSpec().SetFontColor(Color.DarkGray);

@@ -45,10 +45,10 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
                 peakLabel.Dispose();
                 peakLabel = null;
             }
-            if(overlayText != null)
+            if(overlayLabel != null)
             {
-                overlayText.Dispose();
-                overlayText = null;
+                overlayLabel.Dispose();
+                overlayLabel = null;
             }
             if(analyzer != null)
             {
@@ -92,7 +92,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
             configuration.Reload();
             UpdateInfoPanel(bottomPanel, dataState);
             LogMessage("File loaded correctly from " + chartTitle + "." + Environment.NewLine + analyzer.GetActiveInfo().GetDescription(), false);
-            UpdateScanControls();
+            UpdateButtonStatus();
             UpdateDisplayLabels();
             RefreshGraphs();
             UpdateGraphSettings();

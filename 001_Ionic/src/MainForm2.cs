@@ -78,12 +78,12 @@ public sealed partial class MainForm2 : Form
     private HistogramBar seriesLower;
     private SymbolLineCurve curveOpen;
     private SymbolLineCurve curveClose;
-    private SymbolLineCurve curveMiddle;
+    private SymbolLineCurve curveMarkers;
     private FrequencyMarkerList labelStart;
     private FrequencyMarkerList labelEnd;
     private FrequencyMarkerList frequencyMarkers;
     private FrequencyMarkerList labelTrough;
-    private SymbolLineCurve curveTrace;
+    private SymbolLineCurve curveCursor;
     private SymbolLineCurve curveBand;
     private FrequencyMarkerList labelCursor;
     private FrequencyMarkerList labelHover;
@@ -283,7 +283,7 @@ public sealed partial class MainForm2 : Form
     public ToolStripMenuItem HistoryForwardMenuItem;
     public ToolStripMenuItem NavigateMenuItem;
     public ToolStripMenuItem NavigateFirstMenuItem;
-    public ToolStripMenuItem NavigateLastMenuItem;
+    public ToolStripMenuItem NavigateStepMenuItem;
     public ToolStripSeparator NavigateSeparator;
     public ToolStripMenuItem NavigateNextMenuItem;
     public ToolStripMenuItem NavigatePreviousMenuItem;
@@ -305,7 +305,7 @@ public sealed partial class MainForm2 : Form
     public ToolStripMenuItem RowsMenuItem;
     public ToolStripMenuItem ColumnsMenuItem;
     public ToolStripMenuItem CellsMenuItem;
-    public TabPage PageHistoryTab;
+    public TabPage PowerChannelTab;
     public Panel HistoryPanel;
     public ToolStripMenuItem ReportMenuItem;
     public ToolStripMenuItem ReportPrintMenuItem;
