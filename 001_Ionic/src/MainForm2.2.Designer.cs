@@ -764,14 +764,14 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.NavigateNextMenuItem.Name = ResourceStrings.GetString(23409317);
 		this.NavigateNextMenuItem.Size = new System.Drawing.Size(97, 22);
 		this.NavigateNextMenuItem.Text = ResourceStrings.GetString(23409304);
-		this.NavigateNextMenuItem.Click += new System.EventHandler(this.OnNavigateNextClick);
+		this.NavigateNextMenuItem.Click += new System.EventHandler(this.OnStepRightClick);
 		// 
 		// NavigatePreviousMenuItem
 		// 
 		this.NavigatePreviousMenuItem.Name = ResourceStrings.GetString(23409293);
 		this.NavigatePreviousMenuItem.Size = new System.Drawing.Size(97, 22);
 		this.NavigatePreviousMenuItem.Text = ResourceStrings.GetString(23409248);
-		this.NavigatePreviousMenuItem.Click += new System.EventHandler(this.OnNavigatePreviousClick);
+		this.NavigatePreviousMenuItem.Click += new System.EventHandler(this.OnStepLeftClick);
 		// 
 		// UngroupMenuItem
 		// 
@@ -1977,7 +1977,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.deviceConnection.Location = new System.Drawing.Point(0, 0);
 		this.deviceConnection.Margin = new System.Windows.Forms.Padding(4);
 		this.deviceConnection.Name = ResourceStrings.GetString(23418580);
-		this.deviceConnection.SetSource(null);
+		this.deviceConnection.SetSession(null);
 		this.deviceConnection.Size = new System.Drawing.Size(292, 174);
 		this.deviceConnection.TabIndex = 54;
 		// 

@@ -57,9 +57,9 @@ public sealed partial class MainForm2 : Form
         configuration.AutoSize = true;
         configuration.Location = new Point(0, 0);
         configuration.Name = ResourceStrings.GetString(23453787);
-        configuration.qwh(new EventHandler(OnDeviceConnected));
-        configuration.qwk(new EventHandler(OnDeviceDataReceived));
-        configuration.qwn(new EventHandler(OnSubTabChanged));
+        configuration.AddLiveSelected(new EventHandler(OnDeviceConnected));
+        configuration.AddPositionChanged(new EventHandler(OnDeviceDataReceived));
+        configuration.AddRefreshRequested(new EventHandler(OnSubTabChanged));
 
         TaskQueue.AutoSize = true;
         TaskQueue.SetCenter(2435d);
@@ -641,11 +641,11 @@ public sealed partial class MainForm2 : Form
         TaskQueue.AttachModel(analyzer);
         TaskQueue.RegisterHost();
 
-        configuration.qwb(analyzer);
+        configuration.SetDevice(analyzer);
         // Each panel is bound to its model before ArrangeControl and attached after it, so its
         // width is settled when the minimum size is taken.
         ArrangeControl(configuration);
-        configuration.qwt();
+        configuration.AttachToHost();
 
         logger.BindSource(dataState);
         logger.BindController(analyzer);
@@ -653,10 +653,10 @@ public sealed partial class MainForm2 : Form
         logger.AttachPanel();
 
         ArrangeControl(explorerTracker);
-        explorerTracker.hnq();
+        explorerTracker.UpdateLayout();
 
         ArrangeControl(generatorTracker);
-        generatorTracker.hnq();
+        generatorTracker.UpdateLayout();
 
         bufferManager.SetCaptureView(deviceConnection);
         bufferManager.SetPrimarySession(analyzer);
@@ -665,7 +665,7 @@ public sealed partial class MainForm2 : Form
 
         // Uses configuration, which was bound to analyzer earlier in this method, so this call
         // must stay below that binding.
-        bufferManager.ApplyCaptureSize(configuration.qwg());
+        bufferManager.ApplyCaptureSize(configuration.Size);
 
         ArrangeControl(cache);
         cache.AttachToHost();

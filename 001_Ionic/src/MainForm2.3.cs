@@ -33,7 +33,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 				// row.
 				int savedPointCount = 112;
 				double savedOffset = 0.0;
-				configuration.qwd((ushort)dataRow[ResourceStrings.GetString(23454041)]);
+				configuration.SetAverageCount((ushort)dataRow[ResourceStrings.GetString(23454041)]);
 				SettingsMenuItem.Checked = (bool)dataRow[ResourceStrings.GetString(23454024)];
 				PrintPreviewMenuItem.Checked = (bool)dataRow[ResourceStrings.GetString(23454010)];
 				AboutMenuItem.Checked = (bool)dataRow[ResourceStrings.GetString(23453997)];
@@ -541,7 +541,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			dataRow[ResourceStrings.GetString(23454069)] = analyzer.GetStepSize();
 			dataRow[ResourceStrings.GetString(23454054)] = analyzer.GetReferenceOffset();
 			dataRow[ResourceStrings.GetString(23454057)] = analyzer.GetAdjustedReference();
-			dataRow[ResourceStrings.GetString(23454041)] = (int)configuration.qwc();
+			dataRow[ResourceStrings.GetString(23454041)] = (int)configuration.GetAverageCount();
 			dataRow[ResourceStrings.GetString(23454024)] = SettingsMenuItem.Checked;
 			dataRow[ResourceStrings.GetString(23454010)] = PrintPreviewMenuItem.Checked;
 			dataRow[ResourceStrings.GetString(23453997)] = AboutMenuItem.Checked;

@@ -260,7 +260,7 @@ public sealed partial class MainForm2 : Form
         }
         RefreshSurfaces();
         analyzer.OnReserved();
-        configuration.qwf(0u);
+        configuration.SetSweepIndex(0u);
     }
     #endregion
 
@@ -586,9 +586,9 @@ public sealed partial class MainForm2 : Form
             LogCopyMenuItem.Enabled = analyzer.GetSecondaryTrace().GetNextVersion() > 0 && mainTabs.SelectedTab == graphTab;
             ViewZoomMenuItem.Enabled = LogCopyMenuItem.Enabled;
             ExitMenuItem.Enabled = mainTabs.SelectedTab == graphTab;
-            DataRefreshMenuItem.Enabled = deviceConnection.jca().GetLimits().qxr() > 0 && mainTabs.SelectedTab == PageDataTab;
+            DataRefreshMenuItem.Enabled = deviceConnection.GetDevice().GetLimits().GetCaptureCount() > 0 && mainTabs.SelectedTab == PageDataTab;
             DataImportMenuItem.Enabled = mainTabs.SelectedTab == PageDataTab;
-            DataExportMenuItem.Enabled = deviceConnection.jca().GetLimits().qxr() > 0 && mainTabs.SelectedTab == PageDataTab;
+            DataExportMenuItem.Enabled = deviceConnection.GetDevice().GetLimits().GetCaptureCount() > 0 && mainTabs.SelectedTab == PageDataTab;
             ChartSaveMenuItem.Enabled = mainTabs.SelectedTab == graphTab || mainTabs.SelectedTab == analyzerTab;
             ChartTitleMenuItem.Enabled = mainTabs.SelectedTab == graphTab || mainTabs.SelectedTab == analyzerTab;
             ViewPrintMenuItem.Enabled = mainTabs.SelectedTab == graphTab || mainTabs.SelectedTab == analyzerTab;
@@ -659,7 +659,7 @@ public sealed partial class MainForm2 : Form
         {
             analyzer.SetPaused(true);
         }
-        configuration.qwu();
+        configuration.UpdateState();
         // The status shows a loaded file only while paused with at least one step. Otherwise the
         // file name is cleared, so a later title update falls back to "offline".
         if (!analyzer.IsPaused() || analyzer.GetSecondaryTrace().GetNextVersion() == 0)
@@ -736,8 +736,8 @@ public sealed partial class MainForm2 : Form
         Cursor.Current = Cursors.WaitCursor;
         if (analyzer.IsDeviceOnline())
         {
-            explorerTracker.hnm();
-            generatorTracker.hnm();
+            explorerTracker.Disconnect();
+            generatorTracker.Disconnect();
         }
         try
         {
@@ -748,7 +748,7 @@ public sealed partial class MainForm2 : Form
             {
                 ColumnsMenuItem.Checked = false;
                 EnsureModeChecked();
-                configuration.qwv();
+                configuration.Reload();
                 UpdateButtonStatus();
                 UpdateInfoPanel(leftPanel, analyzer);
                 LogMessage("Loaded " + fileName + ", " + analyzer.GetSecondaryTrace().GetNextVersion().ToString() + " steps ", false);
@@ -760,7 +760,7 @@ public sealed partial class MainForm2 : Form
                 if (frequencyMarkers.Count > 0) {
                     // Markers are shifted by the sum of the offset value and the gain offset of
                     // the newly loaded file.
-                    frequencyMarkers.goz(analyzer.GetOffsetValue() + analyzer.GetGainOffset());
+                    frequencyMarkers.ApplyOffset(analyzer.GetOffsetValue() + analyzer.GetGainOffset());
                 }
                 UpdateAmplitudeAxis();
                 RefreshGraphs();
