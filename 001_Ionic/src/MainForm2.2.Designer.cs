@@ -1324,7 +1324,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 
 			try
 			{
-				analyzer.GetSecondaryTrace().Clear();
+				analyzer.GetSecondaryTrace().Reset();
 				RefreshTimer.Enabled = false;
 				if (graphsReady)
 				{
@@ -1366,7 +1366,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			finally
 			{
 				RefreshTimer.Enabled = true;
-				analyzer.SetPaused(analyzer.GetSecondaryTrace().GetCount() != 0u);
+				analyzer.SetPaused(analyzer.GetSecondaryTrace().GetNextVersion() != 0u);
 				if (analyzer.IsPaused())
 				{
 					configuration.Refresh();

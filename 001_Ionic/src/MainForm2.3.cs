@@ -854,7 +854,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			if (refreshCounter > 0u && analyzer.IsDeviceOnline() && DateTime.Now - lastRefreshTime > new TimeSpan(0, 0, (int)refreshCounter))
 			{
 				lastRefreshTime = DateTime.Now;
-				if (analyzer.GetSecondaryTrace().lix() > 0u)
+				if (analyzer.GetSecondaryTrace().GetNextVersion() > 0u)
 				{
 					if (isAutoSave)
 					{

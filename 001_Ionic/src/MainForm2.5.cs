@@ -86,7 +86,7 @@ public sealed partial class MainForm2 : Form
         mainSignal.ClearLabels(0);
 
         // No stored sweeps and no pending samples: show the cleared graph and stop.
-        if (analyzer.GetSecondaryTrace().GetCount() == 0 && !analyzer.HasSamples())
+        if (analyzer.GetSecondaryTrace().GetNextVersion() == 0 && !analyzer.HasSamples())
         {
             primaryGraph.Refresh();
             return;
@@ -131,7 +131,7 @@ public sealed partial class MainForm2 : Form
                 + ResourceStrings.GetString(23342017);
         }
 
-        Sample currSweep = analyzer.GetSecondaryTrace().GetSweepAt(nSweepIndex);
+        Sample currSweep = analyzer.GetSecondaryTrace().GetSample(nSweepIndex);
 
         if (!analyzer.IsDeviceOnline() || analyzer.IsPaused())
         {
@@ -186,7 +186,7 @@ public sealed partial class MainForm2 : Form
             // sweep seeded the point and 6..9 otherwise. Null sweeps in the range are skipped.
             for (uint iOldSweepIdx = nSweepIndex - nSweepsToAverage; iOldSweepIdx < nLastSweep; iOldSweepIdx++)
             {
-                Sample oldSweep = analyzer.GetSecondaryTrace().GetSweepAt(iOldSweepIdx);
+                Sample oldSweep = analyzer.GetSecondaryTrace().GetSample(iOldSweepIdx);
 
                 if (oldSweep != null)
                 {
@@ -309,9 +309,9 @@ public sealed partial class MainForm2 : Form
                     }
                 }
             }
-            if (ChartGridMenuItem.Checked && analyzer.GetOperatingMode() != DeviceController.OperatingMode.MODE_WIFI_ANALYZER && analyzer.GetSecondaryTrace().GetMaxHoldSample() != null)
+            if (ChartGridMenuItem.Checked && analyzer.GetOperatingMode() != DeviceController.OperatingMode.MODE_WIFI_ANALYZER && analyzer.GetSecondaryTrace().GetMaximum() != null)
             {
-                double dMaxHold = ConvertToSelectedUnits(analyzer.GetSecondaryTrace().GetMaxHoldSample().GetAmplitudeDbm(iCurveIndex, analyzer.GetCalibration2(), ColumnsMenuItem.Checked));
+                double dMaxHold = ConvertToSelectedUnits(analyzer.GetSecondaryTrace().GetMaximum().GetAmplitudeDbm(iCurveIndex, analyzer.GetCalibration2(), ColumnsMenuItem.Checked));
                 maxHoldData.Add(dFrequency, dMaxHold, analyzer.GetMinAmplitude());
             }
             if ((SettingsMenuItem.Checked && analyzer.GetOperatingMode() != DeviceController.OperatingMode.MODE_WIFI_ANALYZER) || analyzer.GetIsCalibrated())//Average
@@ -635,7 +635,7 @@ public sealed partial class MainForm2 : Form
 
             // Integrated power uses the average trace if enabled, else max peak, else the current
             // trace.
-            if (mainTabs.SelectedTab == PowerChannelTab && (analyzer.GetSecondaryTrace().GetCount() != 0 || analyzer.HasSamples()))
+            if (mainTabs.SelectedTab == PowerChannelTab && (analyzer.GetSecondaryTrace().GetNextVersion() != 0 || analyzer.HasSamples()))
             {
                 double dMaxXValue = 0;
                 string strLabel = ResourceStrings.GetString(23400533);

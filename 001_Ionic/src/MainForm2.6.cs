@@ -586,9 +586,9 @@ public sealed partial class MainForm2 : Form
             LogCopyMenuItem.Enabled = analyzer.GetSecondaryTrace().GetNextVersion() > 0 && mainTabs.SelectedTab == graphTab;
             ViewZoomMenuItem.Enabled = LogCopyMenuItem.Enabled;
             ExitMenuItem.Enabled = mainTabs.SelectedTab == graphTab;
-            DataRefreshMenuItem.Enabled = deviceConnection.GetDevice().GetLimits().GetCaptureCount() > 0 && mainTabs.SelectedTab == PageDataTab;
+            DataRefreshMenuItem.Enabled = deviceConnection.GetDevice().GetLimits().GetPageCount() > 0 && mainTabs.SelectedTab == PageDataTab;
             DataImportMenuItem.Enabled = mainTabs.SelectedTab == PageDataTab;
-            DataExportMenuItem.Enabled = deviceConnection.GetDevice().GetLimits().GetCaptureCount() > 0 && mainTabs.SelectedTab == PageDataTab;
+            DataExportMenuItem.Enabled = deviceConnection.GetDevice().GetLimits().GetPageCount() > 0 && mainTabs.SelectedTab == PageDataTab;
             ChartSaveMenuItem.Enabled = mainTabs.SelectedTab == graphTab || mainTabs.SelectedTab == analyzerTab;
             ChartTitleMenuItem.Enabled = mainTabs.SelectedTab == graphTab || mainTabs.SelectedTab == analyzerTab;
             ViewPrintMenuItem.Enabled = mainTabs.SelectedTab == graphTab || mainTabs.SelectedTab == analyzerTab;

@@ -555,7 +555,7 @@ public sealed partial class MainForm2 : Form
 
             obj.SetDarkTheme(SettingsSaveMenuItem.Checked);
             // Nothing loads until the secondary trace holds samples.
-            if (analyzer.GetSecondaryTrace().GetCount() == 0)
+            if (analyzer.GetSecondaryTrace().GetNextVersion() == 0)
             {
                 return;
             }
@@ -954,9 +954,9 @@ public sealed partial class MainForm2 : Form
                 a = a.Replace(ResourceStrings.GetString(23374480), ResourceStrings.GetString(23366176));
             }
 
-            if (deviceConnection.GetDevice().GetLimits().SaveToFile(a))
+            if (deviceConnection.GetDevice().GetLimits().Save(a))
             {
-                LogMessage(ResourceStrings.GetString(23399546) + a + ResourceStrings.GetString(23399330) + deviceConnection.GetDevice().GetLimits().GetCaptureCount() + ResourceStrings.GetString(23399302), fileOnly: false);
+                LogMessage(ResourceStrings.GetString(23399546) + a + ResourceStrings.GetString(23399330) + deviceConnection.GetDevice().GetLimits().GetPageCount() + ResourceStrings.GetString(23399302), fileOnly: false);
             }
             else
             {
@@ -980,11 +980,11 @@ public sealed partial class MainForm2 : Form
         Cursor.Current = Cursors.WaitCursor;
         try
         {
-            if (deviceConnection.GetDevice().GetLimits().LoadFromFile(a))
+            if (deviceConnection.GetDevice().GetLimits().Load(a))
             {
                 bufferManager.ResetCaptureView();
                 UpdateButtonStatus();
-                LogMessage(ResourceStrings.GetString(23399546) + a + ResourceStrings.GetString(23399534) + deviceConnection.GetDevice().GetLimits().GetCaptureCount() + ResourceStrings.GetString(23399302), fileOnly: false);
+                LogMessage(ResourceStrings.GetString(23399546) + a + ResourceStrings.GetString(23399534) + deviceConnection.GetDevice().GetLimits().GetPageCount() + ResourceStrings.GetString(23399302), fileOnly: false);
             }
             else
             {
@@ -1005,7 +1005,7 @@ public sealed partial class MainForm2 : Form
     private void OnSaveCaptureClick(object a, EventArgs b)
     {
         // Nothing to save without captures.
-        if (deviceConnection.GetDevice().GetLimits().GetCaptureCount() <= 0)
+        if (deviceConnection.GetDevice().GetLimits().GetPageCount() <= 0)
         {
             return;
         }

@@ -221,7 +221,7 @@ public sealed partial class MainForm2 : Form
         }
         // Auto-save fires once. Setting currentFileName makes its Length nonzero, so later sweeps
         // skip this block while the name stays set.
-        if (this.autoSaveItem.Checked && this.currentFileName.Length == 0 && analyzer.IsNotRfGenerator(false) && analyzer.GetSecondaryTrace().GetCount() > 0u)
+        if (this.autoSaveItem.Checked && this.currentFileName.Length == 0 && analyzer.IsNotRfGenerator(false) && analyzer.GetSecondaryTrace().GetNextVersion() > 0u)
         {
             this.currentFileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.NONE);
             this.SaveRfeFile(this.currentFileName, true);
@@ -293,7 +293,7 @@ public sealed partial class MainForm2 : Form
     private void OnTrackingUpdate(object sender, EventArgs e)
     {
         // Acts only when the last sample of the secondary trace exists.
-        if (this.analyzer.GetSecondaryTrace().GetSample(this.analyzer.GetSecondaryTrace().GetCount() - 1u) != null)
+        if (this.analyzer.GetSecondaryTrace().GetSample(this.analyzer.GetSecondaryTrace().GetNextVersion() - 1u) != null)
         {
             this.peakLabel.SetText(this.analyzer.GetProductName());
             this.EnsureModeChecked();
@@ -313,7 +313,7 @@ public sealed partial class MainForm2 : Form
         // sender must be a DeviceController. Any other type throws InvalidCastException here, and
         // this handler has no catch.
         DeviceController device = (DeviceController)sender;
-        if (device.GetLimits().GetItem(device.GetCursorIndex()) != null)
+        if (device.GetLimits().GetPage(device.GetCursorIndex()) != null)
         {
             this.bufferManager.UpdateCountRange();
             // The full display refresh happens only at cursor index 1, not on every scan item.
