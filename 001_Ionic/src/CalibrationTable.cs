@@ -45,4 +45,30 @@ public sealed class CalibrationTable
 		}
 		return levels.Values[keys.Count - 1][column];
 	}
+
+	/// <summary>
+	/// Number of frequencies listed
+	/// </summary>
+	public int GetEntryCount()
+	{
+		return levels.Count;
+	}
+
+	/// <summary>
+	/// The eight levels at the frequency given, in the order of the table: low power codes 0 to
+	/// 3, then high power codes 0 to 3. An empty table gives null.
+	/// </summary>
+	public double[] GetStepValues(double frequencyMhz)
+	{
+		if (levels.Count == 0)
+		{
+			return null;
+		}
+		double[] values = new double[8];
+		for (int i = 0; i < 8; i++)
+		{
+			values[i] = Interpolate(frequencyMhz, i >= 4, (byte)(i & 3));
+		}
+		return values;
+	}
 }

@@ -237,7 +237,7 @@ public sealed class MainForm : Form
             // array is reused for every slot in the loop.
             byte[] buffer = new byte[31];
             string response;
-            device.ReceiveResponse(true, out response);
+            device.ProcessReceivedData(true, out response);
 
             bool existsLocally = false;
             ushort retries = 0;
@@ -374,7 +374,7 @@ public sealed class MainForm : Form
                     Application.DoEvents();
                     Cursor.Current = Cursors.WaitCursor;
                     Thread.Sleep(100);
-                    device.ReceiveResponse(true, out response);
+                    device.ProcessReceivedData(true, out response);
                     retries++;
                 } while (!response.Contains("$~") && retries < 20);
                 if (response.Contains("$~"))
@@ -439,7 +439,7 @@ public sealed class MainForm : Form
             if (device.IsDeviceOnline())
             {
                 string previous;
-                device.ReceiveResponse(true, out previous);
+                device.ProcessReceivedData(true, out previous);
                 device.SendRaw(":GLM");
                 lastReceived = DateTime.Now;
                 // Clone copies the schema without rows, so the device copy holds only records
@@ -453,7 +453,7 @@ public sealed class MainForm : Form
                     Application.DoEvents();
                     Cursor.Current = Cursors.WaitCursor;
                     Thread.Sleep(100);
-                    device.ReceiveResponse(false, out response);
+                    device.ProcessReceivedData(false, out response);
                     if (DateTime.Now - lastReceived > new TimeSpan(0, 0, 0, 5))
                     {
                         timedOut = true;
@@ -1102,21 +1102,21 @@ public sealed class MainForm : Form
         {
             double bottom = Convert.ToDouble(textBoxAmpBottom.Text);
             double top = Convert.ToDouble(textBoxAmpTop.Text);
-            if (bottom < device.GetMinAmplitude() + device.GetOffsetValue())
+            if (bottom < device.GetMinimumAmplitude() + device.GetOffsetValue())
             {
-                bottom = device.GetMinAmplitude() + device.GetOffsetValue();
+                bottom = device.GetMinimumAmplitude() + device.GetOffsetValue();
             }
-            if (top > device.GetMaxAmplitude() + device.GetOffsetValue())
+            if (top > device.GetMaximumAmplitude() + device.GetOffsetValue())
             {
-                top = device.GetMaxAmplitude() + device.GetOffsetValue();
+                top = device.GetMaximumAmplitude() + device.GetOffsetValue();
             }
             if (bottom > 10.0)
             {
                 bottom = 10.0;
             }
-            if (top > device.GetMaxAmplitude() + device.GetOffsetValue())
+            if (top > device.GetMaximumAmplitude() + device.GetOffsetValue())
             {
-                top = device.GetMaxAmplitude() + device.GetOffsetValue();
+                top = device.GetMaximumAmplitude() + device.GetOffsetValue();
             }
             if (top < bottom + 10.0)
             {
@@ -2048,7 +2048,7 @@ public sealed class MainForm : Form
                 {
                     Cursor.Current = Cursors.WaitCursor;
                     string response;
-                    device.ReceiveResponse(true, out response);
+                    device.ProcessReceivedData(true, out response);
                     if (device.GetDeviceModel() == DeviceController.DeviceModel.MODEL_NONE)
                     {
                         comboBoxMode.SelectedIndex = 0;

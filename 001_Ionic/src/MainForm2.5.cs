@@ -20,7 +20,7 @@ public sealed partial class MainForm2 : Form
         // Reset noise floor and average offset to their defaults first. The marker branch or the
         // calibrated branch overwrites them later; otherwise they stay at these values.
         analyzer.SetNoiseFloor(0.0);
-        analyzer.SetAverageOffset(analyzer.GetMinAmplitude());
+        analyzer.SetAverageOffset(analyzer.GetMinimumAmplitude());
 
         foreach (CurveItem objCurve in primaryGraph.GraphPane.GetCurveList())
         {
@@ -206,12 +206,12 @@ public sealed partial class MainForm2 : Form
 
             if (ColumnsMenuItem.Checked || (PrintPreviewMenuItem.Checked && analyzer.GetOperatingMode() != DeviceController.OperatingMode.MODE_WIFI_ANALYZER))
             {
-                pointsFirst.Add(dFrequency, ConvertToSelectedUnits(dDbmAmplitude), analyzer.GetMinAmplitude());  // Current Sweep
+                pointsFirst.Add(dFrequency, ConvertToSelectedUnits(dDbmAmplitude), analyzer.GetMinimumAmplitude());  // Current Sweep
             }
 
             if (AboutMenuItem.Checked && analyzer.GetOperatingMode() != DeviceController.OperatingMode.MODE_WIFI_ANALYZER)//Min
             {
-                minData.Add(dFrequency, ConvertToSelectedUnits(dMinAmplitude), analyzer.GetMinAmplitude());
+                minData.Add(dFrequency, ConvertToSelectedUnits(dMinAmplitude), analyzer.GetMinimumAmplitude());
             }
             // Max peak is always built in Wi-Fi mode, whatever HelpMenuItem says, because the
             // channel bars are drawn from maxPeakData.
@@ -232,7 +232,7 @@ public sealed partial class MainForm2 : Form
                     }
                 }
 
-                double dBaseAmplitude = analyzer.GetMinAmplitude();
+                double dBaseAmplitude = analyzer.GetMinimumAmplitude();
                 // In watts the bar base is a small positive level instead of the dBm minimum
                 // amplitude.
                 if (GetSelectedLevelUnit() == DeviceController.LevelUnit.Watt)
@@ -312,7 +312,7 @@ public sealed partial class MainForm2 : Form
             if (ChartGridMenuItem.Checked && analyzer.GetOperatingMode() != DeviceController.OperatingMode.MODE_WIFI_ANALYZER && analyzer.GetSecondaryTrace().GetMaximum() != null)
             {
                 double dMaxHold = ConvertToSelectedUnits(analyzer.GetSecondaryTrace().GetMaximum().GetAmplitudeDbm(iCurveIndex, analyzer.GetCalibration2(), ColumnsMenuItem.Checked));
-                maxHoldData.Add(dFrequency, dMaxHold, analyzer.GetMinAmplitude());
+                maxHoldData.Add(dFrequency, dMaxHold, analyzer.GetMinimumAmplitude());
             }
             if ((SettingsMenuItem.Checked && analyzer.GetOperatingMode() != DeviceController.OperatingMode.MODE_WIFI_ANALYZER) || analyzer.GetIsCalibrated())//Average
             {
@@ -325,7 +325,7 @@ public sealed partial class MainForm2 : Form
                     avgDivision += 1;
                 }
                 dSumAmplitude /= avgDivision;
-                averageData.Add(dFrequency, ConvertToSelectedUnits(dSumAmplitude), analyzer.GetMinAmplitude());
+                averageData.Add(dFrequency, ConvertToSelectedUnits(dSumAmplitude), analyzer.GetMinimumAmplitude());
             }
         }
 
@@ -495,7 +495,7 @@ public sealed partial class MainForm2 : Form
                 // and amplitude stays at the minimum.
                 if (channelMenuItems[0].Checked)
                 {
-                    double dMarkerAmplitude = analyzer.GetMinAmplitude();
+                    double dMarkerAmplitude = analyzer.GetMinimumAmplitude();
                     if (generatorSweep.MarkerSource == DeviceController.MeasurementSource.Realtime && PrintPreviewMenuItem.Checked)
                     {
                         dMarkerFrequency = pointsFirst[pointsFirst.GetPeakIndex()].X;
@@ -585,7 +585,7 @@ public sealed partial class MainForm2 : Form
                                 // The threshold is the minimum amplitude plus the offset in dBm,
                                 // converted to the display unit so it compares directly with
                                 // dLevel.
-                                double dThresholdDbm = analyzer.GetMinAmplitude() + analyzer.GetOffsetValue();
+                                double dThresholdDbm = analyzer.GetMinimumAmplitude() + analyzer.GetOffsetValue();
                                 double dThreshold = DeviceController.ConvertLevelUnit(DeviceController.LevelUnit.dBm, dThresholdDbm, GetSelectedLevelUnit());
                                 for (ushort nBar = 0; nBar < objBars.GetBarCount(); nBar++)
                                 {

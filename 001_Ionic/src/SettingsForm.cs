@@ -55,7 +55,7 @@ public sealed class SettingsForm : Form
 	public void AttachHost(DeviceController qComm)
 	{
 		device = qComm;
-		device.GetSecondaryTrace().qtk();
+		device.GetSecondaryTrace().Reset();
 	}
 
 	public void SetSourcePath(string sFolderToLoad)
@@ -397,7 +397,7 @@ public sealed class SettingsForm : Form
 			// Example: length 100000 gives 100.0; address 50000 and index 112 add 0.05 × 112 =
 			// 5.6, giving 105.6.
 			double num2 = num + (double)entry.GetAddress() / 1000000.0 * (double)entry.GetIndex();
-			lblRecordInfo.Text = ResourceStrings.GetString(23456296) + num.ToString(ResourceStrings.GetString(23383947)) + ResourceStrings.GetString(23456271) + num2.ToString(ResourceStrings.GetString(23383947)) + ResourceStrings.GetString(23449600) + Environment.NewLine + ResourceStrings.GetString(23456752) + entry.GetFlags().ToString(ResourceStrings.GetString(23456725)) + Environment.NewLine + ResourceStrings.GetString(23456732) + entry.GetLevel().ToString(ResourceStrings.GetString(23456725)) + Environment.NewLine;
+			lblRecordInfo.Text = ResourceStrings.GetString(23456296) + num.ToString(ResourceStrings.GetString(23383947)) + ResourceStrings.GetString(23456271) + num2.ToString(ResourceStrings.GetString(23383947)) + ResourceStrings.GetString(23449600) + Environment.NewLine + ResourceStrings.GetString(23456752) + entry.GetFlags().ToString(ResourceStrings.GetString(23456725)) + Environment.NewLine + ResourceStrings.GetString(23456732) + entry.GetTag().ToString(ResourceStrings.GetString(23456725)) + Environment.NewLine;
 		}
 		else
 		{

@@ -264,7 +264,7 @@ internal sealed class SweepSettingsControl : System.Windows.Forms.UserControl
 
     public void ShowPanel()
     {
-        groupBox.overlay.SetVisible(true);
+        groupBox.overlay.SetCollapsed(true);
     }
 
     private void OnResetClick(object a, EventArgs b)
@@ -438,15 +438,15 @@ internal sealed class SweepSettingsControl : System.Windows.Forms.UserControl
                 double num2 = Convert.ToDouble(upperBox.Text);
                 num2 = FromDisplayUnit(num2);
                 num = FromDisplayUnit(num);
-                if (num < controller.GetMinAmplitude() + controller.GetOffsetValue())
+                if (num < controller.GetMinimumAmplitude() + controller.GetOffsetValue())
                 {
-                    num = controller.GetMinAmplitude() + controller.GetOffsetValue();
+                    num = controller.GetMinimumAmplitude() + controller.GetOffsetValue();
                     flag = true;
                 }
 
-                if (num2 > controller.GetMaxAmplitude() + controller.GetOffsetValue())
+                if (num2 > controller.GetMaximumAmplitude() + controller.GetOffsetValue())
                 {
-                    num2 = controller.GetMaxAmplitude() + controller.GetOffsetValue();
+                    num2 = controller.GetMaximumAmplitude() + controller.GetOffsetValue();
                     flag = true;
                 }
 
@@ -456,9 +456,9 @@ internal sealed class SweepSettingsControl : System.Windows.Forms.UserControl
                     flag = true;
                 }
 
-                if (num2 > controller.GetMaxAmplitude() + controller.GetOffsetValue())
+                if (num2 > controller.GetMaximumAmplitude() + controller.GetOffsetValue())
                 {
-                    num2 = controller.GetMaxAmplitude() + controller.GetOffsetValue();
+                    num2 = controller.GetMaximumAmplitude() + controller.GetOffsetValue();
                     flag = true;
                 }
 

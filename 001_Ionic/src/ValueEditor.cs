@@ -581,9 +581,9 @@ internal sealed class ValueEditor : UserControl
             {
                 var hardware = source.GetCalibration3();
                 var foutCenter = Convert.ToDouble(ValueBox.Text);
-                if (hardware.gje() > 0 && foutCenter >= source.GetBaseLevel() && foutCenter <= source.GetUpperLimit())
+                if (hardware.GetEntryCount() > 0 && foutCenter >= source.GetBaseLevel() && foutCenter <= source.GetUpperLimit())
                 {
-                    var array = hardware.gjh(foutCenter);
+                    var array = hardware.GetStepValues(foutCenter);
                     // The index is captured before Clear so the choice survives the rebuild. If
                     // the new list is shorter than this index, the setter throws and the error is
                     // reported.
