@@ -18,8 +18,8 @@ public sealed partial class MainForm2 : Form
         if (primaryGraph == null)
             return;
 
-        double dMin = iss(analyzer.GetStartFrequency());
-        double dMax = iss(analyzer.GetStopFrequency());
+        double dMin = RoundToThousandths(analyzer.GetStartFrequency());
+        double dMax = RoundToThousandths(analyzer.GetStopFrequency());
         double dGridY = 1;
 
         // The Wi-Fi branch below calls these same two setters again, so in that mode its bounds
@@ -62,7 +62,7 @@ public sealed partial class MainForm2 : Form
         // gives 50 with a minor step of 5, and a span above 3000 keeps the default of 1.
         primaryGraph.wob.fts().nvs().weq(dGridY);
         primaryGraph.wob.fts().nvs().wes(dGridY / 10);
-        ita();
+        RefreshMarkers();
 
         TaskQueue.RefreshState(true);
     }

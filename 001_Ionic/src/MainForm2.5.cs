@@ -20,7 +20,7 @@ public sealed partial class MainForm2 : Form
         // Reset noise floor and average offset to their defaults first. The marker branch or the
         // calibrated branch overwrites them later; otherwise they stay at these values.
         analyzer.SetNoiseFloor(0.0);
-        analyzer.SetAverageOffset(analyzer.GetMinAmplitude());
+        analyzer.SetAverageOffset(analyzer.GetMinimumAmplitude());
 
         foreach (CurveItem objCurve in primaryGraph.GraphPane.GetCurveList())
         {
@@ -86,7 +86,7 @@ public sealed partial class MainForm2 : Form
         mainSignal.ClearLabels(0);
 
         // No stored sweeps and no pending samples: show the cleared graph and stop.
-        if (analyzer.GetSecondaryTrace().GetCount() == 0 && !analyzer.HasSamples())
+        if (analyzer.GetSecondaryTrace().GetNextVersion() == 0 && !analyzer.HasSamples())
         {
             primaryGraph.Refresh();
             return;
@@ -131,7 +131,7 @@ public sealed partial class MainForm2 : Form
                 + ResourceStrings.GetString(23342017);
         }
 
-        Sample currSweep = analyzer.GetSecondaryTrace().GetSweepAt(nSweepIndex);
+        Sample currSweep = analyzer.GetSecondaryTrace().GetSample(nSweepIndex);
 
         if (!analyzer.IsDeviceOnline() || analyzer.IsPaused())
         {
@@ -186,7 +186,7 @@ public sealed partial class MainForm2 : Form
             // sweep seeded the point and 6..9 otherwise. Null sweeps in the range are skipped.
             for (uint iOldSweepIdx = nSweepIndex - nSweepsToAverage; iOldSweepIdx < nLastSweep; iOldSweepIdx++)
             {
-                Sample oldSweep = analyzer.GetSecondaryTrace().GetSweepAt(iOldSweepIdx);
+                Sample oldSweep = analyzer.GetSecondaryTrace().GetSample(iOldSweepIdx);
 
                 if (oldSweep != null)
                 {
@@ -206,12 +206,12 @@ public sealed partial class MainForm2 : Form
 
             if (ColumnsMenuItem.Checked || (PrintPreviewMenuItem.Checked && analyzer.GetOperatingMode() != DeviceController.OperatingMode.MODE_WIFI_ANALYZER))
             {
-                pointsFirst.Add(dFrequency, ConvertToUnit(dDbmAmplitude), analyzer.GetMinAmplitude());  // Current Sweep
+                pointsFirst.Add(dFrequency, ConvertToSelectedUnits(dDbmAmplitude), analyzer.GetMinimumAmplitude());  // Current Sweep
             }
 
             if (AboutMenuItem.Checked && analyzer.GetOperatingMode() != DeviceController.OperatingMode.MODE_WIFI_ANALYZER)//Min
             {
-                minData.Add(dFrequency, ConvertToUnit(dMinAmplitude), analyzer.GetMinAmplitude());
+                minData.Add(dFrequency, ConvertToSelectedUnits(dMinAmplitude), analyzer.GetMinimumAmplitude());
             }
             // Max peak is always built in Wi-Fi mode, whatever HelpMenuItem says, because the
             // channel bars are drawn from maxPeakData.
@@ -232,14 +232,14 @@ public sealed partial class MainForm2 : Form
                     }
                 }
 
-                double dBaseAmplitude = analyzer.GetMinAmplitude();
+                double dBaseAmplitude = analyzer.GetMinimumAmplitude();
                 // In watts the bar base is a small positive level instead of the dBm minimum
                 // amplitude.
-                if (GetCurrentUnit() == DeviceController.LevelUnit.Watt)
+                if (GetSelectedLevelUnit() == DeviceController.LevelUnit.Watt)
                 {
                     dBaseAmplitude = 1e-15;
                 }
-                maxPeakData.Add(dWIFIX, ConvertToUnit(dAmplitude), dBaseAmplitude);
+                maxPeakData.Add(dWIFIX, ConvertToSelectedUnits(dAmplitude), dBaseAmplitude);
 
                 // Only the first 28 points get a channel label.
                 if (analyzer.GetOperatingMode() == DeviceController.OperatingMode.MODE_WIFI_ANALYZER && iCurveIndex < 28)
@@ -263,7 +263,7 @@ public sealed partial class MainForm2 : Form
                             {
                                 double dChannelX = graphSettings.GetChannel40Mhz(n40MhzIndex).X;
                                 double dChannelPeak = graphSettings.GetPeakReading(WifiChannelTable.Bandwidth.Bandwidth40Mhz);
-                                pointsSixth.Add(dChannelX, ConvertToUnit(dChannelPeak), dBaseAmplitude);
+                                pointsSixth.Add(dChannelX, ConvertToSelectedUnits(dChannelPeak), dBaseAmplitude);
                                 pendingValues.Add(ResourceStrings.GetString(23400569) + graphSettings.GetChannel40Mhz(n40MhzIndex).Y.ToString() + Environment.NewLine + dChannelX.ToString(ResourceStrings.GetString(23371428)) + ResourceStrings.GetString(23449600));
                                 n40MhzIndex++;
                             }
@@ -271,7 +271,7 @@ public sealed partial class MainForm2 : Form
                             {
                                 double dChannelX = graphSettings.GetChannel80Mhz(n80MhzIndex).X;
                                 double dChannelPeak = graphSettings.GetPeakReading(WifiChannelTable.Bandwidth.Bandwidth80Mhz);
-                                pointsSeventh.Add(dChannelX, ConvertToUnit(dChannelPeak), dBaseAmplitude);
+                                pointsSeventh.Add(dChannelX, ConvertToSelectedUnits(dChannelPeak), dBaseAmplitude);
                                 pendingUnits.Add(ResourceStrings.GetString(23400569) + graphSettings.GetChannel80Mhz(n80MhzIndex).Y.ToString() + Environment.NewLine + dChannelX.ToString(ResourceStrings.GetString(23371428)) + ResourceStrings.GetString(23449600));
                                 n80MhzIndex++;
                             }
@@ -279,7 +279,7 @@ public sealed partial class MainForm2 : Form
                             {
                                 double dChannelX = graphSettings.GetChannel160Mhz(n160MhzIndex).X;
                                 double dChannelPeak = graphSettings.GetPeakReading(WifiChannelTable.Bandwidth.Bandwidth160Mhz);
-                                pointsEighth.Add(dChannelX, ConvertToUnit(dChannelPeak), dBaseAmplitude);
+                                pointsEighth.Add(dChannelX, ConvertToSelectedUnits(dChannelPeak), dBaseAmplitude);
                                 pendingLabels.Add(ResourceStrings.GetString(23400569) + graphSettings.GetChannel160Mhz(n160MhzIndex).Y.ToString() + Environment.NewLine + dChannelX.ToString(ResourceStrings.GetString(23371428)) + ResourceStrings.GetString(23449600));
                                 n160MhzIndex++;
                                 // Readings are cleared only after a 160 MHz group, so they cover
@@ -309,10 +309,10 @@ public sealed partial class MainForm2 : Form
                     }
                 }
             }
-            if (ChartGridMenuItem.Checked && analyzer.GetOperatingMode() != DeviceController.OperatingMode.MODE_WIFI_ANALYZER && analyzer.GetSecondaryTrace().GetMaxHoldSample() != null)
+            if (ChartGridMenuItem.Checked && analyzer.GetOperatingMode() != DeviceController.OperatingMode.MODE_WIFI_ANALYZER && analyzer.GetSecondaryTrace().GetMaximum() != null)
             {
-                double dMaxHold = ConvertToUnit(analyzer.GetSecondaryTrace().GetMaxHoldSample().GetAmplitudeDbm(iCurveIndex, analyzer.GetCalibration2(), ColumnsMenuItem.Checked));
-                maxHoldData.Add(dFrequency, dMaxHold, analyzer.GetMinAmplitude());
+                double dMaxHold = ConvertToSelectedUnits(analyzer.GetSecondaryTrace().GetMaximum().GetAmplitudeDbm(iCurveIndex, analyzer.GetCalibration2(), ColumnsMenuItem.Checked));
+                maxHoldData.Add(dFrequency, dMaxHold, analyzer.GetMinimumAmplitude());
             }
             if ((SettingsMenuItem.Checked && analyzer.GetOperatingMode() != DeviceController.OperatingMode.MODE_WIFI_ANALYZER) || analyzer.GetIsCalibrated())//Average
             {
@@ -325,7 +325,7 @@ public sealed partial class MainForm2 : Form
                     avgDivision += 1;
                 }
                 dSumAmplitude /= avgDivision;
-                averageData.Add(dFrequency, ConvertToUnit(dSumAmplitude), analyzer.GetMinAmplitude());
+                averageData.Add(dFrequency, ConvertToSelectedUnits(dSumAmplitude), analyzer.GetMinimumAmplitude());
             }
         }
 
@@ -339,7 +339,7 @@ public sealed partial class MainForm2 : Form
         {
             channelSlots[nSlot].SetVisible(channelSlots[nSlot].GetMaximumX() > dScaleMin && channelSlots[nSlot].GetMinimumX() < dScaleMax && !(analyzer.GetOperatingMode() == DeviceController.OperatingMode.MODE_WIFI_ANALYZER));
         }
-        markerOverlay.SetHighlighted(false);
+        overlayLabel.IsVisible = false;
 
         // Limit lines, alarm and marker readout apply only when not calibrated. The calibrated
         // branch at the end only takes the average trace's peak.
@@ -401,7 +401,7 @@ public sealed partial class MainForm2 : Form
             {
                 bAlarm = true;
                 curveMarkers.GetLine().SetWidth(10f);
-                markerOverlay.SetHighlighted(true);
+                overlayLabel.IsVisible = true;
             }
             else
                 curveMarkers.GetLine().SetWidth(1f);
@@ -426,9 +426,9 @@ public sealed partial class MainForm2 : Form
             if (analyzer.GetOperatingMode() == DeviceController.OperatingMode.MODE_WIFI_ANALYZER)
             {
                 seriesLeft.RebuildBars(pendingNames, maxPeakData, Color.Red, FillStyle.Solid, false);
-                seriesLeft.SetValueSeparator(GetUnitText());
-                if (GetCurrentUnit() == DeviceController.LevelUnit.Watt)
-                    ApplyWattFormat(seriesLeft);
+                seriesLeft.SetValueSeparator(GetUnitsText());
+                if (GetSelectedLevelUnit() == DeviceController.LevelUnit.Watt)
+                    ApplyPowerUnitLabels(seriesLeft);
                 if (SettingsSaveMenuItem.Checked)
                     seriesLeft.HighlightBar(maxPeakData.GetPeakIndex(), Color.LightCoral);
                 else
@@ -445,17 +445,17 @@ public sealed partial class MainForm2 : Form
                     seriesRight.RebuildBars(pendingValues, pointsSixth, Color.Green, FillStyle.Solid, false);
                     seriesUpper.RebuildBars(pendingUnits, pointsSeventh, Color.DodgerBlue, FillStyle.Solid, false);
                     seriesLower.RebuildBars(pendingLabels, pointsEighth, Color.Magenta, FillStyle.Solid, false);
-                    if (GetCurrentUnit() == DeviceController.LevelUnit.Watt)
+                    if (GetSelectedLevelUnit() == DeviceController.LevelUnit.Watt)
                     {
-                        ApplyWattFormat(seriesRight);
-                        ApplyWattFormat(seriesUpper);
-                        ApplyWattFormat(seriesLower);
+                        ApplyPowerUnitLabels(seriesRight);
+                        ApplyPowerUnitLabels(seriesUpper);
+                        ApplyPowerUnitLabels(seriesLower);
                     }
                     else
                     {
-                        seriesRight.SetValueSeparator(GetUnitText());
-                        seriesUpper.SetValueSeparator(GetUnitText());
-                        seriesLower.SetValueSeparator(GetUnitText());
+                        seriesRight.SetValueSeparator(GetUnitsText());
+                        seriesUpper.SetValueSeparator(GetUnitsText());
+                        seriesLower.SetValueSeparator(GetUnitsText());
                     }
                     // Four line breaks push the value text of the wider bars below the 20 MHz
                     // labels.
@@ -495,7 +495,7 @@ public sealed partial class MainForm2 : Form
                 // and amplitude stays at the minimum.
                 if (channelMenuItems[0].Checked)
                 {
-                    double dMarkerAmplitude = analyzer.GetMinAmplitude();
+                    double dMarkerAmplitude = analyzer.GetMinimumAmplitude();
                     if (generatorSweep.MarkerSource == DeviceController.MeasurementSource.Realtime && PrintPreviewMenuItem.Checked)
                     {
                         dMarkerFrequency = pointsFirst[pointsFirst.GetPeakIndex()].X;
@@ -526,7 +526,7 @@ public sealed partial class MainForm2 : Form
                         channelMenuItems[0].Checked = false;
                         mainSignal.HideRow(0);
                         generatorSweep.Commit();
-                        RefreshMarkerMenu();
+                        SyncChannelMenuChecks();
                     }
                     mainSignal.SetRowValue(0, dMarkerFrequency);
                     generatorSweep.Prepare();
@@ -534,7 +534,7 @@ public sealed partial class MainForm2 : Form
                     analyzer.SetNoiseFloor(dMarkerFrequency);
                     // The marker amplitude is in display units and is converted back to dBm for
                     // the analyzer.
-                    analyzer.SetAverageOffset(DeviceController.ConvertLevelUnit(GetCurrentUnit(), dMarkerAmplitude, DeviceController.LevelUnit.dBm));
+                    analyzer.SetAverageOffset(DeviceController.ConvertLevelUnit(GetSelectedLevelUnit(), dMarkerAmplitude, DeviceController.LevelUnit.dBm));
                 }
                 else
                 {
@@ -585,8 +585,8 @@ public sealed partial class MainForm2 : Form
                                 // The threshold is the minimum amplitude plus the offset in dBm,
                                 // converted to the display unit so it compares directly with
                                 // dLevel.
-                                double dThresholdDbm = analyzer.GetMinAmplitude() + analyzer.GetOffsetValue();
-                                double dThreshold = DeviceController.ConvertLevelUnit(DeviceController.LevelUnit.dBm, dThresholdDbm, GetCurrentUnit());
+                                double dThresholdDbm = analyzer.GetMinimumAmplitude() + analyzer.GetOffsetValue();
+                                double dThreshold = DeviceController.ConvertLevelUnit(DeviceController.LevelUnit.dBm, dThresholdDbm, GetSelectedLevelUnit());
                                 for (ushort nBar = 0; nBar < objBars.GetBarCount(); nBar++)
                                 {
                                     objBars.GetBarRange(nBar, out dBarStart, out dBarEnd, out dBarWidth);
@@ -594,7 +594,7 @@ public sealed partial class MainForm2 : Form
                                     // Bars outside the sweep range get the threshold as their
                                     // level, so they never get text.
                                     if (analyzer.GetSweepStart() <= dBarStart && dBarEnd <= analyzer.GetSweepEnd())
-                                        dLevel = analyzer.GetBandLevel((ushort)nSweepIndex, dBarStart, dBarEnd, DeviceController.MeasurementSource.Realtime, GetCurrentUnit());
+                                        dLevel = analyzer.GetBandLevel((ushort)nSweepIndex, dBarStart, dBarEnd, DeviceController.MeasurementSource.Realtime, GetSelectedLevelUnit());
                                     else
                                         dLevel = dThreshold;
 
@@ -603,15 +603,15 @@ public sealed partial class MainForm2 : Form
                                     // The bar value is set either way.
                                     if (dLevel > dThreshold)
                                     {
-                                        if (GetCurrentUnit() == DeviceController.LevelUnit.Watt)
+                                        if (GetSelectedLevelUnit() == DeviceController.LevelUnit.Watt)
                                         {
                                             double dScaled = dLevel;
-                                            string strUnit = ScaleWattUnit(ref dScaled);
+                                            string strUnit = ConvertPowerUnit(ref dScaled);
                                             strText = dScaled.ToString(ResourceStrings.GetString(23394367)) + strUnit;
                                         }
                                         else
                                         {
-                                            strText = dLevel.ToString(GetNumberFormat()) + GetCurrentUnit().ToString();
+                                            strText = dLevel.ToString(GetValueFormat()) + GetSelectedLevelUnit().ToString();
                                         }
                                     }
                                     objBars.SetBarValue(nBar, dLevel, strText);
@@ -626,7 +626,7 @@ public sealed partial class MainForm2 : Form
                 }
             }
 
-            UpdateMarkerPanel();
+            UpdateCurveValues();
             generatorSweep.Commit();
             if (!isLoaded)
             {
@@ -635,7 +635,7 @@ public sealed partial class MainForm2 : Form
 
             // Integrated power uses the average trace if enabled, else max peak, else the current
             // trace.
-            if (mainTabs.SelectedTab == analysisTabPage && (analyzer.GetSecondaryTrace().GetCount() != 0 || analyzer.HasSamples()))
+            if (mainTabs.SelectedTab == PowerChannelTab && (analyzer.GetSecondaryTrace().GetNextVersion() != 0 || analyzer.HasSamples()))
             {
                 double dMaxXValue = 0;
                 string strLabel = ResourceStrings.GetString(23400533);
@@ -686,7 +686,7 @@ public sealed partial class MainForm2 : Form
                     double dEnergy = DeviceController.WattToDbm(dEnergywPower / (currentSweep.GetSpanMhz() * 1000000));
                     // ScaleWattUnit rescales dEnergywPower in place, so it has to run after
                     // dEnergy is computed from the unscaled watts.
-                    string unit = ScaleWattUnit(ref dEnergywPower);
+                    string unit = ConvertPowerUnit(ref dEnergywPower);
 
                     chartLegend.SetValue(dMaxXValue);
 
@@ -707,7 +707,7 @@ public sealed partial class MainForm2 : Form
             // averageData is always filled when calibrated, because the average condition includes
             // GetIsCalibrated.
             analyzer.SetNoiseFloor(averageData[averageData.GetPeakIndex()].X);
-            analyzer.SetAverageOffset(DeviceController.ConvertLevelUnit(GetCurrentUnit(), averageData[averageData.GetPeakIndex()].Y, DeviceController.LevelUnit.dBm));
+            analyzer.SetAverageOffset(DeviceController.ConvertLevelUnit(GetSelectedLevelUnit(), averageData[averageData.GetPeakIndex()].Y, DeviceController.LevelUnit.dBm));
         }
     }
 
@@ -727,7 +727,7 @@ public sealed partial class MainForm2 : Form
             mainSignal.SetValueAt(0, eSource, dValue);
             if (generatorSweep.MarkerSource == eSource && DataClearMenuItem.Checked)
             {
-                mainSignal.SetLabelAt(0, eSource, mainSignal.GetFirstValue(0).ToString(ResourceStrings.GetString(23461039)) + ResourceStrings.GetString(23400544) + dValue.ToString(GetNumberFormat()) + GetUnitText());
+                mainSignal.SetLabelAt(0, eSource, mainSignal.GetFirstValue(0).ToString(ResourceStrings.GetString(23461039)) + ResourceStrings.GetString(23400544) + dValue.ToString(GetValueFormat()) + GetUnitsText());
             }
         }
     }

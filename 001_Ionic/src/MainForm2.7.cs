@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Timers;
 using System.Text;
 
-using RFESeriesBase;
+
 using System.Diagnostics;
 using System.Windows.Forms;
 using ZedGraph;
@@ -220,7 +220,7 @@ public sealed partial class MainForm2 : Form
                 bufferManager.Enabled = Math.Abs(analyzer.GetCorrection()) < 0.001;
             }
 
-            if (mainTabs.SelectedTab == historyTab)
+            if (mainTabs.SelectedTab == PowerChannelTab)
             {
                 configuration.Visible = true;
                 int num6 = StatusBar.Top - num - 10;
@@ -401,11 +401,11 @@ public sealed partial class MainForm2 : Form
         SortDescendingMenuItem.Checked = a.ToString() == SortDescendingMenuItem.Text;
         DbuVMenu.Checked = a.ToString() == DbuVMenu.Text;
         GroupByMenuItem.Checked = a.ToString() == GroupByMenuItem.Text;
-        analyzer.SetPowerUnit(GetAmplitudeUnit());
-        TraceLog2.AppendRequest(AnalyticsEvent.SET_AMP_UNIT, GetAmplitudeUnit().ToString());
-        frequencyMarkers.SetAmplitudeUnit(GetAmplitudeUnit());
-        labelEnd.SetAmplitudeUnit(GetAmplitudeUnit());
-        labelStart.SetAmplitudeUnit(GetAmplitudeUnit());
+        analyzer.SetPowerUnit(GetSelectedLevelUnit());
+        TraceLog2.AppendRequest(AnalyticsEvent.SET_AMP_UNIT, GetSelectedLevelUnit().ToString());
+        frequencyMarkers.SetAmplitudeUnit(GetSelectedLevelUnit());
+        labelEnd.SetAmplitudeUnit(GetSelectedLevelUnit());
+        labelStart.SetAmplitudeUnit(GetSelectedLevelUnit());
         TaskQueue.SetModified(true);
         UpdateAmplitudeAxis();
         RefreshGraphs();
@@ -468,7 +468,7 @@ public sealed partial class MainForm2 : Form
 
         if (mainTabs.SelectedTab == analyzerTab)
         {
-            UpdateAnalyzerView();
+            RefreshAllViews();
         }
 
         UpdateButtonStatus();
@@ -555,7 +555,7 @@ public sealed partial class MainForm2 : Form
 
             obj.SetDarkTheme(SettingsSaveMenuItem.Checked);
             // Nothing loads until the secondary trace holds samples.
-            if (analyzer.GetSecondaryTrace().GetCount() == 0)
+            if (analyzer.GetSecondaryTrace().GetNextVersion() == 0)
             {
                 return;
             }
@@ -594,7 +594,7 @@ public sealed partial class MainForm2 : Form
 
         obj.SetHoldMode(DeviceController.MeasurementSource.Realtime);
         RefreshMenuChecks();
-        ResetWaterfall();
+        RefreshWaterfallOptions();
         UpdateGraphSettings();
         obj.Invalidate();
     }
@@ -752,7 +752,7 @@ public sealed partial class MainForm2 : Form
         // Items are looked up by resource-string key. A missing key makes the collection indexer
         // return null, and this line throws.
         b.Items[ResourceStrings.GetString(23382766)].Click += OnSaveScreenshotClick;
-        b.Items[ResourceStrings.GetString(23399455)].Click += OnGraphMenuItemClick;
+        b.Items[ResourceStrings.GetString(23399455)].Click += OnNoOpClick;
         b.Items[ResourceStrings.GetString(23399080)].Visible = false;
         b.Items[ResourceStrings.GetString(23399065)].Visible = false;
         b.Items[ResourceStrings.GetString(23399052)].Visible = false;
@@ -852,7 +852,7 @@ public sealed partial class MainForm2 : Form
         }
         else
         {
-            if (mainTabs.SelectedTab != historyTab)
+            if (mainTabs.SelectedTab != PowerChannelTab)
             {
                 using (var dialog = new ConfirmDialog(this))
                 {
@@ -904,23 +904,23 @@ public sealed partial class MainForm2 : Form
             saveFileDialog.InitialDirectory = exportFolder;
             if (mainTabs.SelectedTab == graphTab)
             {
-                saveFileDialog.FileName = GetDefaultFileName(DialogHelper.FileNameKind.GraphImage);
+                saveFileDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.GraphImage);
             }
             else if (mainTabs.SelectedTab == analyzerTab)
             {
-                saveFileDialog.FileName = GetDefaultFileName(DialogHelper.FileNameKind.AnalyzerImage);
+                saveFileDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.AnalyzerImage);
             }
             else if (mainTabs.SelectedTab == PageContextTab)
             {
-                saveFileDialog.FileName = GetDefaultFileName(DialogHelper.FileNameKind.ContextImage);
+                saveFileDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.ContextImage);
             }
             else if (mainTabs.SelectedTab == PageDataTab)
             {
-                saveFileDialog.FileName = GetDefaultFileName(DialogHelper.FileNameKind.DataImage);
+                saveFileDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.DataImage);
             }
-            else if (mainTabs.SelectedTab == historyTab)
+            else if (mainTabs.SelectedTab == PowerChannelTab)
             {
-                saveFileDialog.FileName = GetDefaultFileName(DialogHelper.FileNameKind.HistoryImage);
+                saveFileDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.HistoryImage);
             }
 
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
@@ -954,9 +954,9 @@ public sealed partial class MainForm2 : Form
                 a = a.Replace(ResourceStrings.GetString(23374480), ResourceStrings.GetString(23366176));
             }
 
-            if (deviceConnection.GetDevice().GetLimits().SaveToFile(a))
+            if (deviceConnection.GetDevice().GetLimits().Save(a))
             {
-                LogMessage(ResourceStrings.GetString(23399546) + a + ResourceStrings.GetString(23399330) + deviceConnection.GetDevice().GetLimits().GetCaptureCount() + ResourceStrings.GetString(23399302), fileOnly: false);
+                LogMessage(ResourceStrings.GetString(23399546) + a + ResourceStrings.GetString(23399330) + deviceConnection.GetDevice().GetLimits().GetPageCount() + ResourceStrings.GetString(23399302), fileOnly: false);
             }
             else
             {
@@ -980,11 +980,11 @@ public sealed partial class MainForm2 : Form
         Cursor.Current = Cursors.WaitCursor;
         try
         {
-            if (deviceConnection.GetDevice().GetLimits().LoadFromFile(a))
+            if (deviceConnection.GetDevice().GetLimits().Load(a))
             {
                 bufferManager.ResetCaptureView();
                 UpdateButtonStatus();
-                LogMessage(ResourceStrings.GetString(23399546) + a + ResourceStrings.GetString(23399534) + deviceConnection.GetDevice().GetLimits().GetCaptureCount() + ResourceStrings.GetString(23399302), fileOnly: false);
+                LogMessage(ResourceStrings.GetString(23399546) + a + ResourceStrings.GetString(23399534) + deviceConnection.GetDevice().GetLimits().GetPageCount() + ResourceStrings.GetString(23399302), fileOnly: false);
             }
             else
             {
@@ -1005,7 +1005,7 @@ public sealed partial class MainForm2 : Form
     private void OnSaveCaptureClick(object a, EventArgs b)
     {
         // Nothing to save without captures.
-        if (deviceConnection.GetDevice().GetLimits().GetCaptureCount() <= 0)
+        if (deviceConnection.GetDevice().GetLimits().GetPageCount() <= 0)
         {
             return;
         }
@@ -1017,7 +1017,7 @@ public sealed partial class MainForm2 : Form
             saveFileDialog.FilterIndex = 1;
             saveFileDialog.RestoreDirectory = false;
             saveFileDialog.InitialDirectory = exportFolder;
-            GetDefaultFileName(DialogHelper.FileNameKind.CaptureFile);
+            DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.CaptureFile);
             saveFileDialog.FileName = outputPath;
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
@@ -1225,7 +1225,7 @@ public sealed partial class MainForm2 : Form
     private void OnOutputFolderChanged(object a, EventArgs b)
     {
         exportFolder = FilterHeightBox.Text;
-        SaveFolderSettings();
+        SaveSettings();
     }
 
     private bool ValidateFrequency(double a)
