@@ -329,7 +329,7 @@ internal sealed class ExcelChartWriter
     }
     private void ReportError(string message)
     {
-        this.OnError(new TextEventArgs(message));
+        this.OnError(new ValueEventArgs(message));
     }
     /// <summary>
     /// Lock-free add. The combine is retried until no other thread has replaced the list in
@@ -362,7 +362,7 @@ internal sealed class ExcelChartWriter
         }
         while (eventHandler != eventHandler2);
     }
-    private void OnError(TextEventArgs e)
+    private void OnError(ValueEventArgs e)
     {
         if (this.errorHandler != null)
         {
