@@ -40,6 +40,17 @@ public class ExcelTests
 	}
 
 	/// <summary>
+	/// A remainder of 0 is "Z" and borrows one from the next letter.
+	/// </summary>
+	[Fact]
+	public void ColumnLettersBorrowForZ()
+	{
+		ExcelChartWriter writer = new ExcelChartWriter();
+		Assert.Equal("AA", writer.ToColumnLetter(27));
+		Assert.Equal("AZ", writer.ToColumnLetter(52));
+	}
+
+	/// <summary>
 	/// The tree's embedded COM interfaces are not visible outside its assembly.
 	/// </summary>
 	private static object Call(object target, string type, string method, params object[] args)
