@@ -434,7 +434,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 					dialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.tHistory);
 					if (dialog.ShowDialog() == DialogResult.OK)
 					{
-						LogMessage(ResourceStrings.GetString(23411825) + dialog.FileName + ResourceStrings.GetString(23366184) + analyzer.GetActiveInfo().GetDescription(), false);
+						LogMessage(ResourceStrings.GetString(23411825) + dialog.FileName + ResourceStrings.GetString(23366184) + analyzer.GetActiveInfo().Dump(), false);
 						analyzer.SaveCurrentSweep(dialog.FileName);
 						exportFolder = System.IO.Path.GetDirectoryName(dialog.FileName);
 						FilterHeightBox.Text = exportFolder;
@@ -1585,7 +1585,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			TraceLog2.AppendRequest(AnalyticsEvent.SA_MODE, string.Empty);
 			if (analyzer.GetOperatingMode() == DeviceController.OperatingMode.MODE_SNIFFER)
 			{
-				TaskQueue.Reset();
+				TaskQueue.ResetRange();
 				LeaveSnifferMode();
 			}
 			RefreshMenuChecks();
@@ -1870,12 +1870,12 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			{
 				this.gridView = new GraphControl();
 				this.HistoryPanel.Controls.Add(this.gridView);
-				this.gridView.SelectButton = MouseButtons.Left;
-				this.gridView.ShowPointValues = true;
-				this.gridView.ShowCopyMessage = false;
+				this.gridView.SelectButtons = MouseButtons.Left;
+				this.gridView.IsShowPointValues = true;
+				this.gridView.IsShowCopyMessage = false;
 				this.gridView.Location = new System.Drawing.Point(5, 5);
 				this.gridView.Name = ResourceStrings.GetString(23399710);
-				this.gridView.SetScrollMinX(0.0d);
+				this.gridView.ScrollMinX = 0.0d;
 				this.gridView.ScrollMaxX = 0.0d;
 				this.gridView.ScrollMinY = 0.0d;
 				this.gridView.ScrollMaxY = 0.0d;
@@ -1885,55 +1885,55 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 				this.gridView.Size = new Size(600, 300);
 				this.gridView.TabIndex = 49;
 				this.gridView.TabStop = false;
-				this.gridView.SetAntiAlias(true);
+				this.gridView.IsAntiAlias = true;
 				this.gridView.Visible = true;
-				this.gridView.Pane.GetTitle().SetText(ResourceStrings.GetString(23399688));
-				this.gridView.Pane.GetTitle().GetFontSpec().SetSize(18.0f);
-				this.gridView.Pane.SetBaseSize(6.0f);
+				this.gridView.GraphPane.Title.Text = ResourceStrings.GetString(23399688);
+				this.gridView.GraphPane.Title.FontSpec.Size = 18.0f;
+				this.gridView.GraphPane.BaseDimension = 6.0f;
 				this.gridView.Dock = System.Windows.Forms.DockStyle.Fill;
-				this.gridView.ContextMenuBuilder += new GraphControl.ContextMenuHandler(this.AddContextMenuHandlers);
-				this.gridView.Pane.GetXAxis().SetVisible(false);
-				this.gridView.Pane.GetYAxis().SetVisible(false);
-				this.gridView.Pane.GetY2Axis().SetVisible(false);
-				this.gridView.Pane.GetBorder().SetVisible(false);
+				this.gridView.ContextMenuBuilder += new GraphControl.ContextMenuBuilderEventHandler(this.AddContextMenuHandlers);
+				this.gridView.GraphPane.XAxis.IsVisible = false;
+				this.gridView.GraphPane.YAxis.IsVisible = false;
+				this.gridView.GraphPane.Y2Axis.IsVisible = false;
+				this.gridView.GraphPane.Border.IsVisible = false;
 				this.chartLegend = new ArrowCurve(ResourceStrings.GetString(23395698), -30.0d, Color.Blue);
-				this.chartLegend.SetLineWidth(10.0f);
-				this.chartLegend.SetColor(Color.Blue);
-				this.chartLegend.GetLabel().SetVisible(false);
+				this.chartLegend.NeedleWidth = 10.0f;
+				this.chartLegend.Color = Color.Blue;
+				this.chartLegend.Label.IsVisible = false;
 				this.chartLegend.SetEndCap(System.Drawing.Drawing2D.LineCap.ArrowAnchor);
-				this.gridView.Pane.GetCurves().Add(this.chartLegend);
+				this.gridView.GraphPane.CurveList.Add(this.chartLegend);
 				this.buttonRowPrimary = new ButtonRow(ResourceStrings.GetString(23399122), -120.0d, -90.0d, Color.Blue);
 				this.buttonRowPrimary.SetEmphasized(true);
 				this.buttonRowSecondary = new ButtonRow(ResourceStrings.GetString(23399128), -90.0d, -30.0d, Color.LightBlue);
 				this.buttonRowTertiary = new ButtonRow(ResourceStrings.GetString(23399115), -30.0d, 0.0d, Color.Red);
 				this.buttonRowTertiary.SetEmphasized(true);
-				this.buttonRowPrimary.GetLabel().SetVisible(false);
-				this.buttonRowSecondary.GetLabel().SetVisible(false);
-				this.buttonRowTertiary.GetLabel().SetVisible(false);
-				this.footerText = new ZedGraph.TextObj(ResourceStrings.GetString(23399088), 0.5d, 0.25d, ZedGraph.CoordType.PaneFraction, -1);
-				this.footerText.SetHitTestable(false);
-				this.footerText.GetFontSpec().SetFontColor(Color.DarkBlue);
-				this.footerText.GetLocation().SetAlignH(ZedGraph.AlignH.Center);
-				this.footerText.GetLocation().SetAlignV(ZedGraph.AlignV.Center);
-				this.footerText.GetFontSpec().SetBold(false);
-				this.footerText.GetFontSpec().SetSize(16.0f);
-				this.footerText.GetFontSpec().GetBorder().SetVisible(false);
-				this.footerText.GetFontSpec().GetFill().SetVisible(false);
-				this.footerText.GetFontSpec().SetStringAlignment(System.Drawing.StringAlignment.Center);
-				this.footerText.GetFontSpec().SetFamily(ResourceStrings.GetString(23453596));
-				this.gridView.Pane.GetGraphObjects().Add(this.footerText);
-				this.gridView.Pane.GetCurves().Add(this.buttonRowPrimary);
-				this.gridView.Pane.GetCurves().Add(this.buttonRowSecondary);
-				this.gridView.Pane.GetCurves().Add(this.buttonRowTertiary);
-				this.gridView.Pane.SetOuterSize(150.0f);
-				this.gridView.Pane.SetInnerSize(25.0f);
-				this.gridView.Pane.SetShowLabels(false);
-				this.gridView.Pane.SetShowTicks(false);
-				this.gridView.Pane.SetShowGrid(false);
-				this.gridView.Pane.GetBorder().SetVisible(false);
-				this.gridView.Pane.GetChart().GetBorder().SetVisible(false);
-				this.gridView.Pane.SetShowValue(true);
-				this.gridView.UpdateAxes();
+				this.buttonRowPrimary.Label.IsVisible = false;
+				this.buttonRowSecondary.Label.IsVisible = false;
+				this.buttonRowTertiary.Label.IsVisible = false;
+				this.footerText = new ZedGraph.TextObj(ResourceStrings.GetString(23399088), 0.5d, 0.25d, ZedGraph.CoordType.PaneFraction, ZedGraph.AlignH.Center, ZedGraph.AlignV.Center);
+				this.footerText.IsClippedToChartRect = false;
+				this.footerText.FontSpec.FontColor = Color.DarkBlue;
+				this.footerText.Location.AlignH = ZedGraph.AlignH.Center;
+				this.footerText.Location.AlignV = ZedGraph.AlignV.Center;
+				this.footerText.FontSpec.IsBold = false;
+				this.footerText.FontSpec.Size = 16.0f;
+				this.footerText.FontSpec.Border.IsVisible = false;
+				this.footerText.FontSpec.Fill.IsVisible = false;
+				this.footerText.FontSpec.StringAlignment = System.Drawing.StringAlignment.Center;
+				this.footerText.FontSpec.Family = ResourceStrings.GetString(23453596);
+				this.gridView.GraphPane.GraphObjList.Add(this.footerText);
+				this.gridView.GraphPane.CurveList.Add(this.buttonRowPrimary);
+				this.gridView.GraphPane.CurveList.Add(this.buttonRowSecondary);
+				this.gridView.GraphPane.CurveList.Add(this.buttonRowTertiary);
+				this.gridView.GraphPane.SetOuterSize(150.0f);
+				this.gridView.GraphPane.SetInnerSize(25.0f);
+				this.gridView.GraphPane.SetShowLabels(false);
+				this.gridView.GraphPane.SetShowTicks(false);
+				this.gridView.GraphPane.SetShowGrid(false);
+				this.gridView.GraphPane.Border.IsVisible = false;
+				this.gridView.GraphPane.Chart.Border.IsVisible = false;
+				this.gridView.GraphPane.SetShowValue(true);
+				this.gridView.AxisChange();
 				this.gridView.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 				this.HistoryPanel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			}
@@ -2863,7 +2863,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.alertView.Location = new System.Drawing.Point(0, 0);
 		this.alertView.Margin = new System.Windows.Forms.Padding(4);
 		this.alertView.Name = ResourceStrings.GetString(23415352);
-		this.alertView.SetScrollMinX(0.0d);
+		this.alertView.ScrollMinX = 0.0d;
 		this.alertView.ScrollMaxX = 0.0d;
 		this.alertView.ScrollMinY = 0.0d;
 		this.alertView.ScrollMaxY = 0.0d;
@@ -2872,7 +2872,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.alertView.ScrollGrace = 0.0d;
 		this.alertView.Size = new System.Drawing.Size(150, 150);
 		this.alertView.TabIndex = 0;
-		this.alertView.SetAntiAlias(true);
+		this.alertView.IsAntiAlias = true;
 		// 
 		// MainForm2
 		// 

@@ -108,9 +108,9 @@ public sealed partial class MainForm2 : Form
             dataState.SetThresholdMid(chartRefresher2.GetStopFrequency());
             // Passes the low threshold and the rounded stop frequency to the secondary graph
             // before it recalculates and redraws.
-            secondaryGraph.wob.fts().nvs().__n4ec5349689e9d0cd240d3d05(dataState.GetThresholdLow());
-            secondaryGraph.wob.fts().nvs().__nd1b1ba2f973bf8062d687b5b(chartRefresher2.GetStopFrequency());
-            secondaryGraph.__n648a2905b632cec2235d7a73();
+            secondaryGraph.GraphPane.XAxis.Scale.Min = dataState.GetThresholdLow();
+            secondaryGraph.GraphPane.XAxis.Scale.Max = chartRefresher2.GetStopFrequency();
+            secondaryGraph.AxisChange();
             secondaryGraph.Refresh();
             Cursor.Current = Cursors.Default;
         }));
@@ -457,13 +457,13 @@ public sealed partial class MainForm2 : Form
     {
         try
         {
-            RenderContext primary = primaryGraph.wob;
-            RenderContext secondary = secondaryGraph.wob;
-            secondary.fty().vli().vwb(Color.Gray);
-            secondary.fty().vli().vwn(true);
-            primary.fty().vli().vwb(Color.Gray);
-            primary.fty().vli().vwn(true);
-            primaryGraph.wot = true;
+            RenderContext primary = primaryGraph.GraphPane;
+            RenderContext secondary = secondaryGraph.GraphPane;
+            secondary.Chart.Border.Color = Color.Gray;
+            secondary.Chart.Border.IsVisible = true;
+            primary.Chart.Border.Color = Color.Gray;
+            primary.Chart.Border.IsVisible = true;
+            primaryGraph.IsAntiAlias = true;
             // The canvases receive the dark flag only once graphsReady is set. Calls made earlier
             // skip them.
             if (graphsReady)
@@ -521,63 +521,63 @@ public sealed partial class MainForm2 : Form
             analyzerTab.BackColor = backColor;
             PowerChannelTab.BackColor = backColor;
 
-            secondary.mom(secondaryFill);
-            secondary.fty().vlh(secondaryFill);
-            secondary.mog().vst().vpp(textColor);
-            secondary.ftu().nwl().vst().vpp(textColor);
-            secondary.fts().nwl().vst().vpp(textColor);
-            secondary.ftu().nvs().wfz().vpp(textColor);
-            secondary.fts().nvs().wfz().vpp(textColor);
-            secondary.mof().vsy().vpp(textColor);
-            secondary.mof().vtf(secondaryFill);
+            secondary.Fill = secondaryFill;
+            secondary.Chart.Fill = secondaryFill;
+            secondary.Title.FontSpec.FontColor = textColor;
+            secondary.YAxis.Title.FontSpec.FontColor = textColor;
+            secondary.XAxis.Title.FontSpec.FontColor = textColor;
+            secondary.YAxis.Scale.FontSpec.FontColor = textColor;
+            secondary.XAxis.Scale.FontSpec.FontColor = textColor;
+            secondary.Legend.FontSpec.FontColor = textColor;
+            secondary.Legend.Fill = secondaryFill;
 
-            primary.mom(primaryFill);
-            primary.fty().vlh(primaryFill);
-            primary.mog().vst().vpp(textColor);
-            primary.ftu().nwl().vst().vpp(textColor);
-            primary.fts().nwl().vst().vpp(textColor);
-            primary.ftu().nvs().wfz().vpp(textColor);
-            primary.fts().nvs().wfz().vpp(textColor);
-            primary.mof().vsy().vpp(textColor);
-            primary.mof().vtf(primaryFill);
+            primary.Fill = primaryFill;
+            primary.Chart.Fill = primaryFill;
+            primary.Title.FontSpec.FontColor = textColor;
+            primary.YAxis.Title.FontSpec.FontColor = textColor;
+            primary.XAxis.Title.FontSpec.FontColor = textColor;
+            primary.YAxis.Scale.FontSpec.FontColor = textColor;
+            primary.XAxis.Scale.FontSpec.FontColor = textColor;
+            primary.Legend.FontSpec.FontColor = textColor;
+            primary.Legend.Fill = primaryFill;
 
             // ico and footerLabel are only touched when peakLabel exists, so all three are
             // expected to be created together.
             if (peakLabel != null)
             {
-                peakLabel.wkq().vpp(labelColor);
-                peakLabel.wkq().vqn(labelFill);
-                overlayLabel.wkq().vpp(accentColor);
-                footerLabel.wkq().vqg().vog(axisColor);
+                peakLabel.FontSpec.FontColor = labelColor;
+                peakLabel.FontSpec.Fill.Color = labelFill;
+                overlayLabel.FontSpec.FontColor = accentColor;
+                footerLabel.FontSpec.Fill.Color = axisColor;
             }
 
-            primary.ftu().nwd().wae(Color.Gray);
-            primary.ftu().nwe().wae(Color.Gray);
-            primary.fts().nwd().wae(Color.Gray);
-            primary.fts().nwe().wae(Color.Gray);
-            primary.ftu().nwb().wao(Color.Gray);
-            primary.ftu().nwc().wao(Color.Gray);
-            primary.fts().nwb().wao(Color.Gray);
-            primary.fts().nwc().wao(Color.Gray);
+            primary.YAxis.MajorGrid.Color = Color.Gray;
+            primary.YAxis.MinorGrid.Color = Color.Gray;
+            primary.XAxis.MajorGrid.Color = Color.Gray;
+            primary.XAxis.MinorGrid.Color = Color.Gray;
+            primary.YAxis.MajorTic.Color = Color.Gray;
+            primary.YAxis.MinorTic.Color = Color.Gray;
+            primary.XAxis.MajorTic.Color = Color.Gray;
+            primary.XAxis.MinorTic.Color = Color.Gray;
 
-            secondary.ftu().nwd().wae(Color.Gray);
-            secondary.ftu().nwe().wae(Color.Gray);
-            secondary.fts().nwd().wae(Color.Gray);
-            secondary.fts().nwe().wae(Color.Gray);
-            secondary.ftu().nwb().wao(Color.Gray);
-            secondary.ftu().nwc().wao(Color.Gray);
-            secondary.fts().nwb().wao(Color.Gray);
-            secondary.fts().nwc().wao(Color.Gray);
+            secondary.YAxis.MajorGrid.Color = Color.Gray;
+            secondary.YAxis.MinorGrid.Color = Color.Gray;
+            secondary.XAxis.MajorGrid.Color = Color.Gray;
+            secondary.XAxis.MinorGrid.Color = Color.Gray;
+            secondary.YAxis.MajorTic.Color = Color.Gray;
+            secondary.YAxis.MinorTic.Color = Color.Gray;
+            secondary.XAxis.MajorTic.Color = Color.Gray;
+            secondary.XAxis.MinorTic.Color = Color.Gray;
 
             // The graph options come from the same fields that SaveDataTable writes into a new
             // preset.
-            primary.fvl(SettingsSaveMenuItem.Checked);
-            primary.fvn(isVisible);
-            primary.fvp(isActive);
-            primary.fvr(isDirty);
-            primary.fvt(isEnabled);
-            primary.fvj(lineWidth);
-            primary.fvh(gridDashStyle);
+            primary.SetDarkTheme(SettingsSaveMenuItem.Checked);
+            primary.SetBarBorderVisible(isVisible);
+            primary.SetBarFillVisible(isActive);
+            primary.SetShowBarValue(isDirty);
+            primary.SetShowBarHeader(isEnabled);
+            primary.SetBarLineWidth(lineWidth);
+            primary.SetBarDashStyle(gridDashStyle);
 
             if (graphsReady)
                 colorPanel.BackColor = axisColor;

@@ -806,7 +806,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			}
 			if (analyzer.IsDeviceOnline())
 			{
-				sweepReceived = analyzer.sae(true, out string receivedText);
+				sweepReceived = analyzer.ProcessReceivedData(true, out string receivedText);
 				// With samples present, outside tracking and uncalibrated, any unpaused tick
 				// counts as new data even without a received sweep. Otherwise only a received
 				// sweep counts.
@@ -822,7 +822,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			if (dataState.IsDeviceOnline())
 			{
 				// The secondary device is read on every tick but never sets hasNewData.
-				dataState.sae(true, out string secondaryText);
+				dataState.ProcessReceivedData(true, out string secondaryText);
 			}
 			if (hasNewData)
 			{

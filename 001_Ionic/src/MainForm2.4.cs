@@ -24,22 +24,22 @@ public sealed partial class MainForm2 : Form
 
         // The Wi-Fi branch below calls these same two setters again, so in that mode its bounds
         // replace the ones set here.
-        primaryGraph.wob.fts().nvs().__n4ec5349689e9d0cd240d3d05(dMin);
-        primaryGraph.wob.fts().nvs().__nd1b1ba2f973bf8062d687b5b(dMax);
+        primaryGraph.GraphPane.XAxis.Scale.Min = dMin;
+        primaryGraph.GraphPane.XAxis.Scale.Max = dMax;
 
         if (analyzer.GetOperatingMode() == DeviceController.OperatingMode.MODE_WIFI_ANALYZER)
         {
-            if ((analyzer.rsg()) || (analyzer.rsf()))
+            if ((analyzer.IsUpperBandChannel()) || (analyzer.IsMidBandChannel()))
             {
-                primaryGraph.wob.fts().nvs().__n4ec5349689e9d0cd240d3d05(dMin - 15);
-                primaryGraph.wob.fts().nvs().__nd1b1ba2f973bf8062d687b5b(5840);
+                primaryGraph.GraphPane.XAxis.Scale.Min = dMin - 15;
+                primaryGraph.GraphPane.XAxis.Scale.Max = 5840;
             }
             else
             {
                 // The lower bound comes from the sweep start rather than dMin, padded by 2.5 on
                 // each side; e.g. sweep start 2400 and dMax 2500 give 2397.5 to 2502.5.
-                primaryGraph.wob.fts().nvs().__n4ec5349689e9d0cd240d3d05(analyzer.GetSweepStart() - 2.5);
-                primaryGraph.wob.fts().nvs().__nd1b1ba2f973bf8062d687b5b(dMax + 2.5);
+                primaryGraph.GraphPane.XAxis.Scale.Min = analyzer.GetSweepStart() - 2.5;
+                primaryGraph.GraphPane.XAxis.Scale.Max = dMax + 2.5;
             }
         }
 
@@ -60,8 +60,8 @@ public sealed partial class MainForm2 : Form
 
         // The grid step comes from dMax - dMin, not from the widened Wi-Fi bounds; a span of 250
         // gives 50 with a minor step of 5, and a span above 3000 keeps the default of 1.
-        primaryGraph.wob.fts().nvs().weq(dGridY);
-        primaryGraph.wob.fts().nvs().wes(dGridY / 10);
+        primaryGraph.GraphPane.XAxis.Scale.MajorStep = dGridY;
+        primaryGraph.GraphPane.XAxis.Scale.MinorStep = dGridY / 10;
         RefreshMarkers();
 
         TaskQueue.RefreshState(true);

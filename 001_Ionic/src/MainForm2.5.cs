@@ -14,7 +14,7 @@ public sealed partial class MainForm2 : Form
     private void RefreshGraphs()
     {
         // With no curves there is nothing to redraw, and the analyzer state is left as it is.
-        if (primaryGraph.GraphPane.GetCurveList().Count == 0)
+        if (primaryGraph.GraphPane.CurveList.Count == 0)
             return;
 
         // Reset noise floor and average offset to their defaults first. The marker branch or the
@@ -22,36 +22,36 @@ public sealed partial class MainForm2 : Form
         analyzer.SetNoiseFloor(0.0);
         analyzer.SetAverageOffset(analyzer.GetMinimumAmplitude());
 
-        foreach (CurveItem objCurve in primaryGraph.GraphPane.GetCurveList())
+        foreach (CurveItem objCurve in primaryGraph.GraphPane.CurveList)
         {
             // Curves whose label contains any of these three strings are left untouched. Every
             // other curve is emptied and hidden here and shown again further down only if its
             // trace is enabled.
-            if (!objCurve.GetLabel().GetText().Contains(ResourceStrings.GetString(23401218))
-                && !objCurve.GetLabel().GetText().Contains(ResourceStrings.GetString(23403541))
-                && !objCurve.GetLabel().GetText().Contains(ResourceStrings.GetString(23460623)))
+            if (!objCurve.Label.Text.Contains(ResourceStrings.GetString(23401218))
+                && !objCurve.Label.Text.Contains(ResourceStrings.GetString(23403541))
+                && !objCurve.Label.Text.Contains(ResourceStrings.GetString(23460623)))
             {
                 objCurve.Clear();
-                objCurve.SetVisible(false);
-                objCurve.GetLabel().SetVisible(false);
+                objCurve.IsVisible = false;
+                objCurve.Label.IsVisible = false;
                 // Only line curves have line styling, which is why the cast below is guarded.
-                if (objCurve.IsLine())
+                if (objCurve.IsLine)
                 {
                     SymbolLineCurve objLine = (SymbolLineCurve)objCurve;
-                    objLine.GetLine().SetSmooth(ToolsOptionsMenuItem.Checked);
+                    objLine.Line.IsSmooth = ToolsOptionsMenuItem.Checked;
                     // Under ReportShareMenuItem the curve with this one label is drawn twice as
                     // thick as the others (6 vs 3). Without it every line is 1.
                     if (ReportShareMenuItem.Checked)
                     {
-                        if (objLine.GetLabel().GetText() == ResourceStrings.GetString(23395656))
-                            objLine.GetLine().SetWidth(6f);
+                        if (objLine.Label.Text == ResourceStrings.GetString(23395656))
+                            objLine.Line.Width = 6f;
                         else
-                            objLine.GetLine().SetWidth(3f);
+                            objLine.Line.Width = 3f;
                     }
                     else
-                        objLine.GetLine().SetWidth(1f);
-                    objLine.GetLine().SetFilled(ToolsCalibrateMenuItem.Checked);
-                    objLine.GetLine().GetFill().SetVisible(ToolsCalibrateMenuItem.Checked);
+                        objLine.Line.Width = 1f;
+                    objLine.Line.Fill.IsVisible = ToolsCalibrateMenuItem.Checked;
+                    objLine.Line.Fill.IsVisible = ToolsCalibrateMenuItem.Checked;
                 }
             }
         }
@@ -61,11 +61,11 @@ public sealed partial class MainForm2 : Form
         if (curveMax == null)
             return;
 
-        primaryGraph.GraphPane.GetYAxis().GetMajorGrid().SetVisible(ReportEmailMenuItem.Checked);
-        primaryGraph.GraphPane.GetYAxis().GetMinorGrid().SetVisible(ReportEmailMenuItem.Checked);
-        primaryGraph.GraphPane.GetXAxis().GetMajorGrid().SetVisible(ReportEmailMenuItem.Checked);
-        primaryGraph.GraphPane.GetXAxis().GetMinorGrid().SetVisible(ReportEmailMenuItem.Checked);
-        curveMax.GetLine().GetFill().SetVisible(false);
+        primaryGraph.GraphPane.YAxis.MajorGrid.IsVisible = ReportEmailMenuItem.Checked;
+        primaryGraph.GraphPane.YAxis.MinorGrid.IsVisible = ReportEmailMenuItem.Checked;
+        primaryGraph.GraphPane.XAxis.MajorGrid.IsVisible = ReportEmailMenuItem.Checked;
+        primaryGraph.GraphPane.XAxis.MinorGrid.IsVisible = ReportEmailMenuItem.Checked;
+        curveMax.Line.Fill.IsVisible = false;
 
         // All trace and bar lists are refilled with Add below, so they must be emptied on every
         // pass.
@@ -94,12 +94,12 @@ public sealed partial class MainForm2 : Form
 
         if (analyzer.GetOperatingMode() == DeviceController.OperatingMode.MODE_WIFI_ANALYZER)
         {
-            primaryGraph.GraphPane.SetFontsScaled(false);
-            primaryGraph.GraphPane.SetPenWidthScaled(true);
-            if (analyzer.IsBand24Ghz() || analyzer.IsBand5Ghz())
-                primaryGraph.GraphPane.SetBaseDimension(6f);
+            primaryGraph.GraphPane.IsFontsScaled = false;
+            primaryGraph.GraphPane.IsPenWidthScaled = true;
+            if (analyzer.IsMidBandChannel() || analyzer.IsUpperBandChannel())
+                primaryGraph.GraphPane.BaseDimension = 6f;
             else
-                primaryGraph.GraphPane.SetBaseDimension(10f);
+                primaryGraph.GraphPane.BaseDimension = 10f;
         }
 
         uint nSweepIndex = configuration.GetSweepCount();
@@ -140,9 +140,9 @@ public sealed partial class MainForm2 : Form
                 // Timestamps in year 2000 or earlier get the alternative text instead of a
                 // formatted time.
                 if (currSweep.GetTimestamp().Year > 2000)
-                    peakLabel.SetText(ResourceStrings.GetString(23400633) + currSweep.GetTimestamp().ToString(ResourceStrings.GetString(23384004)));
+                    peakLabel.Text = ResourceStrings.GetString(23400633) + currSweep.GetTimestamp().ToString(ResourceStrings.GetString(23384004));
                 else
-                    peakLabel.SetText(ResourceStrings.GetString(23400617));
+                    peakLabel.Text = ResourceStrings.GetString(23400617);
             }
         }
 
@@ -157,7 +157,7 @@ public sealed partial class MainForm2 : Form
         DeviceLock averagedSweep = analyzer.TakeAndLog(ChartGridMenuItem.Checked);
 
         // Loop while either source can supply a point, and never past channel count + 1 points.
-        for (ushort iCurveIndex = 0; (currSweep != null || averagedSweep != null && iCurveIndex < averagedSweep.GetTotalSteps()) && iCurveIndex < analyzer.GetChannelNumber() + 1; iCurveIndex++)
+        for (ushort iCurveIndex = 0; (currSweep != null || averagedSweep != null && iCurveIndex < averagedSweep.GetPointCount()) && iCurveIndex < analyzer.GetChannelNumber() + 1; iCurveIndex++)
         {
             double dFrequency = analyzer.GetStartFrequency() + analyzer.GetStepSize() * iCurveIndex;
             double dDbmAmplitude = 0;
@@ -166,16 +166,16 @@ public sealed partial class MainForm2 : Form
             // Points the averaged sweep covers take their seed value from it, and the history loop
             // then runs through nSweepIndex itself. Beyond its step count the seed comes from
             // currSweep, so the loop stops before nSweepIndex to avoid counting that sweep twice.
-            if (iCurveIndex < averagedSweep.GetTotalSteps())
+            if (iCurveIndex < averagedSweep.GetPointCount())
             {
                 bCurrentPass = true;
                 nLastSweep = nSweepIndex + 1;
-                dDbmAmplitude = averagedSweep.GetAmplitudeDbm(iCurveIndex, analyzer.GetCalibration2(), ColumnsMenuItem.Checked);
+                dDbmAmplitude = averagedSweep.GetAmplitude(iCurveIndex, analyzer.GetCalibration2(), ColumnsMenuItem.Checked);
             }
             else
             {
                 nLastSweep = nSweepIndex;
-                dDbmAmplitude = currSweep.GetAmplitudeDbm(iCurveIndex, analyzer.GetCalibration2(), ColumnsMenuItem.Checked);
+                dDbmAmplitude = currSweep.GetAmplitude(iCurveIndex, analyzer.GetCalibration2(), ColumnsMenuItem.Checked);
             }
             // One seed value starts the running maximum, minimum and sum.
             double dAmplitude = dDbmAmplitude;
@@ -190,7 +190,7 @@ public sealed partial class MainForm2 : Form
 
                 if (oldSweep != null)
                 {
-                    double fOldAmplitude = oldSweep.GetAmplitudeDbm(iCurveIndex, analyzer.GetCalibration2(), ColumnsMenuItem.Checked);
+                    double fOldAmplitude = oldSweep.GetAmplitude(iCurveIndex, analyzer.GetCalibration2(), ColumnsMenuItem.Checked);
 
                     dSumAmplitude += fOldAmplitude;
                     if (dMinAmplitude > fOldAmplitude)
@@ -222,11 +222,11 @@ public sealed partial class MainForm2 : Form
                 // from the channel table, not at the raw step frequency.
                 if (analyzer.GetOperatingMode() == DeviceController.OperatingMode.MODE_WIFI_ANALYZER)
                 {
-                    if (analyzer.IsBand24Ghz())
+                    if (analyzer.IsMidBandChannel())
                     {
                         dWIFIX = graphSettings.GetCore20MhzChannel(iCurveIndex).X;
                     }
-                    else if (analyzer.IsBand5Ghz())
+                    else if (analyzer.IsUpperBandChannel())
                     {
                         dWIFIX = graphSettings.GetAll20MhzChannel(iCurveIndex).X;
                     }
@@ -244,11 +244,11 @@ public sealed partial class MainForm2 : Form
                 // Only the first 28 points get a channel label.
                 if (analyzer.GetOperatingMode() == DeviceController.OperatingMode.MODE_WIFI_ANALYZER && iCurveIndex < 28)
                 {
-                    if (analyzer.IsBand24Ghz())
+                    if (analyzer.IsMidBandChannel())
                     {
                         pendingNames.Add(ResourceStrings.GetString(23400569) + graphSettings.GetCore20MhzChannel(iCurveIndex).Y.ToString() + Environment.NewLine + dWIFIX.ToString(ResourceStrings.GetString(23371428)) + ResourceStrings.GetString(23449600));
                     }
-                    else if (analyzer.IsBand5Ghz())
+                    else if (analyzer.IsUpperBandChannel())
                     {
                         pendingNames.Add(ResourceStrings.GetString(23400569) + graphSettings.GetAll20MhzChannel(iCurveIndex).Y.ToString() + Environment.NewLine + dWIFIX.ToString(ResourceStrings.GetString(23371428)) + ResourceStrings.GetString(23449600));
 
@@ -311,7 +311,7 @@ public sealed partial class MainForm2 : Form
             }
             if (ChartGridMenuItem.Checked && analyzer.GetOperatingMode() != DeviceController.OperatingMode.MODE_WIFI_ANALYZER && analyzer.GetSecondaryTrace().GetMaximum() != null)
             {
-                double dMaxHold = ConvertToSelectedUnits(analyzer.GetSecondaryTrace().GetMaximum().GetAmplitudeDbm(iCurveIndex, analyzer.GetCalibration2(), ColumnsMenuItem.Checked));
+                double dMaxHold = ConvertToSelectedUnits(analyzer.GetSecondaryTrace().GetMaximum().GetAmplitude(iCurveIndex, analyzer.GetCalibration2(), ColumnsMenuItem.Checked));
                 maxHoldData.Add(dFrequency, dMaxHold, analyzer.GetMinimumAmplitude());
             }
             if ((SettingsMenuItem.Checked && analyzer.GetOperatingMode() != DeviceController.OperatingMode.MODE_WIFI_ANALYZER) || analyzer.GetIsCalibrated())//Average
@@ -331,13 +331,13 @@ public sealed partial class MainForm2 : Form
 
         //Plot all the traces
 
-        double dScaleMin = primaryGraph.GraphPane.GetXAxis().GetScale().GetMin();
-        double dScaleMax = primaryGraph.GraphPane.GetXAxis().GetScale().GetMax();
+        double dScaleMin = primaryGraph.GraphPane.XAxis.Scale.Min;
+        double dScaleMax = primaryGraph.GraphPane.XAxis.Scale.Max;
         // At most 10 slots, stopping at the first empty one. A slot is shown only if it overlaps
         // the visible X range and the mode is not Wi-Fi.
-        for (ushort nSlot = 0; nSlot < 10 && channelSlots[nSlot].GetPoints().Count != 0; nSlot++)
+        for (ushort nSlot = 0; nSlot < 10 && channelSlots[nSlot].Points.Count != 0; nSlot++)
         {
-            channelSlots[nSlot].SetVisible(channelSlots[nSlot].GetMaximumX() > dScaleMin && channelSlots[nSlot].GetMinimumX() < dScaleMax && !(analyzer.GetOperatingMode() == DeviceController.OperatingMode.MODE_WIFI_ANALYZER));
+            channelSlots[nSlot].IsVisible = channelSlots[nSlot].GetMaximumX() > dScaleMin && channelSlots[nSlot].GetMinimumX() < dScaleMax && !(analyzer.GetOperatingMode() == DeviceController.OperatingMode.MODE_WIFI_ANALYZER);
         }
         overlayLabel.IsVisible = false;
 
@@ -349,21 +349,21 @@ public sealed partial class MainForm2 : Form
             PointPairList activeTrace = null;
             GetActiveTraceData(ref activeTrace);
 
-            curveOpen.SetPoints(labelStart);
-            curveOpen.SetVisible(labelStart.Count > 1);
+            curveOpen.Points = labelStart;
+            curveOpen.IsVisible = labelStart.Count > 1;
             // Any limit line crossing its trace sets the alarm and thickens that line.
             if (labelStart.Intersects(activeTrace, true))
             {
                 bAlarm = true;
-                curveOpen.GetLine().SetWidth(5f);
+                curveOpen.Line.Width = 5f;
             }
             else
-                curveOpen.GetLine().SetWidth(1f);
+                curveOpen.Line.Width = 1f;
 
-            curveMarkers.SetPoints(frequencyMarkers);
+            curveMarkers.Points = frequencyMarkers;
             if (frequencyMarkers.Count > 1)
             {
-                labelTrough.ClearPoints();
+                labelTrough.Clear();
                 int nFirstIndex = 0;
                 int nLastIndex = 0;
                 // The marker line is cut to the visible range, clamped to 0..6100, with
@@ -387,34 +387,34 @@ public sealed partial class MainForm2 : Form
                 labelTrough.Add(objEdge);
                 for (int nIndex = nFirstIndex + 1; nIndex < nLastIndex; nIndex++)
                 {
-                    labelTrough.Add(curveMarkers.GetPoints()[nIndex]);
+                    labelTrough.Add(curveMarkers.Points[nIndex]);
                 }
                 objEdge.X = dScaleMax;
                 objEdge.Y = frequencyMarkers.InterpolateX(dScaleMax);
                 labelTrough.Add(objEdge);
-                curveMarkers.SetPoints(labelTrough);
+                curveMarkers.Points = labelTrough;
             }
-            curveMarkers.SetVisible(frequencyMarkers.Count > 1 && ColumnsMenuItem.Checked);
+            curveMarkers.IsVisible = frequencyMarkers.Count > 1 && ColumnsMenuItem.Checked;
             // This line is tested against the current trace, not the active trace, and a crossing
             // also highlights the marker overlay.
             if (frequencyMarkers.Intersects(pointsFirst, true))
             {
                 bAlarm = true;
-                curveMarkers.GetLine().SetWidth(10f);
+                curveMarkers.Line.Width = 10f;
                 overlayLabel.IsVisible = true;
             }
             else
-                curveMarkers.GetLine().SetWidth(1f);
+                curveMarkers.Line.Width = 1f;
 
-            curveClose.SetPoints(labelEnd);
-            curveClose.SetVisible(labelEnd.Count > 1);
+            curveClose.Points = labelEnd;
+            curveClose.IsVisible = labelEnd.Count > 1;
             if (labelEnd.Intersects(activeTrace, false))
             {
-                curveClose.GetLine().SetWidth(5f);
+                curveClose.Line.Width = 5f;
                 bAlarm = true;
             }
             else
-                curveClose.GetLine().SetWidth(1f);
+                curveClose.Line.Width = 1f;
 
             // The alarm is stopped on every refresh where it is not both triggered and enabled, so
             // it ends as soon as nothing crosses.
@@ -436,9 +436,9 @@ public sealed partial class MainForm2 : Form
                 // Width 5 remains only outside the 2.4 and 5 GHz bands; both bands override it
                 // below.
                 seriesLeft.SetBarWidth(5.0);
-                seriesLeft.SetVisible(true);
+                seriesLeft.IsVisible = true;
 
-                if (analyzer.IsBand5Ghz())
+                if (analyzer.IsUpperBandChannel())
                 {
                     // 5 GHz bars are 20, 40, 80 and 160 wide to match their channel bandwidths.
                     seriesLeft.SetBarWidth(20.0);
@@ -475,14 +475,14 @@ public sealed partial class MainForm2 : Form
                         seriesUpper.HighlightBar(pointsSeventh.GetPeakIndex(), Color.Blue);
                         seriesLower.HighlightBar(pointsEighth.GetPeakIndex(), Color.DarkViolet);
                     }
-                    seriesRight.SetVisible(true);
-                    seriesUpper.SetVisible(true);
-                    seriesLower.SetVisible(true);
+                    seriesRight.IsVisible = true;
+                    seriesUpper.IsVisible = true;
+                    seriesLower.IsVisible = true;
                     seriesRight.SetBarWidth(40.0);
                     seriesUpper.SetBarWidth(80.0);
                     seriesLower.SetBarWidth(160.0);
                 }
-                else if (analyzer.IsBand24Ghz())
+                else if (analyzer.IsMidBandChannel())
                 {
                     seriesLeft.SetBarWidth(20.0);
                 }
@@ -496,27 +496,27 @@ public sealed partial class MainForm2 : Form
                 if (channelMenuItems[0].Checked)
                 {
                     double dMarkerAmplitude = analyzer.GetMinimumAmplitude();
-                    if (generatorSweep.MarkerSource == DeviceController.MeasurementSource.Realtime && PrintPreviewMenuItem.Checked)
+                    if (generatorSweep.CurrentAveraging == DeviceController.MeasurementSource.Realtime && PrintPreviewMenuItem.Checked)
                     {
                         dMarkerFrequency = pointsFirst[pointsFirst.GetPeakIndex()].X;
                         dMarkerAmplitude = pointsFirst[pointsFirst.GetPeakIndex()].Y;
                     }
-                    else if (generatorSweep.MarkerSource == DeviceController.MeasurementSource.Average && SettingsMenuItem.Checked)
+                    else if (generatorSweep.CurrentAveraging == DeviceController.MeasurementSource.Average && SettingsMenuItem.Checked)
                     {
                         dMarkerFrequency = averageData[averageData.GetPeakIndex()].X;
                         dMarkerAmplitude = averageData[averageData.GetPeakIndex()].Y;
                     }
-                    else if (generatorSweep.MarkerSource == DeviceController.MeasurementSource.MaxHold && ChartGridMenuItem.Checked)
+                    else if (generatorSweep.CurrentAveraging == DeviceController.MeasurementSource.MaxHold && ChartGridMenuItem.Checked)
                     {
                         dMarkerFrequency = maxHoldData[maxHoldData.GetPeakIndex()].X;
                         dMarkerAmplitude = maxHoldData[maxHoldData.GetPeakIndex()].Y;
                     }
-                    else if (generatorSweep.MarkerSource == DeviceController.MeasurementSource.MaxPeak && HelpMenuItem.Checked)
+                    else if (generatorSweep.CurrentAveraging == DeviceController.MeasurementSource.MaxPeak && HelpMenuItem.Checked)
                     {
                         dMarkerFrequency = maxPeakData[maxPeakData.GetPeakIndex()].X;
                         dMarkerAmplitude = maxPeakData[maxPeakData.GetPeakIndex()].Y;
                     }
-                    else if (generatorSweep.MarkerSource == DeviceController.MeasurementSource.Min && AboutMenuItem.Checked)
+                    else if (generatorSweep.CurrentAveraging == DeviceController.MeasurementSource.Min && AboutMenuItem.Checked)
                     {
                         dMarkerFrequency = minData[minData.GetPeakIndex()].X;
                         dMarkerAmplitude = minData[minData.GetPeakIndex()].Y;
@@ -525,11 +525,11 @@ public sealed partial class MainForm2 : Form
                     {
                         channelMenuItems[0].Checked = false;
                         mainSignal.HideRow(0);
-                        generatorSweep.Commit();
+                        generatorSweep.RecalculateTotals();
                         SyncChannelMenuChecks();
                     }
                     mainSignal.SetRowValue(0, dMarkerFrequency);
-                    generatorSweep.Prepare();
+                    generatorSweep.UpdateHighlights();
                     RefreshMarkers();
                     analyzer.SetNoiseFloor(dMarkerFrequency);
                     // The marker amplitude is in display units and is converted back to dBm for
@@ -574,13 +574,13 @@ public sealed partial class MainForm2 : Form
                     double dBarStart = 0.0;
                     double dBarEnd = 0.0;
                     double dBarWidth = 0.0;
-                    for (int nCurve = 0; nCurve < primaryGraph.GraphPane.GetCurveList().Count; nCurve++)
+                    for (int nCurve = 0; nCurve < primaryGraph.GraphPane.CurveList.Count; nCurve++)
                     {
-                        CurveItem objItem = primaryGraph.GraphPane.GetCurveList()[nCurve];
+                        CurveItem objItem = primaryGraph.GraphPane.CurveList[nCurve];
                         if (objItem != null && objItem.GetType() == typeof(HistogramBar))
                         {
                             HistogramBar objBars = (HistogramBar)objItem;
-                            if (objBars != null && objBars.IsVisible())
+                            if (objBars != null && objBars.IsVisible)
                             {
                                 // The threshold is the minimum amplitude plus the offset in dBm,
                                 // converted to the display unit so it compares directly with
@@ -627,7 +627,7 @@ public sealed partial class MainForm2 : Form
             }
 
             UpdateCurveValues();
-            generatorSweep.Commit();
+            generatorSweep.RecalculateTotals();
             if (!isLoaded)
             {
                 primaryGraph.Refresh();
@@ -683,20 +683,20 @@ public sealed partial class MainForm2 : Form
                     double dEnergywPower = DeviceController.DbmToWatt(dMaxXValue);
                     // Total power is divided by the span in Hz to give density. For example, 0 dBm
                     // (1 mW) over a 10 MHz span is 1e-10 W/Hz, which is -70 dBm/Hz.
-                    double dEnergy = DeviceController.WattToDbm(dEnergywPower / (currentSweep.GetSpanMhz() * 1000000));
+                    double dEnergy = DeviceController.WattToDbm(dEnergywPower / (currentSweep.GetSpan() * 1000000));
                     // ScaleWattUnit rescales dEnergywPower in place, so it has to run after
                     // dEnergy is computed from the unscaled watts.
                     string unit = ConvertPowerUnit(ref dEnergywPower);
 
-                    chartLegend.SetValue(dMaxXValue);
+                    chartLegend.NeedleValue = dMaxXValue;
 
-                    footerText.SetText(strLabel
+                    footerText.Text = strLabel
                         + ResourceStrings.GetString(23400525) + dMaxXValue.ToString(ResourceStrings.GetString(23394367))
                         + ResourceStrings.GetString(23400486) + dEnergywPower.ToString(ResourceStrings.GetString(23394367)) + unit
                         + ResourceStrings.GetString(23400491) + dEnergy.ToString(ResourceStrings.GetString(23394367))
-                        + ResourceStrings.GetString(23400460) + currentSweep.GetFrequencyMhz((ushort)Math.Round(currentSweep.GetStepCount() / 2f)).ToString(ResourceStrings.GetString(23383947))
-                        + ResourceStrings.GetString(23400941) + currentSweep.GetSpanMhz().ToString(ResourceStrings.GetString(23383947))
-                        + ResourceStrings.GetString(23453568));
+                        + ResourceStrings.GetString(23400460) + currentSweep.GetFrequencyMhz((ushort)Math.Round(currentSweep.GetPointCount() / 2f)).ToString(ResourceStrings.GetString(23383947))
+                        + ResourceStrings.GetString(23400941) + currentSweep.GetSpan().ToString(ResourceStrings.GetString(23383947))
+                        + ResourceStrings.GetString(23453568);
                 }
                 gridView.Refresh();
                 return;
@@ -718,14 +718,14 @@ public sealed partial class MainForm2 : Form
     /// </summary>
     private void ShowTraceCurve(CurveItem objCurve, PointPairList objData, DeviceController.MeasurementSource eSource)
     {
-        objCurve.SetPoints(objData);
-        objCurve.SetVisible(true);
-        objCurve.GetLabel().SetVisible(true);
+        objCurve.Points = objData;
+        objCurve.IsVisible = true;
+        objCurve.Label.IsVisible = true;
         if (channelMenuItems[0].Checked)
         {
             double dValue = objData.InterpolateX(mainSignal.GetFirstValue(0));
             mainSignal.SetValueAt(0, eSource, dValue);
-            if (generatorSweep.MarkerSource == eSource && DataClearMenuItem.Checked)
+            if (generatorSweep.CurrentAveraging == eSource && DataClearMenuItem.Checked)
             {
                 mainSignal.SetLabelAt(0, eSource, mainSignal.GetFirstValue(0).ToString(ResourceStrings.GetString(23461039)) + ResourceStrings.GetString(23400544) + dValue.ToString(GetValueFormat()) + GetUnitsText());
             }

@@ -13,7 +13,7 @@ public sealed partial class MainForm2 : Form
     private void ApplyPowerUnitLabels(HistogramBar bars)
     {
         for (int i = 0; i < bars.GetBarCount(); i++) {
-            double y = bars[i].dos;
+            double y = bars[i].Y;
             // The scaled copy is used only for the label; the bar keeps its original value y.
             double z = y;
             string unitString = ConvertPowerUnit(ref z);
@@ -80,27 +80,27 @@ public sealed partial class MainForm2 : Form
             {
                 if (PrintPreviewMenuItem.Checked)
                 {
-                    mainSignal.SetValueAt(0, DeviceController.MeasurementSource.Realtime, analyzer.rtg());
+                    mainSignal.SetValueAt(0, DeviceController.MeasurementSource.Realtime, analyzer.GetMinimumAmplitude());
                 }
 
                 if (SettingsMenuItem.Checked)
                 {
-                    mainSignal.SetValueAt(0, DeviceController.MeasurementSource.Average, analyzer.rtg());
+                    mainSignal.SetValueAt(0, DeviceController.MeasurementSource.Average, analyzer.GetMinimumAmplitude());
                 }
 
                 if (HelpMenuItem.Checked)
                 {
-                    mainSignal.SetValueAt(0, DeviceController.MeasurementSource.MaxPeak, analyzer.rtg());
+                    mainSignal.SetValueAt(0, DeviceController.MeasurementSource.MaxPeak, analyzer.GetMinimumAmplitude());
                 }
 
                 if (ChartGridMenuItem.Checked)
                 {
-                    mainSignal.SetValueAt(0, DeviceController.MeasurementSource.MaxHold, analyzer.rtg());
+                    mainSignal.SetValueAt(0, DeviceController.MeasurementSource.MaxHold, analyzer.GetMinimumAmplitude());
                 }
 
                 if (AboutMenuItem.Checked)
                 {
-                    mainSignal.SetValueAt(0, DeviceController.MeasurementSource.Min, analyzer.rtg());
+                    mainSignal.SetValueAt(0, DeviceController.MeasurementSource.Min, analyzer.GetMinimumAmplitude());
                 }
             }
 
@@ -111,15 +111,15 @@ public sealed partial class MainForm2 : Form
                     if (PrintPreviewMenuItem.Checked)
                     {
                         // Channels other than 0 use the stored trace data only when it is
-                        // non-empty. Otherwise they fall back to analyzer.rtg(). Channel 0 always
+                        // non-empty. Otherwise they fall back to analyzer.GetMinimumAmplitude(). Channel 0 always
                         // takes rtg().
                         if ((pointsFirst != null) && (pointsFirst.Count > 0))
                         {
-                            mainSignal.SetValueAt(index, DeviceController.MeasurementSource.Realtime, pointsFirst.wdh(mainSignal.GetFirstValue(index)));
+                            mainSignal.SetValueAt(index, DeviceController.MeasurementSource.Realtime, pointsFirst.InterpolateX(mainSignal.GetFirstValue(index)));
                         }
                         else
                         {
-                            mainSignal.SetValueAt(index, DeviceController.MeasurementSource.Realtime, analyzer.rtg());
+                            mainSignal.SetValueAt(index, DeviceController.MeasurementSource.Realtime, analyzer.GetMinimumAmplitude());
                         }
                     }
 
@@ -127,11 +127,11 @@ public sealed partial class MainForm2 : Form
                     {
                         if ((averageData != null) && (averageData.Count > 0))
                         {
-                            mainSignal.SetValueAt(index, DeviceController.MeasurementSource.Average, averageData.wdh(mainSignal.GetFirstValue(index)));
+                            mainSignal.SetValueAt(index, DeviceController.MeasurementSource.Average, averageData.InterpolateX(mainSignal.GetFirstValue(index)));
                         }
                         else
                         {
-                            mainSignal.SetValueAt(index, DeviceController.MeasurementSource.Average, analyzer.rtg());
+                            mainSignal.SetValueAt(index, DeviceController.MeasurementSource.Average, analyzer.GetMinimumAmplitude());
                         }
                     }
 
@@ -139,11 +139,11 @@ public sealed partial class MainForm2 : Form
                     {
                         if ((maxPeakData != null) && (maxPeakData.Count > 0))
                         {
-                            mainSignal.SetValueAt(index, DeviceController.MeasurementSource.MaxPeak, maxPeakData.wdh(mainSignal.GetFirstValue(index)));
+                            mainSignal.SetValueAt(index, DeviceController.MeasurementSource.MaxPeak, maxPeakData.InterpolateX(mainSignal.GetFirstValue(index)));
                         }
                         else
                         {
-                            mainSignal.SetValueAt(index, DeviceController.MeasurementSource.MaxPeak, analyzer.rtg());
+                            mainSignal.SetValueAt(index, DeviceController.MeasurementSource.MaxPeak, analyzer.GetMinimumAmplitude());
                         }
                     }
 
@@ -151,11 +151,11 @@ public sealed partial class MainForm2 : Form
                     {
                         if ((maxHoldData != null) && (maxHoldData.Count > 0))
                         {
-                            mainSignal.SetValueAt(index, DeviceController.MeasurementSource.MaxHold, maxHoldData.wdh(mainSignal.GetFirstValue(index)));
+                            mainSignal.SetValueAt(index, DeviceController.MeasurementSource.MaxHold, maxHoldData.InterpolateX(mainSignal.GetFirstValue(index)));
                         }
                         else
                         {
-                            mainSignal.SetValueAt(index, DeviceController.MeasurementSource.MaxHold, analyzer.rtg());
+                            mainSignal.SetValueAt(index, DeviceController.MeasurementSource.MaxHold, analyzer.GetMinimumAmplitude());
                         }
                     }
 
@@ -163,11 +163,11 @@ public sealed partial class MainForm2 : Form
                     {
                         if ((minData != null) && (minData.Count > 0))
                         {
-                            mainSignal.SetValueAt(index, DeviceController.MeasurementSource.Min, minData.wdh(mainSignal.GetFirstValue(index)));
+                            mainSignal.SetValueAt(index, DeviceController.MeasurementSource.Min, minData.InterpolateX(mainSignal.GetFirstValue(index)));
                         }
                         else
                         {
-                            mainSignal.SetValueAt(index, DeviceController.MeasurementSource.Min, analyzer.rtg());
+                            mainSignal.SetValueAt(index, DeviceController.MeasurementSource.Min, analyzer.GetMinimumAmplitude());
                         }
                     }
                 }
@@ -199,19 +199,19 @@ public sealed partial class MainForm2 : Form
             int clickIndex;
             // If no curve point is near the click, the pixel position is converted to axis
             // coordinates instead. A click on empty chart area still yields a frequency.
-            current_graph.wob.fww(pt, out details, out clickIndex);
+            current_graph.GraphPane.FindNearestPoint(pt, out details, out clickIndex);
             if (details != null) {
                 pointPair = details[clickIndex];
             } else {
                 double xValue, yValue;
-                current_graph.wob.fws(pt, out xValue, out yValue);
+                current_graph.GraphPane.ReverseTransform(pt, out xValue, out yValue);
                 pointPair = new PointPair(xValue, yValue);
             }
             if (graph == primaryGraph) {
                 // Only the X value is committed, formatted with two decimals.
-                generatorSweep.CommitEntry(pointPair.dor.ToString("F2"));
+                generatorSweep.CommitEntry(pointPair.X.ToString("F2"));
             } else if (graph == secondaryGraph) {
-                explorerSweep.CommitEntry(pointPair.dor.ToString("F2"));
+                explorerSweep.CommitEntry(pointPair.X.ToString("F2"));
             }
         }
         catch (Exception err)
@@ -548,7 +548,7 @@ public sealed partial class MainForm2 : Form
                 // with no header row.
                 using (StreamWriter exportData = new StreamWriter(fileName, false)) {
                     foreach (PointPair pointPair in sel_dots) {
-                        exportData.WriteLine(pointPair.dor.ToString(ResourceStrings.GetString(23461039)) + csvDelimiter.ToString() + pointPair.dos.ToString(ResourceStrings.GetString(23381727)));
+                        exportData.WriteLine(pointPair.X.ToString(ResourceStrings.GetString(23461039)) + csvDelimiter.ToString() + pointPair.Y.ToString(ResourceStrings.GetString(23381727)));
                     }
                 }
             }
@@ -633,25 +633,25 @@ public sealed partial class MainForm2 : Form
     {
         if (analyzer.IsPaused()) {
             if (currentFileName.Length > 0) {
-                primaryGraph.wob.mog().vss(" CUM dBm (RFE File) ");
+                primaryGraph.GraphPane.Title.Text = " CUM dBm (RFE File) ";
             }
             else {
-                primaryGraph.wob.mog().vss(" CUM dBm (offline) ");
+                primaryGraph.GraphPane.Title.Text = " CUM dBm (offline) ";
             }
         }
         else if (analyzer.IsDeviceOnline()) {
-            primaryGraph.wob.mog().vss(" CUM dBm (Listening...) ");
+            primaryGraph.GraphPane.Title.Text = " CUM dBm (Listening...) ";
         }
         else {
-            primaryGraph.wob.mog().vss(" CUM dBm (Realtime) ");
+            primaryGraph.GraphPane.Title.Text = " CUM dBm (Realtime) ";
         }
         // This reads back the title set just above and appends the status and header text. The
         // base title must therefore be set first.
-        primaryGraph.wob.mog().vss(primaryGraph.wob.mog().vsr() + "   " + currentStatus + Environment.NewLine + headerText);
+        primaryGraph.GraphPane.Title.Text = primaryGraph.GraphPane.Title.Text + "   " + currentStatus + Environment.NewLine + headerText;
     }
     private void UpdateStepTitle()
     {
-        secondaryGraph.wob.mog().vss(" STEP dBm" + currentStatus + Environment.NewLine + dataFilePath);
+        secondaryGraph.GraphPane.Title.Text = " STEP dBm" + currentStatus + Environment.NewLine + dataFilePath;
     }
     private void UpdatePlaybackStatus() {
         // Going offline always forces the paused state before the status is evaluated.
@@ -831,7 +831,7 @@ public sealed partial class MainForm2 : Form
         }
     }
 
-    private void OnGraphContextMenuBuilding(GraphControl sender, ContextMenuStrip menuStrip, Point mousePt, GraphControl.ContextMenuTarget context)
+    private void OnGraphContextMenuBuilding(GraphControl sender, ContextMenuStrip menuStrip, Point mousePt, ZedGraphControl.ContextMenuObjectState context)
     {
         menuStrip.Items["clearRefPointsMenuItem"].Click += new EventHandler(OnSaveScreenshotClick);
         menuStrip.Items["zoomFitAllMenuItem"].Click += new EventHandler(OnAutoAdjustAmplitudeClick);
@@ -856,21 +856,21 @@ public sealed partial class MainForm2 : Form
         // top. Example with rtg -120, rth 10 and offset 0: bottom -130 becomes -120, top 20
         // becomes 10, top -115 becomes -110. A bottom of -105 is then at or above the top, so it
         // becomes -120.
-        if (analyzer.GetAdjustedWithScale() < analyzer.rtg() + analyzer.GetOffsetValue())
+        if (analyzer.GetAdjustedWithScale() < analyzer.GetMinimumAmplitude() + analyzer.GetOffsetValue())
         {
-            analyzer.SetAdjustedWithScale(analyzer.rtg() + analyzer.GetOffsetValue());
+            analyzer.SetAdjustedWithScale(analyzer.GetMinimumAmplitude() + analyzer.GetOffsetValue());
         }
 
-        if (analyzer.GetReferenceWithScale() >= analyzer.rth() + analyzer.GetOffsetValue())
+        if (analyzer.GetReferenceWithScale() >= analyzer.GetMaximumAmplitude() + analyzer.GetOffsetValue())
         {
-            analyzer.SetReferenceWithScale(analyzer.rth() + analyzer.GetOffsetValue());
+            analyzer.SetReferenceWithScale(analyzer.GetMaximumAmplitude() + analyzer.GetOffsetValue());
         }
 
         // The top is kept at least 10 above the lowest allowed level, so the next step can always
         // place the bottom 10 below it.
-        if (analyzer.GetReferenceWithScale() < analyzer.rtg() + analyzer.GetOffsetValue() + 10)
+        if (analyzer.GetReferenceWithScale() < analyzer.GetMinimumAmplitude() + analyzer.GetOffsetValue() + 10)
         {
-            analyzer.SetReferenceWithScale(analyzer.rtg() + analyzer.GetOffsetValue() + 10);
+            analyzer.SetReferenceWithScale(analyzer.GetMinimumAmplitude() + analyzer.GetOffsetValue() + 10);
         }
 
         // The bottom must stay strictly below the top; when it is not, the gap is forced to
@@ -880,33 +880,33 @@ public sealed partial class MainForm2 : Form
             analyzer.SetAdjustedWithScale(analyzer.GetReferenceWithScale() - 10);
         }
 
-        primaryGraph.wob.ftu().nvs().wfg(false);
-        primaryGraph.wob.ftu().nvs().wfi(false);
+        primaryGraph.GraphPane.YAxis.Scale.MajorStepAuto = false;
+        primaryGraph.GraphPane.YAxis.Scale.MinorStepAuto = false;
         // Main panel:
-        primaryGraph.wob.ftu().nwl().vss(" Montitor Mode with RBW set to " + GetRbwText() + " kHz");
-        primaryGraph.wob.ftu().nwe().vzw(GroupByMenuItem.Checked);
+        primaryGraph.GraphPane.YAxis.Title.Text = " Montitor Mode with RBW set to " + GetRbwText() + " kHz";
+        primaryGraph.GraphPane.YAxis.MinorGrid.IsVisible = GroupByMenuItem.Checked;
         if (GroupByMenuItem.Checked)
         {
-            primaryGraph.wob.ftu().nwk(ScaleKind.Log);
-            primaryGraph.wob.ftu().nvs().weq(1);
-            primaryGraph.wob.ftu().nvs().wfi(true);
+            primaryGraph.GraphPane.YAxis.Type = ScaleKind.Log;
+            primaryGraph.GraphPane.YAxis.Scale.MajorStep = 1;
+            primaryGraph.GraphPane.YAxis.Scale.MinorStepAuto = true;
         }
         else
         {
-            primaryGraph.wob.ftu().nwk(ScaleKind.Linear);
-            primaryGraph.wob.ftu().nvs().weq(10);
+            primaryGraph.GraphPane.YAxis.Type = ScaleKind.Linear;
+            primaryGraph.GraphPane.YAxis.Scale.MajorStep = 10;
             // In linear mode the minor step is 5 when the span between these two values exceeds
             // 30, and 1 otherwise.
             if (analyzer.GetReferenceOffset() - analyzer.GetAdjustedReference() > 30d) {
-                primaryGraph.wob.ftu().nvs().wes(5);
+                primaryGraph.GraphPane.YAxis.Scale.MinorStep = 5;
             } else {
-                primaryGraph.wob.ftu().nvs().wes(1);
+                primaryGraph.GraphPane.YAxis.Scale.MinorStep = 1;
             }
         }
         // The axis limits are passed through irj, so the stored values and the drawn values may be
         // in different units.
-        primaryGraph.wob.ftu().nvs().__n4ec5349689e9d0cd240d3d05(ConvertToSelectedUnits(analyzer.GetAdjustedWithScale()));
-        primaryGraph.wob.ftu().nvs().__nd1b1ba2f973bf8062d687b5b(ConvertToSelectedUnits(analyzer.GetReferenceWithScale()));
+        primaryGraph.GraphPane.YAxis.Scale.Min = ConvertToSelectedUnits(analyzer.GetAdjustedWithScale());
+        primaryGraph.GraphPane.YAxis.Scale.Max = ConvertToSelectedUnits(analyzer.GetReferenceWithScale());
         primaryGraph.Refresh();
     }
     private void OnAmplitudeChanged(object sender, EventArgs e)
@@ -1011,29 +1011,29 @@ public sealed partial class MainForm2 : Form
         // Both limits start from the analyzer's range converted with irj, and each checked trace
         // may adjust them by reference. At the end reduceAmount becomes the top (reference) and
         // increaseAmount the bottom (adjusted).
-        double reduceAmount = ConvertToSelectedUnits(analyzer.rtg());
-        double increaseAmount = ConvertToSelectedUnits(analyzer.rth());
+        double reduceAmount = ConvertToSelectedUnits(analyzer.GetMinimumAmplitude());
+        double increaseAmount = ConvertToSelectedUnits(analyzer.GetMaximumAmplitude());
 
         int firstIndex, lastIndex;
         if (PrintPreviewMenuItem.Checked)
         {
-            pointsFirst.wdk(ref increaseAmount, ref reduceAmount, out firstIndex, out lastIndex);
+            GetLevelRange(pointsFirst, ref increaseAmount, ref reduceAmount, out firstIndex, out lastIndex);
         }
         if (SettingsMenuItem.Checked)
         {
-            averageData.wdk(ref increaseAmount, ref reduceAmount, out firstIndex, out lastIndex);
+            GetLevelRange(averageData, ref increaseAmount, ref reduceAmount, out firstIndex, out lastIndex);
         }
         if (HelpMenuItem.Checked)
         {
-            maxPeakData.wdk(ref increaseAmount, ref reduceAmount, out firstIndex, out lastIndex);
+            GetLevelRange(maxPeakData, ref increaseAmount, ref reduceAmount, out firstIndex, out lastIndex);
         }
         if (ChartGridMenuItem.Checked)
         {
-            maxHoldData.wdk(ref increaseAmount, ref reduceAmount, out firstIndex, out lastIndex);
+            GetLevelRange(maxHoldData, ref increaseAmount, ref reduceAmount, out firstIndex, out lastIndex);
         }
         if (AboutMenuItem.Checked)
         {
-            minData.wdk(ref increaseAmount, ref reduceAmount, out firstIndex, out lastIndex);
+            GetLevelRange(minData, ref increaseAmount, ref reduceAmount, out firstIndex, out lastIndex);
         }
 
         // In log mode the margins are multiplicative: the top grows to 11 times its value and the
@@ -1069,7 +1069,7 @@ public sealed partial class MainForm2 : Form
         {
             TaskQueue.PushLimits();//synchronize graph first
         }
-        primaryGraph.kal(primaryGraph.wob);
+        primaryGraph.ZoomOutAll(primaryGraph.GraphPane);
         UpdateAmplitudeAxis();
         RefreshGraphs();
     }

@@ -244,12 +244,12 @@ public sealed partial class MainForm2 : Form
                 // Split the scaled range into three bands: lowest quarter, middle half and top
                 // quarter. Example: −100 to 0 gives −100…−75, −75…−25 and −25…0. The middle row
                 // reads the other rows' limits, so it must be set after them.
-                buttonRowPrimary.SetLowLimit(num9);
-                buttonRowPrimary.SetHighLimit(num9 + (num10 - num9) * 0.25);
-                buttonRowTertiary.SetLowLimit(num9 + (num10 - num9) * 0.75);
-                buttonRowTertiary.SetHighLimit(num10);
-                buttonRowSecondary.SetLowLimit(buttonRowPrimary.GetHighLimit());
-                buttonRowSecondary.SetHighLimit(buttonRowTertiary.GetLowLimit());
+                buttonRowPrimary.MinValue = num9;
+                buttonRowPrimary.MaxValue = num9 + (num10 - num9) * 0.25;
+                buttonRowTertiary.MinValue = num9 + (num10 - num9) * 0.75;
+                buttonRowTertiary.MaxValue = num10;
+                buttonRowSecondary.MinValue = buttonRowPrimary.MaxValue;
+                buttonRowSecondary.MaxValue = buttonRowTertiary.MinValue;
                 HistoryPanel.Left = 5;
             }
 
@@ -388,8 +388,8 @@ public sealed partial class MainForm2 : Form
 
     private void OnTraceOptionChanged(object a, EventArgs b)
     {
-        primaryGraph.Pane.GetFirstAxis().GetGrid().SetVisible(FilterClearMenuItem.Checked);
-        primaryGraph.Pane.GetSecondAxis().GetGrid().SetVisible(FilterClearMenuItem.Checked);
+        primaryGraph.GraphPane.YAxis.MajorGrid.IsVisible = FilterClearMenuItem.Checked;
+        primaryGraph.GraphPane.Y2Axis.MajorGrid.IsVisible = FilterClearMenuItem.Checked;
         primaryGraph.Refresh();
         UpdateButtonStatus();
     }
@@ -406,7 +406,7 @@ public sealed partial class MainForm2 : Form
         frequencyMarkers.SetAmplitudeUnit(GetSelectedLevelUnit());
         labelEnd.SetAmplitudeUnit(GetSelectedLevelUnit());
         labelStart.SetAmplitudeUnit(GetSelectedLevelUnit());
-        TaskQueue.SetModified(true);
+        TaskQueue.RefreshState(true);
         UpdateAmplitudeAxis();
         RefreshGraphs();
     }
@@ -486,7 +486,7 @@ public sealed partial class MainForm2 : Form
                 while (analyzer.GetCurrentModel() == DeviceController.DeviceModel.MODEL_NONE && num < 50)
                 {
                     num++;
-                    analyzer.QueryDeviceModel(true, out empty);
+                    analyzer.ProcessReceivedData(true, out empty);
                     Thread.Sleep(100);
                 }
 
@@ -498,7 +498,7 @@ public sealed partial class MainForm2 : Form
                 // bufferSize is compared as a point count, one more than the reported channel
                 // number (112 points ↔ channel 111). It is sent only when the device allows
                 // resolution changes.
-                if (bufferSize != analyzer.GetChannelNumber() + 1 && analyzer.CanChangeResolution())
+                if (bufferSize != analyzer.GetChannelNumber() + 1 && analyzer.SupportsHighResolution())
                 {
                     analyzer.SendNewResolution(bufferSize);
                     Thread.Sleep(100);
@@ -565,7 +565,7 @@ public sealed partial class MainForm2 : Form
             // minus one otherwise.
             if (obj.GetHoldMode() == DeviceController.MeasurementSource.MaxHold)
             {
-                num = markerController.GetCount() - 1u;
+                num = markerController.GetNextVersion() - 1u;
             }
             else
             {
@@ -747,7 +747,7 @@ public sealed partial class MainForm2 : Form
         RefreshMenuChecks();
     }
 
-    private void AddContextMenuHandlers(GraphControl a, ContextMenuStrip b, Point g, GraphControl.ContextMenuTarget r)
+    private void AddContextMenuHandlers(GraphControl a, ContextMenuStrip b, Point g, ZedGraphControl.ContextMenuObjectState r)
     {
         // Items are looked up by resource-string key. A missing key makes the collection indexer
         // return null, and this line throws.
@@ -771,12 +771,12 @@ public sealed partial class MainForm2 : Form
     private void ResizeWaterfallCanvas()
     {
         int num = 0;
-        if (bufferManager.HasHeader())
+        if (bufferManager.GetShowCursor())
         {
             num = 20;
         }
 
-        int num2 = bufferManager.GetZoom();
+        int num2 = bufferManager.GetInterval();
         int num3 = num2;
         // Try smaller zooms until the canvas fits DataPanel. num3 keeps the zoom of the size last
         // applied. The loop stops once num2 falls to 1, so the search goes no lower than 2 unless
@@ -793,14 +793,14 @@ public sealed partial class MainForm2 : Form
 
         // When the search picked a different positive zoom, only bufferManager is updated here.
         // Otherwise the current zoom is pushed to the canvas, which is recentred and repainted.
-        if (num3 > 0 && num3 != bufferManager.GetZoom())
+        if (num3 > 0 && num3 != bufferManager.GetInterval())
         {
-            bufferManager.SetZoom(num3);
+            bufferManager.SetInterval(num3);
         }
         else
         {
-            deviceConnection.SetZoom(bufferManager.GetZoom());
-            bufferManager.ApplyZoom();
+            deviceConnection.SetZoom(bufferManager.GetInterval());
+            bufferManager.UpdateSizeText();
             CenterGraphPanel();
             deviceConnection.Invalidate();
         }
@@ -982,7 +982,7 @@ public sealed partial class MainForm2 : Form
         {
             if (deviceConnection.GetDevice().GetLimits().Load(a))
             {
-                bufferManager.ResetCaptureView();
+                bufferManager.ResetState();
                 UpdateButtonStatus();
                 LogMessage(ResourceStrings.GetString(23399546) + a + ResourceStrings.GetString(23399534) + deviceConnection.GetDevice().GetLimits().GetPageCount() + ResourceStrings.GetString(23399302), fileOnly: false);
             }
@@ -1173,7 +1173,7 @@ public sealed partial class MainForm2 : Form
 
     private void SaveCustomCommand(object a, EventArgs b)
     {
-        var text = router.GetCommandText();
+        var text = router.GetHistoryText();
         Settings settings = Settings.GetInstance();
         // The list is one string grown by appending, so saving the same command again adds it
         // again.

@@ -14,7 +14,7 @@ public sealed partial class MainForm2 : Form
     /// </summary>
     private void RefreshControlStates(object sender, EventArgs e)
     {
-        this.notesNewMenuItem.Enabled = this.analyzer.IsDeviceOnline() && this.analyzer.IsSweepPointsSupported();
+        this.notesNewMenuItem.Enabled = this.analyzer.IsDeviceOnline() && this.analyzer.SupportsHighResolution();
         if (this.notesNewMenuItem.Enabled)
         {
             // All five resolution items are cleared, then exactly one is checked.
@@ -61,14 +61,14 @@ public sealed partial class MainForm2 : Form
         // Enabled only when the correction is within 0.001 of zero and the channel number is 111
         // or less.
         this.ChartAxisMenuItem.Enabled = (Math.Abs(this.analyzer.GetCorrection()) < 0.001 && this.analyzer.GetChannelNumber() <= 111);
-        this.trayExitMenuItem.Enabled = (this.analyzer.IsDeviceOnline() && this.analyzer.IsInputStageSupported());
+        this.trayExitMenuItem.Enabled = (this.analyzer.IsDeviceOnline() && this.analyzer.SupportsGainSetting());
         if (this.trayExitMenuItem.Enabled)
         {
             this.trayPauseMenuItem.Checked = false;
             this.trayResumeMenuItem.Checked = false;
             this.trayRestartMenuItem.Checked = false;
             // A low-gain LNA changes the label of the LNA item and disables the attenuator item.
-            bool flag = this.analyzer.IsDeviceOnline() && this.analyzer.HasLowGainLna();
+            bool flag = this.analyzer.IsDeviceOnline() && this.analyzer.IsHighBandPlusModel();
             this.trayRestartMenuItem.Text = (flag ? ResourceStrings.GetString(23398841) : ResourceStrings.GetString(23398856));
             this.trayResumeMenuItem.Enabled = !flag;
             switch (this.analyzer.GetGainSetting())
@@ -164,7 +164,7 @@ public sealed partial class MainForm2 : Form
     {
         if (this.graphsReady)
         {
-            this.markerController.ClearSamples();
+            this.markerController.Reset();
             // Sets the scale from -100 to -10 so that every synthetic level, -100 to -30, is in
             // range.
             this.analyzer.SetAdjustedWithScale(-100.0);
@@ -172,8 +172,8 @@ public sealed partial class MainForm2 : Form
             for (ushort num = 0; num < 100; num += 1)
             {
                 Sample sample = new Sample(100.0, 0.0892857164144516, 112);
-                this.markerController.AddSample(sample);
-                for (ushort num2 = 0; num2 < sample.GetTotalSteps(); num2 += 1)
+                this.markerController.Add(sample);
+                for (ushort num2 = 0; num2 < sample.GetPointCount(); num2 += 1)
                 {
                     float num3 = -100f;
                     if (num2 == 5)
@@ -220,8 +220,8 @@ public sealed partial class MainForm2 : Form
         {
             TraceLog2.AppendRequest(AnalyticsEvent.GET_PRESET_MGR, string.Empty);
             this.RefreshTimer.Enabled = false;
-            this.pageCanvas.GetGLControl().SetDrawingEnabled(false);
-            this.previewCanvas.GetGLControl().SetDrawingEnabled(false);
+            this.pageCanvas.GetGlCanvas().SetDrawingEnabled(false);
+            this.previewCanvas.GetGlCanvas().SetDrawingEnabled(false);
             MainForm presetManager = new MainForm();
             presetManager.waitForm = this.ViewState;
             presetManager.SetDevice(this.analyzer);
@@ -236,8 +236,8 @@ public sealed partial class MainForm2 : Form
         finally
         {
             this.RefreshTimer.Enabled = true;
-            this.pageCanvas.GetGLControl().SetDrawingEnabled(true);
-            this.previewCanvas.GetGLControl().SetDrawingEnabled(true);
+            this.pageCanvas.GetGlCanvas().SetDrawingEnabled(true);
+            this.previewCanvas.GetGlCanvas().SetDrawingEnabled(true);
         }
     }
 
@@ -249,8 +249,8 @@ public sealed partial class MainForm2 : Form
             // canvases that were turned off.
             if (this.graphsReady && this.pageCanvas != null)
             {
-                this.pageCanvas.GetGLControl().SetDrawingEnabled(false);
-                this.previewCanvas.GetGLControl().SetDrawingEnabled(false);
+                this.pageCanvas.GetGlCanvas().SetDrawingEnabled(false);
+                this.previewCanvas.GetGlCanvas().SetDrawingEnabled(false);
             }
             this.RefreshTimer.Enabled = false;
             this.dataSink.Owner = this;
@@ -277,8 +277,8 @@ public sealed partial class MainForm2 : Form
         {
             if (this.graphsReady && this.pageCanvas != null)
             {
-                this.pageCanvas.GetGLControl().SetDrawingEnabled(true);
-                this.previewCanvas.GetGLControl().SetDrawingEnabled(true);
+                this.pageCanvas.GetGlCanvas().SetDrawingEnabled(true);
+                this.previewCanvas.GetGlCanvas().SetDrawingEnabled(true);
             }
             this.RefreshTimer.Enabled = true;
         }
@@ -434,18 +434,18 @@ public sealed partial class MainForm2 : Form
         // The graph tab drives generatorSweep. Any other tab drives explorerSweep.
         if (object.ReferenceEquals(this.mainTabs.SelectedTab, this.graphTab))
         {
-            this.generatorSweep.Source = (DeviceController.MeasurementSource)toolStripMenuItem.Tag;
+            this.generatorSweep.CurrentAveraging = (DeviceController.MeasurementSource)toolStripMenuItem.Tag;
             this.SyncChannelMenuChecks();
             this.UpdateGraphTabSettings();
             this.RefreshGraphs();
-            this.generatorSweep.Redraw();
+            this.generatorSweep.RefreshView();
             return;
         }
-        this.explorerSweep.Source = (DeviceController.MeasurementSource)toolStripMenuItem.Tag;
+        this.explorerSweep.CurrentAveraging = (DeviceController.MeasurementSource)toolStripMenuItem.Tag;
         this.SyncChannelMenuChecks();
         this.UpdateGraphTabSettings();
         this.RefreshTrackingView();
-        this.explorerSweep.Redraw();
+        this.explorerSweep.RefreshView();
     }
 
     private void OnChannelMenuClick(object sender, EventArgs e)
@@ -454,12 +454,12 @@ public sealed partial class MainForm2 : Form
         {
             this.UpdateGraphTabSettings();
             this.RefreshGraphs();
-            this.generatorSweep.Redraw();
+            this.generatorSweep.RefreshView();
             return;
         }
         this.UpdateGraphTabSettings();
         this.RefreshTrackingView();
-        this.explorerSweep.Redraw();
+        this.explorerSweep.RefreshView();
     }
 
     private void OnChannelTextLostFocus(object sender, EventArgs e)
@@ -494,14 +494,14 @@ public sealed partial class MainForm2 : Form
                     this.UpdateChannelMenu(true);
                     this.UpdateGraphTabSettings();
                     this.RefreshTrackingView();
-                    this.explorerSweep.Redraw();
+                    this.explorerSweep.RefreshView();
                 }
                 else
                 {
                     this.UpdateChannelMenu(false);
                     this.UpdateGraphTabSettings();
                     this.RefreshGraphs();
-                    this.generatorSweep.Redraw();
+                    this.generatorSweep.RefreshView();
                 }
             }
         }
@@ -583,7 +583,7 @@ public sealed partial class MainForm2 : Form
         {
             // isPrinting makes sure stop or init is sent only when the state has to change. A
             // checked ChartAxisMenuItem leaves it untouched.
-            this.TaskQueue.Clear();
+            this.TaskQueue.ResetRange();
             if (!this.ChartAxisMenuItem.Checked)
             {
                 if (Math.Abs(this.analyzer.GetCorrection()) < 0.001 && this.isPrinting)
@@ -833,10 +833,10 @@ public sealed partial class MainForm2 : Form
         ToolStripMenuItem toolStripMenuItem = (ToolStripMenuItem)this.SummaryMenuItem.DropDownItems[0];
         // Defaults to the analyzer sweep's source and switches to the generator sweep's source
         // only on the graph tab.
-        int num = (int)this.explorerSweep.Source;
+        int num = (int)this.explorerSweep.CurrentAveraging;
         if (object.ReferenceEquals(this.mainTabs.SelectedTab, this.graphTab))
         {
-            num = (int)this.generatorSweep.Source;
+            num = (int)this.generatorSweep.CurrentAveraging;
         }
         for (int i = 0; i < 5; i++)
         {
@@ -1051,7 +1051,7 @@ public sealed partial class MainForm2 : Form
                 if (this.analyzer.GetCalibration2().IsLoaded())
                 {
                     panel.Controls[ResourceStrings.GetString(23396802)].Text += ResourceStrings.GetString(23412470);
-                    panel.Controls[ResourceStrings.GetString(23396802)].Text += this.analyzer.GetCalibration2().GetName().ToLower();
+                    panel.Controls[ResourceStrings.GetString(23396802)].Text += this.analyzer.GetCalibration2().GetSourceName().ToLower();
                     // The limit of 20 characters includes the prefix, not just the calibration
                     // name.
                     if (panel.Controls[ResourceStrings.GetString(23396802)].Text.Length > 20)

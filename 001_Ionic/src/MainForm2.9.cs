@@ -229,7 +229,7 @@ public sealed partial class MainForm2 : Form
         }
         RunAdjustmentPulse();
         ClearMeasurements();
-        primaryGraph.GraphPane.GetOverlayObjects().Clear();
+        primaryGraph.GraphPane.GraphObjList.Clear();
         // A calibrated device stops here, after measurements and overlays are cleared but before
         // any mode-specific handling.
         if (analyzer.GetIsCalibrated())
@@ -295,12 +295,12 @@ public sealed partial class MainForm2 : Form
         // Acts only when the last sample of the secondary trace exists.
         if (this.analyzer.GetSecondaryTrace().GetSample(this.analyzer.GetSecondaryTrace().GetNextVersion() - 1u) != null)
         {
-            this.peakLabel.SetText(this.analyzer.GetProductName());
+            this.peakLabel.Text = this.analyzer.GetProductName();
             this.EnsureModeChecked();
             this.configuration.RegisterSweep();
             if (this.graphsReady)
             {
-                this.markerController.Add(this.analyzer.GetSecondaryTrace().GetMaximum().Clone());
+                this.markerController.Add(this.analyzer.GetSecondaryTrace().GetMaximum());
             }
             if (this.router.IsBroadcastEnabled())
             {
@@ -851,11 +851,11 @@ public sealed partial class MainForm2 : Form
     {
         if (this.dataState.HasCalibration())
         {
-            this.trackingLabel.GetFontSpec().SetFontColor(Color.DarkRed);
+            this.trackingLabel.FontSpec.FontColor = Color.DarkRed;
         }
         else
         {
-            this.trackingLabel.GetFontSpec().SetFontColor(Color.DarkGray);
+            this.trackingLabel.FontSpec.FontColor = Color.DarkGray;
         }
         this.chartRefresher2.RefreshState();
         this.calibrationControl.UpdateState();
@@ -942,7 +942,7 @@ public sealed partial class MainForm2 : Form
     {
         this.actionBar.EnsureChannelSelected(restoreScale);
         string text = this.actionBar.GetSelectedChannel();
-        this.secondaryGraph.GraphPane.GetYAxis().GetTitle().SetText(text);
+        this.secondaryGraph.GraphPane.YAxis.Title.Text = text;
         this.secondaryGraph.Refresh();
     }
     private void BuildTrackingGraph()
@@ -954,7 +954,7 @@ public sealed partial class MainForm2 : Form
         this.secondaryGraph.Location = new System.Drawing.Point(8, 257);
         this.secondaryGraph.Name = ResourceStrings.GetString(23413827);
         this.secondaryGraph.PanModifierKeys = System.Windows.Forms.Keys.Shift;
-        this.secondaryGraph.SetScrollGrace(0.0);
+        this.secondaryGraph.ScrollGrace = 0.0;
         this.secondaryGraph.ScrollMaxX = 0.0;
         this.secondaryGraph.ScrollMaxY = 0.0;
         this.secondaryGraph.ScrollMaxY2 = 0.0;
@@ -964,54 +964,54 @@ public sealed partial class MainForm2 : Form
         this.secondaryGraph.Size = new System.Drawing.Size(123, 54);
         this.secondaryGraph.TabIndex = 49;
         this.secondaryGraph.TabStop = false;
-        this.secondaryGraph.SetUseExtendedPrintDialog(true);
+        this.secondaryGraph.IsPrintKeepAspectRatio = true;
         this.secondaryGraph.Visible = true;
-        this.secondaryGraph.ContextMenuBuilder += new GraphControl.ContextMenuHandler(this.OnGraphContextMenuBuilding);
+        this.secondaryGraph.ContextMenuBuilder += new GraphControl.ContextMenuBuilderEventHandler(this.OnGraphContextMenuBuilding);
         RenderContext pane = this.secondaryGraph.GraphPane;
         this.labelCursor = new FrequencyMarkerList();
         this.labelHover = new FrequencyMarkerList();
         // The two marker lists serve as the point lists of the cursor and hover curves.
         this.curveCursor = pane.AddCurve(ResourceStrings.GetString(23403573), this.labelCursor, System.Drawing.Color.Magenta, SymbolType.Circle);
-        this.curveCursor.GetLine().SetWidth(1f);
+        this.curveCursor.Line.Width = 1f;
         this.curveBand = pane.AddCurve(ResourceStrings.GetString(23403557), this.labelHover, System.Drawing.Color.DarkMagenta, SymbolType.Circle);
-        this.curveBand.GetLine().SetWidth(1f);
+        this.curveBand.Line.Width = 1f;
         this.pointsNinth = new PointPairList();
         this.curveHigh = pane.AddCurve(ResourceStrings.GetString(23395698), this.pointsNinth, System.Drawing.Color.Blue, SymbolType.None);
-        this.curveHigh.GetLine().SetWidth(1f);
-        this.curveHigh.GetLine().SetSmoothTension(0.2f);
+        this.curveHigh.Line.Width = 1f;
+        this.curveHigh.Line.SmoothTension = 0.2f;
         this.historyData = new PointPairList();
         this.curveReference = pane.AddCurve(ResourceStrings.GetString(23395683), this.historyData, System.Drawing.Color.DarkRed, SymbolType.None);
-        this.curveReference.GetLine().SetWidth(4f);
-        this.curveReference.GetLine().SetSmoothTension(0.3f);
+        this.curveReference.Line.Width = 4f;
+        this.curveReference.Line.SmoothTension = 0.3f;
         // Covers only the curves added so far. Curves that graphDrawer adds at the end are not
         // touched by this loop.
-        foreach (CurveItem current in pane.GetCurveList())
+        foreach (CurveItem current in pane.CurveList)
         {
-            current.SetSelectable(false);
-            current.GetLabel().SetVisible(false);
+            current.IsSelectable = false;
+            current.Label.IsVisible = false;
         }
-        pane.GetXAxis().GetTitle().SetVisible(true);
-        pane.GetXAxis().GetTitle().SetText(ResourceStrings.GetString(23403947));
-        pane.GetXAxis().GetScale().SetMinAuto(true);
-        pane.GetXAxis().GetScale().SetMaxAuto(true);
-        pane.GetXAxis().SetType(ScaleKind.Linear);
-        pane.GetMargin().SetRight(20f);
-        pane.GetMargin().SetTop(-5f);
+        pane.XAxis.Title.IsVisible = true;
+        pane.XAxis.Title.Text = ResourceStrings.GetString(23403947);
+        pane.XAxis.Scale.MinAuto = true;
+        pane.XAxis.Scale.MaxAuto = true;
+        pane.XAxis.Type = ScaleKind.Linear;
+        pane.Margin.Right = 20f;
+        pane.Margin.Top = -5f;
         this.secondaryGraph.IsShowContextMenu = true;
-        pane.GetXAxis().GetMajorGrid().SetVisible(true);
-        pane.GetXAxis().SetType(ScaleKind.Linear);
-        pane.GetYAxis().GetTitle().SetVisible(true);
-        pane.GetYAxis().GetMajorTic().SetOpposite(false);
-        pane.GetYAxis().GetMinorTic().SetOpposite(false);
-        pane.GetYAxis().GetMajorGrid().SetVisible(true);
-        pane.GetYAxis().GetMajorGrid().SetZeroLine(false);
-        pane.GetYAxis().GetScale().SetAlign(AlignP.Inside);
+        pane.XAxis.MajorGrid.IsVisible = true;
+        pane.XAxis.Type = ScaleKind.Linear;
+        pane.YAxis.Title.IsVisible = true;
+        pane.YAxis.MajorTic.IsOpposite = false;
+        pane.YAxis.MinorTic.IsOpposite = false;
+        pane.YAxis.MajorGrid.IsVisible = true;
+        pane.YAxis.MajorGrid.IsZeroLine = false;
+        pane.YAxis.Scale.Align = AlignP.Inside;
         // actionBar must already exist, since it selects a channel whose name becomes the Y-axis
         // title.
         this.UpdateTrackingLine(true);
-        pane.GetTitle().SetText(ResourceStrings.GetString(23393026));
+        pane.Title.Text = ResourceStrings.GetString(23393026);
         this.secondaryGraph.IsShowContextMenu = true;
-        this.secondaryGraph.PointValueEvent += new GraphControl.LabelFormatter((graph, graphPane, curve, index) =>
+        this.secondaryGraph.PointValueEvent += new GraphControl.PointValueHandler((graph, graphPane, curve, index) =>
         {
             PointPair point = curve[index];
             // Channel index 2 uses its own Y format without the trailing string; all other
@@ -1022,49 +1022,49 @@ public sealed partial class MainForm2 : Form
             }
             return point.X.ToString(ResourceStrings.GetString(23383947)) + ResourceStrings.GetString(23400802) + point.Y.ToString(ResourceStrings.GetString(23383595));
         });
-        this.secondaryGraph.ZoomEvent += new GraphControl.ZoomHandler(this.OnGraphScaleChanged);
-        this.trackingLabel = new TextObj(ResourceStrings.GetString(23413809), 0.01, 0.02, CoordType.ChartFraction, -1);
-        this.trackingLabel.SetHitTestable(true);
-        this.trackingLabel.GetFontSpec().SetFontColor(Color.DarkGray);
-        this.trackingLabel.GetLocation().SetAlignH(AlignH.Left);
-        this.trackingLabel.GetLocation().SetAlignV(AlignV.Top);
-        this.trackingLabel.GetFontSpec().SetBold(false);
-        this.trackingLabel.GetFontSpec().SetSize(10f);
-        this.trackingLabel.GetFontSpec().GetBorder().SetVisible(false);
-        this.trackingLabel.GetFontSpec().GetFill().SetVisible(false);
-        this.trackingLabel.GetFontSpec().SetStringAlignment(StringAlignment.Near);
-        this.trackingLabel.GetFontSpec().SetDropShadow(true);
-        this.trackingLabel.GetFontSpec().SetDropShadowOffset(0.1f);
-        this.trackingLabel.GetFontSpec().SetDropShadowColor(Color.LightBlue);
-        this.trackingLabel.GetFontSpec().SetFamily(ResourceStrings.GetString(23383205));
-        pane.GetGraphObjList().Add(this.trackingLabel);
-        this.footerLabel = new TextObj(ResourceStrings.GetString(23413789), 0.5, 0.5, CoordType.ChartFraction, -1);
-        this.footerLabel.GetLocation().SetAlignH(AlignH.Center);
-        this.footerLabel.GetLocation().SetAlignV(AlignV.Center);
-        this.footerLabel.GetFontSpec().SetSize(20f);
-        this.footerLabel.GetFontSpec().SetFontColor(Color.DarkRed);
-        this.footerLabel.GetFontSpec().SetDropShadow(true);
-        this.footerLabel.GetFontSpec().SetDropShadowOffset(0.05f);
+        this.secondaryGraph.ZoomEvent += new GraphControl.ZoomEventHandler(this.OnGraphScaleChanged);
+        this.trackingLabel = new TextObj(ResourceStrings.GetString(23413809), 0.01, 0.02, CoordType.ChartFraction, ZedGraph.AlignH.Center, ZedGraph.AlignV.Center);
+        this.trackingLabel.IsClippedToChartRect = true;
+        this.trackingLabel.FontSpec.FontColor = Color.DarkGray;
+        this.trackingLabel.Location.AlignH = AlignH.Left;
+        this.trackingLabel.Location.AlignV = AlignV.Top;
+        this.trackingLabel.FontSpec.IsBold = false;
+        this.trackingLabel.FontSpec.Size = 10f;
+        this.trackingLabel.FontSpec.Border.IsVisible = false;
+        this.trackingLabel.FontSpec.Fill.IsVisible = false;
+        this.trackingLabel.FontSpec.StringAlignment = StringAlignment.Near;
+        this.trackingLabel.FontSpec.IsDropShadow = true;
+        this.trackingLabel.FontSpec.DropShadowOffset = 0.1f;
+        this.trackingLabel.FontSpec.DropShadowColor = Color.LightBlue;
+        this.trackingLabel.FontSpec.Family = ResourceStrings.GetString(23383205);
+        pane.GraphObjList.Add(this.trackingLabel);
+        this.footerLabel = new TextObj(ResourceStrings.GetString(23413789), 0.5, 0.5, CoordType.ChartFraction, ZedGraph.AlignH.Center, ZedGraph.AlignV.Center);
+        this.footerLabel.Location.AlignH = AlignH.Center;
+        this.footerLabel.Location.AlignV = AlignV.Center;
+        this.footerLabel.FontSpec.Size = 20f;
+        this.footerLabel.FontSpec.FontColor = Color.DarkRed;
+        this.footerLabel.FontSpec.IsDropShadow = true;
+        this.footerLabel.FontSpec.DropShadowOffset = 0.05f;
         // footerLabel and hintLabel both start disabled. footerLabel is the one HideHintLabel and
         // ShowHintLabel switch.
-        this.footerLabel.SetEnabled(false);
-        pane.GetGraphObjList().Add(this.footerLabel);
-        this.hintLabel = new TextObj(ResourceStrings.GetString(23414227), 0.01, 0.08, CoordType.ChartFraction, -1);
-        this.hintLabel.SetHitTestable(true);
-        this.hintLabel.GetFontSpec().SetFontColor(Color.DarkBlue);
-        this.hintLabel.GetLocation().SetAlignH(AlignH.Left);
-        this.hintLabel.GetLocation().SetAlignV(AlignV.Top);
-        this.hintLabel.GetFontSpec().SetBold(false);
-        this.hintLabel.GetFontSpec().SetSize(8f);
-        this.hintLabel.GetFontSpec().GetBorder().SetVisible(false);
-        this.hintLabel.GetFontSpec().GetFill().SetVisible(false);
-        this.hintLabel.GetFontSpec().SetStringAlignment(StringAlignment.Near);
-        this.hintLabel.GetFontSpec().SetDropShadow(true);
-        this.hintLabel.GetFontSpec().SetDropShadowColor(Color.LightBlue);
-        this.hintLabel.GetFontSpec().SetDropShadowOffset(0.1f);
-        this.hintLabel.GetFontSpec().SetFamily(ResourceStrings.GetString(23383205));
-        this.hintLabel.SetEnabled(false);
-        pane.GetGraphObjList().Add(this.hintLabel);
+        this.footerLabel.IsVisible = false;
+        pane.GraphObjList.Add(this.footerLabel);
+        this.hintLabel = new TextObj(ResourceStrings.GetString(23414227), 0.01, 0.08, CoordType.ChartFraction, ZedGraph.AlignH.Center, ZedGraph.AlignV.Center);
+        this.hintLabel.IsClippedToChartRect = true;
+        this.hintLabel.FontSpec.FontColor = Color.DarkBlue;
+        this.hintLabel.Location.AlignH = AlignH.Left;
+        this.hintLabel.Location.AlignV = AlignV.Top;
+        this.hintLabel.FontSpec.IsBold = false;
+        this.hintLabel.FontSpec.Size = 8f;
+        this.hintLabel.FontSpec.Border.IsVisible = false;
+        this.hintLabel.FontSpec.Fill.IsVisible = false;
+        this.hintLabel.FontSpec.StringAlignment = StringAlignment.Near;
+        this.hintLabel.FontSpec.IsDropShadow = true;
+        this.hintLabel.FontSpec.DropShadowColor = Color.LightBlue;
+        this.hintLabel.FontSpec.DropShadowOffset = 0.1f;
+        this.hintLabel.FontSpec.Family = ResourceStrings.GetString(23383205);
+        this.hintLabel.IsVisible = false;
+        pane.GraphObjList.Add(this.hintLabel);
         this.analyzerTab.ResumeLayout(false);
         this.analyzerTab.PerformLayout();
         // Added last, so these curves are drawn on top of the tracking curves and keep their own
@@ -1082,9 +1082,9 @@ public sealed partial class MainForm2 : Form
         // Resets the primary trace and empties both the curves and their backing lists, so no old
         // point is redrawn.
         this.analyzer.GetPrimaryTrace().Reset();
-        this.curveHigh.ClearPoints();
+        this.curveHigh.Clear();
         this.pointsNinth.Clear();
-        this.curveReference.ClearPoints();
+        this.curveReference.Clear();
         this.historyData.Clear();
         this.secondaryGraph.Refresh();
     }
@@ -1130,7 +1130,7 @@ public sealed partial class MainForm2 : Form
         this.analyzer.StopSniffing();
         this.RefreshTrackingLabel();
         // hintLabel is not the label HideHintLabel disables, so it is switched off here directly.
-        this.hintLabel.SetEnabled(false);
+        this.hintLabel.IsVisible = false;
         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
     }
     private void OnSaveDataAs(object sender, EventArgs e)
@@ -1203,32 +1203,32 @@ public sealed partial class MainForm2 : Form
     {
         if (!this.dataState.IsDeviceOnline())
         {
-            this.trackingLabel.SetText(ResourceStrings.GetString(23413809));
-            this.trackingLabel.GetFontSpec().SetFontColor(Color.DarkGray);
-            this.trackingLabel.GetFontSpec().SetBold(false);
+            this.trackingLabel.Text = ResourceStrings.GetString(23413809);
+            this.trackingLabel.FontSpec.FontColor = Color.DarkGray;
+            this.trackingLabel.FontSpec.IsBold = false;
         }
         else if (this.dataState.HasCalibration())
         {
-            this.trackingLabel.SetText(ResourceStrings.GetString(23414081));
-            this.trackingLabel.GetFontSpec().SetFontColor(Color.Red);
-            this.trackingLabel.GetFontSpec().SetBold(true);
+            this.trackingLabel.Text = ResourceStrings.GetString(23414081);
+            this.trackingLabel.FontSpec.FontColor = Color.Red;
+            this.trackingLabel.FontSpec.IsBold = true;
         }
         else
         {
-            this.trackingLabel.SetText(ResourceStrings.GetString(23414079));
-            this.trackingLabel.GetFontSpec().SetFontColor(Color.DarkBlue);
-            this.trackingLabel.GetFontSpec().SetBold(false);
+            this.trackingLabel.Text = ResourceStrings.GetString(23414079);
+            this.trackingLabel.FontSpec.FontColor = Color.DarkBlue;
+            this.trackingLabel.FontSpec.IsBold = false;
         }
         this.secondaryGraph.Invalidate();
     }
     private void HideHintLabel()
     {
-        this.footerLabel.SetEnabled(false);
+        this.footerLabel.IsVisible = false;
         this.secondaryGraph.Refresh();
     }
     private void ShowHintLabel()
     {
-        this.footerLabel.SetEnabled(true);
+        this.footerLabel.IsVisible = true;
         this.secondaryGraph.Refresh();
     }
 }

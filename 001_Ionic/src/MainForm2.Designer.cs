@@ -42,12 +42,10 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
             }
             if(peakLabel != null)
             {
-                peakLabel.Dispose();
                 peakLabel = null;
             }
             if(overlayLabel != null)
             {
-                overlayLabel.Dispose();
                 overlayLabel = null;
             }
             if(analyzer != null)
@@ -57,27 +55,22 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
             }
             if(buttonRowTertiary != null)
             {
-                buttonRowTertiary.Dispose();
                 buttonRowTertiary = null;
             }
             if(buttonRowPrimary != null)
             {
-                buttonRowPrimary.Dispose();
                 buttonRowPrimary = null;
             }
             if(buttonRowSecondary != null)
             {
-                buttonRowSecondary.Dispose();
                 buttonRowSecondary = null;
             }
             if(footerText != null)
             {
-                footerText.Dispose();
                 footerText = null;
             }
             if(chartLegend != null)
             {
-                chartLegend.Dispose();
                 chartLegend = null;
             }
         }
@@ -91,9 +84,9 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
         {
             configuration.Reload();
             UpdateInfoPanel(bottomPanel, dataState);
-            LogMessage("File loaded correctly from " + chartTitle + "." + Environment.NewLine + analyzer.GetActiveInfo().GetDescription(), false);
+            LogMessage("File loaded correctly from " + chartTitle + "." + Environment.NewLine + analyzer.GetActiveInfo().Dump(), false);
             UpdateButtonStatus();
-            UpdateDisplayLabels();
+            UpdateStatusBar();
             RefreshGraphs();
             UpdateGraphSettings();
             chartRefresher2.LoadFromDevice(false);

@@ -474,9 +474,9 @@ public sealed partial class MainForm2 : Form
             {
                 using (ConfirmDialog dialog = new ConfirmDialog(this))
                 {
-                    footerLabel.SetVisible(false);
+                    footerLabel.IsVisible = false;
                     secondaryGraph.Refresh();
-                    LogMessage(ResourceStrings.GetString(23414396) + analyzer.GetActiveInfo().Describe(), false);
+                    LogMessage(ResourceStrings.GetString(23414396) + analyzer.GetActiveInfo().Dump(), false);
 
                     if (!analyzer.HasValidReading())
                     {
@@ -621,11 +621,11 @@ public sealed partial class MainForm2 : Form
     private void OpenSelectedPath(object sender, EventArgs e)
     {
         currentFileName = DialogHelper.SelectFileName(DialogHelper.FileNameKind.Default);
-        LoadFile(currentFileName, true);
+        LoadRfeFile(currentFileName);
         LogMessage(ResourceStrings.GetString(23454594) + currentFileName, true);
     }
 
-    public DiagnosticReporter GetRepository()
+    internal DiagnosticReporter GetRepository()
     {
         return repository;
     }
