@@ -315,7 +315,7 @@ internal sealed partial class FileSelector
                     pattern = pattern.Replace('\\', System.IO.Path.DirectorySeparatorChar);
                 }
                 var nameCriteria = new NameCriteria();
-                nameCriteria.__ne09336a0cbe22cb5f5ec87f2(pattern);
+                nameCriteria.SetMatchingFileSpec(pattern);
                 nameCriteria.hko = nameOperator;
                 current = nameCriteria;
                 i += 2;
@@ -612,7 +612,11 @@ public sealed class Crc16
     #endregion Fields
 
     #region Constructors
-    public Crc16()
+    public Crc16() : this(CrcPolynomial.Standard)
+    {
+    }
+
+    public Crc16(CrcPolynomial polynomial)
     {
         // The counter is a ushort because a byte could never reach 256 and the loop would not end.
         for (ushort i = 0; i < this.table.Length; i = (ushort)(i + 1))
@@ -625,7 +629,7 @@ public sealed class Crc16
                 // 1 gives 49345.
                 if (((num ^ num1) & 1) != 0)
                 {
-                    num = (ushort)(num >> 1 ^ 40961);
+                    num = (ushort)(num >> 1 ^ (ushort)polynomial);
                 }
                 else
                 {
@@ -682,35 +686,35 @@ internal sealed class TypeRegistry
 				{
 					new TypedEntry<KexInitPacket>(0, ResourceStrings.GetString(23518133), 20),
 					new TypedEntry<NewKeysMessage>(1, ResourceStrings.GetString(23518127), 21),
-					new TypedEntry<qw>(2, ResourceStrings.GetString(23505921), 82),
+					new TypedEntry<RequestFailureMessage>(2, ResourceStrings.GetString(23505921), 82),
 					new TypedEntry<ChannelOpenFailureMessage>(3, ResourceStrings.GetString(23517987), 92),
 					new TypedEntry<ChannelFailureMessage>(4, ResourceStrings.GetString(23517324), 100),
-					new TypedEntry<nz>(5, ResourceStrings.GetString(23517420), 95),
-					new TypedEntry<acu>(6, ResourceStrings.GetString(23517294), 94),
+					new TypedEntry<ChannelExtendedDataMessage>(5, ResourceStrings.GetString(23517420), 95),
+					new TypedEntry<ChannelDataMessage>(6, ResourceStrings.GetString(23517294), 94),
 					new TypedEntry<ChannelRequestMessage>(7, ResourceStrings.GetString(23517384), 98),
 					new TypedEntry<BannerMessage>(8, ResourceStrings.GetString(23509622), 53),
 					new TypedEntry<UserAuthInfoResponse>(9, ResourceStrings.GetString(23513032), 61),
-					new TypedEntry<oc>(10, ResourceStrings.GetString(23509684), 51),
-					new TypedEntry<oq>(11, ResourceStrings.GetString(23518182), 4),
+					new TypedEntry<UserAuthFailureMessage>(10, ResourceStrings.GetString(23509684), 51),
+					new TypedEntry<DebugMessage>(11, ResourceStrings.GetString(23518182), 4),
 					new TypedEntry<GlobalRequestMessage>(12, ResourceStrings.GetString(23518072), 80),
 					new TypedEntry<ChannelOpenMessage>(13, ResourceStrings.GetString(23506373), 90),
 					new TypedEntry<ConnectionOpenedMessage>(14, ResourceStrings.GetString(23518043), 91),
-					new TypedEntry<apo>(15, ResourceStrings.GetString(23506182), 60),
-					new TypedEntry<id>(16, ResourceStrings.GetString(23517698), 3),
+					new TypedEntry<UserAuthInfoRequestMessage>(15, ResourceStrings.GetString(23506182), 60),
+					new TypedEntry<UnimplementedMessage>(16, ResourceStrings.GetString(23517698), 3),
 					new TypedEntry<RequestSuccessMessage>(17, ResourceStrings.GetString(23506403), 81),
-					new TypedEntry<abq>(18, ResourceStrings.GetString(23517354), 99),
+					new TypedEntry<ChannelSuccessMessage>(18, ResourceStrings.GetString(23517354), 99),
 					new TypedEntry<PasswordChangeRequestPacket>(19, ResourceStrings.GetString(23504403), 60),
 					new TypedEntry<DisconnectMessage>(20, ResourceStrings.GetString(23517744), 1),
 					new TypedEntry<UserAuthSuccessMessage>(21, ResourceStrings.GetString(23509653), 52),
 					new TypedEntry<UserAuthPkOkMessage>(22, ResourceStrings.GetString(23504864), 60),
-					new TypedEntry<abt>(23, ResourceStrings.GetString(23517719), 2),
+					new TypedEntry<IgnoreMessage>(23, ResourceStrings.GetString(23517719), 2),
 					new TypedEntry<WindowAdjustPacket>(24, ResourceStrings.GetString(23517952), 93),
-					new TypedEntry<aog>(25, ResourceStrings.GetString(23517251), 96),
+					new TypedEntry<ChannelEofMessage>(25, ResourceStrings.GetString(23517251), 96),
 					new TypedEntry<ChannelCloseMessage>(26, ResourceStrings.GetString(23517241), 97),
 					new TypedEntry<ServiceAcceptPacket>(27, ResourceStrings.GetString(23518162), 6),
-					new TypedEntry<afq>(28, ResourceStrings.GetString(23518228), 31),
+					new TypedEntry<GroupExchangeGroupMessage>(28, ResourceStrings.GetString(23518228), 31),
 					new TypedEntry<KeyExchangeReplyMessage>(29, ResourceStrings.GetString(23518678), 31),
-					new TypedEntry<asm>(30, ResourceStrings.GetString(23518709), 33)
+					new TypedEntry<GroupExchangeReplyMessage>(30, ResourceStrings.GetString(23518709), 33)
 				};
 
     private static readonly System.Collections.Generic.IDictionary<string, RegistryEntry> entriesByName;
@@ -1010,9 +1014,9 @@ internal sealed class SymlinkRecord : DispatchableMessage
         return base.GetInitialCapacity() + 4 + this.targetBytes.Length + 4 + this.nameBytes.Length;
     }
 
-    protected override void __n49cdac221b9b3c469129af1e()
+    protected override void ReadFields()
     {
-        base.__n49cdac221b9b3c469129af1e();
+        base.ReadFields();
         // Reads in the same order WriteFields writes: target first, then name.
         this.targetBytes = this.ReadBuffer();
         this.nameBytes = this.ReadBuffer();

@@ -6,6 +6,11 @@ internal sealed class KexDhInitPacket : SshMessageBase, IDisconnectMessage
 {
     private byte[] m_arrPublicKey;
 
+    public KexDhInitPacket(byte[] publicKey)
+    {
+        m_arrPublicKey = publicKey;
+    }
+
     public ByteBuffer GetPublicKey()
     {
         return ArgumentGuard.CreateBuffer(m_arrPublicKey);
@@ -25,5 +30,10 @@ internal sealed class KexDhInitPacket : SshMessageBase, IDisconnectMessage
     protected override void WriteFields()
     {
         WriteBlob(m_arrPublicKey);
+    }
+
+    internal override void Accept(IMessageVisitor visitor)
+    {
+        visitor.Visit(this);
     }
 }
