@@ -20,7 +20,7 @@ public sealed partial class MainForm2 : Form
         generatorSweep.Name = ResourceStrings.GetString(23453889);
         generatorSweep.AddPageChanged(new EventHandler(OnUnusedD));
         generatorSweep.AddValuesChanged(new EventHandler(OnStopSweepClick));
-        generatorSweep.AddErrorRaised(new EventHandler(ixs));
+        generatorSweep.AddErrorRaised(new EventHandler(OnLogMessage));
 
         explorerSweep.AutoSize = true;
         explorerSweep.Location = new Point(0, 0);
@@ -57,9 +57,9 @@ public sealed partial class MainForm2 : Form
         configuration.AutoSize = true;
         configuration.Location = new Point(0, 0);
         configuration.Name = ResourceStrings.GetString(23453787);
-        configuration.qwh(new EventHandler(irz));
-        configuration.qwk(new EventHandler(isa));
-        configuration.qwn(new EventHandler(isb));
+        configuration.AddLiveSelected(new EventHandler(OnDeviceConnected));
+        configuration.AddPositionChanged(new EventHandler(OnDeviceDataReceived));
+        configuration.AddRefreshRequested(new EventHandler(OnSubTabChanged));
 
         TaskQueue.AutoSize = true;
         TaskQueue.SetCenter(2435d);
@@ -68,8 +68,8 @@ public sealed partial class MainForm2 : Form
         TaskQueue.Margin = new Padding(4, 0, 0, 0);
         TaskQueue.Location = new Point(0, 0);
         TaskQueue.Name = ResourceStrings.GetString(23453752);
-        TaskQueue.AddApplied(new EventHandler(itc));
-        TaskQueue.AddError(new EventHandler(ixs));
+        TaskQueue.AddApplied(new EventHandler(OnAmplitudeChanged));
+        TaskQueue.AddError(new EventHandler(OnLogMessage));
 
         actionBar.AutoSize = true;
         actionBar.Location = new Point(0, 0);
@@ -83,7 +83,7 @@ public sealed partial class MainForm2 : Form
             // line of this handler.
             Cursor.Current = Cursors.WaitCursor;
             chartTitle = string.Empty;
-            iry();
+            UpdateGraphRange();
             ClearTrackingData();
             ShowHintLabel();
             // The point count is set before PushToDevice so that the device receives the new count
@@ -93,7 +93,7 @@ public sealed partial class MainForm2 : Form
             logger.CommitValue();
             analyzer.SetParent(dataState);
             analyzer.StartSniffing(true);
-            iqv();
+            UpdateButtonStatus();
             RefreshTrackingLabel();
             UpdateTrackingStatus();
             double start = chartRefresher2.GetStartFrequency();
@@ -123,7 +123,7 @@ public sealed partial class MainForm2 : Form
         router.Name = ResourceStrings.GetString(23454176);
         router.TabIndex = 51;
         router.AddSettingChanged(new EventHandler(OnMarkerTimeStamp));
-        router.AddLogMessage(new EventHandler(ixs));
+        router.AddLogMessage(new EventHandler(OnLogMessage));
         router.AddItemAdded(new EventHandler(SaveCustomCommand));
 
         chartRefresher2.AutoSize = true;
@@ -176,13 +176,13 @@ public sealed partial class MainForm2 : Form
             if (mainTabs.SelectedTab == analyzerTab)
             {
                 dataFilePath = namePrompt.HistoryCombo.Text;
-                isq();
+                UpdateStepTitle();
                 secondaryGraph.Refresh();
             }
             else
             {
                 headerText = namePrompt.HistoryCombo.Text;
-                isp();
+                UpdateCumulativeTitle();
                 primaryGraph.Refresh();
             }
         }
@@ -391,7 +391,7 @@ public sealed partial class MainForm2 : Form
         // The cast only holds because this handler is attached solely to the menu items built in
         // RebuildRecentFilesMenu.
         ToolStripMenuItem item = (ToolStripMenuItem)sender;
-        isv(item.Text);
+        LoadRfeFile(item.Text);
     }
 
     private void OnSweepStateChanged(object sender, EventArgs e)
@@ -399,14 +399,14 @@ public sealed partial class MainForm2 : Form
         // The graphs are redrawn here only while paused. iqv runs in every case.
         if (analyzer.IsPaused())
             RefreshGraphs();
-        iqv();
+        UpdateButtonStatus();
     }
 
     private void OnSweepStopRequested(object sender, EventArgs e)
     {
         if (analyzer.IsPaused())
             RefreshGraphs();
-        iqv();
+        UpdateButtonStatus();
     }
 
     private void SavePresetAsNew(object sender, EventArgs e)
@@ -435,7 +435,7 @@ public sealed partial class MainForm2 : Form
         // stays chosen.
         string name = ToolbarComboBox.Text;
         SaveRecord(name);
-        iqy();
+        RefreshPresetList();
         ToolbarComboBox.SelectedItem = name;
     }
 
@@ -443,7 +443,7 @@ public sealed partial class MainForm2 : Form
     {
         TraceLog2.AppendRequest(AnalyticsEvent.DEL_PRESET, string.Empty);
         string name = ToolbarComboBox.Text;
-        ira(name);
+        DeletePresetRecord(name);
         // Removing a name that is not in the list does nothing. The default preset is selected
         // afterwards in either case.
         ToolbarComboBox.Items.Remove(name);
@@ -519,7 +519,7 @@ public sealed partial class MainForm2 : Form
             PageSettingsTab.BackColor = backColor;
             PageContextTab.BackColor = backColor;
             analyzerTab.BackColor = backColor;
-            inc.BackColor = backColor;
+            PowerChannelTab.BackColor = backColor;
 
             secondary.mom(secondaryFill);
             secondary.fty().vlh(secondaryFill);
@@ -547,7 +547,7 @@ public sealed partial class MainForm2 : Form
             {
                 peakLabel.wkq().vpp(labelColor);
                 peakLabel.wkq().vqn(labelFill);
-                ico.wkq().vpp(accentColor);
+                overlayLabel.wkq().vpp(accentColor);
                 footerLabel.wkq().vqg().vog(axisColor);
             }
 
@@ -582,8 +582,8 @@ public sealed partial class MainForm2 : Form
             if (graphsReady)
                 colorPanel.BackColor = axisColor;
 
-            ixv();
-            ixu();
+            ShowWaterfallGraphs();
+            ShowPreviewGraphs();
             UpdateInfoPanel(leftPanel, analyzer);
             UpdateInfoPanel(bottomPanel, dataState);
         }
@@ -641,11 +641,11 @@ public sealed partial class MainForm2 : Form
         TaskQueue.AttachModel(analyzer);
         TaskQueue.RegisterHost();
 
-        configuration.qwb(analyzer);
+        configuration.SetDevice(analyzer);
         // Each panel is bound to its model before ArrangeControl and attached after it, so its
         // width is settled when the minimum size is taken.
         ArrangeControl(configuration);
-        configuration.qwt();
+        configuration.AttachToHost();
 
         logger.BindSource(dataState);
         logger.BindController(analyzer);
@@ -653,10 +653,10 @@ public sealed partial class MainForm2 : Form
         logger.AttachPanel();
 
         ArrangeControl(explorerTracker);
-        explorerTracker.hnq();
+        explorerTracker.UpdateLayout();
 
         ArrangeControl(generatorTracker);
-        generatorTracker.hnq();
+        generatorTracker.UpdateLayout();
 
         bufferManager.SetCaptureView(deviceConnection);
         bufferManager.SetPrimarySession(analyzer);
@@ -665,7 +665,7 @@ public sealed partial class MainForm2 : Form
 
         // Uses configuration, which was bound to analyzer earlier in this method, so this call
         // must stay below that binding.
-        bufferManager.ApplyCaptureSize(configuration.qwg());
+        bufferManager.ApplyCaptureSize(configuration.Size);
 
         ArrangeControl(cache);
         cache.AttachToHost();

@@ -33,7 +33,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 				// row.
 				int savedPointCount = 112;
 				double savedOffset = 0.0;
-				configuration.qwd((ushort)dataRow[ResourceStrings.GetString(23454041)]);
+				configuration.SetAverageCount((ushort)dataRow[ResourceStrings.GetString(23454041)]);
 				SettingsMenuItem.Checked = (bool)dataRow[ResourceStrings.GetString(23454024)];
 				PrintPreviewMenuItem.Checked = (bool)dataRow[ResourceStrings.GetString(23454010)];
 				AboutMenuItem.Checked = (bool)dataRow[ResourceStrings.GetString(23453997)];
@@ -58,7 +58,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 				catch
 				{
 				}
-				ish(true);
+				ReportTraceVisibility(true);
 				// The first-row column stands for the whole ten-row group. If it is missing while
 				// other columns of the group exist, Columns.Add throws on the duplicate name and
 				// the outer catch ends the load. These columns must be added or removed together.
@@ -462,8 +462,8 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 				}
 				bool isAnalyzerTab = mainTabs.SelectedTab == analyzerTab;
 				UpdateChannelMenu(isAnalyzerTab);
-				ixr();
-				ixt();
+				SyncChannelMenuChecks();
+				UpdateGraphTabSettings();
 				// Rescales the saved step so the saved span fits the current buffer. The span is
 				// step × (savedPointCount − 1): a step of 0.5 with 112 saved points spans 55.5,
 				// which gives 0.5 again when bufferSize is 112 and 0.25 when it is 223.
@@ -478,9 +478,9 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 					{
 						analyzer.SetStartFrequency(startFrequency);
 						analyzer.SetStepSize(stepSize);
-						iry();
+						UpdateGraphRange();
 					}
-					iri();
+					UpdateAmplitudeAxis();
 				}
 				else
 				{
@@ -496,13 +496,13 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 					}
 					// The stop frequency is start plus step times the channel number. For a start
 					// of 100, a step of 0.5 and 200 channels it is 200.
-					irw(startFrequency, startFrequency + stepSize * analyzer.GetChannelNumber(), referenceOffset, adjustedReference);
+					SendSweepConfiguration(startFrequency, startFrequency + stepSize * analyzer.GetChannelNumber(), referenceOffset, adjustedReference);
 				}
 				// currentStatus changes only after the whole row has been applied. An exception
 				// earlier leaves the previous name in place.
 				currentStatus = a;
-				iso();
-				iqv();
+				ShowPlaybackGraphs();
+				UpdateButtonStatus();
 				if (b)
 				{
 					ApplyColorTheme();
@@ -541,7 +541,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			dataRow[ResourceStrings.GetString(23454069)] = analyzer.GetStepSize();
 			dataRow[ResourceStrings.GetString(23454054)] = analyzer.GetReferenceOffset();
 			dataRow[ResourceStrings.GetString(23454057)] = analyzer.GetAdjustedReference();
-			dataRow[ResourceStrings.GetString(23454041)] = (int)configuration.qwc();
+			dataRow[ResourceStrings.GetString(23454041)] = (int)configuration.GetAverageCount();
 			dataRow[ResourceStrings.GetString(23454024)] = SettingsMenuItem.Checked;
 			dataRow[ResourceStrings.GetString(23454010)] = PrintPreviewMenuItem.Checked;
 			dataRow[ResourceStrings.GetString(23453997)] = AboutMenuItem.Checked;
@@ -678,7 +678,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			if (a != ResourceStrings.GetString(23459944) || currentStatus == ResourceStrings.GetString(23459944))
 			{
 				currentStatus = a;
-				iso();
+				ShowPlaybackGraphs();
 			}
 			// Saving under this name also selects it in the toolbar combo box.
 			if (a == ResourceStrings.GetString(23459944))
@@ -830,12 +830,12 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 				{
 					if (mainTabs.SelectedTab == analyzerTab)
 					{
-						jbb();
+						RefreshTrackingView();
 					}
 				}
 				else
 				{
-					if (mainTabs.SelectedTab == graphTab || mainTabs.SelectedTab == inc)
+					if (mainTabs.SelectedTab == graphTab || mainTabs.SelectedTab == PowerChannelTab)
 					{
 						RefreshGraphs();
 					}
@@ -847,26 +847,26 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			}
 			else if (analyzer.GetOperatingMode() == DeviceController.OperatingMode.MODE_TRACKING && mainTabs.SelectedTab == analyzerTab)
 			{
-				jaz(true);
+				UpdateTrackingLine(true);
 			}
 			// refreshCounter is the interval in seconds, and 0 turns timed saving off. The clock
 			// restarts even when the trace holds nothing to save.
 			if (refreshCounter > 0u && analyzer.IsDeviceOnline() && DateTime.Now - lastRefreshTime > new TimeSpan(0, 0, (int)refreshCounter))
 			{
 				lastRefreshTime = DateTime.Now;
-				if (analyzer.GetSecondaryTrace().lix() > 0u)
+				if (analyzer.GetSecondaryTrace().GetNextVersion() > 0u)
 				{
 					if (isAutoSave)
 					{
 						string autoSaveFileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.CsvData);
-						ism(autoSaveFileName, false);
+						ExportVisibleTrace(autoSaveFileName, false);
 					}
 					if (isReadOnly)
 					{
 						currentFileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.SweepData);
 						LogMessage(ResourceStrings.GetString(23401422) + currentFileName, false);
-						ist(currentFileName, true);
-						iry();
+						SaveRfeFile(currentFileName, true);
+						UpdateGraphRange();
 					}
 				}
 			}
@@ -919,10 +919,10 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			if (currentFileName.Length == 0 && analyzer.IsNotRfGenerator(false))
 			{
 				currentFileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.SweepData);
-				ist(currentFileName, true);
+				SaveRfeFile(currentFileName, true);
 			}
 		}
-		iqz();
+		UpdateGraphRange();
 		try
 		{
 			// A keepDays of 0 turns cleanup off. Only top-level files matching the pattern are

@@ -248,19 +248,19 @@ public sealed partial class MainForm2 : Form
             markerController.Reset();
         }
         currentFileName = string.Empty;
-        iqv();
+        UpdateButtonStatus();
         // The graphs are redrawn right away only while paused. When live, new data will redraw
         // them.
         if (analyzer.IsPaused())
         {
             UpdatePlaybackStatus();
-            iri();
+            UpdateAmplitudeAxis();
             RefreshGraphs();
             primaryGraph.Invalidate();
         }
         RefreshSurfaces();
         analyzer.OnReserved();
-        configuration.qwf(0u);
+        configuration.SetSweepIndex(0u);
     }
     #endregion
 
@@ -293,7 +293,7 @@ public sealed partial class MainForm2 : Form
     {
         // On the two graph tabs surfaces are refreshed only when one of the two tool items is
         // checked. On every other tab they are always refreshed.
-        if ((mainTabs.SelectedTab == graphTab) || (mainTabs.SelectedTab == inc))
+        if ((mainTabs.SelectedTab == graphTab) || (mainTabs.SelectedTab == PowerChannelTab))
         {
             RefreshGraphs();
             if (ToolsRoleMenuItem.Checked || ToolsLanguageMenuItem.Checked) {
@@ -357,7 +357,7 @@ public sealed partial class MainForm2 : Form
         FilterClearMenuItem.Enabled = mainTabs.SelectedTab == graphTab;
         LogClearMenuItem.Enabled = mainTabs.SelectedTab == PageLogTab;
     }
-    private void OnSweepModeChanged(object sender, EventArgs e)
+    private void OnDisplayOptionChanged(object sender, EventArgs e)
     {
         EnsureModeChecked();
         if (DataClearMenuItem.Checked)
@@ -366,8 +366,8 @@ public sealed partial class MainForm2 : Form
             channelMenuItems[0].Checked = true;
             mainSignal.ShowRow(0);
         }
-        ixr();
-        iqv();
+        SyncChannelMenuChecks();
+        UpdateButtonStatus();
         if (analyzer.IsPaused())
         {
             RefreshGraphs();
@@ -586,9 +586,9 @@ public sealed partial class MainForm2 : Form
             LogCopyMenuItem.Enabled = analyzer.GetSecondaryTrace().GetNextVersion() > 0 && mainTabs.SelectedTab == graphTab;
             ViewZoomMenuItem.Enabled = LogCopyMenuItem.Enabled;
             ExitMenuItem.Enabled = mainTabs.SelectedTab == graphTab;
-            DataRefreshMenuItem.Enabled = deviceConnection.jca().GetLimits().qxr() > 0 && mainTabs.SelectedTab == PageDataTab;
+            DataRefreshMenuItem.Enabled = deviceConnection.GetDevice().GetLimits().GetPageCount() > 0 && mainTabs.SelectedTab == PageDataTab;
             DataImportMenuItem.Enabled = mainTabs.SelectedTab == PageDataTab;
-            DataExportMenuItem.Enabled = deviceConnection.jca().GetLimits().qxr() > 0 && mainTabs.SelectedTab == PageDataTab;
+            DataExportMenuItem.Enabled = deviceConnection.GetDevice().GetLimits().GetPageCount() > 0 && mainTabs.SelectedTab == PageDataTab;
             ChartSaveMenuItem.Enabled = mainTabs.SelectedTab == graphTab || mainTabs.SelectedTab == analyzerTab;
             ChartTitleMenuItem.Enabled = mainTabs.SelectedTab == graphTab || mainTabs.SelectedTab == analyzerTab;
             ViewPrintMenuItem.Enabled = mainTabs.SelectedTab == graphTab || mainTabs.SelectedTab == analyzerTab;
@@ -659,7 +659,7 @@ public sealed partial class MainForm2 : Form
         {
             analyzer.SetPaused(true);
         }
-        configuration.qwu();
+        configuration.UpdateState();
         // The status shows a loaded file only while paused with at least one step. Otherwise the
         // file name is cleared, so a later title update falls back to "offline".
         if (!analyzer.IsPaused() || analyzer.GetSecondaryTrace().GetNextVersion() == 0)
@@ -736,8 +736,8 @@ public sealed partial class MainForm2 : Form
         Cursor.Current = Cursors.WaitCursor;
         if (analyzer.IsDeviceOnline())
         {
-            explorerTracker.hnm();
-            generatorTracker.hnm();
+            explorerTracker.Disconnect();
+            generatorTracker.Disconnect();
         }
         try
         {
@@ -748,21 +748,21 @@ public sealed partial class MainForm2 : Form
             {
                 ColumnsMenuItem.Checked = false;
                 EnsureModeChecked();
-                configuration.qwv();
-                iqv();
+                configuration.Reload();
+                UpdateButtonStatus();
                 UpdateInfoPanel(leftPanel, analyzer);
                 LogMessage("Loaded " + fileName + ", " + analyzer.GetSecondaryTrace().GetNextVersion().ToString() + " steps ", false);
                 // currentFileName must be set before UpdatePlaybackStatus, which reads it to build
                 // the status text. ClearPlaybackData above emptied it.
                 currentFileName = fileName;
                 UpdatePlaybackStatus();
-                iya();
+                UpdateStatusBar();
                 if (frequencyMarkers.Count > 0) {
                     // Markers are shifted by the sum of the offset value and the gain offset of
                     // the newly loaded file.
-                    frequencyMarkers.goz(analyzer.GetOffsetValue() + analyzer.GetGainOffset());
+                    frequencyMarkers.ApplyOffset(analyzer.GetOffsetValue() + analyzer.GetGainOffset());
                 }
-                iri();
+                UpdateAmplitudeAxis();
                 RefreshGraphs();
                 UpdateGraphSettings();
                 AddToRecentFiles(currentFileName);
@@ -834,7 +834,7 @@ public sealed partial class MainForm2 : Form
     private void OnGraphContextMenuBuilding(GraphControl sender, ContextMenuStrip menuStrip, Point mousePt, GraphControl.ContextMenuTarget context)
     {
         menuStrip.Items["clearRefPointsMenuItem"].Click += new EventHandler(OnSaveScreenshotClick);
-        menuStrip.Items["zoomFitAllMenuItem"].Click += new EventHandler(iqq);
+        menuStrip.Items["zoomFitAllMenuItem"].Click += new EventHandler(OnAutoAdjustAmplitudeClick);
         // The CSV item is added only when the graph tab is selected while the menu is built.
         if (mainTabs.SelectedTab == graphTab) {
             ToolStripMenuItem reftoCsvMenuItem = new ToolStripMenuItem();
@@ -883,7 +883,7 @@ public sealed partial class MainForm2 : Form
         primaryGraph.wob.ftu().nvs().wfg(false);
         primaryGraph.wob.ftu().nvs().wfi(false);
         // Main panel:
-        primaryGraph.wob.ftu().nwl().vss(" Montitor Mode with RBW set to " + irl() + " kHz");
+        primaryGraph.wob.ftu().nwl().vss(" Montitor Mode with RBW set to " + GetRbwText() + " kHz");
         primaryGraph.wob.ftu().nwe().vzw(GroupByMenuItem.Checked);
         if (GroupByMenuItem.Checked)
         {
@@ -905,8 +905,8 @@ public sealed partial class MainForm2 : Form
         }
         // The axis limits are passed through irj, so the stored values and the drawn values may be
         // in different units.
-        primaryGraph.wob.ftu().nvs().__n4ec5349689e9d0cd240d3d05(irj(analyzer.GetAdjustedWithScale()));
-        primaryGraph.wob.ftu().nvs().__nd1b1ba2f973bf8062d687b5b(irj(analyzer.GetReferenceWithScale()));
+        primaryGraph.wob.ftu().nvs().__n4ec5349689e9d0cd240d3d05(ConvertToSelectedUnits(analyzer.GetAdjustedWithScale()));
+        primaryGraph.wob.ftu().nvs().__nd1b1ba2f973bf8062d687b5b(ConvertToSelectedUnits(analyzer.GetReferenceWithScale()));
         primaryGraph.Refresh();
     }
     private void OnAmplitudeChanged(object sender, EventArgs e)
@@ -937,21 +937,21 @@ public sealed partial class MainForm2 : Form
         // Shifts the start by half the bin width. The step buttons below move by a tenth of it.
         newValue -= 0.5 * analyzer.GetBinWidth();
         TaskQueue.SetStart(newValue);
-        iqz();
+        UpdateGraphRange();
     }
     private void OnStepLeftClick(object sender, EventArgs e)
     {
         double centerFreq = analyzer.GetStartFrequency();
         centerFreq -= (analyzer.GetBinWidth() / 10d);
         TaskQueue.SetStart(centerFreq);
-        iqz();
+        UpdateGraphRange();
     }
     private void OnStepRightClick(object sender, EventArgs e)
     {
         double centerFreq = analyzer.GetStartFrequency();
         centerFreq += (analyzer.GetBinWidth() / 10d);
         TaskQueue.SetStart(centerFreq);
-        iqz();
+        UpdateGraphRange();
     }
     private void OnZoomInClick(object sender, EventArgs e)
     {
@@ -1011,8 +1011,8 @@ public sealed partial class MainForm2 : Form
         // Both limits start from the analyzer's range converted with irj, and each checked trace
         // may adjust them by reference. At the end reduceAmount becomes the top (reference) and
         // increaseAmount the bottom (adjusted).
-        double reduceAmount = irj(analyzer.rtg());
-        double increaseAmount = irj(analyzer.rth());
+        double reduceAmount = ConvertToSelectedUnits(analyzer.rtg());
+        double increaseAmount = ConvertToSelectedUnits(analyzer.rth());
 
         int firstIndex, lastIndex;
         if (PrintPreviewMenuItem.Checked)
@@ -1061,8 +1061,8 @@ public sealed partial class MainForm2 : Form
         }
 
         // irk is applied before storing, so the limits go back into the analyzer's own units.
-        analyzer.SetReferenceWithScale(irk(reduceAmount));
-        analyzer.SetAdjustedWithScale(irk(increaseAmount));
+        analyzer.SetReferenceWithScale(ConvertToDbm(reduceAmount));
+        analyzer.SetAdjustedWithScale(ConvertToDbm(increaseAmount));
         TaskQueue.SetPowerLimits(analyzer.GetAdjustedWithScale(), analyzer.GetReferenceWithScale());
 
         if (analyzer.IsDeviceOnline() && ReportSaveMenuItem.Checked && !ChartAxisMenuItem.Checked)
@@ -1158,13 +1158,13 @@ public sealed partial class MainForm2 : Form
     /// </summary>
     /// <param name="sender"></param>
     /// <param name="e"></param>
-    private void OnMainLayout(object sender, LayoutEventArgs e)
+    private void OnFormLayout(object sender, LayoutEventArgs e)
     {
         UpdateLayout();
         ResizeWaterfallCanvas();
     }
     //Results graph canvas resize event
-    private void OnTabsResize(object sender, EventArgs e)
+    private void OnTabsResized(object sender, EventArgs e)
     {
         // Work is done only when the client size really changed. The stored size is updated last,
         // so a failed canvas refresh still records it.
