@@ -117,7 +117,7 @@ static class Activation
             fReceivedData = false;
             do
             {
-                device.sae(false, out sResponse);
+                device.ProcessReceivedData(false, out sResponse);
                 fReceivedData = !string.IsNullOrEmpty(sResponse);
                 fFound = fReceivedData && sResponse == sExpectedResponse;
             } while (fReceivedData && !fFound); //quit loop if we found what we want or no more data
@@ -127,7 +127,7 @@ static class Activation
                 System.Threading.Thread.Sleep(100);
             }
         }
-        device.sae(true, out sINFO); //flush the buffer
+        device.ProcessReceivedData(true, out sINFO); //flush the buffer
         return (fFound);
     }
     /// <summary>  

@@ -1537,16 +1537,16 @@ internal sealed class UpgradeWizardForm : Form
             m_strDeviceFirmware = RFEGeneral.GetFirmwareVersion().TrimStart('0');
             labelService.Text = ResourceStrings.GetString(23335319) + m_strDeviceFirmware;
         }
-        labelFirmwareServer.Text = ResourceStrings.GetString(23335311) + RFEGeneral.GetModelName();
+        labelFirmwareServer.Text = ResourceStrings.GetString(23335311) + RFEGeneral.GetModelDescription();
         string strName = RFEGeneral.GetDeviceName();
         labelServerVersion.Text = ResourceStrings.GetString(23337838) + strName;
         labelServerVersion.Visible = !string.IsNullOrEmpty(strName);
-        labelFirmwareVersionCurrent.Text = ResourceStrings.GetString(23335269) + RFEGeneral.GetHardwareInfo();
+        labelFirmwareVersionCurrent.Text = ResourceStrings.GetString(23335269) + RFEGeneral.GetPrimaryModelText();
         if (string.IsNullOrEmpty(RFEGeneral.GetSecondarySerialNumber()))
             labelModel.Text = string.Empty;
         else
-            labelModel.Text = ResourceStrings.GetString(23335260) + RFEGeneral.GetSecondarySerialNumber() + ResourceStrings.GetString(23335221) + RFEGeneral.GetSerialDescription(false) + ResourceStrings.GetString(23370618);
-        string strExpansion = RFEGeneral.GetExpansionInfo();
+            labelModel.Text = ResourceStrings.GetString(23335260) + RFEGeneral.GetSecondarySerialNumber() + ResourceStrings.GetString(23335221) + RFEGeneral.GetSerialSuffix(false) + ResourceStrings.GetString(23370618);
+        string strExpansion = RFEGeneral.GetSecondaryModelText();
         // The expansion lines are hidden when the expansion text equals the marker string.
         labelServiceRunning.Visible = strExpansion != ResourceStrings.GetString(23335228);
         labelFirmwareVersionRunning.Visible = strExpansion != ResourceStrings.GetString(23335228);
@@ -1554,7 +1554,7 @@ internal sealed class UpgradeWizardForm : Form
         if (string.IsNullOrEmpty(RFEGeneral.GetSerialNumber()))
             labelFirmwareVersionRunning.Text = string.Empty;
         else
-            labelFirmwareVersionRunning.Text = ResourceStrings.GetString(23335171) + RFEGeneral.GetSerialNumber() + ResourceStrings.GetString(23335221) + RFEGeneral.GetSerialDescription(true) + ResourceStrings.GetString(23370618);
+            labelFirmwareVersionRunning.Text = ResourceStrings.GetString(23335171) + RFEGeneral.GetSerialNumber() + ResourceStrings.GetString(23335221) + RFEGeneral.GetSerialSuffix(true) + ResourceStrings.GetString(23370618);
         labelRunningInfo.Location = new Point(CenterX(labelRunningInfo.Width), 20);
         labelFirmwareServer.Location = new Point(CenterX(labelFirmwareServer.Width), labelRunningInfo.Bottom + 20);
     }
@@ -2060,7 +2060,7 @@ internal sealed class UpgradeWizardForm : Form
                 }
                 else
                 {
-                    string strInfo = ResourceStrings.GetString(23332553) + RFEGeneral.GetModelName() + ResourceStrings.GetString(23332414) + RFEGeneral.GetFirmwareVersion();
+                    string strInfo = ResourceStrings.GetString(23332553) + RFEGeneral.GetModelDescription() + ResourceStrings.GetString(23332414) + RFEGeneral.GetFirmwareVersion();
                     ReportLog(strInfo);
                     session.HideSplash();
                     ShowMessage(strInfo, this, DialogHelper.DialogFlags.Warning, ResourceStrings.GetString(23332383), MessageBoxButtons.OK, MessageBoxIcon.Error, false, MessageBoxDefaultButton.Button2);
