@@ -1,8 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using Xunit;
 
 public class WizardTests
@@ -40,5 +42,43 @@ public class WizardTests
 				stub.Kill();
 			}
 		}
+	}
+
+	static string Package(bool goodChecksum)
+	{
+		byte[] data = { 0x10, 0x20, 0x30, 0x40, 0x50 };
+		uint crc = 0;
+		for (int i = 0; i < data.Length; i++)
+			crc += (uint)(i ^ data[i]);
+		if (!goodChecksum)
+			crc++;
+		byte[] header = Encoding.ASCII.GetBytes("#FWHDR;OPT1;MODEL:00A;VERSION:01.30;#HDR_END\x1A");
+		byte[] descriptor = { 0, 0, 0, 0, 0, 0, 0, 4, 14, (byte)(crc >> 24), (byte)(crc >> 16), (byte)(crc >> 8), (byte)crc, 4 };
+		string path = Path.GetTempFileName();
+		File.WriteAllBytes(path, header.Concat(descriptor).Concat(data).ToArray());
+		return path;
+	}
+
+	[Fact]
+	public void OfflinePackageIsParsedAndABadChecksumRejected()
+	{
+		Assert.True(DialogHelper.LoadOfflinePackage(Package(true)));
+		Assert.True(Activation.LoadPackage(DialogHelper.StatusMessages.FirmwarePackage, true));
+		Assert.Equal("01.30", Activation.GetProductVersion());
+		Assert.Equal("OPT1", Activation.GetProductIdentifier());
+		Assert.True(DialogHelper.LoadOfflinePackage(Package(false)));
+		Assert.False(Activation.LoadPackage(DialogHelper.StatusMessages.FirmwarePackage, true));
+	}
+
+	[Fact]
+	public void DeviceWithoutAKnownFirmwareIsNotEligibleForUpgrade()
+	{
+		string errors = string.Empty;
+		EventHandler log = (o, e) => errors += ((TextEventArgs)e).GetText();
+		Activation.AddMessageLogged(log);
+		Activation.SetDevice(new DeviceController(true, false));
+		Assert.False(Activation.CheckVersion());
+		Activation.RemoveMessageLogged(log);
+		Assert.Equal(string.Empty, errors); // refused by the rule, not by an exception
 	}
 }
