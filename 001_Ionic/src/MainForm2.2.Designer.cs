@@ -337,7 +337,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.ExitMenuItem.Name = ResourceStrings.GetString(23412132);
 		this.ExitMenuItem.Size = new System.Drawing.Size(300, 22);
 		this.ExitMenuItem.Text = ResourceStrings.GetString(23412114);
-		this.ExitMenuItem.Click += new System.EventHandler(this.OnExitMenuItemClick);
+		this.ExitMenuItem.Click += new System.EventHandler(this.OnLoadRfeClick);
 		// 
 		// ToolsMenuItem
 		// 
@@ -350,7 +350,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.EditMenuItem.Name = ResourceStrings.GetString(23412058);
 		this.EditMenuItem.Size = new System.Drawing.Size(300, 22);
 		this.EditMenuItem.Text = ResourceStrings.GetString(23412022);
-		this.EditMenuItem.Click += new System.EventHandler(this.OnEditMenuItemClick);
+		this.EditMenuItem.Click += new System.EventHandler(this.OnSaveRfeClick);
 		// 
 		// autoSaveItem
 		// 
@@ -376,14 +376,14 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.ViewZoomMenuItem.Name = ResourceStrings.GetString(23411358);
 		this.ViewZoomMenuItem.Size = new System.Drawing.Size(300, 22);
 		this.ViewZoomMenuItem.Text = ResourceStrings.GetString(23411317);
-		this.ViewZoomMenuItem.Click += new System.EventHandler(this.OnViewZoomMenuItemClick);
+		this.ViewZoomMenuItem.Click += new System.EventHandler(this.OnExportCumulativeCsvClick);
 		// 
 		// LogCopyMenuItem
 		// 
 		this.LogCopyMenuItem.Name = ResourceStrings.GetString(23411295);
 		this.LogCopyMenuItem.Size = new System.Drawing.Size(300, 22);
 		this.LogCopyMenuItem.Text = ResourceStrings.GetString(23411277);
-		this.LogCopyMenuItem.Click += new System.EventHandler(this.OnLogCopyMenuItemClick);
+		this.LogCopyMenuItem.Click += new System.EventHandler(this.OnExportStepCsvClick);
 		// 
 		// DataSeparatorTwo
 		// 
@@ -431,10 +431,10 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 					dialog.FilterIndex = 1;
 					dialog.RestoreDirectory = false;
 					dialog.InitialDirectory = exportFolder;
-					dialog.FileName = DialogHelper.BuildFileName(DialogHelper.FileNameKind.tHistory);
+					dialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.tHistory);
 					if (dialog.ShowDialog() == DialogResult.OK)
 					{
-						LogMessage(ResourceStrings.GetString(23411825) + dialog.FileName + ResourceStrings.GetString(23366184) + analyzer.GetActiveInfo().GetDescription(), false);
+						LogMessage(ResourceStrings.GetString(23411825) + dialog.FileName + ResourceStrings.GetString(23366184) + analyzer.GetActiveInfo().Dump(), false);
 						analyzer.SaveCurrentSweep(dialog.FileName);
 						exportFolder = System.IO.Path.GetDirectoryName(dialog.FileName);
 						FilterHeightBox.Text = exportFolder;
@@ -488,7 +488,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.RowsMenuItem.Name = ResourceStrings.GetString(23411189);
 		this.RowsMenuItem.Size = new System.Drawing.Size(300, 22);
 		this.RowsMenuItem.Text = ResourceStrings.GetString(23411177);
-		this.RowsMenuItem.Click += new System.EventHandler(this.OnRowsMenuItemClick);
+		this.RowsMenuItem.Click += new System.EventHandler(this.OnRunSweepClick);
 		// 
 		// ColumnsMenuItem
 		// 
@@ -535,7 +535,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.ChartSaveMenuItem.Name = ResourceStrings.GetString(23410339);
 		this.ChartSaveMenuItem.Size = new System.Drawing.Size(300, 22);
 		this.ChartSaveMenuItem.Text = ResourceStrings.GetString(23410323);
-		this.ChartSaveMenuItem.Click += new System.EventHandler(this.OnChartSaveMenuItemClick);
+		this.ChartSaveMenuItem.Click += new System.EventHandler(this.OnSaveScreenshotClick);
 		// 
 		// ChartSeparatorFive
 		// 
@@ -547,7 +547,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.LogSaveMenuItem.Name = ResourceStrings.GetString(23410296);
 		this.LogSaveMenuItem.Size = new System.Drawing.Size(300, 22);
 		this.LogSaveMenuItem.Text = ResourceStrings.GetString(23410269);
-		this.LogSaveMenuItem.Click += new System.EventHandler(this.OnLogSaveMenuItemClick);
+		this.LogSaveMenuItem.Click += new System.EventHandler(this.OnResetBufferClick);
 		// 
 		// ExportSeparator
 		// 
@@ -559,7 +559,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.ViewMenuItem.Name = ResourceStrings.GetString(23410192);
 		this.ViewMenuItem.Size = new System.Drawing.Size(300, 22);
 		this.ViewMenuItem.Text = ResourceStrings.GetString(23410190);
-		this.ViewMenuItem.Click += new System.EventHandler(this.OnViewMenuItemClick);
+		this.ViewMenuItem.Click += new System.EventHandler(this.OnExitClick);
 		// 
 		// PrintMenuItem
 		// 
@@ -764,14 +764,14 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.NavigateNextMenuItem.Name = ResourceStrings.GetString(23409317);
 		this.NavigateNextMenuItem.Size = new System.Drawing.Size(97, 22);
 		this.NavigateNextMenuItem.Text = ResourceStrings.GetString(23409304);
-		this.NavigateNextMenuItem.Click += new System.EventHandler(this.OnNavigateNextClick);
+		this.NavigateNextMenuItem.Click += new System.EventHandler(this.OnStepRightClick);
 		// 
 		// NavigatePreviousMenuItem
 		// 
 		this.NavigatePreviousMenuItem.Name = ResourceStrings.GetString(23409293);
 		this.NavigatePreviousMenuItem.Size = new System.Drawing.Size(97, 22);
 		this.NavigatePreviousMenuItem.Text = ResourceStrings.GetString(23409248);
-		this.NavigatePreviousMenuItem.Click += new System.EventHandler(this.OnNavigatePreviousClick);
+		this.NavigatePreviousMenuItem.Click += new System.EventHandler(this.OnStepLeftClick);
 		// 
 		// UngroupMenuItem
 		// 
@@ -1065,7 +1065,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.LogClearMenuItem.Name = ResourceStrings.GetString(23407700);
 		this.LogClearMenuItem.Size = new System.Drawing.Size(243, 22);
 		this.LogClearMenuItem.Text = ResourceStrings.GetString(23407694);
-		this.LogClearMenuItem.Click += new System.EventHandler(this.OnLogClearMenuItemClick);
+		this.LogClearMenuItem.Click += new System.EventHandler(this.OnClearConsoleClick);
 		// 
 		// ChartCopyMenuItem
 		// 
@@ -1324,7 +1324,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 
 			try
 			{
-				analyzer.GetSecondaryTrace().Clear();
+				analyzer.GetSecondaryTrace().Reset();
 				RefreshTimer.Enabled = false;
 				if (graphsReady)
 				{
@@ -1366,7 +1366,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			finally
 			{
 				RefreshTimer.Enabled = true;
-				analyzer.SetPaused(analyzer.GetSecondaryTrace().GetCount() != 0u);
+				analyzer.SetPaused(analyzer.GetSecondaryTrace().GetNextVersion() != 0u);
 				if (analyzer.IsPaused())
 				{
 					configuration.Refresh();
@@ -1378,9 +1378,9 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 				}
 
 				EnsureModeChecked();
-				UpdateDeviceControls();
+				UpdateButtonStatus();
 				UpdateInfoPanel(leftPanel, analyzer);
-				UpdateStatusDisplay();
+				UpdateStatusBar();
 
 				if (graphsReady)
 				{
@@ -1392,7 +1392,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 					}
 				}
 
-				RestoreGraphState();
+				UpdateAmplitudeAxis();
 				RefreshGraphs();
 			}
 		});
@@ -1493,7 +1493,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.ExportMenuItem.Name = ResourceStrings.GetString(23404908);
 		this.ExportMenuItem.Size = new System.Drawing.Size(371, 22);
 		this.ExportMenuItem.Text = ResourceStrings.GetString(23404892);
-		this.ExportMenuItem.Click += new System.EventHandler(this.OnExportMenuItemClick);
+		this.ExportMenuItem.Click += new System.EventHandler(this.OnAboutClick);
 		// 
 		// ToolbarComboBox
 		// 
@@ -1585,7 +1585,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			TraceLog2.AppendRequest(AnalyticsEvent.SA_MODE, string.Empty);
 			if (analyzer.GetOperatingMode() == DeviceController.OperatingMode.MODE_SNIFFER)
 			{
-				TaskQueue.Reset();
+				TaskQueue.ResetRange();
 				LeaveSnifferMode();
 			}
 			RefreshMenuChecks();
@@ -1593,8 +1593,8 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			UpdateLayout();
 			if (IsWaterfallChecked())
 			{
-				PrepareWaterfall();
-				RefreshTraceSettings();
+				ShowWaterfallGraphs();
+				RefreshWaterfallOptions();
 				UpdateGraphSettings();
 			}
 		});
@@ -1635,7 +1635,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertPasteButton, ResourceStrings.GetString(23420695));
 		this.AlertPasteButton.UseVisualStyleBackColor = true;
 		this.AlertPasteButton.Visible = false;
-		this.AlertPasteButton.Click += new System.EventHandler(this.OnAlertPasteClick);
+		this.AlertPasteButton.Click += new System.EventHandler(this.OnAutoAdjustAmplitudeClick);
 		// 
 		// AlertDisableButton
 		// 
@@ -1649,7 +1649,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertDisableButton, ResourceStrings.GetString(23420016));
 		this.AlertDisableButton.UseVisualStyleBackColor = true;
 		this.AlertDisableButton.Visible = false;
-		this.AlertDisableButton.Click += new System.EventHandler(this.OnAlertDisableClick);
+		this.AlertDisableButton.Click += new System.EventHandler(this.OnBottomUpClick);
 		// 
 		// AlertHelpButton
 		// 
@@ -1663,7 +1663,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertHelpButton, ResourceStrings.GetString(23419913));
 		this.AlertHelpButton.UseVisualStyleBackColor = true;
 		this.AlertHelpButton.Visible = false;
-		this.AlertHelpButton.Click += new System.EventHandler(this.OnAlertHelpClick);
+		this.AlertHelpButton.Click += new System.EventHandler(this.OnTopDownClick);
 		// 
 		// AlertCopyButton
 		// 
@@ -1677,7 +1677,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertCopyButton, ResourceStrings.GetString(23420326));
 		this.AlertCopyButton.UseVisualStyleBackColor = true;
 		this.AlertCopyButton.Visible = false;
-		this.AlertCopyButton.Click += new System.EventHandler(this.OnAlertCopyClick);
+		this.AlertCopyButton.Click += new System.EventHandler(this.OnTopUpClick);
 		// 
 		// AlertSnoozeButton
 		// 
@@ -1693,7 +1693,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.AlertSnoozeButton.Visible = false;
 		this.AlertSnoozeButton.Click += new System.EventHandler((sender, args) =>
 		{
-			ShiftOffset(-5d);
+			ShiftBottomAmplitude(-5d);
 		});
 		// 
 		// AlertEnableButton
@@ -1708,7 +1708,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertEnableButton, ResourceStrings.GetString(23419613));
 		this.AlertEnableButton.UseVisualStyleBackColor = true;
 		this.AlertEnableButton.Visible = false;
-		this.AlertEnableButton.Click += new System.EventHandler(this.OnAlertEnableClick);
+		this.AlertEnableButton.Click += new System.EventHandler(this.OnCenterOnNoiseClick);
 		// 
 		// AlertCancelButton
 		// 
@@ -1722,7 +1722,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertCancelButton, ResourceStrings.GetString(23419506));
 		this.AlertCancelButton.UseVisualStyleBackColor = true;
 		this.AlertCancelButton.Visible = false;
-		this.AlertCancelButton.Click += new System.EventHandler(this.OnAlertCancelClick);
+		this.AlertCancelButton.Click += new System.EventHandler(this.OnZeroSpanClick);
 		// 
 		// AlertResetButton
 		// 
@@ -1736,7 +1736,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertResetButton, ResourceStrings.GetString(23419449));
 		this.AlertResetButton.UseVisualStyleBackColor = true;
 		this.AlertResetButton.Visible = false;
-		this.AlertResetButton.Click += new System.EventHandler(this.OnAlertResetClick);
+		this.AlertResetButton.Click += new System.EventHandler(this.OnMinSpanClick);
 		// 
 		// AlertAddButton
 		// 
@@ -1749,7 +1749,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.AlertAddButton.Text = ResourceStrings.GetString(23419850);
 		this.AlertAddButton.UseVisualStyleBackColor = true;
 		this.AlertAddButton.Visible = false;
-		this.AlertAddButton.Click += new System.EventHandler(this.OnAlertAddClick);
+		this.AlertAddButton.Click += new System.EventHandler(this.OnStepLeftClick);
 		// 
 		// AlertRemoveButton
 		// 
@@ -1763,7 +1763,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertRemoveButton, ResourceStrings.GetString(23419801));
 		this.AlertRemoveButton.UseVisualStyleBackColor = true;
 		this.AlertRemoveButton.Visible = false;
-		this.AlertRemoveButton.Click += new System.EventHandler(this.OnAlertRemoveClick);
+		this.AlertRemoveButton.Click += new System.EventHandler(this.OnShiftLeftHalfClick);
 		// 
 		// AlertEditButton
 		// 
@@ -1777,7 +1777,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertEditButton, ResourceStrings.GetString(23419698));
 		this.AlertEditButton.UseVisualStyleBackColor = true;
 		this.AlertEditButton.Visible = false;
-		this.AlertEditButton.Click += new System.EventHandler(this.OnAlertEditClick);
+		this.AlertEditButton.Click += new System.EventHandler(this.OnZoomOutClick);
 		// 
 		// AlertUpButton
 		// 
@@ -1791,7 +1791,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertUpButton, ResourceStrings.GetString(23419091));
 		this.AlertUpButton.UseVisualStyleBackColor = true;
 		this.AlertUpButton.Visible = false;
-		this.AlertUpButton.Click += new System.EventHandler(this.OnAlertUpClick);
+		this.AlertUpButton.Click += new System.EventHandler(this.OnStepRightClick);
 		// 
 		// AlertApplyButton
 		// 
@@ -1805,7 +1805,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertApplyButton, ResourceStrings.GetString(23419020));
 		this.AlertApplyButton.UseVisualStyleBackColor = true;
 		this.AlertApplyButton.Visible = false;
-		this.AlertApplyButton.Click += new System.EventHandler(this.OnAlertApplyClick);
+		this.AlertApplyButton.Click += new System.EventHandler(this.OnMaxSpanClick);
 		// 
 		// AlertDownButton
 		// 
@@ -1819,7 +1819,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.HintTooltip.SetToolTip(this.AlertDownButton, ResourceStrings.GetString(23418922));
 		this.AlertDownButton.UseVisualStyleBackColor = true;
 		this.AlertDownButton.Visible = false;
-		this.AlertDownButton.Click += new System.EventHandler(this.OnAlertDownClick);
+		this.AlertDownButton.Click += new System.EventHandler(this.OnZoomInClick);
 		// 
 		// AlertTestButton
 		// 
@@ -1835,10 +1835,10 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.AlertTestButton.Visible = false;
 		this.AlertTestButton.Click += new System.EventHandler((sender, args) =>
 		{
-			double fTempValue = TaskQueue.GetOffset();
+			double fTempValue = TaskQueue.GetStart();
 			fTempValue += analyzer.GetBinWidth() * 0.5;
-			TaskQueue.SetOffset(fTempValue);
-			UpdateOffsetDisplay();
+			TaskQueue.SetStart(fTempValue);
+			UpdateGraphRange();
 		});
 		// 
 		// PageContextTab
@@ -1870,12 +1870,12 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			{
 				this.gridView = new GraphControl();
 				this.HistoryPanel.Controls.Add(this.gridView);
-				this.gridView.SelectButton = MouseButtons.Left;
-				this.gridView.ShowPointValues = true;
-				this.gridView.ShowCopyMessage = false;
+				this.gridView.SelectButtons = MouseButtons.Left;
+				this.gridView.IsShowPointValues = true;
+				this.gridView.IsShowCopyMessage = false;
 				this.gridView.Location = new System.Drawing.Point(5, 5);
 				this.gridView.Name = ResourceStrings.GetString(23399710);
-				this.gridView.SetScrollMinX(0.0d);
+				this.gridView.ScrollMinX = 0.0d;
 				this.gridView.ScrollMaxX = 0.0d;
 				this.gridView.ScrollMinY = 0.0d;
 				this.gridView.ScrollMaxY = 0.0d;
@@ -1885,55 +1885,55 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 				this.gridView.Size = new Size(600, 300);
 				this.gridView.TabIndex = 49;
 				this.gridView.TabStop = false;
-				this.gridView.SetAntiAlias(true);
+				this.gridView.IsAntiAlias = true;
 				this.gridView.Visible = true;
-				this.gridView.Pane.GetTitle().SetText(ResourceStrings.GetString(23399688));
-				this.gridView.Pane.GetTitle().GetFontSpec().SetSize(18.0f);
-				this.gridView.Pane.SetBaseSize(6.0f);
+				this.gridView.GraphPane.Title.Text = ResourceStrings.GetString(23399688);
+				this.gridView.GraphPane.Title.FontSpec.Size = 18.0f;
+				this.gridView.GraphPane.BaseDimension = 6.0f;
 				this.gridView.Dock = System.Windows.Forms.DockStyle.Fill;
-				this.gridView.ContextMenuBuilder += new GraphControl.ContextMenuHandler(this.AddContextMenuHandlers);
-				this.gridView.Pane.GetXAxis().SetVisible(false);
-				this.gridView.Pane.GetYAxis().SetVisible(false);
-				this.gridView.Pane.GetY2Axis().SetVisible(false);
-				this.gridView.Pane.GetBorder().SetVisible(false);
+				this.gridView.ContextMenuBuilder += new GraphControl.ContextMenuBuilderEventHandler(this.AddContextMenuHandlers);
+				this.gridView.GraphPane.XAxis.IsVisible = false;
+				this.gridView.GraphPane.YAxis.IsVisible = false;
+				this.gridView.GraphPane.Y2Axis.IsVisible = false;
+				this.gridView.GraphPane.Border.IsVisible = false;
 				this.chartLegend = new ArrowCurve(ResourceStrings.GetString(23395698), -30.0d, Color.Blue);
-				this.chartLegend.SetLineWidth(10.0f);
-				this.chartLegend.SetColor(Color.Blue);
-				this.chartLegend.GetLabel().SetVisible(false);
+				this.chartLegend.NeedleWidth = 10.0f;
+				this.chartLegend.Color = Color.Blue;
+				this.chartLegend.Label.IsVisible = false;
 				this.chartLegend.SetEndCap(System.Drawing.Drawing2D.LineCap.ArrowAnchor);
-				this.gridView.Pane.GetCurves().Add(this.chartLegend);
+				this.gridView.GraphPane.CurveList.Add(this.chartLegend);
 				this.buttonRowPrimary = new ButtonRow(ResourceStrings.GetString(23399122), -120.0d, -90.0d, Color.Blue);
 				this.buttonRowPrimary.SetEmphasized(true);
 				this.buttonRowSecondary = new ButtonRow(ResourceStrings.GetString(23399128), -90.0d, -30.0d, Color.LightBlue);
 				this.buttonRowTertiary = new ButtonRow(ResourceStrings.GetString(23399115), -30.0d, 0.0d, Color.Red);
 				this.buttonRowTertiary.SetEmphasized(true);
-				this.buttonRowPrimary.GetLabel().SetVisible(false);
-				this.buttonRowSecondary.GetLabel().SetVisible(false);
-				this.buttonRowTertiary.GetLabel().SetVisible(false);
-				this.footerText = new ZedGraph.TextObj(ResourceStrings.GetString(23399088), 0.5d, 0.25d, ZedGraph.CoordType.PaneFraction, -1);
-				this.footerText.SetHitTestable(false);
-				this.footerText.GetFontSpec().SetFontColor(Color.DarkBlue);
-				this.footerText.GetLocation().SetAlignH(ZedGraph.AlignH.Center);
-				this.footerText.GetLocation().SetAlignV(ZedGraph.AlignV.Center);
-				this.footerText.GetFontSpec().SetBold(false);
-				this.footerText.GetFontSpec().SetSize(16.0f);
-				this.footerText.GetFontSpec().GetBorder().SetVisible(false);
-				this.footerText.GetFontSpec().GetFill().SetVisible(false);
-				this.footerText.GetFontSpec().SetStringAlignment(System.Drawing.StringAlignment.Center);
-				this.footerText.GetFontSpec().SetFamily(ResourceStrings.GetString(23453596));
-				this.gridView.Pane.GetGraphObjects().Add(this.footerText);
-				this.gridView.Pane.GetCurves().Add(this.buttonRowPrimary);
-				this.gridView.Pane.GetCurves().Add(this.buttonRowSecondary);
-				this.gridView.Pane.GetCurves().Add(this.buttonRowTertiary);
-				this.gridView.Pane.SetOuterSize(150.0f);
-				this.gridView.Pane.SetInnerSize(25.0f);
-				this.gridView.Pane.SetShowLabels(false);
-				this.gridView.Pane.SetShowTicks(false);
-				this.gridView.Pane.SetShowGrid(false);
-				this.gridView.Pane.GetBorder().SetVisible(false);
-				this.gridView.Pane.GetChart().GetBorder().SetVisible(false);
-				this.gridView.Pane.SetShowValue(true);
-				this.gridView.UpdateAxes();
+				this.buttonRowPrimary.Label.IsVisible = false;
+				this.buttonRowSecondary.Label.IsVisible = false;
+				this.buttonRowTertiary.Label.IsVisible = false;
+				this.footerText = new ZedGraph.TextObj(ResourceStrings.GetString(23399088), 0.5d, 0.25d, ZedGraph.CoordType.PaneFraction, ZedGraph.AlignH.Center, ZedGraph.AlignV.Center);
+				this.footerText.IsClippedToChartRect = false;
+				this.footerText.FontSpec.FontColor = Color.DarkBlue;
+				this.footerText.Location.AlignH = ZedGraph.AlignH.Center;
+				this.footerText.Location.AlignV = ZedGraph.AlignV.Center;
+				this.footerText.FontSpec.IsBold = false;
+				this.footerText.FontSpec.Size = 16.0f;
+				this.footerText.FontSpec.Border.IsVisible = false;
+				this.footerText.FontSpec.Fill.IsVisible = false;
+				this.footerText.FontSpec.StringAlignment = System.Drawing.StringAlignment.Center;
+				this.footerText.FontSpec.Family = ResourceStrings.GetString(23453596);
+				this.gridView.GraphPane.GraphObjList.Add(this.footerText);
+				this.gridView.GraphPane.CurveList.Add(this.buttonRowPrimary);
+				this.gridView.GraphPane.CurveList.Add(this.buttonRowSecondary);
+				this.gridView.GraphPane.CurveList.Add(this.buttonRowTertiary);
+				this.gridView.GraphPane.SetOuterSize(150.0f);
+				this.gridView.GraphPane.SetInnerSize(25.0f);
+				this.gridView.GraphPane.SetShowLabels(false);
+				this.gridView.GraphPane.SetShowTicks(false);
+				this.gridView.GraphPane.SetShowGrid(false);
+				this.gridView.GraphPane.Border.IsVisible = false;
+				this.gridView.GraphPane.Chart.Border.IsVisible = false;
+				this.gridView.GraphPane.SetShowValue(true);
+				this.gridView.AxisChange();
 				this.gridView.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 				this.HistoryPanel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			}
@@ -1977,7 +1977,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.deviceConnection.Location = new System.Drawing.Point(0, 0);
 		this.deviceConnection.Margin = new System.Windows.Forms.Padding(4);
 		this.deviceConnection.Name = ResourceStrings.GetString(23418580);
-		this.deviceConnection.SetSource(null);
+		this.deviceConnection.SetSession(null);
 		this.deviceConnection.Size = new System.Drawing.Size(292, 174);
 		this.deviceConnection.TabIndex = 54;
 		// 
@@ -2352,7 +2352,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.recordList.Name = ResourceStrings.GetString(23417072);
 		this.recordList.Size = new System.Drawing.Size(220, 341);
 		this.recordList.TabIndex = 0;
-		this.recordList.AddChangedHandler(new System.EventHandler(this.OnRecordListChanged));
+		this.recordList.AddChangedHandler(new System.EventHandler(this.HandleRefreshRequest));
 		// 
 		// OptionsGroup
 		// 
@@ -2592,7 +2592,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			Cursor.Current = Cursors.WaitCursor;
 			chart.SetHoldMode(DeviceController.MeasurementSource.MaxHold);
 			RefreshMenuChecks();
-			RefreshTraceSettings();
+			RefreshWaterfallOptions();
 			UpdateGraphSettings();
 			chart.Invalidate();
 			Cursor.Current = Cursors.Default;
@@ -2863,7 +2863,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.alertView.Location = new System.Drawing.Point(0, 0);
 		this.alertView.Margin = new System.Windows.Forms.Padding(4);
 		this.alertView.Name = ResourceStrings.GetString(23415352);
-		this.alertView.SetScrollMinX(0.0d);
+		this.alertView.ScrollMinX = 0.0d;
 		this.alertView.ScrollMaxX = 0.0d;
 		this.alertView.ScrollMinY = 0.0d;
 		this.alertView.ScrollMaxY = 0.0d;
@@ -2872,7 +2872,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.alertView.ScrollGrace = 0.0d;
 		this.alertView.Size = new System.Drawing.Size(150, 150);
 		this.alertView.TabIndex = 0;
-		this.alertView.SetAntiAlias(true);
+		this.alertView.IsAntiAlias = true;
 		// 
 		// MainForm2
 		// 

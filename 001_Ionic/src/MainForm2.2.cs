@@ -7,7 +7,7 @@ using System.Drawing.Printing;
 using System.Text;
 using System.Windows.Forms;
 using ZedGraph;
-using NativeSetting = RFExplorerClient.Properties.Settings;
+using NativeSetting = ObvaNiaClient.Properties.Settings;
 
 public sealed partial class MainForm2 : Form
 {
@@ -20,7 +20,7 @@ public sealed partial class MainForm2 : Form
         generatorSweep.Name = ResourceStrings.GetString(23453889);
         generatorSweep.AddPageChanged(new EventHandler(OnUnusedD));
         generatorSweep.AddValuesChanged(new EventHandler(OnStopSweepClick));
-        generatorSweep.AddErrorRaised(new EventHandler(ixs));
+        generatorSweep.AddErrorRaised(new EventHandler(OnLogMessage));
 
         explorerSweep.AutoSize = true;
         explorerSweep.Location = new Point(0, 0);
@@ -57,9 +57,9 @@ public sealed partial class MainForm2 : Form
         configuration.AutoSize = true;
         configuration.Location = new Point(0, 0);
         configuration.Name = ResourceStrings.GetString(23453787);
-        configuration.qwh(new EventHandler(irz));
-        configuration.qwk(new EventHandler(isa));
-        configuration.qwn(new EventHandler(isb));
+        configuration.AddLiveSelected(new EventHandler(OnDeviceConnected));
+        configuration.AddPositionChanged(new EventHandler(OnDeviceDataReceived));
+        configuration.AddRefreshRequested(new EventHandler(OnSubTabChanged));
 
         TaskQueue.AutoSize = true;
         TaskQueue.SetCenter(2435d);
@@ -68,8 +68,8 @@ public sealed partial class MainForm2 : Form
         TaskQueue.Margin = new Padding(4, 0, 0, 0);
         TaskQueue.Location = new Point(0, 0);
         TaskQueue.Name = ResourceStrings.GetString(23453752);
-        TaskQueue.AddApplied(new EventHandler(itc));
-        TaskQueue.AddError(new EventHandler(ixs));
+        TaskQueue.AddApplied(new EventHandler(OnAmplitudeChanged));
+        TaskQueue.AddError(new EventHandler(OnLogMessage));
 
         actionBar.AutoSize = true;
         actionBar.Location = new Point(0, 0);
@@ -83,7 +83,7 @@ public sealed partial class MainForm2 : Form
             // line of this handler.
             Cursor.Current = Cursors.WaitCursor;
             chartTitle = string.Empty;
-            iry();
+            UpdateGraphRange();
             ClearTrackingData();
             ShowHintLabel();
             // The point count is set before PushToDevice so that the device receives the new count
@@ -93,7 +93,7 @@ public sealed partial class MainForm2 : Form
             logger.CommitValue();
             analyzer.SetParent(dataState);
             analyzer.StartSniffing(true);
-            iqv();
+            UpdateButtonStatus();
             RefreshTrackingLabel();
             UpdateTrackingStatus();
             double start = chartRefresher2.GetStartFrequency();
@@ -108,9 +108,9 @@ public sealed partial class MainForm2 : Form
             dataState.SetThresholdMid(chartRefresher2.GetStopFrequency());
             // Passes the low threshold and the rounded stop frequency to the secondary graph
             // before it recalculates and redraws.
-            secondaryGraph.wob.fts().nvs().__n4ec5349689e9d0cd240d3d05(dataState.GetThresholdLow());
-            secondaryGraph.wob.fts().nvs().__nd1b1ba2f973bf8062d687b5b(chartRefresher2.GetStopFrequency());
-            secondaryGraph.__n648a2905b632cec2235d7a73();
+            secondaryGraph.GraphPane.XAxis.Scale.Min = dataState.GetThresholdLow();
+            secondaryGraph.GraphPane.XAxis.Scale.Max = chartRefresher2.GetStopFrequency();
+            secondaryGraph.AxisChange();
             secondaryGraph.Refresh();
             Cursor.Current = Cursors.Default;
         }));
@@ -123,7 +123,7 @@ public sealed partial class MainForm2 : Form
         router.Name = ResourceStrings.GetString(23454176);
         router.TabIndex = 51;
         router.AddSettingChanged(new EventHandler(OnMarkerTimeStamp));
-        router.AddLogMessage(new EventHandler(ixs));
+        router.AddLogMessage(new EventHandler(OnLogMessage));
         router.AddItemAdded(new EventHandler(SaveCustomCommand));
 
         chartRefresher2.AutoSize = true;
@@ -176,13 +176,13 @@ public sealed partial class MainForm2 : Form
             if (mainTabs.SelectedTab == analyzerTab)
             {
                 dataFilePath = namePrompt.HistoryCombo.Text;
-                isq();
+                UpdateStepTitle();
                 secondaryGraph.Refresh();
             }
             else
             {
                 headerText = namePrompt.HistoryCombo.Text;
-                isp();
+                UpdateCumulativeTitle();
                 primaryGraph.Refresh();
             }
         }
@@ -391,7 +391,7 @@ public sealed partial class MainForm2 : Form
         // The cast only holds because this handler is attached solely to the menu items built in
         // RebuildRecentFilesMenu.
         ToolStripMenuItem item = (ToolStripMenuItem)sender;
-        isv(item.Text);
+        LoadRfeFile(item.Text);
     }
 
     private void OnSweepStateChanged(object sender, EventArgs e)
@@ -399,14 +399,14 @@ public sealed partial class MainForm2 : Form
         // The graphs are redrawn here only while paused. iqv runs in every case.
         if (analyzer.IsPaused())
             RefreshGraphs();
-        iqv();
+        UpdateButtonStatus();
     }
 
     private void OnSweepStopRequested(object sender, EventArgs e)
     {
         if (analyzer.IsPaused())
             RefreshGraphs();
-        iqv();
+        UpdateButtonStatus();
     }
 
     private void SavePresetAsNew(object sender, EventArgs e)
@@ -435,7 +435,7 @@ public sealed partial class MainForm2 : Form
         // stays chosen.
         string name = ToolbarComboBox.Text;
         SaveRecord(name);
-        iqy();
+        RefreshPresetList();
         ToolbarComboBox.SelectedItem = name;
     }
 
@@ -443,7 +443,7 @@ public sealed partial class MainForm2 : Form
     {
         TraceLog2.AppendRequest(AnalyticsEvent.DEL_PRESET, string.Empty);
         string name = ToolbarComboBox.Text;
-        ira(name);
+        DeletePresetRecord(name);
         // Removing a name that is not in the list does nothing. The default preset is selected
         // afterwards in either case.
         ToolbarComboBox.Items.Remove(name);
@@ -457,13 +457,13 @@ public sealed partial class MainForm2 : Form
     {
         try
         {
-            RenderContext primary = primaryGraph.wob;
-            RenderContext secondary = secondaryGraph.wob;
-            secondary.fty().vli().vwb(Color.Gray);
-            secondary.fty().vli().vwn(true);
-            primary.fty().vli().vwb(Color.Gray);
-            primary.fty().vli().vwn(true);
-            primaryGraph.wot = true;
+            RenderContext primary = primaryGraph.GraphPane;
+            RenderContext secondary = secondaryGraph.GraphPane;
+            secondary.Chart.Border.Color = Color.Gray;
+            secondary.Chart.Border.IsVisible = true;
+            primary.Chart.Border.Color = Color.Gray;
+            primary.Chart.Border.IsVisible = true;
+            primaryGraph.IsAntiAlias = true;
             // The canvases receive the dark flag only once graphsReady is set. Calls made earlier
             // skip them.
             if (graphsReady)
@@ -519,71 +519,71 @@ public sealed partial class MainForm2 : Form
             PageSettingsTab.BackColor = backColor;
             PageContextTab.BackColor = backColor;
             analyzerTab.BackColor = backColor;
-            inc.BackColor = backColor;
+            PowerChannelTab.BackColor = backColor;
 
-            secondary.mom(secondaryFill);
-            secondary.fty().vlh(secondaryFill);
-            secondary.mog().vst().vpp(textColor);
-            secondary.ftu().nwl().vst().vpp(textColor);
-            secondary.fts().nwl().vst().vpp(textColor);
-            secondary.ftu().nvs().wfz().vpp(textColor);
-            secondary.fts().nvs().wfz().vpp(textColor);
-            secondary.mof().vsy().vpp(textColor);
-            secondary.mof().vtf(secondaryFill);
+            secondary.Fill = secondaryFill;
+            secondary.Chart.Fill = secondaryFill;
+            secondary.Title.FontSpec.FontColor = textColor;
+            secondary.YAxis.Title.FontSpec.FontColor = textColor;
+            secondary.XAxis.Title.FontSpec.FontColor = textColor;
+            secondary.YAxis.Scale.FontSpec.FontColor = textColor;
+            secondary.XAxis.Scale.FontSpec.FontColor = textColor;
+            secondary.Legend.FontSpec.FontColor = textColor;
+            secondary.Legend.Fill = secondaryFill;
 
-            primary.mom(primaryFill);
-            primary.fty().vlh(primaryFill);
-            primary.mog().vst().vpp(textColor);
-            primary.ftu().nwl().vst().vpp(textColor);
-            primary.fts().nwl().vst().vpp(textColor);
-            primary.ftu().nvs().wfz().vpp(textColor);
-            primary.fts().nvs().wfz().vpp(textColor);
-            primary.mof().vsy().vpp(textColor);
-            primary.mof().vtf(primaryFill);
+            primary.Fill = primaryFill;
+            primary.Chart.Fill = primaryFill;
+            primary.Title.FontSpec.FontColor = textColor;
+            primary.YAxis.Title.FontSpec.FontColor = textColor;
+            primary.XAxis.Title.FontSpec.FontColor = textColor;
+            primary.YAxis.Scale.FontSpec.FontColor = textColor;
+            primary.XAxis.Scale.FontSpec.FontColor = textColor;
+            primary.Legend.FontSpec.FontColor = textColor;
+            primary.Legend.Fill = primaryFill;
 
             // ico and footerLabel are only touched when peakLabel exists, so all three are
             // expected to be created together.
             if (peakLabel != null)
             {
-                peakLabel.wkq().vpp(labelColor);
-                peakLabel.wkq().vqn(labelFill);
-                ico.wkq().vpp(accentColor);
-                footerLabel.wkq().vqg().vog(axisColor);
+                peakLabel.FontSpec.FontColor = labelColor;
+                peakLabel.FontSpec.Fill.Color = labelFill;
+                overlayLabel.FontSpec.FontColor = accentColor;
+                footerLabel.FontSpec.Fill.Color = axisColor;
             }
 
-            primary.ftu().nwd().wae(Color.Gray);
-            primary.ftu().nwe().wae(Color.Gray);
-            primary.fts().nwd().wae(Color.Gray);
-            primary.fts().nwe().wae(Color.Gray);
-            primary.ftu().nwb().wao(Color.Gray);
-            primary.ftu().nwc().wao(Color.Gray);
-            primary.fts().nwb().wao(Color.Gray);
-            primary.fts().nwc().wao(Color.Gray);
+            primary.YAxis.MajorGrid.Color = Color.Gray;
+            primary.YAxis.MinorGrid.Color = Color.Gray;
+            primary.XAxis.MajorGrid.Color = Color.Gray;
+            primary.XAxis.MinorGrid.Color = Color.Gray;
+            primary.YAxis.MajorTic.Color = Color.Gray;
+            primary.YAxis.MinorTic.Color = Color.Gray;
+            primary.XAxis.MajorTic.Color = Color.Gray;
+            primary.XAxis.MinorTic.Color = Color.Gray;
 
-            secondary.ftu().nwd().wae(Color.Gray);
-            secondary.ftu().nwe().wae(Color.Gray);
-            secondary.fts().nwd().wae(Color.Gray);
-            secondary.fts().nwe().wae(Color.Gray);
-            secondary.ftu().nwb().wao(Color.Gray);
-            secondary.ftu().nwc().wao(Color.Gray);
-            secondary.fts().nwb().wao(Color.Gray);
-            secondary.fts().nwc().wao(Color.Gray);
+            secondary.YAxis.MajorGrid.Color = Color.Gray;
+            secondary.YAxis.MinorGrid.Color = Color.Gray;
+            secondary.XAxis.MajorGrid.Color = Color.Gray;
+            secondary.XAxis.MinorGrid.Color = Color.Gray;
+            secondary.YAxis.MajorTic.Color = Color.Gray;
+            secondary.YAxis.MinorTic.Color = Color.Gray;
+            secondary.XAxis.MajorTic.Color = Color.Gray;
+            secondary.XAxis.MinorTic.Color = Color.Gray;
 
             // The graph options come from the same fields that SaveDataTable writes into a new
             // preset.
-            primary.fvl(SettingsSaveMenuItem.Checked);
-            primary.fvn(isVisible);
-            primary.fvp(isActive);
-            primary.fvr(isDirty);
-            primary.fvt(isEnabled);
-            primary.fvj(lineWidth);
-            primary.fvh(gridDashStyle);
+            primary.SetDarkTheme(SettingsSaveMenuItem.Checked);
+            primary.SetBarBorderVisible(isVisible);
+            primary.SetBarFillVisible(isActive);
+            primary.SetShowBarValue(isDirty);
+            primary.SetShowBarHeader(isEnabled);
+            primary.SetBarLineWidth(lineWidth);
+            primary.SetBarDashStyle(gridDashStyle);
 
             if (graphsReady)
                 colorPanel.BackColor = axisColor;
 
-            ixv();
-            ixu();
+            ShowWaterfallGraphs();
+            ShowPreviewGraphs();
             UpdateInfoPanel(leftPanel, analyzer);
             UpdateInfoPanel(bottomPanel, dataState);
         }
@@ -641,11 +641,11 @@ public sealed partial class MainForm2 : Form
         TaskQueue.AttachModel(analyzer);
         TaskQueue.RegisterHost();
 
-        configuration.qwb(analyzer);
+        configuration.SetDevice(analyzer);
         // Each panel is bound to its model before ArrangeControl and attached after it, so its
         // width is settled when the minimum size is taken.
         ArrangeControl(configuration);
-        configuration.qwt();
+        configuration.AttachToHost();
 
         logger.BindSource(dataState);
         logger.BindController(analyzer);
@@ -653,10 +653,10 @@ public sealed partial class MainForm2 : Form
         logger.AttachPanel();
 
         ArrangeControl(explorerTracker);
-        explorerTracker.hnq();
+        explorerTracker.UpdateLayout();
 
         ArrangeControl(generatorTracker);
-        generatorTracker.hnq();
+        generatorTracker.UpdateLayout();
 
         bufferManager.SetCaptureView(deviceConnection);
         bufferManager.SetPrimarySession(analyzer);
@@ -665,7 +665,7 @@ public sealed partial class MainForm2 : Form
 
         // Uses configuration, which was bound to analyzer earlier in this method, so this call
         // must stay below that binding.
-        bufferManager.ApplyCaptureSize(configuration.qwg());
+        bufferManager.ApplyCaptureSize(configuration.Size);
 
         ArrangeControl(cache);
         cache.AttachToHost();

@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Timers;
 using System.Text;
 
-using RFESeriesBase;
+
 using System.Diagnostics;
 using System.Windows.Forms;
 using ZedGraph;
@@ -220,7 +220,7 @@ public sealed partial class MainForm2 : Form
                 bufferManager.Enabled = Math.Abs(analyzer.GetCorrection()) < 0.001;
             }
 
-            if (mainTabs.SelectedTab == historyTab)
+            if (mainTabs.SelectedTab == PowerChannelTab)
             {
                 configuration.Visible = true;
                 int num6 = StatusBar.Top - num - 10;
@@ -244,12 +244,12 @@ public sealed partial class MainForm2 : Form
                 // Split the scaled range into three bands: lowest quarter, middle half and top
                 // quarter. Example: −100 to 0 gives −100…−75, −75…−25 and −25…0. The middle row
                 // reads the other rows' limits, so it must be set after them.
-                buttonRowPrimary.SetLowLimit(num9);
-                buttonRowPrimary.SetHighLimit(num9 + (num10 - num9) * 0.25);
-                buttonRowTertiary.SetLowLimit(num9 + (num10 - num9) * 0.75);
-                buttonRowTertiary.SetHighLimit(num10);
-                buttonRowSecondary.SetLowLimit(buttonRowPrimary.GetHighLimit());
-                buttonRowSecondary.SetHighLimit(buttonRowTertiary.GetLowLimit());
+                buttonRowPrimary.MinValue = num9;
+                buttonRowPrimary.MaxValue = num9 + (num10 - num9) * 0.25;
+                buttonRowTertiary.MinValue = num9 + (num10 - num9) * 0.75;
+                buttonRowTertiary.MaxValue = num10;
+                buttonRowSecondary.MinValue = buttonRowPrimary.MaxValue;
+                buttonRowSecondary.MaxValue = buttonRowTertiary.MinValue;
                 HistoryPanel.Left = 5;
             }
 
@@ -388,8 +388,8 @@ public sealed partial class MainForm2 : Form
 
     private void OnTraceOptionChanged(object a, EventArgs b)
     {
-        primaryGraph.Pane.GetFirstAxis().GetGrid().SetVisible(FilterClearMenuItem.Checked);
-        primaryGraph.Pane.GetSecondAxis().GetGrid().SetVisible(FilterClearMenuItem.Checked);
+        primaryGraph.GraphPane.YAxis.MajorGrid.IsVisible = FilterClearMenuItem.Checked;
+        primaryGraph.GraphPane.Y2Axis.MajorGrid.IsVisible = FilterClearMenuItem.Checked;
         primaryGraph.Refresh();
         UpdateButtonStatus();
     }
@@ -401,12 +401,12 @@ public sealed partial class MainForm2 : Form
         SortDescendingMenuItem.Checked = a.ToString() == SortDescendingMenuItem.Text;
         DbuVMenu.Checked = a.ToString() == DbuVMenu.Text;
         GroupByMenuItem.Checked = a.ToString() == GroupByMenuItem.Text;
-        analyzer.SetPowerUnit(GetAmplitudeUnit());
-        TraceLog2.AppendRequest(AnalyticsEvent.SET_AMP_UNIT, GetAmplitudeUnit().ToString());
-        frequencyMarkers.SetAmplitudeUnit(GetAmplitudeUnit());
-        labelEnd.SetAmplitudeUnit(GetAmplitudeUnit());
-        labelStart.SetAmplitudeUnit(GetAmplitudeUnit());
-        TaskQueue.SetModified(true);
+        analyzer.SetPowerUnit(GetSelectedLevelUnit());
+        TraceLog2.AppendRequest(AnalyticsEvent.SET_AMP_UNIT, GetSelectedLevelUnit().ToString());
+        frequencyMarkers.SetAmplitudeUnit(GetSelectedLevelUnit());
+        labelEnd.SetAmplitudeUnit(GetSelectedLevelUnit());
+        labelStart.SetAmplitudeUnit(GetSelectedLevelUnit());
+        TaskQueue.RefreshState(true);
         UpdateAmplitudeAxis();
         RefreshGraphs();
     }
@@ -468,7 +468,7 @@ public sealed partial class MainForm2 : Form
 
         if (mainTabs.SelectedTab == analyzerTab)
         {
-            UpdateAnalyzerView();
+            RefreshAllViews();
         }
 
         UpdateButtonStatus();
@@ -486,7 +486,7 @@ public sealed partial class MainForm2 : Form
                 while (analyzer.GetCurrentModel() == DeviceController.DeviceModel.MODEL_NONE && num < 50)
                 {
                     num++;
-                    analyzer.QueryDeviceModel(true, out empty);
+                    analyzer.ProcessReceivedData(true, out empty);
                     Thread.Sleep(100);
                 }
 
@@ -498,7 +498,7 @@ public sealed partial class MainForm2 : Form
                 // bufferSize is compared as a point count, one more than the reported channel
                 // number (112 points ↔ channel 111). It is sent only when the device allows
                 // resolution changes.
-                if (bufferSize != analyzer.GetChannelNumber() + 1 && analyzer.CanChangeResolution())
+                if (bufferSize != analyzer.GetChannelNumber() + 1 && analyzer.SupportsHighResolution())
                 {
                     analyzer.SendNewResolution(bufferSize);
                     Thread.Sleep(100);
@@ -555,7 +555,7 @@ public sealed partial class MainForm2 : Form
 
             obj.SetDarkTheme(SettingsSaveMenuItem.Checked);
             // Nothing loads until the secondary trace holds samples.
-            if (analyzer.GetSecondaryTrace().GetCount() == 0)
+            if (analyzer.GetSecondaryTrace().GetNextVersion() == 0)
             {
                 return;
             }
@@ -565,7 +565,7 @@ public sealed partial class MainForm2 : Form
             // minus one otherwise.
             if (obj.GetHoldMode() == DeviceController.MeasurementSource.MaxHold)
             {
-                num = markerController.GetCount() - 1u;
+                num = markerController.GetNextVersion() - 1u;
             }
             else
             {
@@ -594,7 +594,7 @@ public sealed partial class MainForm2 : Form
 
         obj.SetHoldMode(DeviceController.MeasurementSource.Realtime);
         RefreshMenuChecks();
-        ResetWaterfall();
+        RefreshWaterfallOptions();
         UpdateGraphSettings();
         obj.Invalidate();
     }
@@ -747,12 +747,12 @@ public sealed partial class MainForm2 : Form
         RefreshMenuChecks();
     }
 
-    private void AddContextMenuHandlers(GraphControl a, ContextMenuStrip b, Point g, GraphControl.ContextMenuTarget r)
+    private void AddContextMenuHandlers(GraphControl a, ContextMenuStrip b, Point g, ZedGraphControl.ContextMenuObjectState r)
     {
         // Items are looked up by resource-string key. A missing key makes the collection indexer
         // return null, and this line throws.
         b.Items[ResourceStrings.GetString(23382766)].Click += OnSaveScreenshotClick;
-        b.Items[ResourceStrings.GetString(23399455)].Click += OnGraphMenuItemClick;
+        b.Items[ResourceStrings.GetString(23399455)].Click += OnNoOpClick;
         b.Items[ResourceStrings.GetString(23399080)].Visible = false;
         b.Items[ResourceStrings.GetString(23399065)].Visible = false;
         b.Items[ResourceStrings.GetString(23399052)].Visible = false;
@@ -771,12 +771,12 @@ public sealed partial class MainForm2 : Form
     private void ResizeWaterfallCanvas()
     {
         int num = 0;
-        if (bufferManager.HasHeader())
+        if (bufferManager.GetShowCursor())
         {
             num = 20;
         }
 
-        int num2 = bufferManager.GetZoom();
+        int num2 = bufferManager.GetInterval();
         int num3 = num2;
         // Try smaller zooms until the canvas fits DataPanel. num3 keeps the zoom of the size last
         // applied. The loop stops once num2 falls to 1, so the search goes no lower than 2 unless
@@ -793,14 +793,14 @@ public sealed partial class MainForm2 : Form
 
         // When the search picked a different positive zoom, only bufferManager is updated here.
         // Otherwise the current zoom is pushed to the canvas, which is recentred and repainted.
-        if (num3 > 0 && num3 != bufferManager.GetZoom())
+        if (num3 > 0 && num3 != bufferManager.GetInterval())
         {
-            bufferManager.SetZoom(num3);
+            bufferManager.SetInterval(num3);
         }
         else
         {
-            deviceConnection.SetZoom(bufferManager.GetZoom());
-            bufferManager.ApplyZoom();
+            deviceConnection.SetZoom(bufferManager.GetInterval());
+            bufferManager.UpdateSizeText();
             CenterGraphPanel();
             deviceConnection.Invalidate();
         }
@@ -852,7 +852,7 @@ public sealed partial class MainForm2 : Form
         }
         else
         {
-            if (mainTabs.SelectedTab != historyTab)
+            if (mainTabs.SelectedTab != PowerChannelTab)
             {
                 using (var dialog = new ConfirmDialog(this))
                 {
@@ -904,23 +904,23 @@ public sealed partial class MainForm2 : Form
             saveFileDialog.InitialDirectory = exportFolder;
             if (mainTabs.SelectedTab == graphTab)
             {
-                saveFileDialog.FileName = GetDefaultFileName(DialogHelper.FileNameKind.GraphImage);
+                saveFileDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.GraphImage);
             }
             else if (mainTabs.SelectedTab == analyzerTab)
             {
-                saveFileDialog.FileName = GetDefaultFileName(DialogHelper.FileNameKind.AnalyzerImage);
+                saveFileDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.AnalyzerImage);
             }
             else if (mainTabs.SelectedTab == PageContextTab)
             {
-                saveFileDialog.FileName = GetDefaultFileName(DialogHelper.FileNameKind.ContextImage);
+                saveFileDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.ContextImage);
             }
             else if (mainTabs.SelectedTab == PageDataTab)
             {
-                saveFileDialog.FileName = GetDefaultFileName(DialogHelper.FileNameKind.DataImage);
+                saveFileDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.DataImage);
             }
-            else if (mainTabs.SelectedTab == historyTab)
+            else if (mainTabs.SelectedTab == PowerChannelTab)
             {
-                saveFileDialog.FileName = GetDefaultFileName(DialogHelper.FileNameKind.HistoryImage);
+                saveFileDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.HistoryImage);
             }
 
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
@@ -954,9 +954,9 @@ public sealed partial class MainForm2 : Form
                 a = a.Replace(ResourceStrings.GetString(23374480), ResourceStrings.GetString(23366176));
             }
 
-            if (deviceConnection.GetDevice().GetLimits().SaveToFile(a))
+            if (deviceConnection.GetDevice().GetLimits().Save(a))
             {
-                LogMessage(ResourceStrings.GetString(23399546) + a + ResourceStrings.GetString(23399330) + deviceConnection.GetDevice().GetLimits().GetCaptureCount() + ResourceStrings.GetString(23399302), fileOnly: false);
+                LogMessage(ResourceStrings.GetString(23399546) + a + ResourceStrings.GetString(23399330) + deviceConnection.GetDevice().GetLimits().GetPageCount() + ResourceStrings.GetString(23399302), fileOnly: false);
             }
             else
             {
@@ -980,11 +980,11 @@ public sealed partial class MainForm2 : Form
         Cursor.Current = Cursors.WaitCursor;
         try
         {
-            if (deviceConnection.GetDevice().GetLimits().LoadFromFile(a))
+            if (deviceConnection.GetDevice().GetLimits().Load(a))
             {
-                bufferManager.ResetCaptureView();
+                bufferManager.ResetState();
                 UpdateButtonStatus();
-                LogMessage(ResourceStrings.GetString(23399546) + a + ResourceStrings.GetString(23399534) + deviceConnection.GetDevice().GetLimits().GetCaptureCount() + ResourceStrings.GetString(23399302), fileOnly: false);
+                LogMessage(ResourceStrings.GetString(23399546) + a + ResourceStrings.GetString(23399534) + deviceConnection.GetDevice().GetLimits().GetPageCount() + ResourceStrings.GetString(23399302), fileOnly: false);
             }
             else
             {
@@ -1005,7 +1005,7 @@ public sealed partial class MainForm2 : Form
     private void OnSaveCaptureClick(object a, EventArgs b)
     {
         // Nothing to save without captures.
-        if (deviceConnection.GetDevice().GetLimits().GetCaptureCount() <= 0)
+        if (deviceConnection.GetDevice().GetLimits().GetPageCount() <= 0)
         {
             return;
         }
@@ -1017,7 +1017,7 @@ public sealed partial class MainForm2 : Form
             saveFileDialog.FilterIndex = 1;
             saveFileDialog.RestoreDirectory = false;
             saveFileDialog.InitialDirectory = exportFolder;
-            GetDefaultFileName(DialogHelper.FileNameKind.CaptureFile);
+            DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.CaptureFile);
             saveFileDialog.FileName = outputPath;
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
@@ -1173,7 +1173,7 @@ public sealed partial class MainForm2 : Form
 
     private void SaveCustomCommand(object a, EventArgs b)
     {
-        var text = router.GetCommandText();
+        var text = router.GetHistoryText();
         Settings settings = Settings.GetInstance();
         // The list is one string grown by appending, so saving the same command again adds it
         // again.
@@ -1225,7 +1225,7 @@ public sealed partial class MainForm2 : Form
     private void OnOutputFolderChanged(object a, EventArgs b)
     {
         exportFolder = FilterHeightBox.Text;
-        SaveFolderSettings();
+        SaveSettings();
     }
 
     private bool ValidateFrequency(double a)

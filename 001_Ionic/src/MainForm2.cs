@@ -13,6 +13,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ZedGraph;
+using Label = System.Windows.Forms.Label;
 
 #endregion
 
@@ -77,12 +78,12 @@ public sealed partial class MainForm2 : Form
     private HistogramBar seriesLower;
     private SymbolLineCurve curveOpen;
     private SymbolLineCurve curveClose;
-    private SymbolLineCurve curveMiddle;
+    private SymbolLineCurve curveMarkers;
     private FrequencyMarkerList labelStart;
     private FrequencyMarkerList labelEnd;
     private FrequencyMarkerList frequencyMarkers;
     private FrequencyMarkerList labelTrough;
-    private SymbolLineCurve curveTrace;
+    private SymbolLineCurve curveCursor;
     private SymbolLineCurve curveBand;
     private FrequencyMarkerList labelCursor;
     private FrequencyMarkerList labelHover;
@@ -282,7 +283,7 @@ public sealed partial class MainForm2 : Form
     public ToolStripMenuItem HistoryForwardMenuItem;
     public ToolStripMenuItem NavigateMenuItem;
     public ToolStripMenuItem NavigateFirstMenuItem;
-    public ToolStripMenuItem NavigateLastMenuItem;
+    public ToolStripMenuItem NavigateStepMenuItem;
     public ToolStripSeparator NavigateSeparator;
     public ToolStripMenuItem NavigateNextMenuItem;
     public ToolStripMenuItem NavigatePreviousMenuItem;
@@ -304,7 +305,7 @@ public sealed partial class MainForm2 : Form
     public ToolStripMenuItem RowsMenuItem;
     public ToolStripMenuItem ColumnsMenuItem;
     public ToolStripMenuItem CellsMenuItem;
-    public TabPage PageHistoryTab;
+    public TabPage PowerChannelTab;
     public Panel HistoryPanel;
     public ToolStripMenuItem ReportMenuItem;
     public ToolStripMenuItem ReportPrintMenuItem;
@@ -473,9 +474,9 @@ public sealed partial class MainForm2 : Form
             {
                 using (ConfirmDialog dialog = new ConfirmDialog(this))
                 {
-                    footerLabel.SetVisible(false);
+                    footerLabel.IsVisible = false;
                     secondaryGraph.Refresh();
-                    LogMessage(ResourceStrings.GetString(23414396) + analyzer.GetActiveInfo().Describe(), false);
+                    LogMessage(ResourceStrings.GetString(23414396) + analyzer.GetActiveInfo().Dump(), false);
 
                     if (!analyzer.HasValidReading())
                     {
@@ -620,11 +621,11 @@ public sealed partial class MainForm2 : Form
     private void OpenSelectedPath(object sender, EventArgs e)
     {
         currentFileName = DialogHelper.SelectFileName(DialogHelper.FileNameKind.Default);
-        LoadFile(currentFileName, true);
+        LoadRfeFile(currentFileName);
         LogMessage(ResourceStrings.GetString(23454594) + currentFileName, true);
     }
 
-    public DiagnosticReporter GetRepository()
+    internal DiagnosticReporter GetRepository()
     {
         return repository;
     }

@@ -1,0 +1,84 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using Xunit;
+
+public class WizardTests
+{
+	static string Root()
+	{
+		string dir = AppDomain.CurrentDomain.BaseDirectory;
+		while (!Directory.Exists(Path.Combine(dir, "stubs")))
+			dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+		return dir;
+	}
+
+	[Fact]
+	public void LicenceRequestIsRefusedByTheWebServiceStandIn()
+	{
+		var listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		var psi = new ProcessStartInfo("python3", Path.Combine(Root(), "stubs/WebService/webservice.py") + " " + port)
+			{ UseShellExecute = false, RedirectStandardOutput = true };
+		using (var stub = Process.Start(psi))
+		{
+			try
+			{
+				stub.StandardOutput.ReadLine(); // listening
+				Environment.SetEnvironmentVariable(DiagnosticReporter.SERVER_SETTING, "http://127.0.0.1:" + port + "/");
+				MemoryStream response;
+				Assert.False(DiagnosticReporter.ExecuteStreamTask(null, out response, "123;456", false, false, true, false));
+				Assert.Equal(DiagnosticReporter.ResultKind.Unauthorized, DiagnosticReporter.TakePendingResult());
+				Assert.Equal("GET /123%3B456 (0 bytes) -> 403", stub.StandardOutput.ReadLine());
+			}
+			finally
+			{
+				stub.Kill();
+			}
+		}
+	}
+
+	static string Package(bool goodChecksum)
+	{
+		byte[] data = { 0x10, 0x20, 0x30, 0x40, 0x50 };
+		uint crc = 0;
+		for (int i = 0; i < data.Length; i++)
+			crc += (uint)(i ^ data[i]);
+		if (!goodChecksum)
+			crc++;
+		byte[] header = Encoding.ASCII.GetBytes("#FWHDR;OPT1;MODEL:00A;VERSION:01.30;#HDR_END\x1A");
+		byte[] descriptor = { 0, 0, 0, 0, 0, 0, 0, 4, 14, (byte)(crc >> 24), (byte)(crc >> 16), (byte)(crc >> 8), (byte)crc, 4 };
+		string path = Path.GetTempFileName();
+		File.WriteAllBytes(path, header.Concat(descriptor).Concat(data).ToArray());
+		return path;
+	}
+
+	[Fact]
+	public void OfflinePackageIsParsedAndABadChecksumRejected()
+	{
+		Assert.True(DialogHelper.LoadOfflinePackage(Package(true)));
+		Assert.True(Activation.LoadPackage(DialogHelper.StatusMessages.FirmwarePackage, true));
+		Assert.Equal("01.30", Activation.GetProductVersion());
+		Assert.Equal("OPT1", Activation.GetProductIdentifier());
+		Assert.True(DialogHelper.LoadOfflinePackage(Package(false)));
+		Assert.False(Activation.LoadPackage(DialogHelper.StatusMessages.FirmwarePackage, true));
+	}
+
+	[Fact]
+	public void DeviceWithoutAKnownFirmwareIsNotEligibleForUpgrade()
+	{
+		string errors = string.Empty;
+		EventHandler log = (o, e) => errors += ((TextEventArgs)e).GetText();
+		Activation.AddMessageLogged(log);
+		Activation.SetDevice(new DeviceController(true, false));
+		Assert.False(Activation.CheckVersion());
+		Activation.RemoveMessageLogged(log);
+		Assert.Equal(string.Empty, errors); // refused by the rule, not by an exception
+	}
+}
