@@ -1330,8 +1330,8 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 				{
 					if (pageCanvas != null)
 					{
-						pageCanvas.GetGlCanvas().SetActive(false);
-						previewCanvas.GetGlCanvas().SetActive(false);
+						pageCanvas.GetGlCanvas().SetRendering(false);
+						previewCanvas.GetGlCanvas().SetRendering(false);
 
 					}
 				}
@@ -1386,8 +1386,8 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 				{
 					if (pageCanvas != null)
 					{
-						pageCanvas.GetGlCanvas().SetActive(true);
-						previewCanvas.GetGlCanvas().SetActive(true);
+						pageCanvas.GetGlCanvas().SetRendering(true);
+						previewCanvas.GetGlCanvas().SetRendering(true);
 
 					}
 				}

@@ -220,8 +220,8 @@ public sealed partial class MainForm2 : Form
         {
             TraceLog2.AppendRequest(AnalyticsEvent.GET_PRESET_MGR, string.Empty);
             this.RefreshTimer.Enabled = false;
-            this.pageCanvas.GetGlCanvas().SetDrawingEnabled(false);
-            this.previewCanvas.GetGlCanvas().SetDrawingEnabled(false);
+            this.pageCanvas.GetGlCanvas().SetRendering(false);
+            this.previewCanvas.GetGlCanvas().SetRendering(false);
             MainForm presetManager = new MainForm();
             presetManager.waitForm = this.ViewState;
             presetManager.SetDevice(this.analyzer);
@@ -236,8 +236,8 @@ public sealed partial class MainForm2 : Form
         finally
         {
             this.RefreshTimer.Enabled = true;
-            this.pageCanvas.GetGlCanvas().SetDrawingEnabled(true);
-            this.previewCanvas.GetGlCanvas().SetDrawingEnabled(true);
+            this.pageCanvas.GetGlCanvas().SetRendering(true);
+            this.previewCanvas.GetGlCanvas().SetRendering(true);
         }
     }
 
@@ -249,8 +249,8 @@ public sealed partial class MainForm2 : Form
             // canvases that were turned off.
             if (this.graphsReady && this.pageCanvas != null)
             {
-                this.pageCanvas.GetGlCanvas().SetDrawingEnabled(false);
-                this.previewCanvas.GetGlCanvas().SetDrawingEnabled(false);
+                this.pageCanvas.GetGlCanvas().SetRendering(false);
+                this.previewCanvas.GetGlCanvas().SetRendering(false);
             }
             this.RefreshTimer.Enabled = false;
             this.dataSink.Owner = this;
@@ -277,8 +277,8 @@ public sealed partial class MainForm2 : Form
         {
             if (this.graphsReady && this.pageCanvas != null)
             {
-                this.pageCanvas.GetGlCanvas().SetDrawingEnabled(true);
-                this.previewCanvas.GetGlCanvas().SetDrawingEnabled(true);
+                this.pageCanvas.GetGlCanvas().SetRendering(true);
+                this.previewCanvas.GetGlCanvas().SetRendering(true);
             }
             this.RefreshTimer.Enabled = true;
         }

@@ -499,7 +499,7 @@ public sealed partial class MainForm2 : Form
     }
     private void OnTimestampStatus(object sender, EventArgs e)
     {
-        Sample sample = this.analyzer.GetPrimaryTrace().GetSample(this.analyzer.GetPrimaryTrace().GetCount() - 1u);
+        Sample sample = this.analyzer.GetPrimaryTrace().GetSample(this.analyzer.GetPrimaryTrace().GetNextVersion() - 1u);
         this.LogMessage(System.DateTime.Now.ToString(ResourceStrings.GetString(23413991)), false);
         if (sample != null && this.router.IsBroadcastEnabled())
         {
