@@ -15,6 +15,7 @@ import os, sys, termios, time, tty, select
 PREFIX = b'23415167'        # GetString(23415167): frame prefix of SendRaw
 EOL = b'23332663'           # GetString(23332663): line / frame end
 HEADER = b'#23425717'       # '#' + GetString(23425717): sweep configuration line
+SEP = b'23381728'           # GetString(23381728): field separator of that line
 FLOOR = -110.0              # dBm where no signal is
 
 
@@ -45,8 +46,8 @@ def main():
     stop = float(sys.argv[4]) if len(sys.argv) > 4 else max(freqs) + 5
     points = int(sys.argv[5]) if len(sys.argv) > 5 else 112
     step = (stop - start) / (points - 1)
-    # start kHz, step Hz, top dBm, bottom dBm, points: the fields the program's header parser reads
-    header = HEADER + b'%07d,%07d,%04d,%04d,%04d' % (round(start * 1000), round(step * 1e6), 0, -120, points) + EOL
+    # start kHz, step Hz, top dBm, bottom dBm, last point index: the fields ParsedSentence reads
+    header = HEADER + SEP.join(b'%d' % v for v in (round(start * 1000), round(step * 1e6), 0, -120, points - 1)) + EOL
     frame = b'$S' + bytes([points]) + bytes(min(255, max(0, round(-2 * l))) for l in levels(signals, start, step, points)) + EOL
     print('device stand-in on %s: %d signals, %.3f-%.3f MHz, %d points' % (sys.argv[1], len(signals), start, stop, points), flush=True)
     buf, streaming, last = b'', False, 0.0

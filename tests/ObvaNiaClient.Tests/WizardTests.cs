@@ -81,4 +81,45 @@ public class WizardTests
 		Activation.RemoveMessageLogged(log);
 		Assert.Equal(string.Empty, errors); // refused by the rule, not by an exception
 	}
+
+	[Fact]
+	public void CommandReachesTheDeviceStandInFramed()
+	{
+		string port = "/dev/ttyUSB" + (900 + Process.GetCurrentProcess().Id % 100);
+		var psi = new ProcessStartInfo("bash", Path.Combine(Root(), "stubs/Device/start.sh") + " " + port)
+			{ UseShellExecute = false, RedirectStandardOutput = true };
+		using (var stub = Process.Start(psi))
+		{
+			var device = new DeviceController(true, false);
+			try
+			{
+				stub.StandardOutput.ReadLine(); // the stand-in is up
+				device.OpenPort(port, 500000, false, false);
+				Assert.True(device.IsPortOpen2());
+				device.SendRaw("C0");
+				// prefix (GetString(23415167) without the string table), length 2 + 2, payload
+				string expected = "frame " + BitConverter.ToString(Encoding.ASCII.GetBytes("23415167\u0004C0")).Replace("-", "").ToLower() + " payload 'C0'";
+				string line = null;
+				for (int i = 0; i < 5 && line != expected; i++) // OpenPort's own first commands come first
+				{
+					var next = stub.StandardOutput.ReadLineAsync();
+					line = next.Wait(5000) ? next.Result : null;
+				}
+				Assert.Equal(expected, line);
+			}
+			finally
+			{
+				device.ClosePort(false);
+				Process.Start("kill", stub.Id.ToString()).WaitForExit();
+			}
+		}
+	}
+
+	[Fact]
+	public void OpeningAPortThatDoesNotExistLeavesItClosed()
+	{
+		var device = new DeviceController(true, false);
+		device.OpenPort("/dev/ttyUSB-none", 500000, false, false);
+		Assert.False(device.IsPortOpen2());
+	}
 }
