@@ -754,7 +754,7 @@ static class Activation
     /// Event raiser
     /// </summary>
     /// <param name="paramaters">EventArgs or a class that inherits it</param>
-    private static void RaiseStatusChanged(TextEventArgs paramaters)
+    private static void RaiseStatusChanged(ValueEventArgs paramaters)
     {
         if (statusChanged != null)
         {

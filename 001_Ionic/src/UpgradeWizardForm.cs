@@ -2270,8 +2270,8 @@ internal sealed class UpgradeWizardForm : Form
         {
             string strText = string.Empty;
             // Both argument kinds are reduced to text; any other kind logs an empty line.
-            if (e is TextEventArgs)
-                strText = ((TextEventArgs)e).GetText();
+            if (e is ValueEventArgs)
+                strText = ((ValueEventArgs)e).GetValue();
             else if (e is TextEventArgs)
                 strText = ((TextEventArgs)e).GetText();
             ReportLog(strText);
