@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Configuration;
 using System.Diagnostics;
-using System.Drawing;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -158,13 +157,10 @@ internal sealed class DiagnosticReporter
     /// </summary>
     public static bool ShowProgressWindow(string strAddress, string strContent, IWin32Window objOwner)
     {
-        using (Form objProgress = new Form())
+        using (ProgressForm objProgress = new ProgressForm())
         using (MemoryStream objContent = new MemoryStream(Encoding.ASCII.GetBytes(strContent)))
         {
-            objProgress.FormBorderStyle = FormBorderStyle.FixedToolWindow;
-            objProgress.StartPosition = FormStartPosition.CenterParent;
-            objProgress.ClientSize = new Size(300, 30);
-            objProgress.Controls.Add(new ProgressBar { Style = ProgressBarStyle.Marquee, Dock = DockStyle.Fill });
+            objProgress.SetStyle((int)ProgressBarStyle.Marquee);
             objProgress.Show(objOwner);
             Application.DoEvents();
             MemoryStream objResponse;
