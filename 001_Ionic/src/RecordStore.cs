@@ -96,7 +96,7 @@ public sealed class RecordStore
     /// Return the next index number available for storage
     /// </summary>
     /// <returns></returns>
-    public ushort NextIndex()
+    public ushort GetCount()
     {
         // miLastIndex is -1 when the store is empty, so the first index handed out is 0.
         return (ushort)(miLastIndex + 1);
@@ -198,7 +198,7 @@ public sealed class RecordStore
                         break;
                     // Numbers use InvariantCulture so they do not depend on regional settings. The
                     // date from ToShortDateString still does.
-                    writerFile.WriteLine(sweepEntryObj.GetTimestamp().ToShortDateString() + chSeparator.ToString() + sweepEntryObj.GetTimestamp().ToString(ResourceStrings.GetString(23427103)) + chSeparator.ToString() + sweepEntryObj.GetStartFrequencyMHz().ToString(ResourceStrings.GetString(23383947), CultureInfo.InvariantCulture) + chSeparator.ToString() + sweepEntryObj.GetEndFrequencyKHz().ToString() + chSeparator.ToString() + sweepEntryObj.GetStepFrequencyMHz().ToString(ResourceStrings.GetString(23383947), CultureInfo.InvariantCulture) + chSeparator.ToString() + sweepEntryObj.GetAmplitudeOffsetDB().ToString(ResourceStrings.GetString(23394367), CultureInfo.InvariantCulture));
+                    writerFile.WriteLine(sweepEntryObj.GetTimestamp().ToShortDateString() + chSeparator.ToString() + sweepEntryObj.GetTimestamp().ToString(ResourceStrings.GetString(23427103)) + chSeparator.ToString() + sweepEntryObj.GetStartFrequencyMHz().ToString(ResourceStrings.GetString(23383947), CultureInfo.InvariantCulture) + chSeparator.ToString() + sweepEntryObj.GetSampleRate().ToString() + chSeparator.ToString() + sweepEntryObj.GetStepFrequencyMHz().ToString(ResourceStrings.GetString(23383947), CultureInfo.InvariantCulture) + chSeparator.ToString() + sweepEntryObj.GetAmplitudeOffsetDB().ToString(ResourceStrings.GetString(23394367), CultureInfo.InvariantCulture));
 
                     // Write all values of the record in a single line
                     liPeakMax = String.Empty;
@@ -288,7 +288,7 @@ public sealed class RecordStore
                 locRecordRow[ResourceStrings.GetString(23426839)] = loRecord.GetChannelCount();
                 locRecordRow[ResourceStrings.GetString(23426820)] = loRecord.GetStartFrequencyMHz();
                 locRecordRow[ResourceStrings.GetString(23426289)] = loRecord.GetStepFrequencyMHz();
-                locRecordRow[ResourceStrings.GetString(23426276)] = loRecord.GetEndFrequencyKHz();
+                locRecordRow[ResourceStrings.GetString(23426276)] = loRecord.GetSampleRate();
                 locRecordRow[ResourceStrings.GetString(23426259)] = loRecord.GetAmplitudeOffsetDB();
 
                 // Indexes of the point rows that belong to this record

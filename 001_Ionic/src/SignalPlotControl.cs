@@ -47,7 +47,7 @@ internal sealed class SignalPlotControl : UserControl{
 		ushort channel = settings.GetChannel();
 		CodeRecord record = device.GetFormatter().GetRecord(channel);
 		if (record != null){
-			record.SetNotes(recordText);
+			record.SetDescription(recordText);
 			UpdateTitle();
 		}
 	}
@@ -71,7 +71,7 @@ internal sealed class SignalPlotControl : UserControl{
 	public void BindSession(DeviceController controller){
 		device = controller;
 		device.AddHoldChanged(OnHoldChanged);
-		CodeRecord.GetLog().AddMessageHandler(OnMessage);
+		CodeRecord.GetLog().AddLogHandler(OnMessage);
 	}
 
 	public void BindSelector(SnifferSettingsPanel panel){
@@ -261,9 +261,9 @@ internal sealed class SignalPlotControl : UserControl{
 			graph.GraphPane.Title.Text = headerText + Environment.NewLine + recordText;
 			string text = ResourceStrings.GetString(23384021) + record.GetTimestamp().ToString(ResourceStrings.GetString(23384004)) + ResourceStrings.GetString(23383973) + record.GetSampleRate();
 			if (record.HasBitData()){
-				text = text + ResourceStrings.GetString(23383952) + record.GetSymbolRate().ToString(ResourceStrings.GetString(23383947), System.Globalization.CultureInfo.InvariantCulture)
+				text = text + ResourceStrings.GetString(23383952) + record.GetStartFrequencyMHz().ToString(ResourceStrings.GetString(23383947), System.Globalization.CultureInfo.InvariantCulture)
 				       + ResourceStrings.GetString(23383922) +
-				       (record.GetBitPeriod() / 1000f).ToString(ResourceStrings.GetString(23383894), System.Globalization.CultureInfo.InvariantCulture)
+				       (record.GetStepFrequencyMHz() / 1000f).ToString(ResourceStrings.GetString(23383894), System.Globalization.CultureInfo.InvariantCulture)
 				       + ResourceStrings.GetString(23383901);
 			}
 
@@ -275,16 +275,16 @@ internal sealed class SignalPlotControl : UserControl{
 			}
 
 			AddInfoLabel(text);
-			if (record.GetMarkerCount() > 0){
-				for (int i = 0; i < record.GetMarkerCount(); i++){
-					RecordMarker marker = record.GetMarker(i);
-					AddMarkerLabel(marker.GetText(), marker.GetX(), marker.GetY());
+			if (record.GetPointCount() > 0){
+				for (int i = 0; i < record.GetPointCount(); i++){
+					CodeRecord.Marker marker = record.Points[i];
+					AddMarkerLabel(marker.GetLabel(), marker.GetX(), marker.GetY());
 				}
 			}
 		}
 
 		if (resetZoom){
-			graph.GraphPane.SetZoomFactors(1.0, 1.0, 1.1, 1.3);
+			SetZoomFactors(graph.GraphPane, 1.0, 1.0, 1.1, 1.3);
 		}
 		graph.ScrollMinX = 0.0;
 		// Scrolling reaches 5% past the axis maximum, e.g. 1000 gives 1050.
@@ -312,7 +312,7 @@ internal sealed class SignalPlotControl : UserControl{
 			PointPairList pointPairList = new PointPairList();
 			byte level = 0;
 			byte previousLevel = 0;
-			ushort count = record.GetSampleCount();
+			ushort count = record.GetChannelCount();
 			ushort previousPosition = 0;
 			if (useBits){
 				count = record.GetBitCount();
@@ -324,7 +324,7 @@ internal sealed class SignalPlotControl : UserControl{
 					record.GetBit(i, out position, out level);
 				}
 				else{
-					level = record.GetSample(i);
+					level = record.GetChannel(i);
 				}
 
 				// On a level change an extra point at the previous position with the new level
@@ -790,7 +790,7 @@ internal sealed class SignalPlotControl : UserControl{
 		ushort index = settings.GetChannel();
 		CodeRecord record = device.GetFormatter().GetRecord(index);
 		// The record's notes become the record text before the redraw, so the title shows them.
-		SetRecordText(record.GetNotes());
+		SetRecordText(record.GetDescription());
 		Redraw(true);
 	}
 
@@ -819,8 +819,26 @@ internal sealed class SignalPlotControl : UserControl{
 	}
 
 	private void OnResetZoomClick(object sender, EventArgs e){
-		graph.GraphPane.SetZoomFactors(1.0, 1.0, 1.0, 1.3);
+		SetZoomFactors(graph.GraphPane, 1.0, 1.0, 1.0, 1.3);
 		graph.Refresh();
+	}
+
+	/// <summary>
+	/// Shows all plotted data again: both axes are scaled to the data, then each bound is
+	/// multiplied by its factor, e.g. a Y maximum of 4.6 with factor 1.3 gives 5.98, which leaves
+	/// room for the info label above the top row.
+	/// </summary>
+	private static void SetZoomFactors(RenderContext pane, double xMin, double xMax, double yMin, double yMax){
+		pane.ZoomStack.Clear();
+		pane.XAxis.Scale.MinAuto = true;
+		pane.XAxis.Scale.MaxAuto = true;
+		pane.YAxis.Scale.MinAuto = true;
+		pane.YAxis.Scale.MaxAuto = true;
+		pane.AxisChange();
+		pane.XAxis.Scale.Min *= xMin;
+		pane.XAxis.Scale.Max *= xMax;
+		pane.YAxis.Scale.Min *= yMin;
+		pane.YAxis.Scale.Max *= yMax;
 	}
 
 	private void OnAddMarkerClick(object sender, EventArgs e){
@@ -834,7 +852,7 @@ internal sealed class SignalPlotControl : UserControl{
 			// Marker coordinates are stored in the active axis units and redrawn unscaled, so a
 			// marker added in time mode appears at the same numeric X in sample mode.
 			graph.GraphPane.ReverseTransform(menuPoint, out x, out y);
-			record.AddMarker((float)x, (float)y, text);
+			record.AddPoint((float)x, (float)y, text);
 			AddMarkerLabel(text, (float)x, (float)y);
 		}
 	}

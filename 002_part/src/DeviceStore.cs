@@ -218,7 +218,7 @@ public sealed class DeviceStore
                     writer.WriteLine(RemoteControl.GetTimestamp().ToShortDateString() + separator.ToString() +
                                  RemoteControl.GetTimestamp().ToString(ResourceStrings.GetString(2078455036)) + separator.ToString() +
                                  RemoteControl.GetStartFrequencyMHz().ToString(ResourceStrings.GetString(2078455004), CultureInfo.InvariantCulture) + separator.ToString() +
-                                 RemoteControl.GetEndFrequencyKHz().ToString() + separator.ToString() +
+                                 RemoteControl.GetSampleRate().ToString() + separator.ToString() +
                                  RemoteControl.GetStepFrequencyMHz().ToString(ResourceStrings.GetString(2078455004), CultureInfo.InvariantCulture) + separator.ToString() +
                                  RemoteControl.GetAmplitudeOffsetDB().ToString(ResourceStrings.GetString(2078454807), CultureInfo.InvariantCulture)
                                  );
@@ -302,7 +302,7 @@ public sealed class DeviceStore
                 RowLocal[ResourceStrings.GetString(2078456267)] = RemoteControlLocal.GetChannelCount();
                 RowLocal[ResourceStrings.GetString(2078456100)] = RemoteControlLocal.GetStartFrequencyMHz();
                 RowLocal[ResourceStrings.GetString(2078456189)] = RemoteControlLocal.GetStepFrequencyMHz();
-                RowLocal[ResourceStrings.GetString(2078456176)] = RemoteControlLocal.GetEndFrequencyKHz();
+                RowLocal[ResourceStrings.GetString(2078456176)] = RemoteControlLocal.GetSampleRate();
                 RowLocal[ResourceStrings.GetString(2078456139)] = RemoteControlLocal.GetAmplitudeOffsetDB();
                 //Add number of connected remote controls
                 if (RemoteControlLocal.GetPointCount() > 0)
