@@ -572,10 +572,10 @@ public sealed partial class MainForm2 : Form
             // The graph options come from the same fields that SaveDataTable writes into a new
             // preset.
             primary.SetDarkTheme(SettingsSaveMenuItem.Checked);
-            primary.SetBarBorderVisible(isVisible);
-            primary.SetBarFillVisible(isActive);
-            primary.SetShowBarValue(isDirty);
-            primary.SetShowBarHeader(isEnabled);
+            primary.SetShowBarHeader(isVisible);
+            primary.SetShowBarValue(isActive);
+            primary.SetBarFillVisible(isDirty);
+            primary.SetBarBorderVisible(isEnabled);
             primary.SetBarLineWidth(lineWidth);
             primary.SetBarDashStyle(gridDashStyle);
 

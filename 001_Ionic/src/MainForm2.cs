@@ -509,6 +509,12 @@ public sealed partial class MainForm2 : Form
 
             explorerTracker = new MarkerPanel();
             explorerTracker.SetDevice(analyzer);
+            // The waterfall views read their sweeps from the analyzer, which exists only from here on.
+            if (graphsReady)
+            {
+                previewCanvas.SetSession(analyzer);
+                pageCanvas.SetSession(analyzer);
+            }
             explorerTracker.AddCloseRequested(new EventHandler(OnUnusedB));
             explorerTracker.AddOpenRequested(new EventHandler(OnUnusedA));
             explorerTracker.SetCaption(ResourceStrings.GetString(23455278));
