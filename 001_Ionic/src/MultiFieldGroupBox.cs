@@ -1,9 +1,15 @@
+// The group boxes of the value editor, the input panel and the page editor are this one box.
+global using ComboGroupBox = MultiFieldGroupBox;
+global using HostPanel = MultiFieldGroupBox;
+global using GroupPanel = MultiFieldGroupBox;
+
 using System;
 using System.Drawing;
 using System.Windows.Forms;
 
 /// <summary>
-/// A GroupBox that holds the sweep panel's start, stop, points and dwell fields under a collapsible title.
+/// A GroupBox that holds a panel's fields and buttons (the sweep panel's start, stop, points and
+/// dwell fields, for instance) under a collapsible title.
 /// </summary>
 internal sealed class MultiFieldGroupBox : GroupBox {
   internal new UserControl Layout;
