@@ -12,11 +12,18 @@ internal static class AppLauncher
 	/// </summary>
 	internal static void Run()
 	{
+		Run(Environment.GetCommandLineArgs());
+	}
+
+	/// <summary>
+	/// commandLine is the program's command line: the program, then the file to open, if any.
+	/// </summary>
+	internal static void Run(string[] commandLine)
+	{
 		EmbeddedAssemblyResolver.RegisterResolver();
 		Application.EnableVisualStyles();
 		Application.SetCompatibleTextRenderingDefault(false);
-		string[] args = Environment.GetCommandLineArgs();
-		string filePath = args.Length > 1 ? args[1] : string.Empty;
+		string filePath = commandLine.Length > 1 ? commandLine[1] : string.Empty;
 		try
 		{
 			// The OpenGL waterfall is left out only where the platform probe recognises the host
