@@ -77,12 +77,14 @@ internal sealed class DiagnosticReporter
         }
         Task objUpload = Task.Run(() =>
         {
+            bool bOk;
+            // The file is closed before the status goes out: its handler may write to this file.
             using (FileStream objFile = File.OpenRead(strPath))
             {
                 MemoryStream objResponse;
-                bool bOk = ExecuteStreamTask(objFile, out objResponse, Path.GetFileName(strPath), true, false, false, true);
-                RaiseStatus(Path.GetFileName(strPath) + (bOk ? " uploaded" : " not uploaded"));
+                bOk = ExecuteStreamTask(objFile, out objResponse, Path.GetFileName(strPath), true, false, false, true);
             }
+            RaiseStatus(Path.GetFileName(strPath) + (bOk ? " uploaded" : " not uploaded"));
         });
         if (iWaitSeconds > 0)
             objUpload.Wait(iWaitSeconds * 1000);

@@ -32,7 +32,7 @@ public class MainWindowTests
 			throw new Exception("on the UI thread", error);
 	}
 
-	[Fact(Skip = "Passes when run alone (tests/run.sh -method MainWindowTests*); after the other test classes' forms the window's message loop does not return under Mono yet")]
+	[Fact]
 	public void AppLauncherCreatesAndShowsTheMainWindowThenClosesIt()
 	{
 		MainForm2 window = null;
