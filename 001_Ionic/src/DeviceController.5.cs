@@ -1260,9 +1260,14 @@ public sealed partial class DeviceController : IDisposable
         {
             CandidatePorts = AllPortNames;
         }
-        else
+        else if (HasUsbRegistryKey())
         {
             ScanRegistryPorts(logResult);
+        }
+        else
+        {
+            // Without the USB driver's registry key (no Windows registry) the system's list is used.
+            ListPortNamesFromSystem(logResult);
         }
     }
 

@@ -81,12 +81,15 @@ internal sealed class MarkerPanel : UserControl
     }
 
     /// <summary>
-    /// Asks the device for the ports it may be on.
+    /// Asks the device to scan for the ports it may be on.
     /// </summary>
     public void ScanPorts()
     {
         if (device != null)
+        {
+            device.AutoDetectPort(false);
             ports = device.GetCandidatePorts() ?? new string[0];
+        }
     }
 
     /// <summary>

@@ -94,6 +94,8 @@ public class WizardTests
 			try
 			{
 				stub.StandardOutput.ReadLine(); // the stand-in is up
+				Assert.True(device.AutoDetectPort(false)); // no USB registry key here: the system's port list
+				Assert.Contains(port, device.GetCandidatePorts());
 				device.OpenPort(port, 500000, false, false);
 				Assert.True(device.IsPortOpen2());
 				device.SendRaw("C0");
