@@ -509,7 +509,9 @@ public sealed partial class MainForm2 : Form
 
             explorerTracker = new MarkerPanel();
             explorerTracker.SetDevice(analyzer);
-            // The waterfall views read their sweeps from the analyzer, which exists only from here on.
+            // The waterfall views and the screen-capture view (whose device the File menu reads)
+            // read from the analyzer, which exists only from here on.
+            deviceConnection.SetSession(analyzer);
             if (graphsReady)
             {
                 previewCanvas.SetSession(analyzer);
