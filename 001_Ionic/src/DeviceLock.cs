@@ -90,13 +90,13 @@ public sealed class DeviceLock : Sample
 	}
 
 	/// <summary>
-	/// Takes a copy of the sweep as received so far; the update count goes back to 0.
+	/// Takes a copy of the points received so far; the update count goes back to 0.
 	/// </summary>
 	public DeviceLock Dequeue()
 	{
 		DeviceLock copy = new DeviceLock();
-		copy.Configure(startFrequency, stepFrequency, SampleCount);
-		Array.Copy(Samples, copy.Samples, SampleCount);
+		copy.Configure(startFrequency, stepFrequency, receivedCount);
+		Array.Copy(Samples, copy.Samples, receivedCount);
 		copy.receivedCount = receivedCount;
 		copy.SetOffsetDb(GetOffsetDb());
 		copy.SetTimestamp(GetTimestamp());

@@ -762,6 +762,8 @@ public sealed partial class MainForm2 : Form
                     // the newly loaded file.
                     frequencyMarkers.ApplyOffset(analyzer.GetOffsetValue() + analyzer.GetGainOffset());
                 }
+                // The file's frequency range reaches the graph only through UpdateGraphRange.
+                UpdateGraphRange();
                 UpdateAmplitudeAxis();
                 RefreshGraphs();
                 UpdateGraphSettings();

@@ -4,7 +4,7 @@ using Xunit;
 
 public class DeviceTests
 {
-	private static string TempFile(string extension)
+	internal static string TempFile(string extension)
 	{
 		return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + extension);
 	}
@@ -13,7 +13,7 @@ public class DeviceTests
 	/// A version 1 sweep file (no times, uncompressed): version text, start, step, sweep count,
 	/// point count, then the amplitudes of each sweep.
 	/// </summary>
-	private static void WriteSweepFile(string path, double start, double step, double[][] sweeps)
+	internal static void WriteSweepFile(string path, double start, double step, double[][] sweeps)
 	{
 		using (BinaryWriter writer = new BinaryWriter(File.Create(path)))
 		{

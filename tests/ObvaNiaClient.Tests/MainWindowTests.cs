@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -32,36 +33,43 @@ public class MainWindowTests
 			throw new Exception("on the UI thread", error);
 	}
 
+	/// <summary>
+	/// The sweep file named on the command line is drawn: the frequency axis starts at the file's
+	/// start and the realtime trace holds the last sweep's levels.
+	/// </summary>
 	[Fact]
-	public void AppLauncherCreatesAndShowsTheMainWindowThenClosesIt()
+	public void AppLauncherShowsTheMainWindowWithTheFileNamedThenClosesIt()
 	{
+		string path = DeviceTests.TempFile(ResourceStrings.GetString(23436759));
+		DeviceTests.WriteSweepFile(path, 430.0, 0.5, new[] { new[] { -90.0, -80.0, -90.0 }, new[] { -95.0, -60.5, -95.0 } });
 		MainForm2 window = null;
-		bool visible = false;
 		bool splashClosed = false;
+		double axisStart = 0, peak = 0;
 		RunSta(() =>
 		{
-			EventHandler idle = null;
-			idle = (sender, e) =>
+			Application.Idle += (sender, e) =>
 			{
 				foreach (Form form in Application.OpenForms)
 				{
 					if (form is MainForm2 main && main.Visible && window == null)
 					{
 						window = main;
-						visible = main.Visible;
 						splashClosed = main.Session == null;
+						ZedGraph.GraphPane pane = ((ZedGraph.ZedGraphControl)typeof(MainForm2).GetField("primaryGraph", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).GraphPane;
+						axisStart = pane.XAxis.Scale.Min;
+						peak = pane.CurveList[0].Points[1].Y;
 						main.BeginInvoke(new MethodInvoker(main.Close));
 						return;
 					}
 				}
 			};
-			Application.Idle += idle;
-			AppLauncher.Run(new[] { "ObvaNiaClient.exe" });
+			AppLauncher.Run(new[] { "ObvaNiaClient.exe", path });
 		});
-		Assert.NotNull(window);
-		Assert.True(visible);
+		File.Delete(path);
 		Assert.True(splashClosed);
 		Assert.True(window.IsDisposed);
+		Assert.Equal(430.0, axisStart);
+		Assert.Equal(-60.5, peak, 3);
 	}
 
 	/// <summary>
