@@ -930,6 +930,10 @@ public sealed partial class DeviceController : IDisposable
 		else
 		{
 			DeviceName = text;
+			// A line no frame rule claims (a bootloader report, for instance) goes to the
+			// listeners as it is, then they re-check their state.
+			LogMessage2(text);
+			OnLevelChanged(EventArgs.Empty);
 		}
 	}
 }

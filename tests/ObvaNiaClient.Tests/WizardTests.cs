@@ -70,6 +70,29 @@ public class WizardTests
 		Assert.False(Activation.LoadPackage(DialogHelper.StatusMessages.FirmwarePackage, true));
 	}
 
+	/// <summary>
+	/// Lines the bootloader sends reach the upgrade through the device's receive dispatcher: the
+	/// model report sets the model, and the version and address reports make it ready.
+	/// </summary>
+	[Fact]
+	public void BootloaderReportsReachTheUpgradeThroughTheDispatcher()
+	{
+		var device = new DeviceController(true, false);
+		Activation.SetDevice(device);
+		Activation.RegisterDeviceHandlers();
+		string log = string.Empty;
+		EventHandler handler = (o, e) => log += ((TextEventArgs)e).GetText();
+		Activation.AddMessageLogged(handler);
+		var queue = (System.Collections.Queue)typeof(DeviceController).GetField("PendingMessages", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(device);
+		queue.Enqueue("PVER:8");
+		queue.Enqueue("VERSION:010KxCA1");
+		queue.Enqueue("ADDR:00000800");
+		device.ProcessReceivedData(true, out string text);
+		Activation.RemoveMessageLogged(handler);
+		Assert.True(Activation.IsEightStatus());
+		Assert.Contains("Bootloader is ready for firmware upgrades.", log);
+	}
+
 	[Fact]
 	public void DeviceWithoutAKnownFirmwareIsNotEligibleForUpgrade()
 	{
