@@ -5,7 +5,8 @@ using System.Windows.Forms;
 /// <summary>
 /// The sweep playback panel of the graph tab: which stored sweep is shown (the newest one while
 /// live), how many sweeps the average and min/max traces take, and how many sweeps are kept.
-/// LiveSelected, PositionChanged and RefreshRequested tell the window what the user changed.
+/// LiveSelected, PositionChanged and RefreshRequested tell the window what the user changed; a new
+/// position also asks for a refresh, so that the sweep there is drawn.
 /// </summary>
 internal sealed class AppConfiguration : UserControl
 {
@@ -31,7 +32,11 @@ internal sealed class AppConfiguration : UserControl
         positionBox.Location = new Point(6, 20);
         positionBox.Size = new Size(80, 22);
         positionBox.Maximum = 0;
-        positionBox.ValueChanged += (sender, e) => positionChanged?.Invoke(this, EventArgs.Empty);
+        positionBox.ValueChanged += (sender, e) =>
+        {
+            positionChanged?.Invoke(this, EventArgs.Empty);
+            refreshRequested?.Invoke(this, EventArgs.Empty);
+        };
         averageBox.Location = new Point(6, 48);
         averageBox.Size = new Size(80, 22);
         averageBox.Minimum = 1;

@@ -26,9 +26,12 @@ public sealed partial class MainForm2 : Form
             // frequency steps and zoom, then the amplitude buttons.
             buttonArray = new Button[] { AlertResetButton, AlertApplyButton, AlertCancelButton, AlertDownButton, AlertEditButton, AlertRemoveButton, AlertAddButton, AlertUpButton, AlertTestButton, AlertEnableButton, AlertCopyButton, AlertHelpButton, AlertDisableButton, AlertSnoozeButton, AlertPasteButton };
             primaryGraph.ZoomEvent += new GraphControl.ZoomEventHandler(OnGraphScaleChanged);
+            primaryGraph.ContextMenuBuilder += new GraphControl.ContextMenuBuilderEventHandler(AddChartMenuItems);
             primaryGraph.ContextMenuBuilder += new GraphControl.ContextMenuBuilderEventHandler(OnGraphContextMenuBuilding);
             RebuildRecentFilesMenu(this, EventArgs.Empty);
             LoadRecord(currentStatus, true);
+            // Loading is done: from here on UpdateLayout lays the window out.
+            isBusy = true;
             UpdateLayout();
             RefreshTimer.Enabled = true;
             StartWorker();
@@ -46,6 +49,16 @@ public sealed partial class MainForm2 : Form
         {
             LoadRfeFile(sourcePath);
         }
+    }
+
+    /// <summary>
+    /// Adds the two chart menu items that OnGraphContextMenuBuilding joins to the screenshot and
+    /// the amplitude fit; ZedGraph's own menu doesn't have them.
+    /// </summary>
+    private void AddChartMenuItems(GraphControl sender, ContextMenuStrip menuStrip, Point mousePt, ZedGraphControl.ContextMenuObjectState context)
+    {
+        menuStrip.Items.Add(new ToolStripMenuItem("Save Screenshot...") { Name = "clearRefPointsMenuItem" });
+        menuStrip.Items.Add(new ToolStripMenuItem("Fit Amplitude") { Name = "zoomFitAllMenuItem" });
     }
 
     /// <summary>
@@ -417,7 +430,6 @@ public sealed partial class MainForm2 : Form
     {
         // The item keeps the graph's scale from following the device; its check mark is read by
         // the amplitude and sweep handlers.
-        ChartAxisMenuItem.Checked = !ChartAxisMenuItem.Checked;
         OnAmplitudeChanged(sender, e);
     }
 

@@ -194,7 +194,10 @@ public sealed partial class MainForm2 : Form
 
     private void OnPrintPage(object sender, PrintPageEventArgs e)
     {
-        // Every print job is exactly one page.
+        // Every print job is exactly one page: the graph of the tab shown, fitted to the margins.
+        ZedGraphControl graph = mainTabs.SelectedTab == analyzerTab ? secondaryGraph : primaryGraph;
+        using (Image image = graph.MasterPane.GetImage())
+            e.Graphics.DrawImage(image, e.MarginBounds);
         e.HasMorePages = false;
     }
     #endregion

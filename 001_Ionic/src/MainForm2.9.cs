@@ -300,7 +300,7 @@ public sealed partial class MainForm2 : Form
             this.configuration.RegisterSweep();
             if (this.graphsReady)
             {
-                this.markerController.Add(this.analyzer.GetSecondaryTrace().GetMaximum());
+                this.markerController.Add(this.analyzer.GetSecondaryTrace().GetMaximum().Clone());
             }
             if (this.router.IsBroadcastEnabled())
             {
@@ -966,6 +966,7 @@ public sealed partial class MainForm2 : Form
         this.secondaryGraph.TabStop = false;
         this.secondaryGraph.IsPrintKeepAspectRatio = true;
         this.secondaryGraph.Visible = true;
+        this.secondaryGraph.ContextMenuBuilder += new GraphControl.ContextMenuBuilderEventHandler(this.AddChartMenuItems);
         this.secondaryGraph.ContextMenuBuilder += new GraphControl.ContextMenuBuilderEventHandler(this.OnGraphContextMenuBuilding);
         RenderContext pane = this.secondaryGraph.GraphPane;
         this.labelCursor = new FrequencyMarkerList();

@@ -50,6 +50,16 @@ public class Sample : ScanRecord
 		stepFrequency = stepFrequencyMhz;
 	}
 
+	/// <summary>
+	/// Copy of this sweep with its own points
+	/// </summary>
+	public Sample Clone()
+	{
+		Sample copy = (Sample)MemberwiseClone();
+		copy.Samples = (float[])Samples.Clone();
+		return copy;
+	}
+
 	public double GetStartFrequency()
 	{
 		return startFrequency;

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using ZedGraph;
 
 /// <summary>
 /// The main window runs its own message loop; it runs alone, not beside the other tests' forms.
@@ -33,18 +34,22 @@ public class MainWindowTests
 			throw new Exception("on the UI thread", error);
 	}
 
+	private static T Field<T>(MainForm2 main, string name)
+	{
+		return (T)typeof(MainForm2).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+	}
+
 	/// <summary>
-	/// The sweep file named on the command line is drawn: the frequency axis starts at the file's
-	/// start and the realtime trace holds the last sweep's levels.
+	/// Starts the program as Main does with a sweep file of the sweeps given, runs inspect on the
+	/// main window once it shows, closes it, and checks that the splash was closed and the window
+	/// went away.
 	/// </summary>
-	[Fact]
-	public void AppLauncherShowsTheMainWindowWithTheFileNamedThenClosesIt()
+	private static void RunMainWindow(double[][] sweeps, Action<MainForm2> inspect)
 	{
 		string path = DeviceTests.TempFile(ResourceStrings.GetString(23436759));
-		DeviceTests.WriteSweepFile(path, 430.0, 0.5, new[] { new[] { -90.0, -80.0, -90.0 }, new[] { -95.0, -60.5, -95.0 } });
+		DeviceTests.WriteSweepFile(path, 430.0, 0.5, sweeps);
 		MainForm2 window = null;
 		bool splashClosed = false;
-		double axisStart = 0, peak = 0;
 		RunSta(() =>
 		{
 			Application.Idle += (sender, e) =>
@@ -55,9 +60,7 @@ public class MainWindowTests
 					{
 						window = main;
 						splashClosed = main.Session == null;
-						ZedGraph.GraphPane pane = ((ZedGraph.ZedGraphControl)typeof(MainForm2).GetField("primaryGraph", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).GraphPane;
-						axisStart = pane.XAxis.Scale.Min;
-						peak = pane.CurveList[0].Points[1].Y;
+						inspect(main);
 						main.BeginInvoke(new MethodInvoker(main.Close));
 						return;
 					}
@@ -68,8 +71,58 @@ public class MainWindowTests
 		File.Delete(path);
 		Assert.True(splashClosed);
 		Assert.True(window.IsDisposed);
+	}
+
+	/// <summary>
+	/// The sweep file named on the command line is drawn: the frequency axis starts at the file's
+	/// start and the realtime trace holds the last sweep's levels.
+	/// </summary>
+	[Fact]
+	public void AppLauncherShowsTheMainWindowWithTheFileNamedThenClosesIt()
+	{
+		double axisStart = 0, peak = 0;
+		RunMainWindow(new[] { new[] { -90.0, -80.0, -90.0 }, new[] { -95.0, -60.5, -95.0 } }, main =>
+		{
+			GraphPane pane = Field<ZedGraphControl>(main, "primaryGraph").GraphPane;
+			axisStart = pane.XAxis.Scale.Min;
+			peak = pane.CurveList[0].Points[1].Y;
+		});
 		Assert.Equal(430.0, axisStart);
 		Assert.Equal(-60.5, peak, 3);
+	}
+
+	/// <summary>
+	/// Once loaded the window is laid out: the side buttons show and the spectrum graph reaches
+	/// down to the status bar.
+	/// </summary>
+	[Fact]
+	public void TheLoadedWindowIsLaidOut()
+	{
+		bool buttonShown = false;
+		int graphBottom = 0, statusTop = 0;
+		RunMainWindow(new[] { new[] { -90.0, -80.0, -90.0 } }, main =>
+		{
+			buttonShown = main.AlertResetButton.Visible;
+			graphBottom = Field<ZedGraphControl>(main, "primaryGraph").Bottom;
+			statusTop = main.StatusBar.Top;
+		});
+		Assert.True(buttonShown);
+		Assert.Equal(statusTop - 3, graphBottom);
+	}
+
+	/// <summary>
+	/// Moving the playback position to the first of three sweeps draws that sweep.
+	/// </summary>
+	[Fact]
+	public void ThePlaybackPositionDrawsTheSweepThere()
+	{
+		double peak = 0;
+		RunMainWindow(new[] { new[] { -90.0, -40.0, -90.0 }, new[] { -90.0, -50.0, -90.0 }, new[] { -90.0, -70.0, -90.0 } }, main =>
+		{
+			Field<AppConfiguration>(main, "configuration").SetSweepIndex(0);
+			peak = Field<ZedGraphControl>(main, "primaryGraph").GraphPane.CurveList[0].Points[1].Y;
+		});
+		Assert.Equal(-40.0, peak, 3);
 	}
 
 	/// <summary>
