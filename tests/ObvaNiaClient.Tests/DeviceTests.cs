@@ -50,13 +50,19 @@ public class DeviceTests
 		File.Delete(path);
 	}
 
+	/// <summary>
+	/// A valid sweep file under a name without the sweep file's extension is not loaded.
+	/// </summary>
 	[Fact]
 	public void LoadSweepRefusesAnUnknownExtension()
 	{
+		string path = TempFile(".txt");
+		WriteSweepFile(path, 2400.0, 0.5, new[] { new[] { -80.0, -60.5, -90.0 } });
 		using (DeviceController analyzer = new DeviceController(true))
 		{
-			Assert.False(analyzer.LoadSweep(TempFile(".txt")));
+			Assert.False(analyzer.LoadSweep(path));
 		}
+		File.Delete(path);
 	}
 
 	[Fact]
