@@ -17,8 +17,12 @@ public class WizardTests
 		return dir;
 	}
 
+	/// <summary>
+	/// The wizard's licence activation asks the licence server, whose stand-in refuses: the
+	/// refusal is shown as the server's, and the activation fails.
+	/// </summary>
 	[Fact]
-	public void LicenceRequestIsRefusedByTheWebServiceStandIn()
+	public void LicenceActivationEndsInTheServersRefusal()
 	{
 		var listener = new TcpListener(IPAddress.Loopback, 0);
 		listener.Start();
@@ -26,22 +30,50 @@ public class WizardTests
 		listener.Stop();
 		var psi = new ProcessStartInfo("python3", Path.Combine(Root(), "stubs/WebService/webservice.py") + " " + port)
 			{ UseShellExecute = false, RedirectStandardOutput = true };
+		var shown = new System.Collections.Generic.List<string>();
+		bool watching = true;
+		// Each message box is closed once it is up, as a user would.
+		DialogHelper.AddMessageHandler((o, e) =>
+		{
+			if (!watching)
+				return;
+			shown.Add(((TextEventArgs)e).GetText());
+			var close = new System.Windows.Forms.Timer { Interval = 100 };
+			close.Tick += (s, a) =>
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					if (form.Modal)
+					{
+						close.Dispose();
+						form.Close();
+						return;
+					}
+				}
+			};
+			close.Start();
+		});
 		using (var stub = Process.Start(psi))
 		{
 			try
 			{
 				stub.StandardOutput.ReadLine(); // listening
 				Environment.SetEnvironmentVariable(DiagnosticReporter.SERVER_SETTING, "http://127.0.0.1:" + port + "/");
-				MemoryStream response;
-				Assert.False(DiagnosticReporter.ExecuteStreamTask(null, out response, "123;456", false, false, true, false));
-				Assert.Equal(DiagnosticReporter.ResultKind.Unauthorized, DiagnosticReporter.TakePendingResult());
-				Assert.Equal("GET /123%3B456 (0 bytes) -> 403", stub.StandardOutput.ReadLine());
+				using (var device = new DeviceController(true, false))
+				using (var wizard = new UpgradeWizardForm(string.Empty, device))
+				{
+					Assert.False((bool)typeof(UpgradeWizardForm).GetMethod("ActivateLicense", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(wizard, null));
+				}
 			}
 			finally
 			{
+				watching = false;
+				Environment.SetEnvironmentVariable(DiagnosticReporter.SERVER_SETTING, null);
 				stub.Kill();
 			}
 		}
+		// The licence server's refusal, then the failed activation.
+		Assert.Equal(new[] { ResourceStrings.GetString(23333843), ResourceStrings.GetString(23332740) }, shown);
 	}
 
 	static string Package(bool goodChecksum)
