@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Reflection;
-using SharpGL;
+using System.Windows.Forms;
 using Xunit;
 
 public class WaterfallTests
@@ -34,28 +34,22 @@ public class WaterfallTests
 		}
 	}
 
+	/// <summary>
+	/// The flat view shows the logo a fifth of the width wide in the middle of its top edge, at the
+	/// image's proportions (the other views give it a third).
+	/// </summary>
 	[Fact]
-	public void FlatViewPutsTheNewestRowsLabelAtTheBottomAndTheStartFrequencyAtTheLeft()
+	public void FlatViewCentresTheLogoAtAFifthOfTheWidth()
 	{
 		using (SurfaceView view = new SurfaceView())
+		using (Bitmap canvas = new Bitmap(500, 300))
 		{
-			view.Size = new Size(400, 300);
-			view.SetViewMode(SurfaceView.ViewMode.Compact);
-			OpenGL gl = view.GetGlCanvas().GL;
-			MethodInfo project = typeof(SurfaceView).GetMethod("ProjectToWindow", BindingFlags.NonPublic | BindingFlags.Static);
-
-			// Row labels at depth z: z = 0 is the newest row, z = 0.5 the fiftieth.
-			object[] newest = { gl, -1.0, 0.0, 0.0, 0, 0 };
-			object[] middle = { gl, -1.0, 0.0, 0.5, 0, 0 };
-			object[] startFrequency = { gl, 0.01, -0.05, -0.06, 0, 0 };
-			project.Invoke(null, newest);
-			project.Invoke(null, middle);
-			project.Invoke(null, startFrequency);
-			// Exactly 25, 150 and 12.4 by hand; the float arguments of Ortho and the truncation to
-			// whole pixels may take one pixel off.
-			Assert.InRange((int)newest[5], 24, 25);
-			Assert.InRange((int)middle[5], 149, 150);
-			Assert.InRange((int)startFrequency[4], 11, 12);
+			view.Size = new Size(500, 300);
+			view.SetImageVisible(true);
+			view.SelectFlatView();
+			view.DrawToBitmap(canvas, new Rectangle(0, 0, 500, 300));
+			PictureBox logo = (PictureBox)typeof(SurfaceView).GetField("_LogoPicture", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+			Assert.Equal(new Rectangle(200, 0, 100, 100 * logo.Image.Height / logo.Image.Width), logo.Bounds);
 		}
 	}
 }
