@@ -1,12 +1,11 @@
-// Stand-in for the Excel interop assembly: only the types and members that the tree names.
-// Objects handed out by the stand-in Excel (StandInExcel) can be cast to these interfaces and to
-// the tree's own embedded COM interfaces (IComHost, IComDocument...), as COM objects can.
+// Stand-in for the Excel interop assembly: only the types and members that ExcelChartWriter needs
+// to compile. Nothing here runs: no Excel is started and nothing in the program creates
+// ExcelChartWriter.
 namespace Microsoft.Office.Interop.Excel
 {
 	public interface Application
 	{
 		bool DisplayAlerts { get; set; }
-		object Workbooks { get; }
 		void Quit();
 	}
 
