@@ -454,15 +454,6 @@ public sealed partial class DeviceController : IDisposable
 		return (this.DetectedModel == DeviceModel.MODEL_6G || this.DetectedModel == DeviceModel.MODEL_6G_PLUS || this.DetectedModel == DeviceModel.MODEL_RFETABPRO) && this.StartDistance >= 5160.0;
 	}
 
-	/// <summary>
-	/// A Wi-Fi analyzer sweep outside the 5 GHz band that IsHighBandActive reports, so in the
-	/// 2.4 GHz band.
-	/// </summary>
-	public bool IsBand24Ghz()
-	{
-		return this.operatingMode == OperatingMode.MODE_WIFI_ANALYZER && !this.IsHighBandActive();
-	}
-
 	public bool IsRfModuleInstalled()
 	{
 		return this.HasBufferedSample;

@@ -27,11 +27,6 @@ internal sealed class FrequencyMarkerList : PointPairList
         return false;
     }
 
-    public void ClearPoints()
-    {
-        Clear();
-    }
-
     /// <summary>
     /// Converts every level from the current unit to the new one.
     /// </summary>
