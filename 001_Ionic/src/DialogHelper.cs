@@ -198,7 +198,8 @@ internal static class DialogHelper
     }
 
     /// <summary>
-    /// Only a service answer could unblock a program version; none is kept here, so none is.
+    /// Whether this program version is blocked, which would close the upgrade wizard. Always
+    /// false: no service answer read here marks a version blocked.
     /// </summary>
     public static bool IsSoftwareBlocked()
     {
