@@ -291,7 +291,7 @@ internal sealed class ScreenCaptureOptions : UserControl
         {
             this.SetCaptureEnabled(this.GetCaptureEnabled() && !busy && device.IsDeviceOnline());
             this.CaptureCheckBox.Enabled = (!busy && device.IsDeviceOnline());
-            this.ResetButton.Enabled = (device.GetLimits().GetPageCount() > 1);
+            this.ResetButton.Enabled = (device.GetLimits().PeekNextIndex() > 1);
             this.HighlightCheckBox.Enabled = this.CaptureCheckBox.Enabled;
             this.OverlayCheckBox.Enabled = this.CaptureCheckBox.Enabled;
             this.ShowCursorCheckBox.Enabled = this.CaptureCheckBox.Enabled;
@@ -342,14 +342,14 @@ internal sealed class ScreenCaptureOptions : UserControl
             return;
         }
 
-        if (device.GetLimits().GetPageCount() != 0 || device.IsDeviceOnline())
+        if (device.GetLimits().PeekNextIndex() != 0 || device.IsDeviceOnline())
         {
-            if (device.GetLimits().GetPageCount() < this.CountUpDown.Value)
+            if (device.GetLimits().PeekNextIndex() < this.CountUpDown.Value)
             {
-                this.CountUpDown.Value = device.GetLimits().GetPageCount();
+                this.CountUpDown.Value = device.GetLimits().PeekNextIndex();
             }
-            this.CountUpDown.Maximum = device.GetLimits().GetPageCount() - 1;
-            this.CountUpDown.Value = (decimal)(device.GetLimits().GetPageCount() - 1);
+            this.CountUpDown.Maximum = device.GetLimits().PeekNextIndex() - 1;
+            this.CountUpDown.Value = (decimal)(device.GetLimits().PeekNextIndex() - 1);
         }
         else
         {
@@ -506,7 +506,7 @@ internal sealed class ScreenCaptureOptions : UserControl
             }
             device.SetCursorIndex((ushort)this.CountUpDown.Value);
             this.CountUpDown.Value = (decimal)device.GetCursorIndex();
-            if (device.GetLimits().GetPageCount() > 0)
+            if (device.GetLimits().PeekNextIndex() > 0)
             {
                 this.captureView.Invalidate();
             }

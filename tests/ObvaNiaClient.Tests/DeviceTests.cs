@@ -115,6 +115,35 @@ public class DeviceTests
 		File.Delete(path);
 	}
 
+	/// <summary>
+	/// Screen pages queued as ReadLoop queues them reach the capture panel's count, which runs to
+	/// the newest page number: 0 with no page, 1 with one, 3 with three.
+	/// </summary>
+	[Fact]
+	public void CaptureCountRunsToTheNewestPage()
+	{
+		using (DeviceController device = new DeviceController(true))
+		using (ScreenCaptureOptions options = new ScreenCaptureOptions())
+		{
+			CaptureView view = new CaptureView();
+			view.SetSession(device);
+			options.SetCaptureView(view);
+			options.SetPrimarySession(device);
+			var count = (System.Windows.Forms.NumericUpDown)typeof(ScreenCaptureOptions).GetField("CountUpDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(options);
+			var queue = (System.Collections.Queue)typeof(DeviceController).GetField("PendingMessages", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(device);
+			var newest = new System.Collections.Generic.List<decimal>();
+			foreach (int pages in new[] { 0, 1, 2 })
+			{
+				for (int i = 0; i < pages; i++)
+					queue.Enqueue(new Page(128, 8));
+				device.ProcessReceivedData(true, out string text);
+				options.ResetState();
+				newest.Add(count.Maximum);
+			}
+			Assert.Equal(new decimal[] { 0, 1, 3 }, newest);
+		}
+	}
+
 	[Fact]
 	public void UnitConversionsAndBandPowerSumInWatts()
 	{
