@@ -1020,7 +1020,7 @@ public sealed partial class DeviceController : IDisposable
         // branch below raises it again after the tool runs.
         if (!keepBaudRate && serialPort.IsOpen)
         {
-            OnPortOpened(new EventArgs());
+            OnFrameReceived(new EventArgs());
         }
         Thread.Sleep(500);
         if (UseRelayPulse && !keepBaudRate && serialPort.IsOpen)
@@ -1033,7 +1033,7 @@ public sealed partial class DeviceController : IDisposable
         if (serialPort.IsOpen && (baudRate > 115200 || keepBaudRate) && allowDriverTool)
         {
             RunDriverTool(portName, baudRate);
-            OnPortOpened(new EventArgs());
+            OnFrameReceived(new EventArgs());
             Thread.Sleep(500);
             if (UseRelayPulse)
             {
@@ -1118,7 +1118,7 @@ public sealed partial class DeviceController : IDisposable
             IsPortOpen = false;
             if (OwnerThreadId == Thread.CurrentThread.ManagedThreadId)
             {
-                OnPortClosed(new EventArgs());
+                OnBusyChanged(new EventArgs());
             }
         }
         catch (Exception ex)

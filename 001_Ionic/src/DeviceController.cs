@@ -136,8 +136,6 @@ public sealed partial class DeviceController : IDisposable
 	private EventHandler CalibrationChanged;
 	private EventHandler ScanCompleted;
 	private EventHandler ClosingRaised;
-	private EventHandler PortOpened;
-	private EventHandler PortClosed;
 	private SampleHistory pendingInfo;
 	private Sample activeInfo;
 	private EventHandler ConnectedRaised;

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -70,6 +71,48 @@ public class MainWindowTests
 		Assert.True(window.IsDisposed);
 		Assert.Equal(430.0, axisStart);
 		Assert.Equal(-60.5, peak, 3);
+	}
+
+	/// <summary>
+	/// Connect on the analyzer's port panel opens the device stand-in's port, and the window's
+	/// opened handler shows the port as connected with Disconnect enabled.
+	/// </summary>
+	[Fact]
+	public void ConnectingTheAnalyzerReachesTheMainWindow()
+	{
+		string port = "/dev/ttyUSB" + (800 + Process.GetCurrentProcess().Id % 100);
+		var psi = new ProcessStartInfo("bash", Path.Combine(WizardTests.Root(), "stubs/Device/start.sh") + " " + port)
+			{ UseShellExecute = false, RedirectStandardOutput = true };
+		string state = null;
+		bool disconnect = false;
+		using (var stub = Process.Start(psi))
+		{
+			stub.StandardOutput.ReadLine(); // the stand-in is up
+			RunSta(() =>
+			{
+				Application.Idle += (sender, e) =>
+				{
+					foreach (Form form in Application.OpenForms)
+					{
+						if (form is MainForm2 main && main.Visible && state == null)
+						{
+							object panel = typeof(MainForm2).GetField("explorerTracker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+							Func<string, Control> control = name => (Control)panel.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+							((ComboBox)control("portBox")).SelectedItem = port;
+							((Button)control("connectButton")).PerformClick();
+							state = control("stateLabel").Text;
+							disconnect = control("disconnectButton").Enabled;
+							main.BeginInvoke(new MethodInvoker(main.Close));
+							return;
+						}
+					}
+				};
+				AppLauncher.Run(new[] { "ObvaNiaClient.exe" });
+			});
+			Process.Start("kill", stub.Id.ToString()).WaitForExit();
+		}
+		Assert.Equal(port, state);
+		Assert.True(disconnect);
 	}
 
 	/// <summary>

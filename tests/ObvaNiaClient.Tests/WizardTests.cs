@@ -9,7 +9,7 @@ using Xunit;
 
 public class WizardTests
 {
-	static string Root()
+	internal static string Root()
 	{
 		string dir = AppDomain.CurrentDomain.BaseDirectory;
 		while (!Directory.Exists(Path.Combine(dir, "stubs")))
