@@ -907,6 +907,16 @@ public sealed partial class DeviceController : IDisposable
 			}
 			commandPending = true;
 		}
+		else if (text.Length > 2 && text[0] == '$' && text[1] == 'C')
+		{
+			// A configuration frame (a stored preset, for instance) goes to its listeners whole.
+			rawData = new byte[text.Length];
+			for (int i = 0; i < rawData.Length; i++)
+			{
+				rawData[i] = Convert.ToByte(text[i]);
+			}
+			OnTriggerChanged(EventArgs.Empty);
+		}
 		else if (text.Length >= 18 && text[0] == '$' && (text[1] == '2' || text[1] == '3'))
 		{
 			if (text[1] == '2')

@@ -138,4 +138,35 @@ public class MainWindowTests
 		}
 		Assert.Equal(-40.0, Convert.ToDouble(top));
 	}
+
+	/// <summary>
+	/// A stored preset the device sends (a $C frame, queued as ReadLoop queues it) reaches the
+	/// preset editor: device slot 0 becomes preset 1 with its name, range and top level.
+	/// </summary>
+	[Fact]
+	public void PresetFrameFromTheDeviceReachesThePresetEditor()
+	{
+		byte[] frame = new byte[35];
+		System.Text.Encoding.ASCII.GetBytes("$Cb").CopyTo(frame, 0);
+		System.Text.Encoding.ASCII.GetBytes("Test").CopyTo(frame, 5);
+		BitConverter.GetBytes(433920u).CopyTo(frame, 19);
+		BitConverter.GetBytes(434920u).CopyTo(frame, 23);
+		frame[28] = 236;
+		Environment.SetEnvironmentVariable("APPDATA", Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName);
+		System.Data.DataRow row;
+		using (DeviceController device = new DeviceController(true))
+		using (MainForm editor = new MainForm())
+		{
+			editor.SetDevice(device);
+			typeof(MainForm).GetMethod("OnFormLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { editor, EventArgs.Empty });
+			var queue = (System.Collections.Queue)typeof(DeviceController).GetField("PendingMessages", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(device);
+			queue.Enqueue(new string(Array.ConvertAll(frame, b => (char)b)));
+			device.ProcessReceivedData(true, out string text);
+			var presets = (System.Data.DataSet)typeof(MainForm).GetField("presetData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+			row = presets.Tables["RFEModule"].Select("Index = '1'")[0];
+		}
+		Assert.Equal("Test", row["Label"]);
+		Assert.Equal(433.92, (double)row["StartMHz"], 6);
+		Assert.Equal(-20.0, (double)row["AmpTop"]);
+	}
 }
