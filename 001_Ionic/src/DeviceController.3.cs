@@ -940,9 +940,10 @@ public sealed partial class DeviceController : IDisposable
 		else
 		{
 			DeviceName = text;
-			// A line no frame rule claims (a bootloader report, for instance) goes to the
-			// listeners as it is, then they re-check their state.
+			// A line no frame rule claims (a bootloader report or an error, for instance) goes to
+			// the listeners and the log as it is, then they re-check their state.
 			LogMessage2(text);
+			Log(text, false);
 			OnLevelChanged(EventArgs.Empty);
 		}
 	}
