@@ -779,7 +779,7 @@ public sealed partial class DeviceController : IDisposable
 	/// <summary>
 	/// The receive dispatcher: takes what ReadLoop queued in PendingMessages and turns it into
 	/// state and events. A sweep configuration sets the sweep range; a sweep goes to the history
-	/// (while tracking it becomes the active reading instead); a screen dump goes to the page
+	/// (while tracking, to the active reading or the tracking trace); a screen dump goes to the page
 	/// store; a memory block ('q'/'Q' frame) is copied to the memory image at the address last
 	/// requested; the '2', '3' and '^' frames carry the main serial, the expansion serial and the
 	/// unlock challenge; the model line carries main model, expansion model and firmware. With
@@ -827,12 +827,17 @@ public sealed partial class DeviceController : IDisposable
 			{
 				Sample sample = (Sample)message;
 				sweepReceived = true;
-				if (IsRunning || IsStopPending)
+				if ((IsRunning || IsStopPending) && IsSniffingStarted)
 				{
-					// A tracking pass: it is the reading the tracking result is judged on.
+					// A normalization pass: it is the reading the tracking result is judged on.
 					activeInfo = sample;
-					primaryTrace.Add(sample);
 					OnConnected(EventArgs.Empty);
+				}
+				else if (IsRunning || IsStopPending)
+				{
+					// A tracking pass, kept for the tracking graph.
+					primaryTrace.Add(sample);
+					OnTimeout(EventArgs.Empty);
 				}
 				else
 				{

@@ -797,6 +797,7 @@ public sealed partial class DeviceController : IDisposable
             ClearInfo();
         }
         IsRunning = true;
+        operatingMode = OperatingMode.MODE_TRACKING;
         // The sweep settings are saved before tracking starts so StopSniffing can restore them
         // afterwards.
         SavedStartA = StartDistance;

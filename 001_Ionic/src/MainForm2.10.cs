@@ -196,8 +196,25 @@ public sealed partial class MainForm2 : Form
         secondaryGraph.Invalidate();
     }
 
+    /// <summary>
+    /// Fills the tracking graph from the tracking samples the analyzer keeps: the newest one as
+    /// the realtime curve and the average of all of them, then redraws.
+    /// </summary>
     private void RefreshTrackingView()
     {
+        pointsNinth.Clear();
+        historyData.Clear();
+        SampleHistory trace = analyzer.GetPrimaryTrace();
+        if (trace.GetNextVersion() > 0u)
+        {
+            Sample newest = trace.GetSample(trace.GetNextVersion() - 1u);
+            Sample average = trace.AverageOver(0u, trace.GetNextVersion() - 1u);
+            for (ushort i = 0; i < newest.GetPointCount(); i++)
+            {
+                pointsNinth.Add(newest.GetFrequencyMhz(i), newest.GetAmplitude(i));
+                historyData.Add(average.GetFrequencyMhz(i), average.GetAmplitude(i));
+            }
+        }
         secondaryGraph.AxisChange();
         secondaryGraph.Refresh();
     }

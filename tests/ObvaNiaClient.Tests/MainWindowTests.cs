@@ -35,6 +35,31 @@ public class MainWindowTests
 	}
 
 	/// <summary>
+	/// Starts the program as AppLauncher does, runs body on the shown main window, then closes it.
+	/// </summary>
+	private static void RunMainWindow(Action<MainForm2> body)
+	{
+		bool done = false;
+		RunSta(() =>
+		{
+			Application.Idle += (sender, e) =>
+			{
+				foreach (Form form in Application.OpenForms)
+				{
+					if (form is MainForm2 main && main.Visible && !done)
+					{
+						done = true;
+						body(main);
+						main.BeginInvoke(new MethodInvoker(main.Close));
+						return;
+					}
+				}
+			};
+			AppLauncher.Run(new[] { "ObvaNiaClient.exe" });
+		});
+	}
+
+	/// <summary>
 	/// The sweep file named on the command line is drawn: the frequency axis starts at the file's
 	/// start and the realtime trace holds the last sweep's levels.
 	/// </summary>
@@ -88,26 +113,14 @@ public class MainWindowTests
 		using (var stub = Process.Start(psi))
 		{
 			stub.StandardOutput.ReadLine(); // the stand-in is up
-			RunSta(() =>
+			RunMainWindow(main =>
 			{
-				Application.Idle += (sender, e) =>
-				{
-					foreach (Form form in Application.OpenForms)
-					{
-						if (form is MainForm2 main && main.Visible && state == null)
-						{
-							object panel = typeof(MainForm2).GetField("explorerTracker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
-							Func<string, Control> control = name => (Control)panel.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
-							((ComboBox)control("portBox")).SelectedItem = port;
-							((Button)control("connectButton")).PerformClick();
-							state = control("stateLabel").Text;
-							disconnect = control("disconnectButton").Enabled;
-							main.BeginInvoke(new MethodInvoker(main.Close));
-							return;
-						}
-					}
-				};
-				AppLauncher.Run(new[] { "ObvaNiaClient.exe" });
+				object panel = typeof(MainForm2).GetField("explorerTracker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+				Func<string, Control> control = name => (Control)panel.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+				((ComboBox)control("portBox")).SelectedItem = port;
+				((Button)control("connectButton")).PerformClick();
+				state = control("stateLabel").Text;
+				disconnect = control("disconnectButton").Enabled;
 			});
 			Process.Start("kill", stub.Id.ToString()).WaitForExit();
 		}
@@ -168,5 +181,33 @@ public class MainWindowTests
 		Assert.Equal("Test", row["Label"]);
 		Assert.Equal(433.92, (double)row["StartMHz"], 6);
 		Assert.Equal(-20.0, (double)row["AmpTop"]);
+	}
+
+	/// <summary>
+	/// Tracking samples the analyzer receives while tracking (queued as ReadLoop queues them)
+	/// fill the tracking graph: the newest sample and the average of those kept.
+	/// </summary>
+	[Fact]
+	public void TrackingSamplesFillTheTrackingGraph()
+	{
+		double newest = 0, average = 0;
+		RunMainWindow(main =>
+		{
+			Func<string, object> field = name => typeof(MainForm2).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+			var analyzer = (DeviceController)field("analyzer");
+			typeof(DeviceController).GetField("IsRunning", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(analyzer, true);
+			var queue = (System.Collections.Queue)typeof(DeviceController).GetField("PendingMessages", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(analyzer);
+			foreach (float peak in new[] { -40f, -60f })
+			{
+				float[] levels = { -90f, peak, -90f };
+				queue.Enqueue(new Sample(100.0, 1.0, ref levels, DateTime.Now));
+			}
+			analyzer.ProcessReceivedData(true, out string text);
+			typeof(MainForm2).GetMethod("RefreshTrackingView", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
+			newest = ((ZedGraph.PointPairList)field("pointsNinth"))[1].Y;
+			average = ((ZedGraph.PointPairList)field("historyData"))[1].Y;
+		});
+		Assert.Equal(-60.0, newest);
+		Assert.Equal(-50.0, average);
 	}
 }
