@@ -797,6 +797,7 @@ public sealed partial class DeviceController : IDisposable
             ClearInfo();
         }
         IsRunning = true;
+        operatingMode = OperatingMode.MODE_TRACKING;
         // The sweep settings are saved before tracking starts so StopSniffing can restore them
         // afterwards.
         SavedStartA = StartDistance;
@@ -1020,7 +1021,7 @@ public sealed partial class DeviceController : IDisposable
         // branch below raises it again after the tool runs.
         if (!keepBaudRate && serialPort.IsOpen)
         {
-            OnPortOpened(new EventArgs());
+            OnFrameReceived(new EventArgs());
         }
         Thread.Sleep(500);
         if (UseRelayPulse && !keepBaudRate && serialPort.IsOpen)
@@ -1033,7 +1034,7 @@ public sealed partial class DeviceController : IDisposable
         if (serialPort.IsOpen && (baudRate > 115200 || keepBaudRate) && allowDriverTool)
         {
             RunDriverTool(portName, baudRate);
-            OnPortOpened(new EventArgs());
+            OnFrameReceived(new EventArgs());
             Thread.Sleep(500);
             if (UseRelayPulse)
             {
@@ -1118,7 +1119,7 @@ public sealed partial class DeviceController : IDisposable
             IsPortOpen = false;
             if (OwnerThreadId == Thread.CurrentThread.ManagedThreadId)
             {
-                OnPortClosed(new EventArgs());
+                OnBusyChanged(new EventArgs());
             }
         }
         catch (Exception ex)

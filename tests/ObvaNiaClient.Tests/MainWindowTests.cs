@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -40,14 +41,15 @@ public class MainWindowTests
 	}
 
 	/// <summary>
-	/// Starts the program as Main does with a sweep file of the sweeps given, runs inspect on the
-	/// main window once it shows, closes it, and checks that the splash was closed and the window
-	/// went away.
+	/// Starts the program as Main does, with a sweep file of the sweeps given (none when null), runs
+	/// inspect on the main window once it shows, closes it, and checks that the splash was closed
+	/// and the window went away.
 	/// </summary>
 	private static void RunMainWindow(double[][] sweeps, Action<MainForm2> inspect)
 	{
 		string path = DeviceTests.TempFile(ResourceStrings.GetString(23436759));
-		DeviceTests.WriteSweepFile(path, 430.0, 0.5, sweeps);
+		if (sweeps != null)
+			DeviceTests.WriteSweepFile(path, 430.0, 0.5, sweeps);
 		MainForm2 window = null;
 		bool splashClosed = false;
 		RunSta(() =>
@@ -66,7 +68,7 @@ public class MainWindowTests
 					}
 				}
 			};
-			AppLauncher.Run(new[] { "ObvaNiaClient.exe", path });
+			AppLauncher.Run(sweeps == null ? new[] { "ObvaNiaClient.exe" } : new[] { "ObvaNiaClient.exe", path });
 		});
 		File.Delete(path);
 		Assert.True(splashClosed);
@@ -126,6 +128,37 @@ public class MainWindowTests
 	}
 
 	/// <summary>
+	/// Connect on the analyzer's port panel opens the device stand-in's port, and the window's
+	/// opened handler shows the port as connected with Disconnect enabled.
+	/// </summary>
+	[Fact]
+	public void ConnectingTheAnalyzerReachesTheMainWindow()
+	{
+		string port = "/dev/ttyUSB" + (800 + Process.GetCurrentProcess().Id % 100);
+		var psi = new ProcessStartInfo("bash", Path.Combine(WizardTests.Root(), "stubs/Device/start.sh") + " " + port)
+			{ UseShellExecute = false, RedirectStandardOutput = true };
+		string state = null;
+		bool disconnect = false;
+		using (var stub = Process.Start(psi))
+		{
+			stub.StandardOutput.ReadLine(); // the stand-in is up
+			RunMainWindow(null, main =>
+			{
+				main.SettingsResetMenuItem.PerformClick(); // the option bar with the port panels shows
+				object panel = Field<object>(main, "explorerTracker");
+				Func<string, Control> control = name => (Control)panel.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+				((ComboBox)control("portBox")).SelectedItem = port;
+				((Button)control("connectButton")).PerformClick();
+				state = control("stateLabel").Text;
+				disconnect = control("disconnectButton").Enabled;
+			});
+			Process.Start("kill", stub.Id.ToString()).WaitForExit();
+		}
+		Assert.Equal(port, state);
+		Assert.True(disconnect);
+	}
+
+	/// <summary>
 	/// The preset editor keeps the top level at least 10 dB above the bottom one: bottom -50 with
 	/// top -45 gives top -40.
 	/// </summary>
@@ -147,5 +180,63 @@ public class MainWindowTests
 			}
 		}
 		Assert.Equal(-40.0, Convert.ToDouble(top));
+	}
+
+	/// <summary>
+	/// A stored preset the device sends (a $C frame, queued as ReadLoop queues it) reaches the
+	/// preset editor: device slot 0 becomes preset 1 with its name, range and top level.
+	/// </summary>
+	[Fact]
+	public void PresetFrameFromTheDeviceReachesThePresetEditor()
+	{
+		byte[] frame = new byte[35];
+		System.Text.Encoding.ASCII.GetBytes("$Cb").CopyTo(frame, 0);
+		System.Text.Encoding.ASCII.GetBytes("Test").CopyTo(frame, 5);
+		BitConverter.GetBytes(433920u).CopyTo(frame, 19);
+		BitConverter.GetBytes(434920u).CopyTo(frame, 23);
+		frame[28] = 236;
+		Environment.SetEnvironmentVariable("APPDATA", Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName);
+		System.Data.DataRow row;
+		using (DeviceController device = new DeviceController(true))
+		using (MainForm editor = new MainForm())
+		{
+			editor.SetDevice(device);
+			typeof(MainForm).GetMethod("OnFormLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { editor, EventArgs.Empty });
+			var queue = (System.Collections.Queue)typeof(DeviceController).GetField("PendingMessages", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(device);
+			queue.Enqueue(new string(Array.ConvertAll(frame, b => (char)b)));
+			device.ProcessReceivedData(true, out string text);
+			var presets = (System.Data.DataSet)typeof(MainForm).GetField("presetData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+			row = presets.Tables["RFEModule"].Select("Index = '1'")[0];
+		}
+		Assert.Equal("Test", row["Label"]);
+		Assert.Equal(433.92, (double)row["StartMHz"], 6);
+		Assert.Equal(-20.0, (double)row["AmpTop"]);
+	}
+
+	/// <summary>
+	/// Tracking samples the analyzer receives while tracking (queued as ReadLoop queues them)
+	/// fill the tracking graph: the newest sample and the average of those kept.
+	/// </summary>
+	[Fact]
+	public void TrackingSamplesFillTheTrackingGraph()
+	{
+		double newest = 0, average = 0;
+		RunMainWindow(null, main =>
+		{
+			var analyzer = Field<DeviceController>(main, "analyzer");
+			typeof(DeviceController).GetField("IsRunning", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(analyzer, true);
+			var queue = (System.Collections.Queue)typeof(DeviceController).GetField("PendingMessages", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(analyzer);
+			foreach (float peak in new[] { -40f, -60f })
+			{
+				float[] levels = { -90f, peak, -90f };
+				queue.Enqueue(new Sample(100.0, 1.0, ref levels, DateTime.Now));
+			}
+			analyzer.ProcessReceivedData(true, out string text);
+			typeof(MainForm2).GetMethod("RefreshTrackingView", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
+			newest = Field<PointPairList>(main, "pointsNinth")[1].Y;
+			average = Field<PointPairList>(main, "historyData")[1].Y;
+		});
+		Assert.Equal(-60.0, newest);
+		Assert.Equal(-50.0, average);
 	}
 }
