@@ -183,7 +183,7 @@ internal sealed class AutoFormatScale : ZedGraph.Scale, ISerializable
 		}
 		// The scale value is 1-based, so value 1 labels points[0].
 		int pointIndex = (int)value - 1;
-		if (context.GetCurveList().Count > 0 && context.GetCurveList()[0].GetPoints().Count > pointIndex)
+		if (pointIndex >= 0 && context.GetCurveList().Count > 0 && context.GetCurveList()[0].GetPoints().Count > pointIndex)
 		{
 			double pointValue;
 			if (_ownerAxis is ZedGraph.XAxis || _ownerAxis is ZedGraph.X2Axis)
@@ -196,7 +196,7 @@ internal sealed class AutoFormatScale : ZedGraph.Scale, ISerializable
 			}
 			return ScaleUtil.FormatValue(pointValue, _format);
 		}
-		// Returns an empty label when there is no curve or the index is past the last point.
+		// Returns an empty label when there is no curve or the index is outside the points.
 		return string.Empty;
 	}
 
