@@ -77,7 +77,7 @@ internal sealed class AxisScale : Scale, ISerializable
         }
 
         int pointIndex = (int)dVal - 1;
-        if (pane.GetCurves().Count > 0 && pane.GetCurves()[0].GetPoints().Count > pointIndex)
+        if (pointIndex >= 0 && pane.GetCurves().Count > 0 && pane.GetCurves()[0].GetPoints().Count > pointIndex)
         {
             double value = pane.GetCurves()[0].GetPoints()[pointIndex].Value;
             double scaleMultiplier = Math.Pow(10d, _mag);
