@@ -152,7 +152,7 @@ internal sealed class BerBuffer
             while ((x = x >> 8) != 0)
                 blockSize++;
 
-            var seq = new byte[blockSize];
+            var seq = new byte[blockSize + 1];
             seq[0] = (byte)(blockSize | 0x80);
             int actualShift = (blockSize - 1) * 8;
             
