@@ -76,7 +76,6 @@ internal sealed class Crc32
         {
             output.Write(arBuffer, 0, iCount);
         }
-        m_lTotalBytes += iCount;
 
         while (iCount > 0)
         {
@@ -86,7 +85,6 @@ internal sealed class Crc32
             {
                 output.Write(arBuffer, 0, iCount);
             }
-            m_lTotalBytes += iCount;
         }
 
         return ~(int)m_uiRegister;
