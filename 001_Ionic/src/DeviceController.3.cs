@@ -338,7 +338,7 @@ public sealed partial class DeviceController : IDisposable
 									double dMaxAmplitude = Convert.ToDouble(Convert.ToByte(strTemp[2 + i]) / -2.0, CultureInfo.InvariantCulture);
 									strConfigData = strConfigData + ResourceStrings.GetString(23366184) + dMaxAmplitude.ToString(ResourceStrings.GetString(23394367));
 								}
-								strTemp = strTemp.Substring(104 + 1);
+								strTemp = strTemp.Substring(104);
 								Monitor.Enter(PendingMessages);
 								PendingMessages.Enqueue(strConfigData);
 								Monitor.Exit(PendingMessages);
