@@ -1172,6 +1172,10 @@ public sealed partial class DeviceController : IDisposable
     {
         RegistryKey localMachine = Registry.LocalMachine;
         RegistryKey rootKey = localMachine.OpenSubKey(ResourceStrings.GetString(23498776), RegistryKeyPermissionCheck.ReadSubTree, RegistryRights.QueryValues | RegistryRights.EnumerateSubKeys);
+        if (rootKey == null)
+        {
+            return;
+        }
         string[] subKeyNames = rootKey.GetSubKeyNames();
         Log(ResourceStrings.GetString(23499188) + subKeyNames.Length, false);
         string[] names = subKeyNames;
