@@ -65,6 +65,7 @@ internal sealed class EncryptionHeader {
   }
   public void SetPassword(string password) {
     this.password = password;
+    this.keysDerived = false;
     if (this.password != null) {
       this.computedVerifier = (short)(this.GetVerifier()[0] + (this.GetVerifier()[1] * 256));
       if (this.computedVerifier != this.storedVerifier) {
