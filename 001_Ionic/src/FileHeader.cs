@@ -107,7 +107,7 @@ public partial class FileHeader
 		try
 		{
             // This block guarantees that resources are freed when operations are complete or when exceptions are thrown.
-            using (FileToLoad = new System.IO.FileStream(sFilename, System.IO.FileMode.Open))
+            using (FileToLoad = new System.IO.FileStream(sFilename, System.IO.FileMode.Open, System.IO.FileAccess.Read))
             {
                 System.IO.BinaryReader Reader = new System.IO.BinaryReader(FileToLoad);
                 using (Reader)

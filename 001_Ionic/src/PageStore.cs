@@ -112,7 +112,7 @@ public sealed class PageStore
     //! Returns false if the file is not in a known format.
     public bool Load(string sFileName)
     {
-        using (FileStream fs = new FileStream(sFileName, FileMode.Open))
+        using (FileStream fs = new FileStream(sFileName, FileMode.Open, FileAccess.Read))
         using (BinaryReader reader = new BinaryReader(fs))
         {
             string sFileID = reader.ReadString();

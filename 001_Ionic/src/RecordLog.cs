@@ -294,7 +294,7 @@ using System.Linq;
 
         try
         {
-            stream = new FileStream(sFullFilename, FileMode.Open);
+            stream = new FileStream(sFullFilename, FileMode.Open, FileAccess.Read);
             BinaryReader binReader = new BinaryReader(stream);
             try
             {

@@ -799,7 +799,7 @@ public sealed class SampleHistory : FileHeader
         // returning false.
         try
         {
-            objFileStream = new FileStream(sFilename, FileMode.Open);
+            objFileStream = new FileStream(sFilename, FileMode.Open, FileAccess.Read);
             using (BinaryReader objReader = new BinaryReader(objFileStream))
             {
                 // The reader now owns the file stream. Clearing the reference means the finally

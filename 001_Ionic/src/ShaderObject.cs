@@ -46,7 +46,7 @@ internal abstract class ShaderObject : ViewItem, IShaderProgram {
 
     public void LoadSource(string path) {
         // FileMode.Open throws if the file does not exist.
-        using (FileStream stream = new FileStream(path, FileMode.Open)) {
+        using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read)) {
             StreamReader reader = new StreamReader(stream);
             SetSource(reader.ReadToEnd());
             reader.Close();
