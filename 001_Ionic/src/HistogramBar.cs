@@ -16,7 +16,7 @@ public sealed class HistogramBar : BarSeries, ICloneable, ISerializable
         List<string> list = new List<string>();
         this.SetCategory(string.Empty);
         // Every bar starts with the series label as its header.
-        for (ushort num = 0; num < points.Count; num += 1)
+        for (int num = 0; num < points.Count; num += 1)
         {
             list.Add(label);
         }
