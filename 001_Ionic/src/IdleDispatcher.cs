@@ -8,8 +8,20 @@ internal static class IdleDispatcher
 {
 	private static EventHandler idleHandlers;
 
+	[StructLayout(LayoutKind.Sequential)]
+	private struct NativeMessage
+	{
+		public IntPtr handle;
+		public uint msg;
+		public IntPtr wParam;
+		public IntPtr lParam;
+		public uint time;
+		public int pointX;
+		public int pointY;
+	}
+
 	[DllImport("user32.dll", EntryPoint = "PeekMessage", CharSet = CharSet.Auto, SetLastError = true), SuppressUnmanagedCodeSecurity]
-	private static extern bool PeekMessage(out IntPtr message, IntPtr window, uint filterMin, uint filterMax, uint flags);
+	private static extern bool PeekMessage(out NativeMessage message, IntPtr window, uint filterMin, uint filterMax, uint flags);
 
 	/// <summary>
 	/// Hooks Application.Idle once, the first time this class is used.
