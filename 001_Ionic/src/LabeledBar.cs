@@ -165,9 +165,8 @@ public sealed class LabeledBar: ZedGraph.Bar, ICloneable, ISerializable
 		// A zero-width bar draws neither fill nor text.
 		if (right!=left)
 		{
-			// The fill always starts at y = 1 and ignores top. The text rectangle uses the real
-			// top.
-			RectangleF insideBarArea=new RectangleF(left, 1f, right-left, bottom-1f);
+			// The fill starts at top, as does the text rectangle.
+			RectangleF insideBarArea=new RectangleF(left, top, right-left, bottom-top);
 			Fill.Draw(g, context, insideBarArea, hasOutline);
 			RectangleF rectangleF=new RectangleF(left, top, right-left, bottom-top);
 			string value=string.Empty;
