@@ -412,6 +412,7 @@ public sealed class MainForm : Form
         catch (Exception ex)
         {
             LogStatus("Exception: " + ex.ToString(), isError: true);
+            EnableControls();
         }
         finally
         {
@@ -510,6 +511,7 @@ public sealed class MainForm : Form
                     waitForm.Hide();
                     MessageBox.Show("Please connect to an RF Explorer device before reading channels.", "Preset Editor", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
+                EnableControls();
                 buttonSendToDevice.Enabled = false;
                 errorCount++;
             }
@@ -518,6 +520,7 @@ public sealed class MainForm : Form
         catch (Exception ex)
         {
             LogStatus("Exception: " + ex.ToString(), isError: true);
+            EnableControls();
         }
         finally
         {
@@ -553,6 +556,7 @@ public sealed class MainForm : Form
                         for (ushort i = 0; i < importedRows.Length; i++)
                         {
                             importedRow = importedRows[i];
+                            startMHz = 0.0;
                             if (importedRow["Label"] != DBNull.Value && !string.IsNullOrEmpty(importedRow["Label"].ToString()))
                             {
                                 index = Convert.ToUInt16(importedRow["Index"]);
@@ -793,6 +797,7 @@ public sealed class MainForm : Form
                     // OnPresetNumberChanged does not load the preset a second time.
                     handleIndexChange = false;
                     numericPresetNumber.Value = Convert.ToUInt16(row["Index"]);
+                    currentPresetIndex = Convert.ToUInt16(row["Index"]);
                     handleIndexChange = true;
                     ShowPreset(row);
                 }
@@ -956,6 +961,7 @@ public sealed class MainForm : Form
                 handleIndexChange = false;
                 row["Index"] = 1;
                 numericPresetNumber.Value = 1m;
+                currentPresetIndex = 1;
                 handleIndexChange = true;
             }
             if (index != 0)
