@@ -383,7 +383,8 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 					}
 					else
 					{
-						dataRow[ResourceStrings.GetString(23404287)] = System.Convert.ToDouble(analyzer.GetOffsetValue());
+						savedOffset = System.Convert.ToDouble(analyzer.GetOffsetValue());
+						dataRow[ResourceStrings.GetString(23404287)] = savedOffset;
 					}
 					if (dataRow[ResourceStrings.GetString(23404256)] != DBNull.Value && !string.IsNullOrEmpty(dataRow[ResourceStrings.GetString(23404256)].ToString()))
 					{
