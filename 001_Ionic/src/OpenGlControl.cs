@@ -62,6 +62,7 @@ internal sealed class OpenGlControl : OpenGLControl
 
 	protected override void OnSizeChanged(EventArgs e)
 	{
+		base.OnSizeChanged(e);
 		// The GL buffer and the scene are resized together before the repaint is requested.
 		this.GL.SetDimensions(this.Width, this.Height);
 		this.scene.Resize(this.Width, this.Height);
