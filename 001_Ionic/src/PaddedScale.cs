@@ -78,10 +78,10 @@ internal sealed class PaddedScale : Scale, ISerializable
             // range tick labels to all have the same value.
             if (scale._maxAuto)
             {
-                scale._max = scale._min + 0.5;
+                scale._max = Math.Max(scale._max, scale._min + 0.5);
                 return;
             }
-            scale._min = scale._max - 0.5;
+            scale._min = Math.Min(scale._min, scale._max - 0.5);
             return;
         }
 
