@@ -254,7 +254,7 @@ internal sealed class PageEditor : System.Windows.Forms.UserControl {
             // otherwise. When no page qualifies (found is 0), that text's number is put back.
             ushort previous = Convert.ToUInt16(((UpDownBase) sender).Text);
             ushort found = this.FindLinkTarget(page, (int) linkTarget, previous < linkTarget);
-            if (this.LinkCheck.Checked) {
+            if (this.LinkCheck.Checked && found != 0) {
                 this.curves.ShowRow((ushort) (unchecked((int) linkTarget) - 1));
                 this.curves.SetRowStyle((ushort) (unchecked((int) page) - 1), (ushort) (unchecked((int) found) - 1));
             }
@@ -367,7 +367,7 @@ internal sealed class PageEditor : System.Windows.Forms.UserControl {
                     value = Math.Max(23.438, value);
                     value = Math.Min(6000.0, value);
                 }
-                else {
+                else if (this.host != null) {
                     value = Math.Max(this.host.GetAdjustedLevel(), value);
                     value = Math.Min(this.host.GetAdjustedUpperLimit(), value);
                 }
