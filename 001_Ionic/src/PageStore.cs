@@ -60,7 +60,7 @@ public sealed class PageStore
     //! Confirms that there's no more room to add pages.
     public bool IsFull()
     {
-        return (m_uiTotalPresets >= 64000);
+        return (m_uiTotalPresets >= Math.Min(64000, m_colPresets.Length - 1));
     }
 
     //! Adds a new page to the list of available pages
