@@ -362,8 +362,8 @@ internal sealed class ParallelCompressWriteStream : System.IO.Stream
 
 	public void ReleaseResources()
 	{
-		this.pool = null;
 		this.Dispose( true );
+		this.pool = null;
 	}
 
 	protected override void Dispose( bool disposing )
@@ -536,7 +536,7 @@ internal sealed class ParallelCompressWriteStream : System.IO.Stream
 		{
 			lock ( this.exceptionLock )
 			{
-				if ( this.pendingException != null )
+				if ( this.pendingException == null )
 				{
 					this.pendingException = exc1;
 				}
