@@ -180,7 +180,7 @@ public sealed class RecordStore
         ushort liSweepCounter;
         bool lbResult = true;
 
-        if (miLastIndex <= 0)
+        if (miLastIndex < 0)
             return false;
 
         try
