@@ -10,10 +10,11 @@ using SharpGL;
 /// </summary>
 internal abstract class ShaderObject : ViewItem, IShaderProgram {
     /// <summary>
-    /// OpenGL query names for glGetShader: compile status and info log length.
+    /// OpenGL query names for glGetShader: compile status, info log length and source length.
     /// </summary>
     private const uint CompileStatusParameter = 0x8B81;
     private const uint InfoLogLengthParameter = 0x8B84;
+    private const uint SourceLengthParameter = 0x8B88;
 
     private uint shaderId;
     private OpenGL context;
@@ -123,9 +124,9 @@ internal abstract class ShaderObject : ViewItem, IShaderProgram {
                 return null;
             }
             int[] parameters = new int[1];
-            Context.GetShader(ShaderId, InfoLogLengthParameter, parameters);
-            StringBuilder builder = new StringBuilder(1000);
-            // Source is read into a builder of the same 1000-character capacity.
+            Context.GetShader(ShaderId, SourceLengthParameter, parameters);
+            StringBuilder builder = new StringBuilder(Math.Max(parameters[0], 1));
+            // Source is read into a builder sized to the reported source length.
             Context.GetShaderSource(ShaderId, builder.Capacity, IntPtr.Zero, builder);
             return builder.ToString();
         }
