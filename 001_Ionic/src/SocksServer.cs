@@ -154,7 +154,7 @@ internal sealed class SocksServer : PollingMonitor {
           this.AcceptConnectionCompleted(null, args);
         }
       } catch (ObjectDisposedException) {
-        if (servereState == ListenerState.Stopped || servereState == ListenerState.Stopped) {
+        if (servereState != ListenerState.Running) {
           return;
         }
         throw;
