@@ -301,6 +301,22 @@ internal sealed partial class SurfaceView : UserControl
 			{
 				frequencyStep = 100.0;
 			}
+			else
+			{
+				double magnitude = Math.Pow(10.0, Math.Floor(Math.Log10(span / 10.0)));
+				if (span <= 10.0 * magnitude)
+				{
+					frequencyStep = magnitude;
+				}
+				else if (span <= 50.0 * magnitude)
+				{
+					frequencyStep = 5.0 * magnitude;
+				}
+				else
+				{
+					frequencyStep = 10.0 * magnitude;
+				}
+			}
 
 			// Offset is the distance from the start to the next whole multiple of the step: start
 			// 2412.3 with step 10 gives 2420 - 2412.3 = 7.7. When start+step is negative,
