@@ -640,7 +640,11 @@ internal sealed class SweepControl : System.Windows.Forms.UserControl {
     /// <param name="sender">The object from which the Call is made.</param>
     /// <param name="e">Ignored.</param>
     private void LimitBox_Leave(object sender, System.EventArgs e) {
-        this.CommitPowerSetting();
+        try {
+            this.CommitPowerSetting();
+        } catch (System.Exception ex) {
+            this.ReportError(ex.ToString());
+        }
     }
 
     /// <summary>
