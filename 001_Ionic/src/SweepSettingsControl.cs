@@ -734,8 +734,8 @@ internal sealed class SweepSettingsControl : System.Windows.Forms.UserControl
         applyButton.UseVisualStyleBackColor = true;
         applyButton.Click += (object a, EventArgs b) =>
         {
-            controller.SetReferenceWithScale(Convert.ToDouble(upperBox.Text));
-            controller.SetAdjustedWithScale(Convert.ToDouble(lowerBox.Text));
+            controller.SetReferenceWithScale(FromDisplayUnit(upperBox.Text));
+            controller.SetAdjustedWithScale(FromDisplayUnit(lowerBox.Text));
             OnApplied(new System.EventArgs());
             return;
         };

@@ -183,6 +183,25 @@ public class MainWindowTests
 	}
 
 	/// <summary>
+	/// Apply in the sweep settings takes the levels in the shown unit: 100 dBuV as the top level
+	/// sets the reference to -7 dBm.
+	/// </summary>
+	[Fact]
+	public void ApplyConvertsTheShownLevelsToDbm()
+	{
+		using (DeviceController device = new DeviceController(true))
+		using (SweepSettingsControl settings = new SweepSettingsControl())
+		{
+			settings.AttachModel(device);
+			device.SetPowerUnit(DeviceController.LevelUnit.dBuV);
+			settings.upperBox.Text = "100";
+			settings.lowerBox.Text = "40";
+			typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(settings.applyButton, new object[] { EventArgs.Empty });
+			Assert.Equal(-7.0, device.GetReferenceWithScale(), 6);
+		}
+	}
+
+	/// <summary>
 	/// A stored preset the device sends (a $C frame, queued as ReadLoop queues it) reaches the
 	/// preset editor: device slot 0 becomes preset 1 with its name, range and top level.
 	/// </summary>
