@@ -56,6 +56,13 @@ internal sealed class TextMarker: ArrowItem, ICloneable, ISerializable, IDisposa
 		: base(other)
 	{
 		arrowWidth=other.GetArrowWidth();
+		isInverted=other.isInverted;
+		order=other.order;
+		isVisible=other.isVisible;
+		angle=other.angle;
+		textColor=other.textColor;
+		label=other.label;
+		subLabel=other.subLabel;
 	}
 
 	protected TextMarker(SerializationInfo info, StreamingContext context)
