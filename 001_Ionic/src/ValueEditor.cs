@@ -80,7 +80,7 @@ internal sealed class ValueEditor : UserControl
         SecondaryBox.BackColor = Color.RoyalBlue;
         SecondaryBox.Font = new Font(ResourceStrings.GetString(23381877), 14.25f, FontStyle.Italic, GraphicsUnit.Point, 0);
         SecondaryBox.ForeColor = Color.White;
-        SecondaryBox.Location = new Point(ValueBox.Left, ResetButton.Top);
+        SecondaryBox.Location = new Point(71, ResetButton.Top);
         SecondaryBox.Name = ResourceStrings.GetString(23392126);
         SecondaryBox.Size = new Size(90, 26);
         SecondaryBox.TabIndex = 22;
@@ -282,7 +282,7 @@ internal sealed class ValueEditor : UserControl
             ApplyButton.Enabled = !source.HasCalibration();
             // `controller` is dereferenced only when a calibration is present, because && stops at
             // the first false operand.
-            ResetButton.Enabled = source.HasCalibration() && controller.GetOperatingMode() != DeviceController.OperatingMode.MODE_TRACKING;
+            ResetButton.Enabled = source.HasCalibration() && controller != null && controller.GetOperatingMode() != DeviceController.OperatingMode.MODE_TRACKING;
         }
 
         // Runs on both paths, so the box colours always follow the Enabled state just set.
