@@ -129,6 +129,9 @@ internal sealed class VertexEditorControl : System.Windows.Forms.UserControl {
     }
 
     private void x_TextChanged(object sender, System.EventArgs e) {
+        if (vertex == null) {
+            return;
+        }
         try {
             // Parsing uses the current culture; on a format error the message is shown and the
             // vertex keeps its old value.
@@ -143,6 +146,9 @@ internal sealed class VertexEditorControl : System.Windows.Forms.UserControl {
     }
 
     private void y_TextChanged(object sender, System.EventArgs e) {
+        if (vertex == null) {
+            return;
+        }
         try {
             vertex.Y = float.Parse(textBoxY.Text);
         }
@@ -154,6 +160,9 @@ internal sealed class VertexEditorControl : System.Windows.Forms.UserControl {
     }
 
     private void z_TextChanged(object sender, System.EventArgs e) {
+        if (vertex == null) {
+            return;
+        }
         try {
             vertex.Z = float.Parse(textBoxZ.Text);
         }
