@@ -126,6 +126,8 @@ internal sealed class HatchedRangeLabel : ArrowItem, ICloneable, ISerializable, 
                         float size = (double)rectangleF.Width / 2.0 > 14.0 ? 14f : (float)((double)rectangleF.Width / 1.5);
                         if ((double)size > 14.0)
                             size = 14f;
+                        if (this.font != null)
+                            this.font.Dispose();
                         this.font = new Font("Microsoft Sans Serif", size);
                         sf.Alignment = StringAlignment.Center;
                         // After the rotation, layout X runs up from the plot bottom and layout Y

@@ -99,6 +99,8 @@ internal sealed class VerticalLineLabel : ArrowItem, ICloneable, ISerializable, 
             if (this.showLabel && !string.IsNullOrEmpty(this.text))
             {
                 // The label always uses 7 points, not the 14-point font set at construction.
+                if (this.font != null)
+                    this.font.Dispose();
                 this.font = new Font("Microsoft Sans Serif", 7f);
                 // Estimated text length, for example 10 characters × 0.85 × 7 = 59.5, so the text
                 // ends near the plot top.
