@@ -198,6 +198,10 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
             // The section and arrow draws clip to this path. It is inset 2 pixels, so they never
             // paint over the 1 pixel outer ring or the 1 pixel border ring. Until this method has
             // run, those draws clip only to their own plain rectangle.
+            if (clipPath != null)
+            {
+                clipPath.Dispose();
+            }
             clipPath = CreateRoundedPath(rectInner, GetPaddingWidth());
         }
     }
