@@ -507,7 +507,7 @@ internal class OpenGLControl : UserControl, ISupportInitialize
         {
             frameRate = 0;
         }
-        if (frameRate == 0 && timer.Enabled)
+        if (frameRate == 0)
         {
             timer.Enabled = false;
             return;
@@ -990,7 +990,7 @@ public sealed class CurveData
 
     public float GetSecondary(int index)
     {
-        if (index < 6101 && Secondary != null && Secondary.Length > index && Primary[index] != -1E+10f)
+        if (index < 6101 && Secondary != null && Secondary.Length > index && Secondary[index] != -1E+10f)
         {
             return Secondary[index];
         }
