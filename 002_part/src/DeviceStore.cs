@@ -477,8 +477,8 @@ public sealed class DeviceStore
             // failure stay in the store.
             Clear();
 
-            // Holds one entry per row that carries point indices: the global point row numbers
-            // saved by SaveToXml.
+            // Holds one entry per device row: the global point row numbers saved by SaveToXml,
+            // or an empty array when the row has none.
             List<ushort[]> listConnected = new List<ushort[]>();
 
             //Clear all data in our dataset object
@@ -561,11 +561,13 @@ public sealed class DeviceStore
                     }
                     if (RowLocal[ResourceStrings.GetString(2078455972)] != DBNull.Value)
                     {
-                        // Only rows with point indices add an entry to listConnected.
+                        // Rows without point indices add an empty entry to listConnected.
                         sLocal = (string)RowLocal[ResourceStrings.GetString(2078455972)];
                         ushort[] arrayLocal = Array.ConvertAll<string, ushort>(sLocal.Split(';'), ushort.Parse);
                         listConnected.Add(arrayLocal);
                     }
+                    else
+                        listConnected.Add(new ushort[0]);
                     // Default encoder name, used when the row has none.
                     sEncoder = ResourceStrings.GetString(2078456583);
                     if (RowLocal[ResourceStrings.GetString(2078455813)] != DBNull.Value)
