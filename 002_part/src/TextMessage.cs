@@ -60,7 +60,7 @@ internal sealed class TextMessage : MessageBase
 	{
 		// Each text adds a 4-byte length prefix and the flag adds one byte, so texts "ab" and "cd"
 		// add 4+2+4+2+1 = 13 bytes.
-		return base.GetSize() + 4 + this.GetFirstText().Length + 4 + this.GetSecondText().Length + 1;
+		return base.GetSize() + 4 + this.firstText.Length + 4 + this.secondText.Length + 1;
 	}
 
 	protected override void ReadFields()
