@@ -1,6 +1,6 @@
 internal struct NextByteCursor {
 
-  private ni _kind;
+  private CursorKind _kind;
 
   private byte _nextByte;
 
@@ -8,7 +8,7 @@ internal struct NextByteCursor {
 
   public NextByteCursor(ref byte[] buffer, uint position) {
 
-    _kind = default(ni);
+    _kind = default(CursorKind);
 
     // Guarantees position + 1 is in range; the last index or an empty buffer yields zero.
     if (position < buffer.Length - 1) {

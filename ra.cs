@@ -526,7 +526,7 @@ internal sealed class Inflater
 
     internal int windowBits;
 
-    internal qs blocks;
+    internal InflateBlocks blocks;
 
     private bool wrapped = true;
 
@@ -588,7 +588,7 @@ internal sealed class Inflater
 
         // The Inflater itself is passed only for wrapped streams, and the window holds 1 << bits
         // bytes.
-        blocks = new qs(codec, IsWrapped() ? this : null, 1 << bits);
+        blocks = new InflateBlocks(codec, IsWrapped() ? this : null, 1 << bits);
         ResetState();
         return 0;
     }
@@ -921,7 +921,7 @@ internal sealed class Crc16Calculator
     /// <summary>
     /// Builds an MSB-first table for polynomial 0x1021. For example, table[1] works out to 0x1021.
     /// </summary>
-    public Crc16Calculator(ts initial)
+    public Crc16Calculator(Crc16Seed initial)
     {
         initialValue = (ushort)initial;
         for (int i = 0; i < table.Length; i++)
@@ -1028,18 +1028,18 @@ internal sealed class EncodedNameRecord : DispatchableMessage
 
     byte[] trailerBytes;
 
-    anp recordType;
+    SftpOpenFlags recordType;
 
     readonly Action<HandlePacket> handleCallback;
 
     Encoding encoding;
 
-    public EncodedNameRecord(uint channelId, uint requestId, string name, Encoding nameEncoding, anp type, Action<HandlePacket> onHandle, Action<ConnectionInfo> onStatus)
+    public EncodedNameRecord(uint channelId, uint requestId, string name, Encoding nameEncoding, SftpOpenFlags type, Action<HandlePacket> onHandle, Action<ConnectionInfo> onStatus)
         : this(channelId, requestId, name, nameEncoding, type, EntryMetadata.Empty, onHandle, onStatus)
     {
     }
 
-    private EncodedNameRecord(uint channelId, uint requestId, string name, Encoding nameEncoding, anp type, EntryMetadata trailer, Action<HandlePacket> onHandle, Action<ConnectionInfo> onStatus)
+    private EncodedNameRecord(uint channelId, uint requestId, string name, Encoding nameEncoding, SftpOpenFlags type, EntryMetadata trailer, Action<HandlePacket> onHandle, Action<ConnectionInfo> onStatus)
         : base(channelId, requestId, onStatus)
     {
         // The encoding must be set before the name, because SetName encodes with GetEncoding.
@@ -1065,12 +1065,12 @@ internal sealed class EncodedNameRecord : DispatchableMessage
         nameBytes = GetEncoding().GetBytes(value);
     }
 
-    public anp GetRecordType()
+    public SftpOpenFlags GetRecordType()
     {
         return recordType;
     }
 
-    private void SetRecordType(anp value)
+    private void SetRecordType(SftpOpenFlags value)
     {
         recordType = value;
     }

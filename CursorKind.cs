@@ -1,6 +1,6 @@
 /// <summary>
 /// Kind of a NextByteCursor; the cursor only keeps its default.
 /// </summary>
-internal enum ni
+internal enum CursorKind
 {
 }

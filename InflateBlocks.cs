@@ -8,7 +8,7 @@ using System.IO;
 /// more input comes, and the bytes after the final block stay in the codec (for the zlib
 /// trailer). Decoded bytes wait here until the codec's output has room.
 /// </summary>
-internal sealed class qs
+internal sealed class InflateBlocks
 {
 	private static readonly int[] LengthBase = { 3, 4, 5, 6, 7, 8, 9, 10, 11, 13, 15, 17, 19, 23, 27, 31, 35, 43, 51, 59, 67, 83, 99, 115, 131, 163, 195, 227, 258 };
 
@@ -56,7 +56,7 @@ internal sealed class qs
 
 	private long dataBits;
 
-	internal qs(DeflateEncoder codec, object checkfn, int windowSize)
+	internal InflateBlocks(DeflateEncoder codec, object checkfn, int windowSize)
 	{
 		this.codec = codec;
 		this.checkfn = checkfn;
@@ -376,7 +376,7 @@ internal sealed class qs
 			}
 		}
 
-		internal int Decode(qs source)
+		internal int Decode(InflateBlocks source)
 		{
 			int code = 0;
 			int first = 0;

@@ -1,6 +1,6 @@
 /// <summary>
 /// Starting value of a Crc16Calculator's register.
 /// </summary>
-internal enum ts : ushort
+internal enum Crc16Seed : ushort
 {
 }
