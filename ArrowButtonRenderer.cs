@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
@@ -879,74 +878,3 @@ internal sealed class ArrowButtonRenderer : RendererBase, IDisposable
         return rectMargin;
     }
 }
-
-/// <summary>
-/// A list of Measurement items. Copying builds a new Measurement from each item instead of adding
-/// the same references.
-/// </summary>
-internal sealed class ButtonItemList : List<Measurement>, ICloneable
-{
-    public ButtonItemList()
-    {
-    }
-
-    public ButtonItemList(ButtonItemList rhs)
-    {
-        foreach (var itemPos in rhs)
-        {
-            this.Add(new Measurement(itemPos));
-        }
-    }
-
-    /// <summary>
-    /// Explicit, so callers get the typed Copy unless they go through ICloneable.
-    /// </summary>
-    object ICloneable.Clone()
-    {
-        return Copy();
-    }
-
-    public ButtonItemList Copy()
-    {
-        return new ButtonItemList(this);
-    }
-
-    /// <summary>
-    /// IndexerName gives this indexer the emitted name SafeItem. It hides the List indexer only
-    /// when the list is typed as ButtonItemList; access through List&lt;Measurement&gt; or IList
-    /// still uses the base indexer.
-    /// </summary>
-    [System.Runtime.CompilerServices.IndexerName("SafeItem")]
-    public Measurement this[int index]
-    {
-        get
-        {
-            // A read outside 0 to Count - 1, including any read on an empty list, returns new
-            // Measurement(false) instead of throwing. Writes still go to the base indexer.
-            if ((index < 0) || (index >= this.Count))
-            {
-                return new Measurement(false);
-            }
-            else
-            {
-                return base[index];
-            }
-        }
-        set
-        {
-            base[index] = value;
-        }
-    }
-}
-
-#region Arrays
-internal static class BitMaskTable
-{
-    /// <summary>
-    /// Entry n has the low n bits set, which is (1 &lt;&lt; n) - 1, for n from 0 to 16. Entry 5 is
-    /// 31 and entry 16 is 65535. Any index above 16 throws.
-    /// </summary>
-    internal static readonly Int32[] BitMasks = { 0, 1, 3, 7, 15, 31, 63, 127,
-        255, 511, 1023, 2047, 4095, 8191, 16383, 32767, 65535 };
-}
-#endregion
