@@ -36,7 +36,7 @@ internal abstract class DiffieHellmanExchange
     /// <summary>
     /// Size in bits of the hash the exchange uses.
     /// </summary>
-    protected abstract int __nabc29acb23058304cc6e759c();
+    protected abstract int GetHashSize();
 
     /// <summary>
     /// The exchange hash input.
@@ -82,7 +82,7 @@ internal abstract class DiffieHellmanExchange
     /// <summary>
     /// Keeps the server's host key, value f and signature, and computes the shared key f^x mod p.
     /// </summary>
-    protected void __n350f66f2a5edcec4b491c37a(byte[] hostKey, ByteBuffer serverValue, byte[] signature)
+    protected void HandleServerReply(byte[] hostKey, ByteBuffer serverValue, byte[] signature)
     {
         dpv = hostKey;
         dpt = serverValue.ToByteArray();
@@ -98,9 +98,9 @@ internal abstract class DiffieHellmanExchange
     /// <summary>
     /// Hashes with SHA-1, SHA-256, SHA-384 or SHA-512 as the hash size says.
     /// </summary>
-    protected byte[] __n6b38a6b62b18e2105df1e2d0(byte[] data)
+    protected byte[] Hash(byte[] data)
     {
-        int size = __nabc29acb23058304cc6e759c();
+        int size = GetHashSize();
         using (HashAlgorithm hash = size == 256 ? CryptoFactory.CreateSha256() : size == 384 ? (HashAlgorithm)CryptoFactory.CreateSha384() : size == 512 ? CryptoFactory.CreateSha512() : CryptoFactory.CreateSha1())
         {
             return hash.ComputeHash(data);

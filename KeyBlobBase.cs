@@ -9,7 +9,7 @@ internal abstract partial class KeyBlobBase : DiffieHellmanExchange
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    protected override int __nabc29acb23058304cc6e759c() => 160;
+    protected override int GetHashSize() => 160;
 
     /// <summary>
     /// The serialized order is fixed by WriteFields (name, value, header, body, footer, exchange,
@@ -27,7 +27,7 @@ internal abstract partial class KeyBlobBase : DiffieHellmanExchange
         writer.SetReplyValue(this.dpt);
         writer.SetSharedValue(this.jsj());
         byte[] bytes = writer.Serialize();
-        return this.__n6b38a6b62b18e2105df1e2d0(bytes);
+        return this.Hash(bytes);
     }
 
     /// <summary>
@@ -57,7 +57,7 @@ internal abstract partial class KeyBlobBase : DiffieHellmanExchange
     {
         KeyExchangeReplyMessage reply = e.GetValue();
         this.jsh().SendCommand(ResourceStrings.GetString(23518678));
-        this.__n350f66f2a5edcec4b491c37a(reply.GetSignatureData(), reply.GetHostKey(), reply.GetHashData());
+        this.HandleServerReply(reply.GetSignatureData(), reply.GetHostKey(), reply.GetHashData());
         // Detaching right after processing makes the handler act on a single reply only.
         this.Detach();
     }
