@@ -13,25 +13,25 @@ internal abstract class DiffieHellmanExchange
     private byte[] sharedKey;
 
     /// <summary>Client KEXINIT payload.</summary>
-    protected byte[] dpq;
+    protected byte[] clientKexInit;
 
     /// <summary>Server KEXINIT payload.</summary>
-    protected byte[] dpr;
+    protected byte[] serverKexInit;
 
     /// <summary>Client exchange value e.</summary>
-    protected byte[] dps;
+    protected byte[] clientExchangeValue;
 
     /// <summary>Server exchange value f.</summary>
-    protected byte[] dpt;
+    protected byte[] serverExchangeValue;
 
     /// <summary>Server host key.</summary>
-    protected byte[] dpv;
+    protected byte[] serverHostKey;
 
     /// <summary>Generator g.</summary>
-    protected ByteBuffer dpo;
+    protected ByteBuffer generator;
 
     /// <summary>Prime p.</summary>
-    protected ByteBuffer dpp;
+    protected ByteBuffer prime;
 
     /// <summary>
     /// Size in bits of the hash the exchange uses.
@@ -49,20 +49,20 @@ internal abstract class DiffieHellmanExchange
     public virtual void Initialize(IMessageVisitor visitor, KexInitPacket kexInit)
     {
         session = visitor;
-        dpq = visitor.GetClientKexInit().Serialize();
-        dpr = kexInit.Serialize();
+        clientKexInit = visitor.GetClientKexInit().Serialize();
+        serverKexInit = kexInit.Serialize();
     }
 
     public virtual void Detach()
     {
     }
 
-    protected IMessageVisitor jsh()
+    protected IMessageVisitor GetSession()
     {
         return session;
     }
 
-    protected void jsm(SshMessageBase message)
+    protected void SendMessage(SshMessageBase message)
     {
         session.ubw(message);
     }
@@ -70,13 +70,13 @@ internal abstract class DiffieHellmanExchange
     /// <summary>
     /// Picks a random x one byte shorter than p, and sets the client value e = g^x mod p.
     /// </summary>
-    protected void dpx()
+    protected void GenerateClientExchangeValue()
     {
-        byte[] random = CryptoFactory.GenerateRandomBytes(dpp.ToByteArray().Length - 1);
+        byte[] random = CryptoFactory.GenerateRandomBytes(prime.ToByteArray().Length - 1);
         byte[] positive = new byte[random.Length + 1];
         System.Buffer.BlockCopy(random, 0, positive, 1, random.Length);
         privateExponent = new ByteBuffer(positive);
-        dps = ByteBuffer.ModPow(dpo, privateExponent, dpp).ToByteArray();
+        clientExchangeValue = ByteBuffer.ModPow(generator, privateExponent, prime).ToByteArray();
     }
 
     /// <summary>
@@ -84,13 +84,13 @@ internal abstract class DiffieHellmanExchange
     /// </summary>
     protected void HandleServerReply(byte[] hostKey, ByteBuffer serverValue, byte[] signature)
     {
-        dpv = hostKey;
-        dpt = serverValue.ToByteArray();
+        serverHostKey = hostKey;
+        serverExchangeValue = serverValue.ToByteArray();
         this.signature = signature;
-        sharedKey = ByteBuffer.ModPow(serverValue, privateExponent, dpp).ToByteArray();
+        sharedKey = ByteBuffer.ModPow(serverValue, privateExponent, prime).ToByteArray();
     }
 
-    protected byte[] jsj()
+    protected byte[] GetSharedKey()
     {
         return sharedKey;
     }

@@ -18,14 +18,14 @@ internal abstract partial class KeyBlobBase : DiffieHellmanExchange
     protected override byte[] BuildPayload()
     {
         KeyBlobBase.KeyBlobWriter writer = new KeyBlobBase.KeyBlobWriter();
-        writer.SetName(this.jsh().uah());
-        writer.SetValue(this.jsh().uaf());
-        writer.SetHeader(this.dpq);
-        writer.SetBody(this.dpr);
-        writer.SetFooter(this.dpv);
-        writer.SetExchangeValue(this.dps);
-        writer.SetReplyValue(this.dpt);
-        writer.SetSharedValue(this.jsj());
+        writer.SetName(this.GetSession().uah());
+        writer.SetValue(this.GetSession().uaf());
+        writer.SetHeader(this.clientKexInit);
+        writer.SetBody(this.serverKexInit);
+        writer.SetFooter(this.serverHostKey);
+        writer.SetExchangeValue(this.clientExchangeValue);
+        writer.SetReplyValue(this.serverExchangeValue);
+        writer.SetSharedValue(this.GetSharedKey());
         byte[] bytes = writer.Serialize();
         return this.Hash(bytes);
     }
@@ -37,12 +37,12 @@ internal abstract partial class KeyBlobBase : DiffieHellmanExchange
     public override void Initialize(IMessageVisitor visitor, KexInitPacket kexInit)
     {
         base.Initialize(visitor, kexInit);
-        this.jsh().SendText(ResourceStrings.GetString(23518678));
-        this.jsh().ubj(new System.EventHandler<ValueEventArgs2<KeyExchangeReplyMessage>>(this.OnKeyExchangeReply));
-        this.dpp = this.GetKeyData();
-        this.dpo = new ByteBuffer(new byte[] { 2 });
-        this.dpx();
-        this.jsm(new KexDhInitPacket(this.dps));
+        this.GetSession().SendText(ResourceStrings.GetString(23518678));
+        this.GetSession().ubj(new System.EventHandler<ValueEventArgs2<KeyExchangeReplyMessage>>(this.OnKeyExchangeReply));
+        this.prime = this.GetKeyData();
+        this.generator = new ByteBuffer(new byte[] { 2 });
+        this.GenerateClientExchangeValue();
+        this.SendMessage(new KexDhInitPacket(this.clientExchangeValue));
     }
 
     public override void Detach()
@@ -50,13 +50,13 @@ internal abstract partial class KeyBlobBase : DiffieHellmanExchange
         base.Detach();
         // A new delegate over the same method and instance compares equal, so this removes the
         // handler added in Initialize.
-        this.jsh().ubk(new System.EventHandler<ValueEventArgs2<KeyExchangeReplyMessage>>(this.OnKeyExchangeReply));
+        this.GetSession().ubk(new System.EventHandler<ValueEventArgs2<KeyExchangeReplyMessage>>(this.OnKeyExchangeReply));
     }
 
     private void OnKeyExchangeReply(object? sender, ValueEventArgs2<KeyExchangeReplyMessage> e)
     {
         KeyExchangeReplyMessage reply = e.GetValue();
-        this.jsh().SendCommand(ResourceStrings.GetString(23518678));
+        this.GetSession().SendCommand(ResourceStrings.GetString(23518678));
         this.HandleServerReply(reply.GetSignatureData(), reply.GetHostKey(), reply.GetHashData());
         // Detaching right after processing makes the handler act on a single reply only.
         this.Detach();
