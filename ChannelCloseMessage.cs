@@ -17,6 +17,6 @@ sealed class ChannelCloseMessage
 
     internal override void Accept(IMessageVisitor visitor)
     {
-        visitor.udd(this);
+        visitor.VisitChannelClose(this);
     }
 }

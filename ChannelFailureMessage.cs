@@ -15,6 +15,6 @@ internal sealed class ChannelFailureMessage : ChannelMessage
 	/// </summary>
 	internal override void Accept(IMessageVisitor visitor)
 	{
-		visitor.udg(this);
+		visitor.VisitChannelFailure(this);
 	}
 }

@@ -64,7 +64,7 @@ internal abstract class DiffieHellmanExchange
 
     protected void SendMessage(SshMessageBase message)
     {
-        session.ubw(message);
+        session.SendMessage(message);
     }
 
     /// <summary>

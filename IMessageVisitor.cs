@@ -30,12 +30,12 @@ internal interface IMessageVisitor
     /// <summary>
     /// This side's identification string.
     /// </summary>
-    string uah();
+    string GetClientIdentification();
 
     /// <summary>
     /// The server's identification string.
     /// </summary>
-    string uaf();
+    string GetServerIdentification();
 
     /// <summary>
     /// Starts accepting the named message.
@@ -50,33 +50,33 @@ internal interface IMessageVisitor
     /// <summary>
     /// Adds a handler for KEXDH_REPLY.
     /// </summary>
-    void ubj(System.EventHandler<ValueEventArgs2<KeyExchangeReplyMessage>> handler);
+    void AddKeyExchangeReplyHandler(System.EventHandler<ValueEventArgs2<KeyExchangeReplyMessage>> handler);
 
-    void ubk(System.EventHandler<ValueEventArgs2<KeyExchangeReplyMessage>> handler);
+    void RemoveKeyExchangeReplyHandler(System.EventHandler<ValueEventArgs2<KeyExchangeReplyMessage>> handler);
 
     /// <summary>
     /// Adds a handler for USERAUTH_SUCCESS.
     /// </summary>
-    void ubr(System.EventHandler<ValueEventArgs2<UserAuthSuccessMessage>> handler);
+    void AddUserAuthSuccessHandler(System.EventHandler<ValueEventArgs2<UserAuthSuccessMessage>> handler);
 
-    void ubs(System.EventHandler<ValueEventArgs2<UserAuthSuccessMessage>> handler);
+    void RemoveUserAuthSuccessHandler(System.EventHandler<ValueEventArgs2<UserAuthSuccessMessage>> handler);
 
     /// <summary>
     /// Adds a handler for USERAUTH_FAILURE.
     /// </summary>
-    void ubp(System.EventHandler<ValueEventArgs2<UserAuthFailureMessage>> handler);
+    void AddUserAuthFailureHandler(System.EventHandler<ValueEventArgs2<UserAuthFailureMessage>> handler);
 
-    void ubq(System.EventHandler<ValueEventArgs2<UserAuthFailureMessage>> handler);
+    void RemoveUserAuthFailureHandler(System.EventHandler<ValueEventArgs2<UserAuthFailureMessage>> handler);
 
     /// <summary>
     /// Sends a message.
     /// </summary>
-    void ubw(SshMessageBase message);
+    void SendMessage(SshMessageBase message);
 
     /// <summary>
     /// Waits for the handle, or for the session to fail.
     /// </summary>
-    void ubv(System.Threading.WaitHandle waitHandle);
+    void WaitOnHandle(System.Threading.WaitHandle waitHandle);
 
     void VisitChannelOpenFailure(ChannelOpenFailureMessage message);
 
@@ -90,15 +90,15 @@ internal interface IMessageVisitor
 
     void VisitUserAuthSuccess(UserAuthSuccessMessage message);
 
-    void frq(IgnoreMessage message);
+    void VisitIgnore(IgnoreMessage message);
 
-    void ucf(ServiceRequestPacket message);
+    void VisitServiceRequest(ServiceRequestPacket message);
 
-    void ucg(ServiceAcceptPacket message);
+    void VisitServiceAccept(ServiceAcceptPacket message);
 
-    void ucu(RequestSuccessMessage message);
+    void VisitRequestSuccess(RequestSuccessMessage message);
 
-    void udd(ChannelCloseMessage message);
+    void VisitChannelClose(ChannelCloseMessage message);
 
-    void udg(ChannelFailureMessage message);
+    void VisitChannelFailure(ChannelFailureMessage message);
 }

@@ -63,6 +63,6 @@ internal sealed class IgnoreMessage : SshMessageBase
 
 	internal override void Accept(IMessageVisitor visitor)
 	{
-		visitor.frq(this);
+		visitor.VisitIgnore(this);
 	}
 }

@@ -18,8 +18,8 @@ internal abstract partial class KeyBlobBase : DiffieHellmanExchange
     protected override byte[] BuildPayload()
     {
         KeyBlobBase.KeyBlobWriter writer = new KeyBlobBase.KeyBlobWriter();
-        writer.SetName(this.GetSession().uah());
-        writer.SetValue(this.GetSession().uaf());
+        writer.SetName(this.GetSession().GetClientIdentification());
+        writer.SetValue(this.GetSession().GetServerIdentification());
         writer.SetHeader(this.clientKexInit);
         writer.SetBody(this.serverKexInit);
         writer.SetFooter(this.serverHostKey);
@@ -38,7 +38,7 @@ internal abstract partial class KeyBlobBase : DiffieHellmanExchange
     {
         base.Initialize(visitor, kexInit);
         this.GetSession().SendText(ResourceStrings.GetString(23518678));
-        this.GetSession().ubj(new System.EventHandler<ValueEventArgs2<KeyExchangeReplyMessage>>(this.OnKeyExchangeReply));
+        this.GetSession().AddKeyExchangeReplyHandler(new System.EventHandler<ValueEventArgs2<KeyExchangeReplyMessage>>(this.OnKeyExchangeReply));
         this.prime = this.GetKeyData();
         this.generator = new ByteBuffer(new byte[] { 2 });
         this.GenerateClientExchangeValue();
@@ -50,7 +50,7 @@ internal abstract partial class KeyBlobBase : DiffieHellmanExchange
         base.Detach();
         // A new delegate over the same method and instance compares equal, so this removes the
         // handler added in Initialize.
-        this.GetSession().ubk(new System.EventHandler<ValueEventArgs2<KeyExchangeReplyMessage>>(this.OnKeyExchangeReply));
+        this.GetSession().RemoveKeyExchangeReplyHandler(new System.EventHandler<ValueEventArgs2<KeyExchangeReplyMessage>>(this.OnKeyExchangeReply));
     }
 
     private void OnKeyExchangeReply(object? sender, ValueEventArgs2<KeyExchangeReplyMessage> e)

@@ -32,17 +32,17 @@ sealed class QueryJob : NamedPacket, IDisposable
 		}
 		// The handlers are attached before sending so that a quick reply is not lost. The finally
 		// block detaches them even if the send or the wait throws.
-		messageBroker.ubr(OnSuccessReceived);
-		messageBroker.ubp(OnDataReceived);
+		messageBroker.AddUserAuthSuccessHandler(OnSuccessReceived);
+		messageBroker.AddUserAuthFailureHandler(OnDataReceived);
 		try
 		{
-			messageBroker.ubw(new UserAuthNoneRequestMessage(Connection.Connection, base.GetName()));
-			messageBroker.ubv(waitHandle);
+			messageBroker.SendMessage(new UserAuthNoneRequestMessage(Connection.Connection, base.GetName()));
+			messageBroker.WaitOnHandle(waitHandle);
 		}
 		finally
 		{
-			messageBroker.ubs(OnSuccessReceived);
-			messageBroker.ubq(OnDataReceived);
+			messageBroker.RemoveUserAuthSuccessHandler(OnSuccessReceived);
+			messageBroker.RemoveUserAuthFailureHandler(OnDataReceived);
 		}
 		// State starts as Unresolved and holds whatever the last handler wrote.
 		return state;

@@ -63,6 +63,6 @@ sealed class RequestSuccessMessage
 
     internal override void Accept(IMessageVisitor visitor)
     {
-        visitor.ucu(this);
+        visitor.VisitRequestSuccess(this);
     }
 }

@@ -53,6 +53,6 @@ internal sealed class ServiceAcceptPacket : SshMessageBase
 
     internal override void Accept(IMessageVisitor visitor)
     {
-        visitor.ucg(this);
+        visitor.VisitServiceAccept(this);
     }
 }

@@ -73,6 +73,6 @@ internal sealed class ServiceRequestPacket : SshMessageBase
 
     internal override void Accept(IMessageVisitor visitor)
     {
-        visitor.ucf(this);
+        visitor.VisitServiceRequest(this);
     }
 }
