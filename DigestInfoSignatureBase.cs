@@ -21,7 +21,7 @@ internal abstract class DigestInfoSignatureBase : MacAlgorithm
 
     public override bool Verify(byte[] data, byte[] signature)
     {
-        byte[] recovered = this.key.exu(signature);
+        byte[] recovered = this.key.Recover(signature);
         byte[] digest = this.ComputeDigest(data);
         // Verify rebuilds the encoding that Sign signs and compares it with the key's result.
         return ByteArrayEquality.AreEqual(this.EncodeDigestInfo(digest), recovered);
@@ -31,7 +31,7 @@ internal abstract class DigestInfoSignatureBase : MacAlgorithm
     {
         byte[] digest = this.ComputeDigest(data);
         byte[] encoded = this.EncodeDigestInfo(digest);
-        return ArgumentGuard.TrimLeadingZeros(this.key.jpv(encoded));
+        return ArgumentGuard.TrimLeadingZeros(this.key.Sign(encoded));
     }
 
     /// <summary>

@@ -15,7 +15,7 @@ internal sealed class HashingStream
     /// Pads data as block type 1 (01, FF bytes, 00, data) to one byte less than the modulus, then
     /// applies the private exponent.
     /// </summary>
-    public byte[] jpv(byte[] data)
+    public byte[] Sign(byte[] data)
     {
         int length = (key.GetKeySize() + 7) / 8 - 1;
         byte[] block = new byte[length];
@@ -31,7 +31,7 @@ internal sealed class HashingStream
     /// <summary>
     /// Applies the public exponent, then drops the block type 1 or 2 padding up to and including its 00 byte.
     /// </summary>
-    public byte[] exu(byte[] data)
+    public byte[] Recover(byte[] data)
     {
         byte[] block = ArgumentGuard.TrimLeadingZeros(Transform(data, key.GetSecondElement()));
         if (block.Length == 0 || (block[0] != 1 && block[0] != 2))
