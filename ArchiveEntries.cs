@@ -12,7 +12,7 @@ internal sealed class ArchiveEntries : IEnumerable<ArchiveEntry>
 	/// <summary>
 	/// Whether the file is a zip archive.
 	/// </summary>
-	internal static bool tms(string path)
+	internal static bool IsZipFile(string path)
 	{
 		throw new NotSupportedException();
 	}
@@ -20,7 +20,7 @@ internal sealed class ArchiveEntries : IEnumerable<ArchiveEntry>
 	/// <summary>
 	/// Whether the file is a zip archive whose entries can also be extracted.
 	/// </summary>
-	internal static bool tms(string path, bool testExtract)
+	internal static bool IsZipFile(string path, bool testExtract)
 	{
 		throw new NotSupportedException();
 	}
@@ -28,7 +28,7 @@ internal sealed class ArchiveEntries : IEnumerable<ArchiveEntry>
 	/// <summary>
 	/// Whether the archive's central directory agrees with its entries.
 	/// </summary>
-	internal static bool ths(string path)
+	internal static bool CheckZip(string path)
 	{
 		throw new NotSupportedException();
 	}
@@ -36,7 +36,7 @@ internal sealed class ArchiveEntries : IEnumerable<ArchiveEntry>
 	/// <summary>
 	/// Whether the password opens every entry of the archive.
 	/// </summary>
-	internal static bool thu(string path, string password)
+	internal static bool CheckZipPassword(string path, string password)
 	{
 		throw new NotSupportedException();
 	}
@@ -44,7 +44,7 @@ internal sealed class ArchiveEntries : IEnumerable<ArchiveEntry>
 	/// <summary>
 	/// Rewrites the archive's central directory from its entries.
 	/// </summary>
-	internal static void tht(string path)
+	internal static void FixZipDirectory(string path)
 	{
 		throw new NotSupportedException();
 	}
@@ -52,7 +52,7 @@ internal sealed class ArchiveEntries : IEnumerable<ArchiveEntry>
 	/// <summary>
 	/// Version of the zip library.
 	/// </summary>
-	internal static Version tkm()
+	internal static Version GetLibraryVersion()
 	{
 		throw new NotSupportedException();
 	}

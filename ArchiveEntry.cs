@@ -27,7 +27,7 @@ internal sealed class ArchiveEntry
 	/// <summary>
 	/// The file attributes stored with the entry.
 	/// </summary>
-	internal FileAttributes oep()
+	internal FileAttributes GetAttributes()
 	{
 		throw new NotSupportedException();
 	}

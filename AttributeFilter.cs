@@ -135,7 +135,7 @@ internal sealed class AttributeFilter : FileFilterBase
 
     internal override bool Evaluate(ArchiveEntry entry)
     {
-        FileAttributes attributes = entry.oep();
+        FileAttributes attributes = entry.GetAttributes();
         return this.MatchesAttributes(attributes);
     }
 }

@@ -12,31 +12,31 @@ sealed class ComFileBridge
 {
     public bool ValidatePath(string path)
     {
-        return ArchiveEntries.tms(path);
+        return ArchiveEntries.IsZipFile(path);
     }
 
     public bool ValidatePathStrict(string path)
     {
-        return ArchiveEntries.tms(path, true);
+        return ArchiveEntries.IsZipFile(path, true);
     }
 
     public bool IsDirectoryPresent(string path)
     {
-        return ArchiveEntries.ths(path);
+        return ArchiveEntries.CheckZip(path);
     }
 
     public bool RenameFile(string source, string destination)
     {
-        return ArchiveEntries.thu(source, destination);
+        return ArchiveEntries.CheckZipPassword(source, destination);
     }
 
     public void ClearPath(string path)
     {
-        ArchiveEntries.tht(path);
+        ArchiveEntries.FixZipDirectory(path);
     }
 
     public string GetVersionString()
     {
-        return ArchiveEntries.tkm().ToString();
+        return ArchiveEntries.GetLibraryVersion().ToString();
     }
 }
