@@ -64,7 +64,7 @@ internal static class ArgumentGuard
     /// <summary>
     /// The service's name as it travels in SERVICE_REQUEST and SERVICE_ACCEPT.
     /// </summary>
-    public static byte[] qny(Connection service)
+    public static byte[] EncodeServiceName(Connection service)
     {
         switch (service)
         {
@@ -77,7 +77,7 @@ internal static class ArgumentGuard
         }
     }
 
-    public static Connection qnz(byte[] name)
+    public static Connection DecodeServiceName(byte[] name)
     {
         string text = BinaryCodec.Ascii.GetString(name);
         if (text == "ssh-userauth")
@@ -91,7 +91,7 @@ internal static class ArgumentGuard
         throw new NotSupportedException(text);
     }
 
-    public static bool qol(Socket socket)
+    public static bool IsConnected(Socket socket)
     {
         return socket != null && socket.Connected;
     }

@@ -43,12 +43,12 @@ internal sealed class ServiceAcceptPacket : SshMessageBase
     protected override void ReadFields()
     {
         // The service name is the only type-specific field this message reads.
-        SetPayload(ArgumentGuard.qnz(ReadBuffer()));
+        SetPayload(ArgumentGuard.DecodeServiceName(ReadBuffer()));
     }
 
     protected override void WriteFields()
     {
-        WriteBlob(ArgumentGuard.qny(GetPayload()));
+        WriteBlob(ArgumentGuard.EncodeServiceName(GetPayload()));
     }
 
     internal override void Accept(IMessageVisitor visitor)

@@ -26,7 +26,7 @@ internal sealed class ServiceRequestPacket : SshMessageBase
     /// </returns>
     public Connection GetRequestData()
     {
-        return ArgumentGuard.qnz(_serviceName);
+        return ArgumentGuard.DecodeServiceName(_serviceName);
     }
 
     /// <summary>
@@ -50,7 +50,7 @@ internal sealed class ServiceRequestPacket : SshMessageBase
     /// <param name="serviceName">Name of the service.</param>
     public ServiceRequestPacket(Connection serviceName)
     {
-        _serviceName = ArgumentGuard.qny(serviceName);
+        _serviceName = ArgumentGuard.EncodeServiceName(serviceName);
     }
 
     /// <summary>

@@ -84,7 +84,7 @@ sealed class TcpConnection
         {
             var current = socket;
 
-            if (ArgumentGuard.qol(current))
+            if (ArgumentGuard.IsConnected(current))
             {
                 try
                 {
@@ -142,7 +142,7 @@ sealed class TcpConnection
 
         // The field is copied to a local because CloseSocket may set it to null at the same time.
         var current = socket;
-        if (ArgumentGuard.qol(current))
+        if (ArgumentGuard.IsConnected(current))
         {
             SocketHelper.SendAll(current, data, 0, data.Length);
         }

@@ -14,7 +14,7 @@ internal sealed class UserAuthNoneRequestMessage : SshMessageBase
     public UserAuthNoneRequestMessage(Connection service, string userName)
     {
         this.userName = Utf8.GetBytes(userName);
-        this.serviceName = ArgumentGuard.qny(service);
+        this.serviceName = ArgumentGuard.EncodeServiceName(service);
     }
 
     protected override int GetInitialCapacity()
