@@ -7,10 +7,10 @@ internal abstract class BlockPadder
     /// <summary>
     /// Returns the length bytes at offset followed by paddingLength bytes of padding.
     /// </summary>
-    public abstract byte[] pye(byte[] data, int offset, int length, int paddingLength);
+    public abstract byte[] Pad(byte[] data, int offset, int length, int paddingLength);
 
     /// <summary>
     /// Returns the length bytes at offset padded to a whole number of blockSize blocks.
     /// </summary>
-    public abstract byte[] pye(int blockSize, byte[] data, int offset, int length);
+    public abstract byte[] Pad(int blockSize, byte[] data, int offset, int length);
 }

@@ -81,7 +81,7 @@ internal abstract class PaddedBlockTransform : KeyedTransform
 			// Pad count up to the next block: with blockSize 8 and length 13, 13 % 8 = 5, so i = 3
 			// and length becomes 16.
 			i = blockSize - (length % blockSize);
-			clearText = padder.pye(clearText, offset, length, i);
+			clearText = padder.Pad(clearText, offset, length, i);
 			length += i;
 			// The padder returns a new buffer that starts at index 0, so the caller's offset no
 			// longer applies.
@@ -133,7 +133,7 @@ internal abstract class PaddedBlockTransform : KeyedTransform
 				throw new System.ArgumentException(ResourceStrings.GetString(23368955));
 			// This padder overload decides the final length itself, so length is taken from the
 			// returned buffer.
-			cipherText = padder.pye(blockSize, cipherText, offset, length);
+			cipherText = padder.Pad(blockSize, cipherText, offset, length);
 			offset = 0;
 			length = cipherText.Length;
 		}
