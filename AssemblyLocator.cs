@@ -6,7 +6,7 @@ using System.Reflection;
 /// </summary>
 internal static class AssemblyLocator
 {
-    internal static Assembly myv(string name)
+    internal static Assembly FindLoadedAssembly(string name)
     {
         foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
         {

@@ -41,11 +41,11 @@ internal static class EmbeddedAssemblyResolver
         }
 
         /// <summary>
-        /// Falls back to Assembly.Load by name only when AssemblyLocator.myv returns null.
+        /// Falls back to Assembly.Load by name only when AssemblyLocator.FindLoadedAssembly returns null.
         /// </summary>
         private static Assembly LoadAssembly(string name)
         {
-            Assembly located = AssemblyLocator.myv(name);
+            Assembly located = AssemblyLocator.FindLoadedAssembly(name);
             if (located != null)
             {
                 return located;
