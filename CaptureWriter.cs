@@ -102,7 +102,7 @@ internal sealed class CaptureWriter : CaptureFileBase, IDisposable
             FrameSource frameSource = packet as FrameSource;
             if (frameSource != null)
             {
-                frameSource.jwb(OnFrameReceived);
+                frameSource.AddPasswordExpiredHandler(OnFrameReceived);
             }
         }
     }

@@ -23,7 +23,7 @@ internal sealed class FrameSource : NamedPacket
     /// <summary>
     /// Adds a handler for an expired password.
     /// </summary>
-    public void jwb(EventHandler<FrameEventArgs> handler)
+    public void AddPasswordExpiredHandler(EventHandler<FrameEventArgs> handler)
     {
         passwordExpired += handler;
     }
