@@ -112,7 +112,7 @@ public sealed partial class MainForm2 : Form
                     {
                         // Channels other than 0 use the stored trace data only when it is
                         // non-empty. Otherwise they fall back to analyzer.GetMinimumAmplitude(). Channel 0 always
-                        // takes rtg().
+                        // takes GetMinimumAmplitude().
                         if ((pointsFirst != null) && (pointsFirst.Count > 0))
                         {
                             mainSignal.SetValueAt(index, DeviceController.MeasurementSource.Realtime, pointsFirst.InterpolateX(mainSignal.GetFirstValue(index)));
@@ -855,7 +855,7 @@ public sealed partial class MainForm2 : Form
     protected void UpdateAmplitudeAxis()
     {
         // The clamps run in a fixed order: bottom floor, top ceiling, top floor, then bottom below
-        // top. Example with rtg -120, rth 10 and offset 0: bottom -130 becomes -120, top 20
+        // top. Example with GetMinimumAmplitude() -120, GetMaximumAmplitude() 10 and offset 0: bottom -130 becomes -120, top 20
         // becomes 10, top -115 becomes -110. A bottom of -105 is then at or above the top, so it
         // becomes -120.
         if (analyzer.GetAdjustedWithScale() < analyzer.GetMinimumAmplitude() + analyzer.GetOffsetValue())

@@ -127,7 +127,7 @@ internal sealed class PageEditor : System.Windows.Forms.UserControl {
                 // A generator keeps only the first two of the five averaging entries. Index 2 is
                 // removed three times because later items shift down. A second call finds two
                 // entries, throws on the first RemoveAt, and the empty catch then skips
-                // groupPanel.tva().
+                // groupPanel.UpdateLayout().
                 this.AveragingBox.Items.RemoveAt(2);
                 this.AveragingBox.Items.RemoveAt(2);
                 this.AveragingBox.Items.RemoveAt(2);

@@ -202,7 +202,7 @@ public sealed class RecordStore
 
                     // Write all values of the record in a single line
                     liPeakMax = String.Empty;
-                    // Each record takes two lines: the summary above, then its rgr() values joined
+                    // Each record takes two lines: the summary above, then its GetChannelCount() values joined
                     // by the separator, with none before the first value.
                     for (liSweepCounter = 0; liSweepCounter < sweepEntryObj.GetChannelCount(); liSweepCounter++)
                     {
@@ -279,7 +279,7 @@ public sealed class RecordStore
                 lsValues = string.Empty;
                 locRecordRow = moDataSet.Tables[ResourceStrings.GetString(23384496)].NewRow();
                 locRecordRow[ResourceStrings.GetString(23452751)] = GetRowTag();
-                // A null rgx() is stored as an empty string instead of being left DBNull.
+                // A null GetDescription() is stored as an empty string instead of being left DBNull.
                 if (loRecord.GetDescription() != null)
                     locRecordRow[ResourceStrings.GetString(23426869)] = loRecord.GetDescription();
                 else
