@@ -107,15 +107,15 @@ public class BarSeries : CurveItem, ICloneable, ISerializable, IDisposable
         info.AddValue(ResourceStrings.GetString(23526384), BarProperties);
     }
 
-    public override void __nf4362bece8bc013850d7faf7(Graphics graphics, RenderContext pane, int position, float scaleFactor)
+    public override void Draw(Graphics graphics, RenderContext pane, int position, float scaleFactor)
     {
         if (exb)
         {
-            BarProperties.vjq(graphics, pane, this, __nc6be5640f79b183e4066b3d5(pane), __n3c0cd3b4394ecb1800cace76(pane), eys(pane), position, scaleFactor);
+            BarProperties.vjq(graphics, pane, this, BaseAxis(pane), ValueAxis(pane), eys(pane), position, scaleFactor);
         }
     }
 
-    public override void __n79edcacb12cddb3fdcd4954f(Graphics graphics, RenderContext pane, RectangleF rect, float scaleFactor)
+    public override void DrawLegendKey(Graphics graphics, RenderContext pane, RectangleF rect, float scaleFactor)
     {
         BarProperties.vjp(graphics, pane, rect, scaleFactor, true, false, null);
     }
@@ -149,7 +149,7 @@ public class BarSeries : CurveItem, ICloneable, ISerializable, IDisposable
             if (curve is BarSeries barSeries)
             {
                 var points = curve.eyg();
-                var scale = curve.__n3c0cd3b4394ecb1800cace76(pane).GetScale();
+                var scale = curve.ValueAxis(pane).GetScale();
                 // The offset is 1.5% of the value-axis span, so an axis from 0 to 200 places
                 // labels 3 units beyond the bar end.
                 var labelOffset = (float)(scale._max - scale._min) * 0.015f;
@@ -230,8 +230,8 @@ public class BarSeries : CurveItem, ICloneable, ISerializable, IDisposable
             return false;
         }
 
-        var baseAxis = __nc6be5640f79b183e4066b3d5(pane);
-        var valueAxis = __n3c0cd3b4394ecb1800cace76(pane);
+        var baseAxis = BaseAxis(pane);
+        var valueAxis = ValueAxis(pane);
         float clusterWidth = pane.ftz().vkm();
         float barWidth = eys(pane);
         float clusterGap = pane.fsz.vjy() * barWidth;

@@ -76,7 +76,7 @@ internal sealed class PowerScale : Scale, ISerializable
 		return baseValue + Math.Pow(_majorStep * tic, _exponent);
 	}
 
-	internal override int __n89d8744efdf9306bcafd5aa1(double baseValue)
+	internal override int CalcMinorStart(double baseValue)
 	{
 		return (int)((Math.Pow(_min, _exponent) - baseValue) / Math.Pow(_minorStep, _exponent));
 	}

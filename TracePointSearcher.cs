@@ -36,7 +36,7 @@ internal sealed class TracePointSearcher
 			return false;
 		}
 		double num4;
-		AxisBase axisByGraphCurveForX_ByType = orzedGraphCurve.__nc6be5640f79b183e4066b3d5(context);
+		AxisBase axisByGraphCurveForX_ByType = orzedGraphCurve.BaseAxis(context);
 		// On an X axis the position is dor and the height is dos. For any other axis type the two
 		// roles swap.
 		bool isXAxis = typeof(ZedGraph.XAxis).IsAssignableFrom(((object)axisByGraphCurveForX_ByType).GetType()) || typeof(ZedGraph.X2Axis).IsAssignableFrom(((object)axisByGraphCurveForX_ByType).GetType());
@@ -48,7 +48,7 @@ internal sealed class TracePointSearcher
 		{
 			dX = orzedGraphCurve.eyg()[orpointIndex].dos;
 		}
-		AxisBase axisByGraphCurveForY_ByType = orzedGraphCurve.__n3c0cd3b4394ecb1800cace76(context);
+		AxisBase axisByGraphCurveForY_ByType = orzedGraphCurve.ValueAxis(context);
 		if (orzedGraphCurve is BarSeries)
 		{
 			if (context.fsz.vke() == ZedGraph.BarType.Stack || context.fsz.vke() == ZedGraph.BarType.PercentStack)
@@ -236,7 +236,7 @@ internal sealed class TracePointSearcher
 	/// </summary>
 	public double GetBarCoordinate(CurveItem orzedGraphCurve, float fClusterWidth, int oriCurrentClusterIndex, double fCurrentBase, int oriCurrentBarIndex)
 	{
-		AxisBase axisByGraphCurveForX_ByType = orzedGraphCurve.__nc6be5640f79b183e4066b3d5(this.renderContext);
+		AxisBase axisByGraphCurveForX_ByType = orzedGraphCurve.BaseAxis(this.renderContext);
 		if (orzedGraphCurve is ErrorBarItem || orzedGraphCurve is CloneablePointCurve || orzedGraphCurve is OhlcItem || orzedGraphCurve is MarkerItem)
 		{
 			// Point-like items skip bar layout. They sit at cluster index + 1 in this scale mode,
