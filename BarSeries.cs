@@ -43,7 +43,7 @@ public class BarSeries : CurveItem, ICloneable, ISerializable, IDisposable
     public BarSeries(BarSeries other)
         : base(other)
     {
-        BarProperties = other.BarProperties.vjk();
+        BarProperties = other.BarProperties.Clone();
     }
 
     protected BarSeries(SerializationInfo info, StreamingContext context)
@@ -67,7 +67,7 @@ public class BarSeries : CurveItem, ICloneable, ISerializable, IDisposable
 
     internal override bool HasValidAxisType(RenderContext pane)
     {
-        return pane.fsz.vkc() == BarBase.X || pane.fsz.vkc() == BarBase.X2;
+        return pane._barSettings.GetBase() == BarBase.X || pane._barSettings.GetBase() == BarBase.X2;
     }
 
     /// <summary>
@@ -109,21 +109,21 @@ public class BarSeries : CurveItem, ICloneable, ISerializable, IDisposable
 
     public override void Draw(Graphics graphics, RenderContext pane, int position, float scaleFactor)
     {
-        if (exb)
+        if (_isVisible)
         {
-            BarProperties.vjq(graphics, pane, this, BaseAxis(pane), ValueAxis(pane), eys(pane), position, scaleFactor);
+            BarProperties.DrawBars(graphics, pane, this, BaseAxis(pane), ValueAxis(pane), GetBarWidth(pane), position, scaleFactor);
         }
     }
 
     public override void DrawLegendKey(Graphics graphics, RenderContext pane, RectangleF rect, float scaleFactor)
     {
-        BarProperties.vjp(graphics, pane, rect, scaleFactor, true, false, null);
+        BarProperties.Draw(graphics, pane, rect, scaleFactor, true, false, null);
     }
 
     public static void AddValueLabels(RenderContext pane, bool isBarCenter, string valueFormat)
     {
-        AddValueLabels(pane, isBarCenter, valueFormat, TextObj.awa.wku, TextObj.awa.wkv, TextObj.awa.wkw, TextObj.awa.wkx, TextObj.awa.wkz,
-            TextObj.awa.wky);
+        AddValueLabels(pane, isBarCenter, valueFormat, TextObj.Default.FontFamily, TextObj.Default.FontSize, TextObj.Default.FontColor, TextObj.Default.FontBold, TextObj.Default.FontItalic,
+            TextObj.Default.FontUnderline);
     }
 
     /// <summary>
@@ -140,15 +140,15 @@ public class BarSeries : CurveItem, ICloneable, ISerializable, IDisposable
         bool isItalic,
         bool isUnderline)
     {
-        bool isVertical = pane.ftz().vkc() == BarBase.X;
+        bool isVertical = pane.GetBarSettings().GetBase() == BarBase.X;
         // Counts only bar series, giving each label the slot its bar takes within the cluster.
         int curveIndex = 0;
         var searcher = new TracePointSearcher(pane, true);
-        foreach (var curve in pane.ftq())
+        foreach (var curve in pane.GetCurveList())
         {
             if (curve is BarSeries barSeries)
             {
-                var points = curve.eyg();
+                var points = curve.GetPoints();
                 var scale = curve.ValueAxis(pane).GetScale();
                 // The offset is 1.5% of the value-axis span, so an axis from 0 to 200 places
                 // labels 3 units beyond the bar end.
@@ -157,15 +157,15 @@ public class BarSeries : CurveItem, ICloneable, ISerializable, IDisposable
                 for (i2 = 0; i2 < points.Count; i2++)
                 {
                     searcher.TryGetValueRange(curve, i2, out var baseValue, out var lowValue, out var highValue);
-                    float position = (float)searcher.GetBarCoordinate(barSeries, barSeries.eys(pane), i2, baseValue, curveIndex);
+                    float position = (float)searcher.GetBarCoordinate(barSeries, barSeries.GetBarWidth(pane), i2, baseValue, curveIndex);
                     string text;
                     if (isVertical)
                     {
-                        text = points[i2].dos.ToString(valueFormat);
+                        text = points[i2].Y.ToString(valueFormat);
                     }
                     else
                     {
-                        text = points[i2].dor.ToString(valueFormat);
+                        text = points[i2].X.ToString(valueFormat);
                     }
 
                     float labelValue;
@@ -194,23 +194,23 @@ public class BarSeries : CurveItem, ICloneable, ISerializable, IDisposable
                         textObj = new TextObj(text, labelValue, position);
                     }
 
-                    textObj.wkq().vpr(fontFamily);
-                    textObj.GetLocation().vxn(isVertical && curve.exy()
+                    textObj.GetFontSpec().SetFamily(fontFamily);
+                    textObj.GetLocation().SetCoordinateFrame(isVertical && curve.GetIsY2Axis()
                         ? CoordType.AxisXY2Scale
                         : CoordType.AxisXYScale);
-                    textObj.wkq().vqd(fontSize);
-                    textObj.wkq().vpp(fontColor);
-                    textObj.wkq().vpv(isItalic);
-                    textObj.wkq().vpt(isBold);
-                    textObj.wkq().vpx(isUnderline);
-                    textObj.wkq().vpz(isVertical ? 90 : 0);
+                    textObj.GetFontSpec().SetSize(fontSize);
+                    textObj.GetFontSpec().SetFontColor(fontColor);
+                    textObj.GetFontSpec().SetIsItalic(isItalic);
+                    textObj.GetFontSpec().SetIsBold(isBold);
+                    textObj.GetFontSpec().SetIsUnderline(isUnderline);
+                    textObj.GetFontSpec().SetAngle(isVertical ? 90 : 0);
                     // Outside labels are anchored on the side nearest the bar, so the text extends
                     // away from it.
-                    textObj.GetLocation().vxj(isBarCenter ? AlignH.Center : highValue >= 0.0 ? AlignH.Left : AlignH.Right);
-                    textObj.GetLocation().vxl(AlignV.Center);
-                    textObj.wkq().vqe().vwl(false);
-                    textObj.wkq().vqg().voo(false);
-                    pane.mon().Add(textObj);
+                    textObj.GetLocation().SetAlignH(isBarCenter ? AlignH.Center : highValue >= 0.0 ? AlignH.Left : AlignH.Right);
+                    textObj.GetLocation().SetAlignV(AlignV.Center);
+                    textObj.GetFontSpec().GetBorder().SetIsVisible(false);
+                    textObj.GetFontSpec().GetFill().SetIsVisible(false);
+                    pane.GetGraphObjList().Add(textObj);
                 }
 
                 curveIndex++;
@@ -225,31 +225,31 @@ public class BarSeries : CurveItem, ICloneable, ISerializable, IDisposable
     public override bool GetPointLabel(RenderContext pane, int index, out string coords)
     {
         coords = string.Empty;
-        if (index < 0 || index >= exf.Count)
+        if (index < 0 || index >= _points.Count)
         {
             return false;
         }
 
         var baseAxis = BaseAxis(pane);
         var valueAxis = ValueAxis(pane);
-        float clusterWidth = pane.ftz().vkm();
-        float barWidth = eys(pane);
-        float clusterGap = pane.fsz.vjy() * barWidth;
-        float barGap = barWidth * pane.fsz.vka();
+        float clusterWidth = pane.GetBarSettings().GetClusterWidth();
+        float barWidth = GetBarWidth(pane);
+        float clusterGap = pane._barSettings.GetMinClusterGap() * barWidth;
+        float barGap = barWidth * pane._barSettings.GetMinBarGap();
         var searcher = new TracePointSearcher(pane, false);
         searcher.TryGetValueRange(this, index, out var baseValue, out var lowValue, out var highValue);
-        if (exf[index].wco())
+        if (_points[index].GetIsInvalid3D())
         {
             return false;
         }
 
-        float pixLow = valueAxis.GetScale().whi(exe, index, lowValue);
-        float pixHigh = valueAxis.GetScale().whi(exe, index, highValue);
+        float pixLow = valueAxis.GetScale().Transform(_isOverrideOrdinal, index, lowValue);
+        float pixHigh = valueAxis.GetScale().Transform(_isOverrideOrdinal, index, highValue);
         // Bar edge = slot centre - clusterWidth/2 + clusterGap/2 + ordinal*(barWidth+barGap). With
         // centre 100, cluster 40, gap 8, bar 10, bar gap 2 and ordinal 1, this gives 96, so the
         // right edge is 106.
-        float pixSide = baseAxis.GetScale().whi(exe, index, baseValue) - (clusterWidth / 2f) + (clusterGap / 2f) +
-                    (pane.ftq().vmn(pane, this) * (barWidth + barGap));
+        float pixSide = baseAxis.GetScale().Transform(_isOverrideOrdinal, index, baseValue) - (clusterWidth / 2f) + (clusterGap / 2f) +
+                    (pane.GetCurveList().GetBarItemPos(pane, this) * (barWidth + barGap));
         if (baseAxis is XAxis || baseAxis is X2Axis)
         {
             coords = string.Format(ResourceStrings.GetString(23526374), pixSide, pixLow, pixSide + barWidth, pixHigh);

@@ -54,7 +54,7 @@ public sealed class EntryStack : System.Collections.Generic.List<ScaleState>, Sy
 	/// <summary>
 	/// Builds the element from the context and kind, then puts it on top.
 	/// </summary>
-	public ScaleState Push(RenderContext frequencyMHzA, ScaleState.le typeA)
+	public ScaleState Push(RenderContext frequencyMHzA, ScaleState.StateType typeA)
 	{
 		ScaleState x = new ScaleState( frequencyMHzA, typeA );
 		Add( x );
@@ -83,7 +83,7 @@ public sealed class EntryStack : System.Collections.Generic.List<ScaleState>, Sy
 			ScaleState g = base[Count - 1];
 			RemoveAt(Count - 1);
 			// The context is handed to the element only after it has left the list.
-			g.ezd(a);
+			g.ApplyState(a);
 
 			return g;
 		}
@@ -101,7 +101,7 @@ public sealed class EntryStack : System.Collections.Generic.List<ScaleState>, Sy
       {
 		ScaleState g = this[0];
 		Clear();
-		g.ezd( frequencyMHzA );
+		g.ApplyState( frequencyMHzA );
 		
 		return g;
       }

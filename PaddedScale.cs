@@ -87,15 +87,15 @@ internal sealed class PaddedScale : Scale, ISerializable
 
         if (scale._majorStepAuto)
         {
-            scale._majorStep = Scale.whe(scale._max - scale._min,
+            scale._majorStep = Scale.CalcStepSize(scale._max - scale._min,
                (scale._ownerAxis is XAxis || scale._ownerAxis is X2Axis) ?
-                    Scale.avy.whr : Scale.avy.whs);
+                    Scale.Default.TargetXSteps : Scale.Default.TargetYSteps);
 
-            if (scale.wgp())
+            if (scale.GetIsPreventLabelOverlap())
             {
                 // Calc the max possible number of ticks that will fit on the scale
                 double testMajorStep;
-                double maxScale = scale.whc(g, pane, scaleFactor);
+                double maxScale = scale.CalcMaxLabels(g, pane, scaleFactor);
 
                 // Smallest whole step that keeps the tick count within maxScale. Example: range
                 // 100 with maxScale 7 gives 15.
@@ -114,10 +114,10 @@ internal sealed class PaddedScale : Scale, ISerializable
         // The minor step is derived from the whole-number major step.
         if (scale._minorStepAuto)
         {
-            scale._minorStep = Scale.whe(scale._majorStep,
+            scale._minorStep = Scale.CalcStepSize(scale._majorStep,
                 (scale._ownerAxis is XAxis || scale._ownerAxis is X2Axis)
-                    ? Scale.avy.wht
-                    : Scale.avy.whu);
+                    ? Scale.Default.TargetMinorXSteps
+                    : Scale.Default.TargetMinorYSteps);
         }
 
         // Add 0.5 beyond the data range

@@ -50,7 +50,7 @@ internal sealed class PowerScale : Scale, ISerializable
 
 	public override double ToLinear(double value)
 	{
-		return Scale.whm(value, _exponent);
+		return Scale.SafeExp(value, _exponent);
 	}
 
 	public override double FromLinear(double value)
@@ -95,38 +95,38 @@ internal sealed class PowerScale : Scale, ISerializable
 				_min -= 0.2 * ((_min == 0.0) ? 1.0 : Math.Abs(_min));
 			}
 		}
-		if (_minAuto && _min > 0.0 && _min / (_max - _min) < Scale.avy.whn)
+		if (_minAuto && _min > 0.0 && _min / (_max - _min) < Scale.Default.ZeroLever)
 		{
 			_min = 0.0;
 		}
-		if (_maxAuto && _max < 0.0 && Math.Abs(_max / (_max - _min)) < Scale.avy.whn)
+		if (_maxAuto && _max < 0.0 && Math.Abs(_max / (_max - _min)) < Scale.Default.ZeroLever)
 		{
 			_max = 0.0;
 		}
 		if (_majorStepAuto)
 		{
-			double num = ((!(_ownerAxis is XAxis) && !(_ownerAxis is X2Axis)) ? Scale.avy.whs : Scale.avy.whr);
-			_majorStep = Scale.whe(_max - _min, num);
+			double num = ((!(_ownerAxis is XAxis) && !(_ownerAxis is X2Axis)) ? Scale.Default.TargetYSteps : Scale.Default.TargetXSteps);
+			_majorStep = Scale.CalcStepSize(_max - _min, num);
 			if (_isPreventLabelOverlap)
 			{
-				double maxLabels = whc(g, context, scaleFactor);
+				double maxLabels = CalcMaxLabels(g, context, scaleFactor);
 				if (maxLabels < (_max - _min) / _majorStep)
 				{
-					_majorStep = whf(_max - _min, maxLabels);
+					_majorStep = CalcBoundedStepSize(_max - _min, maxLabels);
 				}
 			}
 		}
 		if (_minorStepAuto)
 		{
-			_minorStep = Scale.whe(_majorStep, ((_ownerAxis is XAxis) || (_ownerAxis is X2Axis)) ? Scale.avy.wht : Scale.avy.whu);
+			_minorStep = Scale.CalcStepSize(_majorStep, ((_ownerAxis is XAxis) || (_ownerAxis is X2Axis)) ? Scale.Default.TargetMinorXSteps : Scale.Default.TargetMinorYSteps);
 		}
 		if (_minAuto)
 		{
-			_min -= whg(_min, _majorStep);
+			_min -= MyMod(_min, _majorStep);
 		}
 		if (_maxAuto)
 		{
-			_max = ((whg(_max, _majorStep) == 0.0) ? _max : (_max + _majorStep - whg(_max, _majorStep)));
+			_max = ((MyMod(_max, _majorStep) == 0.0) ? _max : (_max + _majorStep - MyMod(_max, _majorStep)));
 		}
 		if (_magAuto)
 		{
@@ -165,7 +165,7 @@ internal sealed class PowerScale : Scale, ISerializable
 	{
 		if (_format == null)
 		{
-			_format = Scale.avy.whw;
+			_format = Scale.Default.Format;
 		}
 		double num = Math.Pow(10.0, _mag);
 		return (Math.Pow(dVal, 1.0 / _exponent) / num).ToString(_format);

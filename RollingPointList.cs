@@ -10,7 +10,7 @@ using ZedGraph;
 /// the buffer is full, each add overwrites the oldest point.
 /// </summary>
 [Serializable]
-sealed class RollingPointList : PointList, ICloneable, ISerializable, kh
+sealed class RollingPointList : PointList, ICloneable, ISerializable, IPointListEdit
 {
 	[CLSCompliant(false)]
 	protected PointPair[] points;
@@ -274,8 +274,8 @@ sealed class RollingPointList : PointList, ICloneable, ISerializable, kh
 			points[head] = new PointPair(x, y, z, tag);
 			return;
 		}
-		points[head].dor = x;
-		points[head].dos = y;
+		points[head].X = x;
+		points[head].Y = y;
 		points[head].Z = z;
 		points[head].Tag = tag;
 	}
@@ -316,27 +316,27 @@ sealed class RollingPointList : PointList, ICloneable, ISerializable, kh
 			PointPair pointPair = new PointPair(0.0, 0.0, 0.0);
 			if (x == null)
 			{
-				pointPair.dor = (double)i + 1.0;
+				pointPair.X = (double)i + 1.0;
 			}
 			else if (i < x.Length)
 			{
-				pointPair.dor = x[i];
+				pointPair.X = x[i];
 			}
 			else
 			{
-				pointPair.dor = double.MaxValue;
+				pointPair.X = double.MaxValue;
 			}
 			if (y == null)
 			{
-				pointPair.dos = (double)i + 1.0;
+				pointPair.Y = (double)i + 1.0;
 			}
 			else if (i < y.Length)
 			{
-				pointPair.dos = y[i];
+				pointPair.Y = y[i];
 			}
 			else
 			{
-				pointPair.dos = double.MaxValue;
+				pointPair.Y = double.MaxValue;
 			}
 			Add(pointPair);
 		}
@@ -362,27 +362,27 @@ sealed class RollingPointList : PointList, ICloneable, ISerializable, kh
 			PointPair pointPair = new PointPair();
 			if (x == null)
 			{
-				pointPair.dor = (double)i + 1.0;
+				pointPair.X = (double)i + 1.0;
 			}
 			else if (i < x.Length)
 			{
-				pointPair.dor = x[i];
+				pointPair.X = x[i];
 			}
 			else
 			{
-				pointPair.dor = double.MaxValue;
+				pointPair.X = double.MaxValue;
 			}
 			if (y == null)
 			{
-				pointPair.dos = (double)i + 1.0;
+				pointPair.Y = (double)i + 1.0;
 			}
 			else if (i < y.Length)
 			{
-				pointPair.dos = y[i];
+				pointPair.Y = y[i];
 			}
 			else
 			{
-				pointPair.dos = double.MaxValue;
+				pointPair.Y = double.MaxValue;
 			}
 			if (z == null)
 			{

@@ -13,7 +13,7 @@ internal sealed class TracePointSearcher
 		this.renderContext = context;
 		if (PRbuildProperties)
 		{
-			using (context.mpg())
+			using (context.GetImage())
 			{
 			}
 		}
@@ -31,73 +31,73 @@ internal sealed class TracePointSearcher
 		dZ = double.MaxValue;
 		dY = double.MaxValue;
 		dX = double.MaxValue;
-		if (orzedGraphCurve == null || orzedGraphCurve.eyg().Count <= orpointIndex || !orzedGraphCurve.exo())
+		if (orzedGraphCurve == null || orzedGraphCurve.GetPoints().Count <= orpointIndex || !orzedGraphCurve.GetIsVisible())
 		{
 			return false;
 		}
 		double num4;
 		AxisBase axisByGraphCurveForX_ByType = orzedGraphCurve.BaseAxis(context);
-		// On an X axis the position is dor and the height is dos. For any other axis type the two
+		// On an X axis the position is X and the height is Y. For any other axis type the two
 		// roles swap.
 		bool isXAxis = typeof(ZedGraph.XAxis).IsAssignableFrom(((object)axisByGraphCurveForX_ByType).GetType()) || typeof(ZedGraph.X2Axis).IsAssignableFrom(((object)axisByGraphCurveForX_ByType).GetType());
 		if (isXAxis)
 		{
-			dX = orzedGraphCurve.eyg()[orpointIndex].dor;
+			dX = orzedGraphCurve.GetPoints()[orpointIndex].X;
 		}
 		else
 		{
-			dX = orzedGraphCurve.eyg()[orpointIndex].dos;
+			dX = orzedGraphCurve.GetPoints()[orpointIndex].Y;
 		}
 		AxisBase axisByGraphCurveForY_ByType = orzedGraphCurve.ValueAxis(context);
 		if (orzedGraphCurve is BarSeries)
 		{
-			if (context.fsz.vke() == ZedGraph.BarType.Stack || context.fsz.vke() == ZedGraph.BarType.PercentStack)
+			if (context._barSettings.GetBarType() == ZedGraph.BarType.Stack || context._barSettings.GetBarType() == ZedGraph.BarType.PercentStack)
 			{
 				double num = 0.0;
 				double num2 = 0.0;
 				// Curves are walked in draw order, so the target's base is the running sum of the
 				// stacked curves before it.
-				foreach (CurveItem current in context.ftq())
+				foreach (CurveItem current in context.GetCurveList())
 				{
-					if (!current.eyc() || !current.exo())
+					if (!current.GetIsBar() || !current.GetIsVisible())
 					{
 						continue;
 					}
 					num4 = double.MaxValue;
 					// In this mode points are matched by equal position. Otherwise they are
 					// matched by the same index.
-					if (orzedGraphCurve.exu() || !axisByGraphCurveForX_ByType.AxisScale.weo())
+					if (orzedGraphCurve.GetIsOverrideOrdinal() || !axisByGraphCurveForX_ByType.AxisScale.GetIsAnyOrdinal())
 					{
-						PointList pointList = current.eyg();
+						PointList pointList = current.GetPoints();
 						for (int i = 0; i < pointList.Count; i++)
 						{
 							if (isXAxis)
 							{
-								if (pointList[i].dor == dX)
+								if (pointList[i].X == dX)
 								{
-									num4 = pointList[i].dos;
+									num4 = pointList[i].Y;
 									break;
 								}
 							}
 							else
 							{
-								if (pointList[i].dos == dX)
+								if (pointList[i].Y == dX)
 								{
-									num4 = pointList[i].dor;
+									num4 = pointList[i].X;
 									break;
 								}
 							}
 						}
 					}
-					else if (orpointIndex < current.eyg().Count)
+					else if (orpointIndex < current.GetPoints().Count)
 					{
 						if (isXAxis)
 						{
-							num4 = current.eyg()[orpointIndex].dos;
+							num4 = current.GetPoints()[orpointIndex].Y;
 						}
 						else
 						{
-							num4 = current.eyg()[orpointIndex].dor;
+							num4 = current.GetPoints()[orpointIndex].X;
 						}
 					}
 					// A curve with no value here makes both running sums MaxValue, so this curve
@@ -135,7 +135,7 @@ internal sealed class TracePointSearcher
 				}
 				// Percent stacks divide by the total magnitude. For example, positives summing to
 				// 6 and negatives to -2 give a divisor of 8.
-				if (context.fsz.vke() == ZedGraph.BarType.PercentStack && dZ != double.MaxValue && dY != double.MaxValue)
+				if (context._barSettings.GetBarType() == ZedGraph.BarType.PercentStack && dZ != double.MaxValue && dY != double.MaxValue)
 				{
 					num += Math.Abs(num2);
 					// A zero total would divide by zero, so both ends become 0 instead.
@@ -157,31 +157,31 @@ internal sealed class TracePointSearcher
 				return true;
 			}
 		}
-		else if (orzedGraphCurve is SymbolLineCurve && context.fvc() == ZedGraph.LineType.Stack)
+		else if (orzedGraphCurve is SymbolLineCurve && context.GetLineType() == ZedGraph.LineType.Stack)
 		{
 			double num3 = 0.0;
-			foreach (CurveItem current2 in context.ftq())
+			foreach (CurveItem current2 in context.GetCurveList())
 			{
-				if (!(current2 is SymbolLineCurve) || !current2.exo())
+				if (!(current2 is SymbolLineCurve) || !current2.GetIsVisible())
 				{
 					continue;
 				}
 				num4 = double.MaxValue;
-				if (orzedGraphCurve.exu() || !axisByGraphCurveForX_ByType.AxisScale.weo())
+				if (orzedGraphCurve.GetIsOverrideOrdinal() || !axisByGraphCurveForX_ByType.AxisScale.GetIsAnyOrdinal())
 				{
-					PointList pointList2 = current2.eyg();
+					PointList pointList2 = current2.GetPoints();
 					for (int j = 0; j < pointList2.Count; j++)
 					{
-						if (pointList2[j].dor == dX)
+						if (pointList2[j].X == dX)
 						{
-							num4 = pointList2[j].dos;
+							num4 = pointList2[j].Y;
 							break;
 						}
 					}
 				}
-				else if (orpointIndex < current2.eyg().Count)
+				else if (orpointIndex < current2.GetPoints().Count)
 				{
-					num4 = current2.eyg()[orpointIndex].dos;
+					num4 = current2.GetPoints()[orpointIndex].Y;
 				}
 				if (num4 == double.MaxValue)
 				{
@@ -204,7 +204,7 @@ internal sealed class TracePointSearcher
 		// at 0.
 		if (orzedGraphCurve is CloneablePointCurve || orzedGraphCurve is ErrorBarItem)
 		{
-			dY = orzedGraphCurve.eyg()[orpointIndex].wcp();
+			dY = orzedGraphCurve.GetPoints()[orpointIndex].GetLowValue();
 		}
 		else
 		{
@@ -212,14 +212,14 @@ internal sealed class TracePointSearcher
 		}
 		if (isXAxis)
 		{
-			dZ = orzedGraphCurve.eyg()[orpointIndex].dos;
+			dZ = orzedGraphCurve.GetPoints()[orpointIndex].Y;
 		}
 		else
 		{
-			dZ = orzedGraphCurve.eyg()[orpointIndex].dor;
+			dZ = orzedGraphCurve.GetPoints()[orpointIndex].X;
 		}
 		// Under this Y scale setting, a zero bar base is replaced by the axis minimum.
-		if (orzedGraphCurve is BarSeries && axisByGraphCurveForY_ByType.AxisScale.wej() && dY == 0.0)
+		if (orzedGraphCurve is BarSeries && axisByGraphCurveForY_ByType.AxisScale.GetIsLog() && dY == 0.0)
 		{
 			dY = axisByGraphCurveForY_ByType.AxisScale._min;
 		}
@@ -241,24 +241,24 @@ internal sealed class TracePointSearcher
 		{
 			// Point-like items skip bar layout. They sit at cluster index + 1 in this scale mode,
 			// and at the given base otherwise.
-			if (axisByGraphCurveForX_ByType.AxisScale.weo() && oriCurrentClusterIndex >= 0 && !(orzedGraphCurve.exu()))
+			if (axisByGraphCurveForX_ByType.AxisScale.GetIsAnyOrdinal() && oriCurrentClusterIndex >= 0 && !(orzedGraphCurve.GetIsOverrideOrdinal()))
 			{
 				return oriCurrentClusterIndex + 1.0;
 			}
 			return fCurrentBase;
 		}
-		float num = this.renderContext.fsz.vkm();
-		float num2 = this.renderContext.fsz.vjy() * fClusterWidth;
-		float num3 = fClusterWidth * this.renderContext.fsz.vka();
+		float num = this.renderContext._barSettings.GetClusterWidth();
+		float num2 = this.renderContext._barSettings.GetMinClusterGap() * fClusterWidth;
+		float num3 = fClusterWidth * this.renderContext._barSettings.GetMinBarGap();
 		// Non-clustered bar types draw every curve in the same slot, so no per-bar offset applies.
-		if (orzedGraphCurve.eyc() && this.renderContext.fsz.vke() != ZedGraph.BarType.Cluster)
+		if (orzedGraphCurve.GetIsBar() && this.renderContext._barSettings.GetBarType() != ZedGraph.BarType.Cluster)
 		{
 			oriCurrentBarIndex = 0;
 		}
-		float pixPerUnit = axisByGraphCurveForX_ByType.GetScale().whi(orzedGraphCurve.exu(), oriCurrentClusterIndex, fCurrentBase);
+		float pixPerUnit = axisByGraphCurveForX_ByType.GetScale().Transform(orzedGraphCurve.GetIsOverrideOrdinal(), oriCurrentClusterIndex, fCurrentBase);
 		// Starting from the cluster's pixel position, shifts by -num/2 + num2/2, steps over
 		// earlier bars and their gaps, then adds half a bar to land on its centre.
 		float num4 = pixPerUnit - num / 2f + num2 / 2f + oriCurrentBarIndex * (fClusterWidth + num3) + 0.5f * fClusterWidth;
-		return axisByGraphCurveForX_ByType.GetScale().whj(num4);
+		return axisByGraphCurveForX_ByType.GetScale().ReverseTransform(num4);
 	}
 }

@@ -24,7 +24,7 @@ public sealed class VerticalAxisLabel : AxisBase, ICloneable, ISerializable
 		// Title font is turned -90 degrees below, so the text reads from bottom to top.
 		ShowAxis = Defaults.DefaultFlipped;
 		MajorGridLines._isZeroLine = Defaults.DefaultZeroLine;
-		AxisScale._fontSpec.vpz(-90f);
+		AxisScale._fontSpec.SetAngle(-90f);
 	}
 
 	public VerticalAxisLabel(VerticalAxisLabel source)
@@ -64,13 +64,13 @@ public sealed class VerticalAxisLabel : AxisBase, ICloneable, ISerializable
 	/// </summary>
 	public override void DrawAxisBody(Graphics g, RenderContext o, float boxOffset)
 	{
-		g.TranslateTransform(o.fty()._rect.Right, o.fty()._rect.Bottom);
+		g.TranslateTransform(o.GetChart()._rect.Right, o.GetChart()._rect.Bottom);
 		g.RotateTransform(-90f);
 	}
 
 	internal override bool IsLabelAxis(RenderContext o)
 	{
-		return this == o.ftv();
+		return this == o.GetY2Axis();
 	}
 
 	/// <summary>
@@ -82,13 +82,13 @@ public sealed class VerticalAxisLabel : AxisBase, ICloneable, ISerializable
 		double num = GetCrossValueInScale(o);
 		if (!AutoCross)
 		{
-			return o.fts().GetScale().whi(num) - o.fts().GetScale()._maxPix;
+			return o.GetXAxis().GetScale().Transform(num) - o.GetXAxis().GetScale()._maxPix;
 		}
 		return 0f;
 	}
 
 	public override AxisBase GetCrossAxis(RenderContext o)
 	{
-		return o.fts();
+		return o.GetXAxis();
 	}
 }
