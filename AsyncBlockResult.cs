@@ -1,9 +1,9 @@
 using System;
 
 /// <summary>
-/// Async result whose completion value is a block read from a file; all behaviour comes from AsyncResult2.
+/// Async result whose completion value is a block read from a file; all behaviour comes from AsyncResult.
 /// </summary>
-internal sealed class AsyncBlockResult : AsyncResult2<byte[]>
+internal sealed class AsyncBlockResult : AsyncResult<byte[]>
 {
     internal AsyncBlockResult(AsyncCallback callback, object state) : base(callback, state)
     {

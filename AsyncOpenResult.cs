@@ -1,9 +1,9 @@
 using System;
 
 /// <summary>
-/// Async result whose completion value is the attributes of a path; all behaviour comes from AsyncResult2.
+/// Async result whose completion value is the attributes of a path; all behaviour comes from AsyncResult.
 /// </summary>
-internal sealed class AsyncOpenResult : AsyncResult2<EntryMetadata>
+internal sealed class AsyncOpenResult : AsyncResult<EntryMetadata>
 {
     internal AsyncOpenResult(AsyncCallback callback, object state) : base(callback, state)
     {

@@ -1,9 +1,9 @@
 using System;
 
 /// <summary>
-/// Async result whose completion value is the handle of an opened file; all behaviour comes from AsyncResult2.
+/// Async result whose completion value is the handle of an opened file; all behaviour comes from AsyncResult.
 /// </summary>
-internal sealed class AsyncReadResult : AsyncResult2<byte[]>
+internal sealed class AsyncReadResult : AsyncResult<byte[]>
 {
     internal AsyncReadResult(AsyncCallback callback, object state) : base(callback, state)
     {

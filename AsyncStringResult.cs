@@ -1,9 +1,9 @@
 using System;
 
 /// <summary>
-/// Async result whose completion value is a string; all behaviour comes from AsyncResult2.
+/// Async result whose completion value is a string; all behaviour comes from AsyncResult.
 /// </summary>
-internal sealed class AsyncStringResult : AsyncResult2<string>
+internal sealed class AsyncStringResult : AsyncResult<string>
 {
     internal AsyncStringResult(AsyncCallback callback, object state) : base(callback, state)
     {

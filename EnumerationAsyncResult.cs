@@ -6,7 +6,7 @@ using System;
 /// through AdvanceTo.
 /// </summary>
 sealed class EnumerationAsyncResult
-    : AsyncResult2<global::System.Collections.Generic.IEnumerable<ArchiveEntry2>>
+    : AsyncResult<global::System.Collections.Generic.IEnumerable<ArchiveEntry2>>
 {
     private int currentStep;
 
