@@ -37,7 +37,7 @@ internal sealed class PacketFactory : IPacketFactory
                 objPacket = new FileStatMessage(nRequestId);
                 break;
             case PacketKind.ExtendedReply:
-                objPacket = new ChannelMessage2(nRequestId);
+                objPacket = new ExtendedReplyMessage(nRequestId);
                 break;
             // An unknown type byte throws NotSupportedException naming the kind instead of
             // returning null.

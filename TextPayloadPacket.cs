@@ -8,13 +8,13 @@ internal sealed class TextPayloadPacket : NamedPacket2
 {
     private byte[] textBytes;
 
-    private readonly Action<ChannelMessage2> handler;
+    private readonly Action<ExtendedReplyMessage> handler;
     private Encoding encoding;
 
     /// <summary>
     /// The encoding must be set before the text, because SetText uses it.
     /// </summary>
-    public TextPayloadPacket(uint requestId, uint protocolVersion, string text, Encoding textEncoding, Action<ChannelMessage2> messageHandler, Action<ConnectionInfo> statusHandler) : base(requestId, protocolVersion, statusHandler, ResourceStrings.GetString(23515337))
+    public TextPayloadPacket(uint requestId, uint protocolVersion, string text, Encoding textEncoding, Action<ExtendedReplyMessage> messageHandler, Action<ConnectionInfo> statusHandler) : base(requestId, protocolVersion, statusHandler, ResourceStrings.GetString(23515337))
     {
         this.SetEncoding(textEncoding);
         this.SetText(text);
@@ -56,11 +56,11 @@ internal sealed class TextPayloadPacket : NamedPacket2
     }
 
     /// <summary>
-    /// ChannelMessage2 replies go to the handler, and anything else goes to the base dispatch.
+    /// ExtendedReplyMessage replies go to the handler, and anything else goes to the base dispatch.
     /// </summary>
     public override void Dispatch(Message message)
     {
-        ChannelMessage2 channelMessage = message as ChannelMessage2;
+        ExtendedReplyMessage channelMessage = message as ExtendedReplyMessage;
         if (channelMessage != null)
         {
             this.handler(channelMessage);

@@ -1,9 +1,9 @@
 /// <summary>
 /// SFTP extended reply: the request id, then data whose layout depends on the extended request.
 /// </summary>
-internal sealed class ChannelMessage2 : Message
+internal sealed class ExtendedReplyMessage : Message
 {
-    public ChannelMessage2(uint protocolVersion)
+    public ExtendedReplyMessage(uint protocolVersion)
         : base(protocolVersion)
     {
     }
