@@ -7,8 +7,8 @@ internal sealed partial class BZip2Stream
         /// </summary>
         public DecodeTables(int blockSize100k)
         {
-            int groups = DeflateConstants2.GroupCount;
-            int alphaSize = DeflateConstants2.MaxAlphaSize;
+            int groups = BZip2Constants.GroupCount;
+            int alphaSize = BZip2Constants.MaxAlphaSize;
             blockCounts = new int[256];
             limit = new int[groups][];
             baseTable = new int[groups][];
@@ -25,11 +25,11 @@ internal sealed partial class BZip2Stream
             cftab = new int[257];
             mtfBytes = new byte[256];
             selectorMtf = new byte[groups];
-            blockBytes = new byte[blockSize100k * DeflateConstants2.MaxBlockSize];
+            blockBytes = new byte[blockSize100k * BZip2Constants.MaxBlockSize];
             inUse = new bool[256];
             seqToUnseq = new byte[256];
-            selectors = new byte[DeflateConstants2.MaxSelectors];
-            selectorLengths = new byte[DeflateConstants2.MaxSelectors];
+            selectors = new byte[BZip2Constants.MaxSelectors];
+            selectorLengths = new byte[BZip2Constants.MaxSelectors];
         }
     }
 }

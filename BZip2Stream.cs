@@ -370,7 +370,7 @@ internal sealed partial class BZip2Stream : Stream
             }
         }
 
-        for (int i = DeflateConstants2.MaxDistanceCodes; --i > 0;)
+        for (int i = BZip2Constants.MaxDistanceCodes; --i > 0;)
         {
             baseTable[i] = 0;
             limit[i] = 0;
@@ -382,7 +382,7 @@ internal sealed partial class BZip2Stream : Stream
         }
 
         int sum = baseTable[0];
-        for (int i = 1; i < DeflateConstants2.MaxDistanceCodes; i++)
+        for (int i = 1; i < BZip2Constants.MaxDistanceCodes; i++)
         {
             sum += baseTable[i];
             baseTable[i] = sum;
@@ -541,7 +541,7 @@ internal sealed partial class BZip2Stream : Stream
         {
             throw new IOException(ResourceStrings.GetString(23367644));
         }
-        if (origPtr > 10 + DeflateConstants2.MaxBlockSize * blockSize100k)
+        if (origPtr > 10 + BZip2Constants.MaxBlockSize * blockSize100k)
         {
             throw new IOException(ResourceStrings.GetString(23367644));
         }
@@ -549,7 +549,7 @@ internal sealed partial class BZip2Stream : Stream
         RecvDecodingTables();
 
         byte[] mtf = t.mtfBytes;
-        int limitLast = blockSize100k * DeflateConstants2.MaxBlockSize;
+        int limitLast = blockSize100k * BZip2Constants.MaxBlockSize;
 
         for (int i = 256; --i >= 0;)
         {
@@ -558,7 +558,7 @@ internal sealed partial class BZip2Stream : Stream
         }
 
         int groupIndex = 0;
-        int groupPos = DeflateConstants2.SearchDepth - 1;
+        int groupPos = BZip2Constants.SearchDepth - 1;
         int eob = inUseCount + 1;
         int nextSym = GetAndMoveToFrontDecode0(0);
         int buffer = bitBuffer;
@@ -572,17 +572,17 @@ internal sealed partial class BZip2Stream : Stream
 
         while (nextSym != eob)
         {
-            if (nextSym == DeflateConstants2.NullChar || nextSym == DeflateConstants2.StartChar)
+            if (nextSym == BZip2Constants.NullChar || nextSym == BZip2Constants.StartChar)
             {
                 int runCount = -1;
                 int weight = 1;
                 while (true)
                 {
-                    if (nextSym == DeflateConstants2.NullChar)
+                    if (nextSym == BZip2Constants.NullChar)
                     {
                         runCount += weight;
                     }
-                    else if (nextSym == DeflateConstants2.StartChar)
+                    else if (nextSym == BZip2Constants.StartChar)
                     {
                         runCount += weight << 1;
                     }
@@ -593,7 +593,7 @@ internal sealed partial class BZip2Stream : Stream
 
                     if (groupPos == 0)
                     {
-                        groupPos = DeflateConstants2.SearchDepth - 1;
+                        groupPos = BZip2Constants.SearchDepth - 1;
                         if (++groupIndex >= selectorsInUse)
                         {
                             throw new IOException(ResourceStrings.GetString(23367644));
@@ -689,7 +689,7 @@ internal sealed partial class BZip2Stream : Stream
 
                 if (groupPos == 0)
                 {
-                    groupPos = DeflateConstants2.SearchDepth - 1;
+                    groupPos = BZip2Constants.SearchDepth - 1;
                     if (++groupIndex >= selectorsInUse)
                     {
                         throw new IOException(ResourceStrings.GetString(23367644));

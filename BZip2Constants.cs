@@ -1,7 +1,7 @@
 /// <summary>
 /// Sizes and symbols of the bzip2 format that BZip2Stream decodes.
 /// </summary>
-internal static class DeflateConstants2
+internal static class BZip2Constants
 {
 	/// <summary>
 	/// Longest Huffman code is 20 bits; the decode tables are cleared up to this bound.
