@@ -1,24 +1,24 @@
 internal sealed class HeaderReader : ReaderBase
 {
-    private HeaderInfo2 header;
+    private FileSystemStatistics header;
 
     public HeaderReader()
     {
     }
 
-    public HeaderInfo2 Header()
+    public FileSystemStatistics Header()
     {
         return header;
     }
 
-    private void SetHeader(HeaderInfo2 value)
+    private void SetHeader(FileSystemStatistics value)
     {
         header = value;
     }
 
     public override void ReadFields(BinaryBuffer buffer)
     {
-        SetHeader(new HeaderInfo2(buffer.ReadUInt64(), buffer.ReadUInt64(), buffer.ReadUInt64(), buffer.ReadUInt64(), buffer.ReadUInt64(), buffer.ReadUInt64(),
+        SetHeader(new FileSystemStatistics(buffer.ReadUInt64(), buffer.ReadUInt64(), buffer.ReadUInt64(), buffer.ReadUInt64(), buffer.ReadUInt64(), buffer.ReadUInt64(),
             buffer.ReadUInt64(), buffer.ReadUInt64(), buffer.ReadUInt64(), buffer.ReadUInt64(), buffer.ReadUInt64()));
     }
 }
