@@ -1,7 +1,7 @@
 /// <summary>
 /// Holds a SceneView theme reference, which stays null until SetTheme is called.
 /// </summary>
-internal sealed class ButtonThemeHost : RenderContext2
+internal sealed class ButtonThemeHost : SceneElement
 {
     private SceneView mTheme;
 

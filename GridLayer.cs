@@ -4,7 +4,7 @@ using SharpGL;
 /// <summary>
 /// Draws a 20x20 reference grid in the 3D view, cached in a display list
 /// </summary>
-internal sealed class GridLayer : RenderContext2, IGLRenderable
+internal sealed class GridLayer : SceneElement, IGLRenderable
 {
     [XmlIgnore]
     private GlHelper displayList;

@@ -46,9 +46,9 @@ internal sealed class SceneView : IShaderProgram {
   /// </summary>
   /// <param name="x">The x location of the mouse in viewport coords.</param>
   /// <param name="y">The y location of the mouse in viewport coords.</param>
-  public IEnumerable<RenderContext2> PickObjects(int x, int y) {
+  public IEnumerable<SceneElement> PickObjects(int x, int y) {
     //	The list of objects under the mouse.
-    var selectedObjects = new List<RenderContext2>();
+    var selectedObjects = new List<SceneElement>();
 
     //	If we have no camera, don't bother.
     if (camera == null)
@@ -87,7 +87,7 @@ internal sealed class SceneView : IShaderProgram {
     openGL.LoadIdentity();
 
     //	Render the scene in selection mode.
-    Dictionary<uint, RenderContext2> selectionLookup = new Dictionary<uint, RenderContext2>();
+    Dictionary<uint, SceneElement> selectionLookup = new Dictionary<uint, SceneElement>();
     uint pickNameCounter = 1;
     TraceSelectMode(m_scene, selectionLookup, ref pickNameCounter);
 
@@ -153,7 +153,7 @@ internal sealed class SceneView : IShaderProgram {
   /// </summary>
   /// <param name="item">SceneGraph item to render.</param>
   /// <param name="mode">The phase in which the item is drawn.</param>
-  public void RenderNode(RenderContext2 item, DrawPhase mode) {
+  public void RenderNode(SceneElement item, DrawPhase mode) {
     //	If we're hidden, don't continue.
     if (!item.IsVisible)
       return;
@@ -196,7 +196,7 @@ internal sealed class SceneView : IShaderProgram {
     }
 
     // Render all children.
-    foreach (RenderContext2 child in item.GetChildren()) {
+    foreach (SceneElement child in item.GetChildren()) {
       RenderNode(child, mode);
     }
 
@@ -213,7 +213,7 @@ internal sealed class SceneView : IShaderProgram {
     }
   }
 
-  private void TraceSelectMode(RenderContext2 item, Dictionary<uint, RenderContext2> selectionLookup, ref uint pickNameCounter) {
+  private void TraceSelectMode(SceneElement item, Dictionary<uint, SceneElement> selectionLookup, ref uint pickNameCounter) {
     //	If we're hidden or the camera, don't continue.
     if (!item.IsVisible || ReferenceEquals(item, this.camera))
       return;
@@ -242,7 +242,7 @@ internal sealed class SceneView : IShaderProgram {
       pickNameCounter++;
     }
 
-    foreach (RenderContext2 child in item.GetChildren()) {
+    foreach (SceneElement child in item.GetChildren()) {
       TraceSelectMode(child, selectionLookup, ref pickNameCounter);
     }
 

@@ -24,10 +24,10 @@ internal abstract class ShaderObject : ViewItem, IShaderProgram {
 
     public abstract void Initialize(OpenGL gl);
 
-    public override void EndScene(OpenGL gl, RenderContext2 renderContext) {
+    public override void EndScene(OpenGL gl, SceneElement renderContext) {
     }
 
-    public override void DrawScene(OpenGL gl, RenderContext2 renderContext) {
+    public override void DrawScene(OpenGL gl, SceneElement renderContext) {
     }
 
     /// <summary>

@@ -18,13 +18,13 @@ internal sealed class TransformEffect : ViewItem
     /// Pushes a matrix that the paired method pops. Each DrawScene must be matched, or the GL
     /// matrix stack grows.
     /// </summary>
-    public override void DrawScene(OpenGL gl, RenderContext2 context)
+    public override void DrawScene(OpenGL gl, SceneElement context)
     {
         gl.PushMatrix();
         transform.ApplyTransform(gl);
     }
 
-    public override void EndScene(OpenGL gl, RenderContext2 context)
+    public override void EndScene(OpenGL gl, SceneElement context)
     {
         gl.PopMatrix();
     }

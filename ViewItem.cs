@@ -1,8 +1,8 @@
 internal abstract class ViewItem
 {
-    public abstract void DrawScene(SharpGL.OpenGL gl, RenderContext2 context);
+    public abstract void DrawScene(SharpGL.OpenGL gl, SceneElement context);
 
-    public abstract void EndScene(SharpGL.OpenGL gl, RenderContext2 context);
+    public abstract void EndScene(SharpGL.OpenGL gl, SceneElement context);
 
     /// <summary>
     /// New items start enabled and labelled "texture"; a subclass that needs another label must set

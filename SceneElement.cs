@@ -4,12 +4,12 @@ using System.Collections.Generic;
 /// An element of the scene tree. It can be hidden, holds its child elements, and holds the effects
 /// that are applied before and after it is drawn.
 /// </summary>
-internal class RenderContext2
+internal class SceneElement
 {
-    private readonly List<RenderContext2> children = new List<RenderContext2>();
+    private readonly List<SceneElement> children = new List<SceneElement>();
     private readonly List<ViewItem> components = new List<ViewItem>();
 
-    public RenderContext2()
+    public SceneElement()
     {
         this.IsVisible = true;
     }
@@ -18,7 +18,7 @@ internal class RenderContext2
 
     public bool IsVisible { get; set; }
 
-    public List<RenderContext2> GetChildren()
+    public List<SceneElement> GetChildren()
     {
         return this.children;
     }
