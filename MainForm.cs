@@ -88,7 +88,7 @@ public sealed class MainForm : Form
     {
         InitializeComponent();
         // Opens a trace section named after the assembly and its version.
-        TraceLog2.BeginSection(Assembly.GetExecutingAssembly().GetName().Name + ".NET" + Assembly.GetExecutingAssembly().GetName().Version.ToString());
+        TraceLog.BeginSection(Assembly.GetExecutingAssembly().GetName().Name + ".NET" + Assembly.GetExecutingAssembly().GetName().Version.ToString());
     }
 
     public void SetDevice(DeviceController controller)
@@ -404,7 +404,7 @@ public sealed class MainForm : Form
             {
                 MessageBox.Show(summary, "Done!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
             }
-            TraceLog2.AppendRequest(AnalyticsEvent.CONFIG_PRESETS, (updatedCount + failedCount + emptyCount + skippedCount).ToString());
+            TraceLog.AppendRequest(AnalyticsEvent.CONFIG_PRESETS, (updatedCount + failedCount + emptyCount + skippedCount).ToString());
             // Rereads the device so devicePresetData matches what was just written. A null
             // EventArgs suppresses the read-complete dialog.
             OnReadClick(null, null);
@@ -515,7 +515,7 @@ public sealed class MainForm : Form
                 buttonSendToDevice.Enabled = false;
                 errorCount++;
             }
-            TraceLog2.AppendRequest(AnalyticsEvent.LOAD_PRESETS, (updatedCount + failedCount + emptyCount + skippedCount).ToString());
+            TraceLog.AppendRequest(AnalyticsEvent.LOAD_PRESETS, (updatedCount + failedCount + emptyCount + skippedCount).ToString());
         }
         catch (Exception ex)
         {
@@ -542,7 +542,7 @@ public sealed class MainForm : Form
                 openFileDialog.InitialDirectory = presetFolder;
                 if (openFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    TraceLog2.AppendRequest(AnalyticsEvent.IMPORT_PRESET, string.Empty);
+                    TraceLog.AppendRequest(AnalyticsEvent.IMPORT_PRESET, string.Empty);
                     importData.ReadXml(openFileDialog.FileName);
                     presetFolder = Path.GetDirectoryName(openFileDialog.FileName);
                     Settings.GetInstance().FolderPresets = presetFolder;
@@ -610,7 +610,7 @@ public sealed class MainForm : Form
     private void OnHelpClick(object sender, EventArgs e)
     {
         DialogHelper.OpenHelp("PresetEditor", this, string.Empty, true);
-        TraceLog2.AppendRequest(AnalyticsEvent.HELP, string.Empty);
+        TraceLog.AppendRequest(AnalyticsEvent.HELP, string.Empty);
     }
 
     private void OnCloseClick(object sender, EventArgs e)
@@ -1877,7 +1877,7 @@ public sealed class MainForm : Form
                 {
                     if (MessageBox.Show("Please confirm you want to delete preset named: " + Environment.NewLine + " \"" + comboBoxPresets.SelectedItem.ToString() + "\"." + Environment.NewLine + "Please confirm your action.", "Confirm your action", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.OK)
                     {
-                        TraceLog2.AppendRequest(AnalyticsEvent.RESET_PRESET, string.Empty);
+                        TraceLog.AppendRequest(AnalyticsEvent.RESET_PRESET, string.Empty);
                         System.Data.DataRow row = FindPreset(0);
                         if (row != null)
                         {
@@ -1914,7 +1914,7 @@ public sealed class MainForm : Form
                 {
                     if (MessageBox.Show("This will erase all stored channels and replace them with default ones." + Environment.NewLine + "Please confirm your action.", "Confirm your action", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.OK)
                     {
-                        TraceLog2.AppendRequest(AnalyticsEvent.RESET_ALL_PRESET, string.Empty);
+                        TraceLog.AppendRequest(AnalyticsEvent.RESET_ALL_PRESET, string.Empty);
                         presetData.Tables["RFEModule"].Clear();
                         LogStatus("All preset deleted.", isError: true);
                         AddDefaultPreset(0);
@@ -1947,7 +1947,7 @@ public sealed class MainForm : Form
                     saveFileDialog.InitialDirectory = presetFolder;
                     if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
-                        TraceLog2.AppendRequest(AnalyticsEvent.EXPORT_PRESET, string.Empty);
+                        TraceLog.AppendRequest(AnalyticsEvent.EXPORT_PRESET, string.Empty);
                         presetFolder = System.IO.Path.GetDirectoryName(saveFileDialog.FileName);
                         ObvaNiaClient.Properties.Settings.GetInstance().FolderPresets = presetFolder;
                         ObvaNiaClient.Properties.Settings.GetInstance().Save();

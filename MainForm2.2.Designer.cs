@@ -609,7 +609,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			{
 				UpdateGraphSettings();
 			}
-			TraceLog2.AppendResponse(this.SettingsSaveMenuItem.Checked ? AnalyticsEvent.DARK_THEME_ON : AnalyticsEvent.DARK_THEME_OFF, string.Empty);
+			TraceLog.AppendResponse(this.SettingsSaveMenuItem.Checked ? AnalyticsEvent.DARK_THEME_ON : AnalyticsEvent.DARK_THEME_OFF, string.Empty);
 		});
 		// 
 		// SettingsResetMenuItem
@@ -984,7 +984,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.ToolsLanguageMenuItem.Text = ResourceStrings.GetString(23408130);
 		this.ToolsLanguageMenuItem.Click += new System.EventHandler((sender, args) =>
 		{
-			TraceLog2.AppendRequest(AnalyticsEvent.INCLUDE_WATERFALL, string.Empty);
+			TraceLog.AppendRequest(AnalyticsEvent.INCLUDE_WATERFALL, string.Empty);
 			this.ToolsThemeMenuItem.Checked = false;
 			this.ToolsRoleMenuItem.Checked = false;
 			this.ToolsLanguageMenuItem.Checked = true;
@@ -1105,7 +1105,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			UpdateLayout();
 			if (this.ChartLegendMenuItem.Checked)
 			{
-				TraceLog2.AppendRequest(AnalyticsEvent.SET_ICON_CONNECTION, string.Empty);
+				TraceLog.AppendRequest(AnalyticsEvent.SET_ICON_CONNECTION, string.Empty);
 			}
 		});
 		// 
@@ -1582,7 +1582,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.graphTab.UseVisualStyleBackColor = true;
 		this.graphTab.Enter += new System.EventHandler((sender, args) =>
 		{
-			TraceLog2.AppendRequest(AnalyticsEvent.SA_MODE, string.Empty);
+			TraceLog.AppendRequest(AnalyticsEvent.SA_MODE, string.Empty);
 			if (analyzer.GetOperatingMode() == DeviceController.OperatingMode.MODE_SNIFFER)
 			{
 				TaskQueue.ResetRange();
@@ -1865,7 +1865,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.PowerChannelTab.UseVisualStyleBackColor = true;
 		this.PowerChannelTab.Enter += new System.EventHandler((sender, args) =>
 		{
-			TraceLog2.AppendRequest(AnalyticsEvent.PWCH_MODE, string.Empty);
+			TraceLog.AppendRequest(AnalyticsEvent.PWCH_MODE, string.Empty);
 			if (gridView == null)
 			{
 				this.gridView = new GraphControl();
@@ -2534,7 +2534,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.PageLogTab.UseVisualStyleBackColor = true;
 		this.PageLogTab.Enter += new System.EventHandler((sender, args) =>
 		{
-			TraceLog2.AppendRequest(AnalyticsEvent.REPORT_MODE, string.Empty);
+			TraceLog.AppendRequest(AnalyticsEvent.REPORT_MODE, string.Empty);
 			UpdateLayout();
 		});
 		// 

@@ -414,7 +414,7 @@ public sealed partial class MainForm2 : Form
 
     private void SavePresetAsNew(object sender, EventArgs e)
     {
-        TraceLog2.AppendRequest(AnalyticsEvent.ADD_PRESET, string.Empty);
+        TraceLog.AppendRequest(AnalyticsEvent.ADD_PRESET, string.Empty);
         LoadRecord(ToolbarComboBox.Text, true);
     }
 
@@ -433,7 +433,7 @@ public sealed partial class MainForm2 : Form
 
     private void CopyPreset(object sender, EventArgs e)
     {
-        TraceLog2.AppendRequest(AnalyticsEvent.ADD_PRESET, string.Empty);
+        TraceLog.AppendRequest(AnalyticsEvent.ADD_PRESET, string.Empty);
         // The name is read before saving and list refresh, then selected again so the same preset
         // stays chosen.
         string name = ToolbarComboBox.Text;
@@ -444,7 +444,7 @@ public sealed partial class MainForm2 : Form
 
     private void DeletePreset(object sender, EventArgs e)
     {
-        TraceLog2.AppendRequest(AnalyticsEvent.DEL_PRESET, string.Empty);
+        TraceLog.AppendRequest(AnalyticsEvent.DEL_PRESET, string.Empty);
         string name = ToolbarComboBox.Text;
         DeletePresetRecord(name);
         // Removing a name that is not in the list does nothing. The default preset is selected

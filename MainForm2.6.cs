@@ -325,7 +325,7 @@ public sealed partial class MainForm2 : Form
     {
         using (AboutDialog afrm = new AboutDialog())
         {
-            TraceLog2.AppendRequest(AnalyticsEvent.GET_ABOUT, string.Empty);
+            TraceLog.AppendRequest(AnalyticsEvent.GET_ABOUT, string.Empty);
             afrm.ShowDialog();
         }
     }
@@ -377,19 +377,19 @@ public sealed partial class MainForm2 : Form
     {
         if (!pauseGraphs)
         {
-            TraceLog2.AppendRequest(PrintPreviewMenuItem.Checked ? AnalyticsEvent.GRAPH_ON : AnalyticsEvent.GRAPH_OFF, ResourceStrings.GetString(23400705));
-            TraceLog2.AppendRequest(SettingsMenuItem.Checked ? AnalyticsEvent.GRAPH_ON : AnalyticsEvent.GRAPH_OFF, ResourceStrings.GetString(23400712));
-            TraceLog2.AppendRequest(ChartGridMenuItem.Checked ? AnalyticsEvent.GRAPH_ON : AnalyticsEvent.GRAPH_OFF, ResourceStrings.GetString(23400190));
-            TraceLog2.AppendRequest(HelpMenuItem.Checked ? AnalyticsEvent.GRAPH_ON : AnalyticsEvent.GRAPH_OFF, ResourceStrings.GetString(23400164));
-            TraceLog2.AppendRequest(AboutMenuItem.Checked ? AnalyticsEvent.GRAPH_ON : AnalyticsEvent.GRAPH_OFF, ResourceStrings.GetString(23400170));
+            TraceLog.AppendRequest(PrintPreviewMenuItem.Checked ? AnalyticsEvent.GRAPH_ON : AnalyticsEvent.GRAPH_OFF, ResourceStrings.GetString(23400705));
+            TraceLog.AppendRequest(SettingsMenuItem.Checked ? AnalyticsEvent.GRAPH_ON : AnalyticsEvent.GRAPH_OFF, ResourceStrings.GetString(23400712));
+            TraceLog.AppendRequest(ChartGridMenuItem.Checked ? AnalyticsEvent.GRAPH_ON : AnalyticsEvent.GRAPH_OFF, ResourceStrings.GetString(23400190));
+            TraceLog.AppendRequest(HelpMenuItem.Checked ? AnalyticsEvent.GRAPH_ON : AnalyticsEvent.GRAPH_OFF, ResourceStrings.GetString(23400164));
+            TraceLog.AppendRequest(AboutMenuItem.Checked ? AnalyticsEvent.GRAPH_ON : AnalyticsEvent.GRAPH_OFF, ResourceStrings.GetString(23400170));
         }
         else
         {
-            TraceLog2.AppendResponse(PrintPreviewMenuItem.Checked ? AnalyticsEvent.GRAPH_ON : AnalyticsEvent.GRAPH_OFF, ResourceStrings.GetString(23400705));
-            TraceLog2.AppendResponse(SettingsMenuItem.Checked ? AnalyticsEvent.GRAPH_ON : AnalyticsEvent.GRAPH_OFF, ResourceStrings.GetString(23400712));
-            TraceLog2.AppendResponse(ChartGridMenuItem.Checked ? AnalyticsEvent.GRAPH_ON : AnalyticsEvent.GRAPH_OFF, ResourceStrings.GetString(23400190));
-            TraceLog2.AppendResponse(HelpMenuItem.Checked ? AnalyticsEvent.GRAPH_ON : AnalyticsEvent.GRAPH_OFF, ResourceStrings.GetString(23400164));
-            TraceLog2.AppendResponse(AboutMenuItem.Checked ? AnalyticsEvent.GRAPH_ON : AnalyticsEvent.GRAPH_OFF, ResourceStrings.GetString(23400170));
+            TraceLog.AppendResponse(PrintPreviewMenuItem.Checked ? AnalyticsEvent.GRAPH_ON : AnalyticsEvent.GRAPH_OFF, ResourceStrings.GetString(23400705));
+            TraceLog.AppendResponse(SettingsMenuItem.Checked ? AnalyticsEvent.GRAPH_ON : AnalyticsEvent.GRAPH_OFF, ResourceStrings.GetString(23400712));
+            TraceLog.AppendResponse(ChartGridMenuItem.Checked ? AnalyticsEvent.GRAPH_ON : AnalyticsEvent.GRAPH_OFF, ResourceStrings.GetString(23400190));
+            TraceLog.AppendResponse(HelpMenuItem.Checked ? AnalyticsEvent.GRAPH_ON : AnalyticsEvent.GRAPH_OFF, ResourceStrings.GetString(23400164));
+            TraceLog.AppendResponse(AboutMenuItem.Checked ? AnalyticsEvent.GRAPH_ON : AnalyticsEvent.GRAPH_OFF, ResourceStrings.GetString(23400170));
         }
     }
     //User clicks to save sweep data as RFE file
@@ -408,7 +408,7 @@ public sealed partial class MainForm2 : Form
                 spctrumDialog.FileName = currentFileName;
                 if (spctrumDialog.ShowDialog() == DialogResult.OK)
                 {
-                    TraceLog2.AppendRequest(AnalyticsEvent.SAVE_RFE, string.Empty);
+                    TraceLog.AppendRequest(AnalyticsEvent.SAVE_RFE, string.Empty);
                     SaveRfeFile(spctrumDialog.FileName, false);
 
                     // The chosen folder becomes the start folder for the next file dialog.
@@ -436,7 +436,7 @@ public sealed partial class MainForm2 : Form
                 sweepDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.ExportFileCumPowerFullPath);
                 if (sweepDialog.ShowDialog() == DialogResult.OK)
                 {
-                    TraceLog2.AppendRequest(AnalyticsEvent.SAVE_CSV_CUM, string.Empty);
+                    TraceLog.AppendRequest(AnalyticsEvent.SAVE_CSV_CUM, string.Empty);
                     ExportCumulativeCsv(sweepDialog.FileName);
 
                     exportFolder = Path.GetDirectoryName(sweepDialog.FileName);
@@ -463,7 +463,7 @@ public sealed partial class MainForm2 : Form
                 spctrumDialog.FileName = DialogHelper.GetDefaultFileName(DialogHelper.FileNameKind.ExportFileStepPowerFullPath);
                 if (spctrumDialog.ShowDialog() == DialogResult.OK)
                 {
-                    TraceLog2.AppendRequest(AnalyticsEvent.SAVE_CSV, string.Empty);
+                    TraceLog.AppendRequest(AnalyticsEvent.SAVE_CSV, string.Empty);
                     ExportVisibleTrace(spctrumDialog.FileName, UseFullTrace: true);
 
                     exportFolder = Path.GetDirectoryName(spctrumDialog.FileName);
@@ -819,7 +819,7 @@ public sealed partial class MainForm2 : Form
                 sweepDialog.RestoreDirectory = false;
                 sweepDialog.InitialDirectory = exportFolder;
                 if (sweepDialog.ShowDialog() == DialogResult.OK) {
-                    TraceLog2.AppendRequest(AnalyticsEvent.LOAD_RFE, string.Empty);
+                    TraceLog.AppendRequest(AnalyticsEvent.LOAD_RFE, string.Empty);
                     LoadRfeFile(sweepDialog.FileName);
 
                     exportFolder = Path.GetDirectoryName(sweepDialog.FileName);
@@ -1135,7 +1135,7 @@ public sealed partial class MainForm2 : Form
         using (ConfirmDialog frmDevice = new ConfirmDialog(this))
         {
             if (DialogResult.Yes == MessageBox.Show("Are you sure you want to clear all saved data so far?", "Playback", MessageBoxButtons.YesNo)){
-                TraceLog2.AppendRequest(AnalyticsEvent.RESET_BUFFER, string.Empty);
+                TraceLog.AppendRequest(AnalyticsEvent.RESET_BUFFER, string.Empty);
                 // On the data tab the device and data state are restarted and the buffer count is
                 // zeroed. On every other tab only the playback buffers are cleared.
                 if (mainTabs.SelectedTab == PageDataTab)

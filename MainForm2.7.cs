@@ -323,7 +323,7 @@ public sealed partial class MainForm2 : Form
 
     private void OnWaterfallClick(object a, EventArgs b)
     {
-        TraceLog2.AppendRequest(AnalyticsEvent.INCLUDE_WATERFALL, string.Empty);
+        TraceLog.AppendRequest(AnalyticsEvent.INCLUDE_WATERFALL, string.Empty);
         // Unchecking the other two keeps the three options exclusive.
         ToolsThemeMenuItem.Checked = false;
         ToolsLanguageMenuItem.Checked = false;
@@ -402,7 +402,7 @@ public sealed partial class MainForm2 : Form
         DbuVMenu.Checked = a.ToString() == DbuVMenu.Text;
         GroupByMenuItem.Checked = a.ToString() == GroupByMenuItem.Text;
         analyzer.SetPowerUnit(GetSelectedLevelUnit());
-        TraceLog2.AppendRequest(AnalyticsEvent.SET_AMP_UNIT, GetSelectedLevelUnit().ToString());
+        TraceLog.AppendRequest(AnalyticsEvent.SET_AMP_UNIT, GetSelectedLevelUnit().ToString());
         frequencyMarkers.SetAmplitudeUnit(GetSelectedLevelUnit());
         labelEnd.SetAmplitudeUnit(GetSelectedLevelUnit());
         labelStart.SetAmplitudeUnit(GetSelectedLevelUnit());
@@ -516,7 +516,7 @@ public sealed partial class MainForm2 : Form
 
     private void OnWaterfallModeSelected(object a, EventArgs b)
     {
-        TraceLog2.AppendRequest(AnalyticsEvent.WATTERFALL_MODE, string.Empty);
+        TraceLog.AppendRequest(AnalyticsEvent.WATTERFALL_MODE, string.Empty);
         if (graphsReady)
         {
             RefreshMenuChecks();
@@ -760,7 +760,7 @@ public sealed partial class MainForm2 : Form
 
     private void OnRemoteScreenModeChanged(object a, EventArgs b)
     {
-        TraceLog2.AppendRequest(AnalyticsEvent.REMOTE_SCREEN_MODE, string.Empty);
+        TraceLog.AppendRequest(AnalyticsEvent.REMOTE_SCREEN_MODE, string.Empty);
         UpdateButtonStatus();
         // Layout runs first so DataPanel has its new size before the canvas zoom is fitted.
         UpdateLayout();
@@ -1185,7 +1185,7 @@ public sealed partial class MainForm2 : Form
         try
         {
             // Each source's pending log text is taken and written to the file only.
-            var text = TraceLog2.TakeLog();
+            var text = TraceLog.TakeLog();
             if (!string.IsNullOrEmpty(text))
             {
                 LogMessage(text, fileOnly: true);
@@ -1217,7 +1217,7 @@ public sealed partial class MainForm2 : Form
 
     private void OnConfigModeClick(object a, EventArgs b)
     {
-        TraceLog2.AppendRequest(AnalyticsEvent.CONFIG_MODE, string.Empty);
+        TraceLog.AppendRequest(AnalyticsEvent.CONFIG_MODE, string.Empty);
         UpdateLayout();
         ClampFilterWidth(null, null);
     }

@@ -122,37 +122,37 @@ public sealed partial class MainForm2 : Form
     /// </summary>
     private void ShowHelpTopicOne(object sender, EventArgs e)
     {
-        TraceLog2.AppendRequest(AnalyticsEvent.HELP, ResourceStrings.GetString(23449298));
+        TraceLog.AppendRequest(AnalyticsEvent.HELP, ResourceStrings.GetString(23449298));
         Process.Start(ResourceStrings.GetString(23398771));
     }
 
     private void ShowHelpTopicTwo(object sender, EventArgs e)
     {
-        TraceLog2.AppendRequest(AnalyticsEvent.HELP, ResourceStrings.GetString(23398746));
+        TraceLog.AppendRequest(AnalyticsEvent.HELP, ResourceStrings.GetString(23398746));
         Process.Start(ResourceStrings.GetString(23398711));
     }
 
     private void ShowHelpTopicThree(object sender, EventArgs e)
     {
-        TraceLog2.AppendRequest(AnalyticsEvent.HELP, ResourceStrings.GetString(23398083));
+        TraceLog.AppendRequest(AnalyticsEvent.HELP, ResourceStrings.GetString(23398083));
         Process.Start(ResourceStrings.GetString(23398079));
     }
 
     private void ShowHelpTopicFour(object sender, EventArgs e)
     {
-        TraceLog2.AppendRequest(AnalyticsEvent.HELP, ResourceStrings.GetString(23397964));
+        TraceLog.AppendRequest(AnalyticsEvent.HELP, ResourceStrings.GetString(23397964));
         Process.Start(ResourceStrings.GetString(23397947));
     }
 
     private void ShowHelpTopicFive(object sender, EventArgs e)
     {
-        TraceLog2.AppendRequest(AnalyticsEvent.HELP, ResourceStrings.GetString(23397900));
+        TraceLog.AppendRequest(AnalyticsEvent.HELP, ResourceStrings.GetString(23397900));
         Process.Start(ResourceStrings.GetString(23398396));
     }
 
     private void ShowHelpTopicSix(object sender, EventArgs e)
     {
-        TraceLog2.AppendRequest(AnalyticsEvent.HELP, ResourceStrings.GetString(23398339));
+        TraceLog.AppendRequest(AnalyticsEvent.HELP, ResourceStrings.GetString(23398339));
         Process.Start(ResourceStrings.GetString(23398323));
     }
 
@@ -218,7 +218,7 @@ public sealed partial class MainForm2 : Form
     {
         try
         {
-            TraceLog2.AppendRequest(AnalyticsEvent.GET_PRESET_MGR, string.Empty);
+            TraceLog.AppendRequest(AnalyticsEvent.GET_PRESET_MGR, string.Empty);
             this.RefreshTimer.Enabled = false;
             this.pageCanvas.GetGlCanvas().SetRendering(false);
             this.previewCanvas.GetGlCanvas().SetRendering(false);
@@ -257,7 +257,7 @@ public sealed partial class MainForm2 : Form
             this.dataSink.ShowDialog();
             if (this.dataSink.IsConfirmed())
             {
-                TraceLog2.AppendRequest(AnalyticsEvent.ADD_RS, string.Empty);
+                TraceLog.AppendRequest(AnalyticsEvent.ADD_RS, string.Empty);
                 // Confirming clears all ten channel slots before the graphs and slots are redrawn.
                 for (ushort num = 0; num < 10; num += 1)
                 {
@@ -825,7 +825,7 @@ public sealed partial class MainForm2 : Form
     private void OnSystemCheckClick(object sender, EventArgs e)
     {
         Process.Start(ResourceStrings.GetString(23396473));
-        TraceLog2.AppendRequest(AnalyticsEvent.GET_SYS_CHECK, string.Empty);
+        TraceLog.AppendRequest(AnalyticsEvent.GET_SYS_CHECK, string.Empty);
     }
 
     private void SyncChannelMenuChecks()

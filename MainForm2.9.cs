@@ -161,7 +161,7 @@ public sealed partial class MainForm2 : Form
             }
             else if (deviceMode == DialogHelper.DeviceMode.FIRMWARE)
             {
-                TraceLog2.AppendRequest(AnalyticsEvent.UPDATE_FW, string.Empty);
+                TraceLog.AppendRequest(AnalyticsEvent.UPDATE_FW, string.Empty);
                 // Convert.ToInt32 throws on a non-numeric COMSpeed setting. That lands in the
                 // catch below, no wizard is shown, and false is returned.
                 int intCOMSpeedUpdate = Convert.ToInt32(ObvaNiaClient.Properties.Settings.GetInstance().COMSpeed);
@@ -240,7 +240,7 @@ public sealed partial class MainForm2 : Form
         {
             if (analyzer.GetOperatingMode() == DeviceController.OperatingMode.MODE_WIFI_ANALYZER)
             {
-                TraceLog2.AppendRequest(AnalyticsEvent.WIFI_MODE, string.Empty);
+                TraceLog.AppendRequest(AnalyticsEvent.WIFI_MODE, string.Empty);
                 analyzer.SetCorrection(0.0);
                 this.LogMessage(ResourceStrings.GetString(23414789), false);
                 RefreshDisplay();
@@ -843,7 +843,7 @@ public sealed partial class MainForm2 : Form
     }
     private void OnTrackingTabEnter(object sender, EventArgs e)
     {
-        TraceLog2.AppendRequest(AnalyticsEvent.SIGNAL_GEN_MODE, string.Empty);
+        TraceLog.AppendRequest(AnalyticsEvent.SIGNAL_GEN_MODE, string.Empty);
         UpdateChannelMenu(true);
         UpdateLayout();
     }

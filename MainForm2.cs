@@ -460,7 +460,7 @@ public sealed partial class MainForm2 : Form
 
             analyzer = new DeviceController(true, false);
             analyzer.SetIsLogging(true);
-            TraceLog2.BeginSection(Assembly.GetExecutingAssembly().GetName().Name + ResourceStrings.GetString(23338232) + Assembly.GetExecutingAssembly().GetName().Version.ToString());
+            TraceLog.BeginSection(Assembly.GetExecutingAssembly().GetName().Name + ResourceStrings.GetString(23338232) + Assembly.GetExecutingAssembly().GetName().Version.ToString());
             analyzer.AddBusyChanged(new EventHandler(OnModeReset));
             analyzer.AddReadyRaised(new EventHandler(OnAutoSweep));
             analyzer.AddFrameReceived(new EventHandler(OnTrackStart));

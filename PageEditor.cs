@@ -276,11 +276,11 @@ internal sealed class PageEditor : System.Windows.Forms.UserControl {
         // logs no analytics event and raises no valuesChanged.
         if (this.curves.IsAnySelected((ushort) (unchecked((int) page) - 1)) != this.MarkerCheck.Checked) {
             if (this.MarkerCheck.Checked) {
-                TraceLog2.AppendRequest(AnalyticsEvent.ADD_MARKER, string.Empty);
+                TraceLog.AppendRequest(AnalyticsEvent.ADD_MARKER, string.Empty);
                 this.curves.ShowRow((ushort) (unchecked((int) page) - 1));
             }
             else {
-                TraceLog2.AppendRequest(AnalyticsEvent.DEL_MARKER, string.Empty);
+                TraceLog.AppendRequest(AnalyticsEvent.DEL_MARKER, string.Empty);
                 this.curves.HideRow((ushort) (unchecked((int) page) - 1));
                 for (ushort other = 1; other <= 10; other = unchecked((ushort) (other + 1))) {
                     // Unchecking also removes the link of every page that follows this one.

@@ -393,7 +393,7 @@ internal sealed class ScreenCaptureOptions : UserControl
         if (this.GetCaptureEnabled())
         {
             // The analytics event is recorded only when capture is turned on.
-            TraceLog2.AppendRequest(AnalyticsEvent.REMOTE_SCREEN_CAPTURE, string.Empty);
+            TraceLog.AppendRequest(AnalyticsEvent.REMOTE_SCREEN_CAPTURE, string.Empty);
             device.SendClear();
         }
         else

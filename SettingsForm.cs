@@ -279,7 +279,7 @@ public sealed class SettingsForm : Form
 				ReportMessage(ResourceStrings.GetString(23456784));
 				return;
 			}
-			TraceLog2.AppendRequest(AnalyticsEvent.DEL_RECORD, string.Empty);
+			TraceLog.AppendRequest(AnalyticsEvent.DEL_RECORD, string.Empty);
 			ReportMessage(ResourceStrings.GetString(23457259));
 			Cursor.Current = Cursors.WaitCursor;
 			DisableControls();
@@ -325,7 +325,7 @@ public sealed class SettingsForm : Form
 	{
 		try
 		{
-			TraceLog2.AppendRequest(AnalyticsEvent.GET_RECORD, string.Empty);
+			TraceLog.AppendRequest(AnalyticsEvent.GET_RECORD, string.Empty);
 			Cursor.Current = Cursors.WaitCursor;
 			DisableControls();
 			ushort num = Convert.ToUInt16(qFileIndexToLoad);

@@ -436,7 +436,7 @@ internal sealed class SweepControl : System.Windows.Forms.UserControl {
         try {
             // The request is logged before the device is touched. The applied event fires only if
             // the commit did not throw.
-            TraceLog2.AppendRequest(AnalyticsEvent.SET_GEN_POWER, ResourceStrings.GetString(23394752));
+            TraceLog.AppendRequest(AnalyticsEvent.SET_GEN_POWER, ResourceStrings.GetString(23394752));
             this.CommitPowerSetting();
             this.OnApplied(new System.EventArgs());
         } catch (System.Exception ex) {

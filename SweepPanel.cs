@@ -263,7 +263,7 @@ internal sealed partial class SweepPanel : UserControl
     {
         if (MessageBox.Show(ResourceStrings.GetString(23394348), ResourceStrings.GetString(23394787), MessageBoxButtons.OKCancel) == DialogResult.Cancel)
             return;
-        TraceLog2.AppendRequest(AnalyticsEvent.SET_GEN_POWER, ResourceStrings.GetString(23393781));
+        TraceLog.AppendRequest(AnalyticsEvent.SET_GEN_POWER, ResourceStrings.GetString(23393781));
         OnValueChanged(new EventArgs());
     }
 

@@ -474,7 +474,7 @@ internal sealed class SweepSettingsControl : System.Windows.Forms.UserControl
                 // keep the values until Apply is pressed.
                 if (flag)
                 {
-                    TraceLog2.AppendRequest(AnalyticsEvent.SET_AMP, string.Empty);
+                    TraceLog.AppendRequest(AnalyticsEvent.SET_AMP, string.Empty);
                     controller.SetReferenceWithScale(num2);
                     controller.SetAdjustedWithScale(num);
                 }

@@ -239,7 +239,7 @@ internal sealed class UpgradeWizardForm : Form
                         m_bLicenseMode = false;
                 }
             });
-            TraceLog2.BeginSection(Assembly.GetEntryAssembly().GetName().Name + ResourceStrings.GetString(23338232) + GetDeviceId());
+            TraceLog.BeginSection(Assembly.GetEntryAssembly().GetName().Name + ResourceStrings.GetString(23338232) + GetDeviceId());
         }
         else
         {
@@ -2329,7 +2329,7 @@ internal sealed class UpgradeWizardForm : Form
     {
         try
         {
-            string strTrace = TraceLog2.TakeLog();
+            string strTrace = TraceLog.TakeLog();
             if (!string.IsNullOrEmpty(strTrace))
                 ReportLog(strTrace);
             if (RFEGeneral != null)

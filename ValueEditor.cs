@@ -549,7 +549,7 @@ internal sealed class ValueEditor : UserControl
 
         try
         {
-            TraceLog2.AppendRequest(AnalyticsEvent.SET_GEN_POWER, ResourceStrings.GetString(23391279));
+            TraceLog.AppendRequest(AnalyticsEvent.SET_GEN_POWER, ResourceStrings.GetString(23391279));
             // Non-numeric ValueBox text throws here, before CommitValue, so nothing else is sent
             // and applied is not raised.
             source.SetThresholdHigh(Convert.ToDouble(ValueBox.Text));

@@ -3,13 +3,13 @@ using System;
 /// <summary>
 /// All state is static, so every caller shares one log text and one current section.
 /// </summary>
-internal sealed class TraceLog2
+internal sealed class TraceLog
 {
     private static string log = string.Empty;
 
     private static string currentSection = string.Empty;
 
-    public TraceLog2()
+    public TraceLog()
     {
     }
 
