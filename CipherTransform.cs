@@ -1,5 +1,5 @@
 internal abstract class CipherTransform {
-    protected rp engine;
+    protected PaddedBlockTransform engine;
     protected byte[] workingBuffer;
     protected int blockSize;
     public abstract int ProcessBlock(byte[] p0, int p1, int p2, byte[] p3, int p4);
@@ -10,9 +10,9 @@ internal abstract class CipherTransform {
     /// <summary>
     /// Until this runs, engine is null and workingBuffer still holds the raw constructor key.
     /// </summary>
-    internal void Initialize(rp encoder) {
+    internal void Initialize(PaddedBlockTransform encoder) {
         engine = encoder;
-        blockSize = encoder.hsp();
+        blockSize = encoder.ReadBlockSize();
         workingBuffer = ArgumentGuard.EnsureLength(workingBuffer, blockSize);
     }
 }

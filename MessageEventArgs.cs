@@ -8,12 +8,12 @@ internal sealed class MessageEventArgs : EventArgs
 
 	internal MessageEventArgs(string message, uint sequenceNumber)
 	{
-		// message must not be null. sequenceNumber passes through hqy before either field is set.
+		// message must not be null. sequenceNumber passes through CheckRange before either field is set.
 		if (message == null)
 		{
 			throw new ArgumentNullException(ResourceStrings.GetString(2078466203));
 		}
-		ByteUtilities.hqy(sequenceNumber, ResourceStrings.GetString(2078466192));
+		ByteUtilities.CheckRange(sequenceNumber, ResourceStrings.GetString(2078466192));
 		SetMessage(message);
 		SetSequenceNumber(sequenceNumber);
 	}

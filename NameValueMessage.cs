@@ -1,6 +1,6 @@
 using System;
 
-internal sealed class NameValueMessage : lx {
+internal sealed class NameValueMessage : NamedPacket2 {
     private byte[] _nameBytes;
     private byte[] _valueBytes;
     /// <summary>
@@ -15,25 +15,25 @@ internal sealed class NameValueMessage : lx {
     /// Get the name from this object, performing the conversion to string from byte[]
     /// </summary>
     public string GetName() {
-        return ResourceKeys.dka.GetString(_nameBytes, 0, _nameBytes.Length);
+        return ResourceKeys.Utf8.GetString(_nameBytes, 0, _nameBytes.Length);
     }
     /// <summary>
     /// Set the name from a string, doing the byte conversion for the packet
     /// </summary>
     private void SetName(string name) {
-        _nameBytes = ResourceKeys.dka.GetBytes(name);
+        _nameBytes = ResourceKeys.Utf8.GetBytes(name);
     }
     /// <summary>
     /// Get the value from this object, performing the conversion to string from byte[]
     /// </summary>
     public string GetValue() {
-        return ResourceKeys.dka.GetString(_valueBytes, 0, _valueBytes.Length);
+        return ResourceKeys.Utf8.GetString(_valueBytes, 0, _valueBytes.Length);
     }
     /// <summary>
     /// Set the value from a string, doing the byte conversion for the packet
     /// </summary>
     private void SetValue(string value) {
-        _valueBytes = ResourceKeys.dka.GetBytes(value);
+        _valueBytes = ResourceKeys.Utf8.GetBytes(value);
     }
     /// <summary>
     /// Must equal exactly what WriteBody adds beyond the base body, or the declared size will not
@@ -45,7 +45,7 @@ internal sealed class NameValueMessage : lx {
     protected override void WriteBody() {
         base.WriteBody();
         // Set variable length string data in packet
-        dkt(_nameBytes);
-        dkt(_valueBytes);
+        WriteBlob(_nameBytes);
+        WriteBlob(_valueBytes);
     }
 }

@@ -51,17 +51,17 @@ internal sealed class ServerStatusMessage : ProtocolMessage
 	protected override void ReadFromBuffer()
 	{
 		base.ReadFromBuffer();
-		SetCode((StatusCode)dkm());
+		SetCode((StatusCode)ReadUInt32());
 		// Versions below 3 carry only the code. Language and description are read only from
-		// version 3 on, and only when dkd() is false; otherwise they stay null.
-		if (gji() < 3u)
+		// version 3 on, and only when IsAtEnd() is false; otherwise they stay null.
+		if (GetProtocolVersion() < 3u)
 		{
 			return;
 		}
-		if (!dkd())
+		if (!IsAtEnd())
 		{
-			SetLanguage(dko(ResourceKeys.dka));
-			SetDescription(dko(ResourceKeys.djz));
+			SetLanguage(ReadString(ResourceKeys.Utf8));
+			SetDescription(ReadString(ResourceKeys.Ascii));
 		}
 	}
 }
