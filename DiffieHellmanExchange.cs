@@ -13,30 +13,30 @@ internal abstract class DiffieHellmanExchange
     private byte[] sharedKey;
 
     /// <summary>Client KEXINIT payload.</summary>
-    protected byte[] dpq;
+    protected byte[] clientKexInit;
 
     /// <summary>Server KEXINIT payload.</summary>
-    protected byte[] dpr;
+    protected byte[] serverKexInit;
 
     /// <summary>Client exchange value e.</summary>
-    protected byte[] dps;
+    protected byte[] clientExchangeValue;
 
     /// <summary>Server exchange value f.</summary>
-    protected byte[] dpt;
+    protected byte[] serverExchangeValue;
 
     /// <summary>Server host key.</summary>
-    protected byte[] dpv;
+    protected byte[] serverHostKey;
 
     /// <summary>Generator g.</summary>
-    protected ByteBuffer dpo;
+    protected ByteBuffer generator;
 
     /// <summary>Prime p.</summary>
-    protected ByteBuffer dpp;
+    protected ByteBuffer prime;
 
     /// <summary>
     /// Size in bits of the hash the exchange uses.
     /// </summary>
-    protected abstract int __nabc29acb23058304cc6e759c();
+    protected abstract int GetHashSize();
 
     /// <summary>
     /// The exchange hash input.
@@ -49,48 +49,48 @@ internal abstract class DiffieHellmanExchange
     public virtual void Initialize(IMessageVisitor visitor, KexInitPacket kexInit)
     {
         session = visitor;
-        dpq = visitor.GetClientKexInit().Serialize();
-        dpr = kexInit.Serialize();
+        clientKexInit = visitor.GetClientKexInit().Serialize();
+        serverKexInit = kexInit.Serialize();
     }
 
     public virtual void Detach()
     {
     }
 
-    protected IMessageVisitor jsh()
+    protected IMessageVisitor GetSession()
     {
         return session;
     }
 
-    protected void jsm(SshMessageBase message)
+    protected void SendMessage(SshMessageBase message)
     {
-        session.ubw(message);
+        session.SendMessage(message);
     }
 
     /// <summary>
     /// Picks a random x one byte shorter than p, and sets the client value e = g^x mod p.
     /// </summary>
-    protected void dpx()
+    protected void GenerateClientExchangeValue()
     {
-        byte[] random = CryptoFactory.GenerateRandomBytes(dpp.ToByteArray().Length - 1);
+        byte[] random = CryptoFactory.GenerateRandomBytes(prime.ToByteArray().Length - 1);
         byte[] positive = new byte[random.Length + 1];
         System.Buffer.BlockCopy(random, 0, positive, 1, random.Length);
         privateExponent = new ByteBuffer(positive);
-        dps = ByteBuffer.ModPow(dpo, privateExponent, dpp).ToByteArray();
+        clientExchangeValue = ByteBuffer.ModPow(generator, privateExponent, prime).ToByteArray();
     }
 
     /// <summary>
     /// Keeps the server's host key, value f and signature, and computes the shared key f^x mod p.
     /// </summary>
-    protected void __n350f66f2a5edcec4b491c37a(byte[] hostKey, ByteBuffer serverValue, byte[] signature)
+    protected void HandleServerReply(byte[] hostKey, ByteBuffer serverValue, byte[] signature)
     {
-        dpv = hostKey;
-        dpt = serverValue.ToByteArray();
+        serverHostKey = hostKey;
+        serverExchangeValue = serverValue.ToByteArray();
         this.signature = signature;
-        sharedKey = ByteBuffer.ModPow(serverValue, privateExponent, dpp).ToByteArray();
+        sharedKey = ByteBuffer.ModPow(serverValue, privateExponent, prime).ToByteArray();
     }
 
-    protected byte[] jsj()
+    protected byte[] GetSharedKey()
     {
         return sharedKey;
     }
@@ -98,9 +98,9 @@ internal abstract class DiffieHellmanExchange
     /// <summary>
     /// Hashes with SHA-1, SHA-256, SHA-384 or SHA-512 as the hash size says.
     /// </summary>
-    protected byte[] __n6b38a6b62b18e2105df1e2d0(byte[] data)
+    protected byte[] Hash(byte[] data)
     {
-        int size = __nabc29acb23058304cc6e759c();
+        int size = GetHashSize();
         using (HashAlgorithm hash = size == 256 ? CryptoFactory.CreateSha256() : size == 384 ? (HashAlgorithm)CryptoFactory.CreateSha384() : size == 512 ? CryptoFactory.CreateSha512() : CryptoFactory.CreateSha1())
         {
             return hash.ComputeHash(data);
