@@ -64,29 +64,29 @@ internal static class ArgumentGuard
     /// <summary>
     /// The service's name as it travels in SERVICE_REQUEST and SERVICE_ACCEPT.
     /// </summary>
-    public static byte[] EncodeServiceName(Connection service)
+    public static byte[] EncodeServiceName(SshServiceType service)
     {
         switch (service)
         {
-            case Connection.UserAuthentication:
+            case SshServiceType.UserAuthentication:
                 return BinaryCodec.Ascii.GetBytes("ssh-userauth");
-            case Connection.Connection:
+            case SshServiceType.Connection:
                 return BinaryCodec.Ascii.GetBytes("ssh-connection");
             default:
                 throw new NotSupportedException(service.ToString());
         }
     }
 
-    public static Connection DecodeServiceName(byte[] name)
+    public static SshServiceType DecodeServiceName(byte[] name)
     {
         string text = BinaryCodec.Ascii.GetString(name);
         if (text == "ssh-userauth")
         {
-            return Connection.UserAuthentication;
+            return SshServiceType.UserAuthentication;
         }
         if (text == "ssh-connection")
         {
-            return Connection.Connection;
+            return SshServiceType.Connection;
         }
         throw new NotSupportedException(text);
     }

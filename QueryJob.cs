@@ -36,7 +36,7 @@ sealed class QueryJob : NamedPacket, IDisposable
 		messageBroker.AddUserAuthFailureHandler(OnDataReceived);
 		try
 		{
-			messageBroker.SendMessage(new UserAuthNoneRequestMessage(Connection.Connection, base.GetName()));
+			messageBroker.SendMessage(new UserAuthNoneRequestMessage(SshServiceType.Connection, base.GetName()));
 			messageBroker.WaitOnHandle(waitHandle);
 		}
 		finally

@@ -15,7 +15,7 @@ internal sealed class ServiceAcceptPacket : SshMessageBase
     /// Holds its default value until ReadFields runs, so a packet made with the parameterless
     /// constructor has no service name to return.
     /// </summary>
-    private Connection _serviceName;
+    private SshServiceType _serviceName;
 
     public ServiceAcceptPacket()
     {
@@ -27,12 +27,12 @@ internal sealed class ServiceAcceptPacket : SshMessageBase
     /// <returns>
     /// The service name.
     /// </returns>
-    public Connection GetPayload()
+    public SshServiceType GetPayload()
     {
         return _serviceName;
     }
 
-    private void SetPayload(Connection value)
+    private void SetPayload(SshServiceType value)
     {
         _serviceName = value;
     }

@@ -24,7 +24,7 @@ internal sealed class ServiceRequestPacket : SshMessageBase
     /// <returns>
     /// The name of the service.
     /// </returns>
-    public Connection GetRequestData()
+    public SshServiceType GetRequestData()
     {
         return ArgumentGuard.DecodeServiceName(_serviceName);
     }
@@ -48,7 +48,7 @@ internal sealed class ServiceRequestPacket : SshMessageBase
     /// Initializes a new instance of the <see cref="ServiceRequestPacket"/> class.
     /// </summary>
     /// <param name="serviceName">Name of the service.</param>
-    public ServiceRequestPacket(Connection serviceName)
+    public ServiceRequestPacket(SshServiceType serviceName)
     {
         _serviceName = ArgumentGuard.EncodeServiceName(serviceName);
     }

@@ -1,7 +1,7 @@
 /// <summary>
 /// UserAuthentication is zero, so default(SshServiceType) is UserAuthentication.
 /// </summary>
-internal enum Connection
+internal enum SshServiceType
 {
     UserAuthentication = 0,
 

@@ -11,7 +11,7 @@ internal sealed class UserAuthNoneRequestMessage : SshMessageBase
     private readonly byte[] serviceName;
     private readonly byte[] methodName = Ascii.GetBytes("none");
 
-    public UserAuthNoneRequestMessage(Connection service, string userName)
+    public UserAuthNoneRequestMessage(SshServiceType service, string userName)
     {
         this.userName = Utf8.GetBytes(userName);
         this.serviceName = ArgumentGuard.EncodeServiceName(service);
