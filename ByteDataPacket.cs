@@ -10,9 +10,9 @@ internal sealed class ByteDataPacket : DispatchableMessage
 		SetPayload(data);
 	}
 
-	public override PacketKind GetKind()
+	public override SftpPacketType GetKind()
 	{
-		return PacketKind.Close;
+		return SftpPacketType.Close;
 	}
 
 	public byte[] GetPayload()

@@ -22,9 +22,9 @@ sealed class ChannelRequestMessage2
     }
 
     [global::System.Runtime.CompilerServices.SpecialName]
-    public override PacketKind GetKind()
+    public override SftpPacketType GetKind()
     {
-        return PacketKind.Link;
+        return SftpPacketType.Link;
     }
 
     public string GetRequestType()

@@ -13,9 +13,9 @@ internal sealed class ConnectionInfo: Message
 	{
 	}
 
-	public override PacketKind GetKind()
+	public override SftpPacketType GetKind()
 	{
-		return PacketKind.Status;
+		return SftpPacketType.Status;
 	}
 
 	public ConnectionState GetState()

@@ -19,9 +19,9 @@ internal sealed class DataChunkPacket : DispatchableMessage
         this.rawDataHandler = rawDataHandler;
     }
 
-    public override PacketKind GetKind()
+    public override SftpPacketType GetKind()
     {
-        return PacketKind.Read;
+        return SftpPacketType.Read;
     }
 
     public byte[] Payload()

@@ -25,8 +25,8 @@ internal sealed class EncodedBlock : DispatchableMessage
         SetFlags(flags);
     }
 
-    public override PacketKind GetKind() => 
-        PacketKind.Block;
+    public override SftpPacketType GetKind() => 
+        SftpPacketType.Block;
 
     public byte[] GetPayload()
     {

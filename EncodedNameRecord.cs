@@ -29,9 +29,9 @@ internal sealed class EncodedNameRecord : DispatchableMessage
         handleCallback = onHandle;
     }
 
-    public override PacketKind GetKind()
+    public override SftpPacketType GetKind()
     {
-        return PacketKind.Open;
+        return SftpPacketType.Open;
     }
 
     public string GetName()

@@ -12,9 +12,9 @@ internal sealed class EncodedText : DispatchableMessage
         this.SetText(text);
         this.SetMetadata(metadata);
     }
-    public override PacketKind GetKind()
+    public override SftpPacketType GetKind()
     {
-        return PacketKind.SetStat;
+        return SftpPacketType.SetStat;
     }
     /// <summary>
     /// Decodes on every call. Only the bytes are stored, so read messages are decoded with the

@@ -19,8 +19,8 @@ internal sealed class EncryptedPayloadPacket : DispatchableMessage {
 		SetLength(length);
 	}
 
-	public override PacketKind GetKind() {
-		return PacketKind.Write;
+	public override SftpPacketType GetKind() {
+		return SftpPacketType.Write;
 	}
 
 	public byte[] GetFirstBlob() {

@@ -8,8 +8,8 @@ internal sealed class ExtendedReplyMessage : Message
     {
     }
 
-    public override PacketKind GetKind()
+    public override SftpPacketType GetKind()
     {
-        return PacketKind.ExtendedReply;
+        return SftpPacketType.ExtendedReply;
     }
 }

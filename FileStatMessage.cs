@@ -10,9 +10,9 @@ internal sealed class FileStatMessage : Message
     {
     }
 
-    public override PacketKind GetKind()
+    public override SftpPacketType GetKind()
     {
-        return PacketKind.Attrs;
+        return SftpPacketType.Attrs;
     }
 
     protected override void ReadFields()

@@ -20,9 +20,9 @@ internal sealed class FileStatRequestPacket : DispatchableMessage
         this.SetName(name);
         this.statHandler = messageHandler;
     }
-    public override PacketKind GetKind()
+    public override SftpPacketType GetKind()
     {
-        return PacketKind.LStat;
+        return SftpPacketType.LStat;
     }
     public string GetName()
     {

@@ -7,7 +7,7 @@ using System.IO;
 /// </summary>
 internal abstract class FramedPacket : BinaryCodec
 {
-    public abstract PacketKind GetKind();
+    public abstract SftpPacketType GetKind();
 
     protected FramedPacket()
     {

@@ -6,9 +6,9 @@ internal sealed class HandlePacket : Message
     {
     }
 
-    public override PacketKind GetKind()
+    public override SftpPacketType GetKind()
     {
-        return PacketKind.Handle;
+        return SftpPacketType.Handle;
     }
 
     public byte[] GetData()

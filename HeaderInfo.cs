@@ -7,9 +7,9 @@ internal sealed class HeaderInfo : FramedPacket
 	{
 	}
 
-	public override PacketKind GetKind()
+	public override SftpPacketType GetKind()
 	{
-		return PacketKind.Version;
+		return SftpPacketType.Version;
 	}
 
 	public System.UInt32 GetFlags()

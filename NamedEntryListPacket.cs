@@ -17,9 +17,9 @@ internal sealed class NamedEntryListPacket : Message
         this.SetEntries(EmptyArray<KeyValuePair<string, EntryMetadata>>.Empty);
         this.SetEncoding(nameEncoding);
     }
-    public override PacketKind GetKind()
+    public override SftpPacketType GetKind()
     {
-        return PacketKind.Name;
+        return SftpPacketType.Name;
     }
 
     public uint GetVersion()

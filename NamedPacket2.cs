@@ -15,9 +15,9 @@ internal abstract class NamedPacket2 : DispatchableMessage
         SetName(name);
     }
 
-    public override PacketKind GetKind()
+    public override SftpPacketType GetKind()
     {
-        return PacketKind.Extended;
+        return SftpPacketType.Extended;
     }
 
     public string GetName()

@@ -14,29 +14,29 @@ internal sealed class PacketFactory : IPacketFactory
     /// </summary>
     public FramedPacket CreatePacket(uint nRequestId, byte nType, Encoding objEncoding)
     {
-        PacketKind eKind = (PacketKind)nType;
+        SftpPacketType eKind = (SftpPacketType)nType;
         FramedPacket objPacket;
         switch (eKind)
         {
-            case PacketKind.Version:
+            case SftpPacketType.Version:
                 objPacket = new HeaderInfo();
                 break;
-            case PacketKind.Status:
+            case SftpPacketType.Status:
                 objPacket = new ConnectionInfo(nRequestId);
                 break;
-            case PacketKind.Data:
+            case SftpPacketType.Data:
                 objPacket = new RawDataMessage(nRequestId);
                 break;
-            case PacketKind.Handle:
+            case SftpPacketType.Handle:
                 objPacket = new HandlePacket(nRequestId);
                 break;
-            case PacketKind.Name:
+            case SftpPacketType.Name:
                 objPacket = new NamedEntryListPacket(nRequestId, objEncoding);
                 break;
-            case PacketKind.Attrs:
+            case SftpPacketType.Attrs:
                 objPacket = new FileStatMessage(nRequestId);
                 break;
-            case PacketKind.ExtendedReply:
+            case SftpPacketType.ExtendedReply:
                 objPacket = new ExtendedReplyMessage(nRequestId);
                 break;
             // An unknown type byte throws NotSupportedException naming the kind instead of

@@ -10,9 +10,9 @@ internal sealed class ProtocolInitPacket : FramedPacket
         this.SetVersion(protocolVersion);
     }
 
-    public override PacketKind GetKind()
+    public override SftpPacketType GetKind()
     {
-        return PacketKind.Init;
+        return SftpPacketType.Init;
     }
 
     public uint GetVersion()

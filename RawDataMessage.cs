@@ -14,9 +14,9 @@ sealed class RawDataMessage
     }
 
     [global::System.Runtime.CompilerServices.SpecialName]
-    public override PacketKind GetKind()
+    public override SftpPacketType GetKind()
     {
-        return PacketKind.Data;
+        return SftpPacketType.Data;
     }
 
     public byte[] Payload()

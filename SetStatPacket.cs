@@ -17,9 +17,9 @@ internal sealed class SetStatPacket : DispatchableMessage
         SetMetadata(metadata);
     }
 
-    public override PacketKind GetKind()
+    public override SftpPacketType GetKind()
     {
-        return PacketKind.FSetStat;
+        return SftpPacketType.FSetStat;
     }
 
     public byte[] GetPayload()

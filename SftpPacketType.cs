@@ -2,7 +2,7 @@
 /// The type is backed by byte because each packet type takes one byte. Values are wire codes, gaps
 /// included, and must not change.
 /// </summary>
-internal enum PacketKind : byte
+internal enum SftpPacketType : byte
 {
     Init = 1,
     Version = 2,

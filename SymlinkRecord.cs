@@ -19,9 +19,9 @@ internal sealed class SymlinkRecord : DispatchableMessage
 
     #region Methods
     [System.Runtime.CompilerServices.SpecialName]
-    public override PacketKind GetKind()
+    public override SftpPacketType GetKind()
     {
-        return PacketKind.SymLink;
+        return SftpPacketType.SymLink;
     }
 
     public string GetTarget()
