@@ -10,22 +10,22 @@ internal sealed class DeflateEncoder
 	/// <summary>
 	/// Input buffer.
 	/// </summary>
-	internal byte[] ntj;
+	internal byte[] InputBuffer;
 
 	/// <summary>
 	/// Index of the next input byte.
 	/// </summary>
-	internal int ntk;
+	internal int NextIn;
 
 	/// <summary>
-	/// Input bytes left from ntk.
+	/// Input bytes left from NextIn.
 	/// </summary>
-	internal int ntl;
+	internal int AvailableBytesIn;
 
 	/// <summary>
 	/// Input bytes consumed in all.
 	/// </summary>
-	internal long ntm;
+	internal long TotalBytesIn;
 
 	public byte[] OutputBuffer;
 
@@ -36,18 +36,18 @@ internal sealed class DeflateEncoder
 	/// <summary>
 	/// Output bytes produced in all.
 	/// </summary>
-	internal long ntq;
+	internal long TotalBytesOut;
 
 	/// <summary>
 	/// Text of the last error, or null.
 	/// </summary>
-	internal string ntr;
+	internal string Message;
 
 	/// <summary>
 	/// Adler-32 of the data: the one a zlib header asks for while a dictionary is awaited, else
 	/// the running checksum.
 	/// </summary>
-	internal uint ntu;
+	internal uint Checksum;
 
 	private bool wantHeader;
 
@@ -69,9 +69,9 @@ internal sealed class DeflateEncoder
 
 	internal int ResetDeflate()
 	{
-		ntm = ntq = 0L;
-		ntr = null;
-		ntu = Adler32.UpdateChecksum(0u, null, 0, 0);
+		TotalBytesIn = TotalBytesOut = 0L;
+		Message = null;
+		Checksum = Adler32.UpdateChecksum(0u, null, 0, 0);
 		headerWritten = false;
 		finished = false;
 		pending.Clear();
@@ -97,18 +97,18 @@ internal sealed class DeflateEncoder
 			pending.Add(0x01);
 			headerWritten = true;
 		}
-		while (ntl > 0 && !finished)
+		while (AvailableBytesIn > 0 && !finished)
 		{
-			int length = ntl < 65535 ? ntl : 65535;
+			int length = AvailableBytesIn < 65535 ? AvailableBytesIn : 65535;
 			AddStoredBlock(false, length);
-			ntu = Adler32.UpdateChecksum(ntu, ntj, ntk, length);
+			Checksum = Adler32.UpdateChecksum(Checksum, InputBuffer, NextIn, length);
 			for (int i = 0; i < length; i++)
 			{
-				pending.Add(ntj[ntk + i]);
+				pending.Add(InputBuffer[NextIn + i]);
 			}
-			ntk += length;
-			ntl -= length;
-			ntm += length;
+			NextIn += length;
+			AvailableBytesIn -= length;
+			TotalBytesIn += length;
 		}
 		if (flush == DeflateStrategy.Sync && !finished)
 		{
@@ -119,10 +119,10 @@ internal sealed class DeflateEncoder
 			AddStoredBlock(true, 0);
 			if (wantHeader)
 			{
-				pending.Add((byte)(ntu >> 24));
-				pending.Add((byte)(ntu >> 16));
-				pending.Add((byte)(ntu >> 8));
-				pending.Add((byte)ntu);
+				pending.Add((byte)(Checksum >> 24));
+				pending.Add((byte)(Checksum >> 16));
+				pending.Add((byte)(Checksum >> 8));
+				pending.Add((byte)Checksum);
 			}
 			finished = true;
 		}
@@ -131,7 +131,7 @@ internal sealed class DeflateEncoder
 		pending.RemoveRange(0, count);
 		NextOut += count;
 		AvailableBytesOut -= count;
-		ntq += count;
+		TotalBytesOut += count;
 		return finished && pending.Count == 0 ? 1 : 0;
 	}
 

@@ -80,14 +80,14 @@ internal sealed class InflateBlocks
 		check = Adler32.UpdateChecksum(0u, null, 0, 0);
 		if (checkfn != null)
 		{
-			codec.ntu = check;
+			codec.Checksum = check;
 		}
 		return oldCheck;
 	}
 
 	/// <summary>
 	/// Decodes what the input holds and moves output. Returns 1 when the final block is decoded
-	/// and all of it is out, -3 on bad data (with ntr set), 0 after progress, otherwise r.
+	/// and all of it is out, -3 on bad data (with Message set), 0 after progress, otherwise r.
 	/// </summary>
 	internal int grq(int r)
 	{
@@ -96,9 +96,9 @@ internal sealed class InflateBlocks
 		{
 			return pendingOut.Count == 0 ? 1 : (moved > 0 ? 0 : r);
 		}
-		data = new byte[carry.Length + codec.ntl];
+		data = new byte[carry.Length + codec.AvailableBytesIn];
 		Buffer.BlockCopy(carry, 0, data, 0, carry.Length);
-		Buffer.BlockCopy(codec.ntj, codec.ntk, data, carry.Length, codec.ntl);
+		Buffer.BlockCopy(codec.InputBuffer, codec.NextIn, data, carry.Length, codec.AvailableBytesIn);
 		dataBits = data.LongLength * 8;
 		bitPosition = carryBit;
 		long blockStart = bitPosition;
@@ -118,11 +118,11 @@ internal sealed class InflateBlocks
 		}
 		catch (InvalidDataException e)
 		{
-			codec.ntr = e.Message;
+			codec.Message = e.Message;
 			return -3;
 		}
 		// After the final block only its last partial byte is taken; otherwise all the input is.
-		int used = lastBlock ? (int)((bitPosition + 7) / 8) - carry.Length : codec.ntl;
+		int used = lastBlock ? (int)((bitPosition + 7) / 8) - carry.Length : codec.AvailableBytesIn;
 		int keepFrom = (int)(bitPosition / 8);
 		if (!lastBlock)
 		{
@@ -130,9 +130,9 @@ internal sealed class InflateBlocks
 			Buffer.BlockCopy(data, keepFrom, carry, 0, carry.Length);
 			carryBit = (int)(bitPosition % 8);
 		}
-		codec.ntk += used;
-		codec.ntl -= used;
-		codec.ntm += used;
+		codec.NextIn += used;
+		codec.AvailableBytesIn -= used;
+		codec.TotalBytesIn += used;
 		moved += MoveOutput();
 		if (lastBlock && pendingOut.Count == 0)
 		{
@@ -190,11 +190,11 @@ internal sealed class InflateBlocks
 		if (checkfn != null)
 		{
 			check = Adler32.UpdateChecksum(check, codec.OutputBuffer, codec.NextOut, count);
-			codec.ntu = check;
+			codec.Checksum = check;
 		}
 		codec.NextOut += count;
 		codec.AvailableBytesOut -= count;
-		codec.ntq += count;
+		codec.TotalBytesOut += count;
 		return count;
 	}
 

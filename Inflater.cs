@@ -109,8 +109,8 @@ internal sealed class Inflater
 
     internal int ResetState()
     {
-        zStream.ntm = zStream.ntq = 0L;
-        zStream.ntr = null;
+        zStream.TotalBytesIn = zStream.TotalBytesOut = 0L;
+        zStream.Message = null;
         // A wrapped stream starts by reading the two header bytes, and a raw stream goes straight
         // to the blocks.
         mode = IsWrapped() ? InflateMode.HEADER : InflateMode.BLOCKS;
@@ -131,7 +131,7 @@ internal sealed class Inflater
     internal int InitializeInflate(DeflateEncoder codec, int bits)
     {
         zStream = codec;
-        zStream.ntr = null;
+        zStream.Message = null;
         blocks = null;
 
         // Window bits outside 8 to 15 are refused before any window is allocated.
@@ -151,7 +151,7 @@ internal sealed class Inflater
 
     internal int Inflate(DeflateStrategy flush)
     {
-        if (zStream.ntj == null)
+        if (zStream.InputBuffer == null)
         {
             throw new CacheException(ResourceStrings.GetString(23386378));
         }
@@ -167,20 +167,20 @@ internal sealed class Inflater
             switch (mode)
             {
                 case InflateMode.HEADER:
-                    if (zStream.ntl == 0)
+                    if (zStream.AvailableBytesIn == 0)
                     {
                         return result;
                     }
                     result = success;
-                    zStream.ntl--;
-                    zStream.ntm++;
-                    compressionMethod = zStream.ntj[zStream.ntk++];
+                    zStream.AvailableBytesIn--;
+                    zStream.TotalBytesIn++;
+                    compressionMethod = zStream.InputBuffer[zStream.NextIn++];
                     // The low four bits of the first header byte must be 8, otherwise the stream
                     // is rejected.
                     if ((compressionMethod & 15) != 8)
                     {
                         mode = InflateMode.BAD;
-                        zStream.ntr = string.Format(ResourceStrings.GetString(23385838), compressionMethod);
+                        zStream.Message = string.Format(ResourceStrings.GetString(23385838), compressionMethod);
                         syncIndex = 5;
                         break;
                     }
@@ -190,7 +190,7 @@ internal sealed class Inflater
                     if ((compressionMethod >> 4) + 8 > windowBits)
                     {
                         mode = InflateMode.BAD;
-                        zStream.ntr = string.Format(ResourceStrings.GetString(23385778), (compressionMethod >> 4) + 8);
+                        zStream.Message = string.Format(ResourceStrings.GetString(23385778), (compressionMethod >> 4) + 8);
                         syncIndex = 5;
                         break;
                     }
@@ -198,20 +198,20 @@ internal sealed class Inflater
                     break;
 
                 case InflateMode.FLAG:
-                    if (zStream.ntl == 0)
+                    if (zStream.AvailableBytesIn == 0)
                     {
                         return result;
                     }
                     result = success;
-                    zStream.ntl--;
-                    zStream.ntm++;
-                    value = zStream.ntj[zStream.ntk++] & 255;
+                    zStream.AvailableBytesIn--;
+                    zStream.TotalBytesIn++;
+                    value = zStream.InputBuffer[zStream.NextIn++] & 255;
                     // The two header bytes read as a big-endian number must be a multiple of 31.
                     // Bit 5 (value 32) of the second byte says a dictionary checksum follows.
                     if (((compressionMethod << 8) + value) % 31 != 0)
                     {
                         mode = InflateMode.BAD;
-                        zStream.ntr = ResourceStrings.GetString(23385746);
+                        zStream.Message = ResourceStrings.GetString(23385746);
                         syncIndex = 5;
                         break;
                     }
@@ -219,60 +219,60 @@ internal sealed class Inflater
                     break;
 
                 case InflateMode.DICT4:
-                    if (zStream.ntl == 0)
+                    if (zStream.AvailableBytesIn == 0)
                     {
                         return result;
                     }
                     result = success;
-                    zStream.ntl--;
-                    zStream.ntm++;
-                    readChecksum = (uint)(zStream.ntj[zStream.ntk++] << 24 & 0xff000000L);
+                    zStream.AvailableBytesIn--;
+                    zStream.TotalBytesIn++;
+                    readChecksum = (uint)(zStream.InputBuffer[zStream.NextIn++] << 24 & 0xff000000L);
                     mode = InflateMode.DICT3;
                     break;
 
                 case InflateMode.DICT3:
-                    if (zStream.ntl == 0)
+                    if (zStream.AvailableBytesIn == 0)
                     {
                         return result;
                     }
                     result = success;
-                    zStream.ntl--;
-                    zStream.ntm++;
-                    readChecksum += ((uint)zStream.ntj[zStream.ntk++] << 16) & 0x00ff0000u;
+                    zStream.AvailableBytesIn--;
+                    zStream.TotalBytesIn++;
+                    readChecksum += ((uint)zStream.InputBuffer[zStream.NextIn++] << 16) & 0x00ff0000u;
                     mode = InflateMode.DICT2;
                     break;
 
                 case InflateMode.DICT2:
-                    if (zStream.ntl == 0)
+                    if (zStream.AvailableBytesIn == 0)
                     {
                         return result;
                     }
                     result = success;
-                    zStream.ntl--;
-                    zStream.ntm++;
-                    readChecksum += ((uint)zStream.ntj[zStream.ntk++] << 8) & 0x0000ff00u;
+                    zStream.AvailableBytesIn--;
+                    zStream.TotalBytesIn++;
+                    readChecksum += ((uint)zStream.InputBuffer[zStream.NextIn++] << 8) & 0x0000ff00u;
                     mode = InflateMode.DICT1;
                     break;
 
                 case InflateMode.DICT1:
-                    if (zStream.ntl == 0)
+                    if (zStream.AvailableBytesIn == 0)
                     {
                         return result;
                     }
                     result = success;
-                    zStream.ntl--;
-                    zStream.ntm++;
+                    zStream.AvailableBytesIn--;
+                    zStream.TotalBytesIn++;
                     // The four DICT bytes form a big-endian value, most significant byte first.
-                    // Returning 2 hands that value, stored in ntu, to the caller, who must call
+                    // Returning 2 hands that value, stored in Checksum, to the caller, who must call
                     // SetDictionary before inflating again, or the next Inflate fails in DICT0.
-                    readChecksum += zStream.ntj[zStream.ntk++] & 0x000000ffu;
-                    zStream.ntu = readChecksum;
+                    readChecksum += zStream.InputBuffer[zStream.NextIn++] & 0x000000ffu;
+                    zStream.Checksum = readChecksum;
                     mode = InflateMode.DICT0;
                     return 2;
 
                 case InflateMode.DICT0:
                     mode = InflateMode.BAD;
-                    zStream.ntr = ResourceStrings.GetString(23387457);
+                    zStream.Message = ResourceStrings.GetString(23387457);
                     syncIndex = 0;
                     return -2;
 
@@ -305,54 +305,54 @@ internal sealed class Inflater
                     break;
 
                 case InflateMode.CHECK4:
-                    if (zStream.ntl == 0)
+                    if (zStream.AvailableBytesIn == 0)
                     {
                         return result;
                     }
                     result = success;
-                    zStream.ntl--;
-                    zStream.ntm++;
-                    readChecksum = (uint)(zStream.ntj[zStream.ntk++] << 24 & 0xff000000L);
+                    zStream.AvailableBytesIn--;
+                    zStream.TotalBytesIn++;
+                    readChecksum = (uint)(zStream.InputBuffer[zStream.NextIn++] << 24 & 0xff000000L);
                     mode = InflateMode.CHECK3;
                     break;
 
                 case InflateMode.CHECK3:
-                    if (zStream.ntl == 0)
+                    if (zStream.AvailableBytesIn == 0)
                     {
                         return result;
                     }
                     result = success;
-                    zStream.ntl--;
-                    zStream.ntm++;
-                    readChecksum += ((uint)zStream.ntj[zStream.ntk++] << 16) & 0x00ff0000u;
+                    zStream.AvailableBytesIn--;
+                    zStream.TotalBytesIn++;
+                    readChecksum += ((uint)zStream.InputBuffer[zStream.NextIn++] << 16) & 0x00ff0000u;
                     mode = InflateMode.CHECK2;
                     break;
 
                 case InflateMode.CHECK2:
-                    if (zStream.ntl == 0)
+                    if (zStream.AvailableBytesIn == 0)
                     {
                         return result;
                     }
                     result = success;
-                    zStream.ntl--;
-                    zStream.ntm++;
-                    readChecksum += ((uint)zStream.ntj[zStream.ntk++] << 8) & 0x0000ff00u;
+                    zStream.AvailableBytesIn--;
+                    zStream.TotalBytesIn++;
+                    readChecksum += ((uint)zStream.InputBuffer[zStream.NextIn++] << 8) & 0x0000ff00u;
                     mode = InflateMode.CHECK1;
                     break;
 
                 case InflateMode.CHECK1:
-                    if (zStream.ntl == 0)
+                    if (zStream.AvailableBytesIn == 0)
                     {
                         return result;
                     }
                     result = success;
-                    zStream.ntl--;
-                    zStream.ntm++;
-                    readChecksum += zStream.ntj[zStream.ntk++] & 0x000000ffu;
+                    zStream.AvailableBytesIn--;
+                    zStream.TotalBytesIn++;
+                    readChecksum += zStream.InputBuffer[zStream.NextIn++] & 0x000000ffu;
                     if (expectedChecksum != readChecksum)
                     {
                         mode = InflateMode.BAD;
-                        zStream.ntr = ResourceStrings.GetString(23385717);
+                        zStream.Message = ResourceStrings.GetString(23385717);
                         syncIndex = 5;
                         break;
                     }
@@ -363,7 +363,7 @@ internal sealed class Inflater
                     return 1;
 
                 case InflateMode.BAD:
-                    throw new CacheException(string.Format(ResourceStrings.GetString(23385706), zStream.ntr));
+                    throw new CacheException(string.Format(ResourceStrings.GetString(23385706), zStream.Message));
 
                 default:
                     throw new CacheException(ResourceStrings.GetString(23386692));
@@ -382,12 +382,12 @@ internal sealed class Inflater
 
         // The dictionary is accepted only if its Adler-32, started from 1, equals the value read
         // from the header. A mismatch returns -3 and stays in DICT0.
-        if (Adler32.UpdateChecksum(1u, dictionary, 0, dictionary.Length) != zStream.ntu)
+        if (Adler32.UpdateChecksum(1u, dictionary, 0, dictionary.Length) != zStream.Checksum)
         {
             return -3;
         }
 
-        zStream.ntu = Adler32.UpdateChecksum(0u, null, 0, 0);
+        zStream.Checksum = Adler32.UpdateChecksum(0u, null, 0, 0);
 
         // Only the last (1 << windowBits) - 1 bytes fit. With windowBits 15 and a 40000-byte
         // dictionary, 32767 bytes from offset 7233 are used.
@@ -415,20 +415,20 @@ internal sealed class Inflater
         }
 
         int remaining;
-        if ((remaining = zStream.ntl) == 0)
+        if ((remaining = zStream.AvailableBytesIn) == 0)
         {
             return -5;
         }
-        int position = zStream.ntk;
+        int position = zStream.NextIn;
         int matched = syncIndex;
 
         while (remaining != 0 && matched < 4)
         {
-            if (zStream.ntj[position] == syncMarker[matched])
+            if (zStream.InputBuffer[position] == syncMarker[matched])
             {
                 matched++;
             }
-            else if (zStream.ntj[position] != 0)
+            else if (zStream.InputBuffer[position] != 0)
             {
                 matched = 0;
             }
@@ -443,9 +443,9 @@ internal sealed class Inflater
             remaining--;
         }
 
-        zStream.ntm += position - zStream.ntk;
-        zStream.ntk = position;
-        zStream.ntl = remaining;
+        zStream.TotalBytesIn += position - zStream.NextIn;
+        zStream.NextIn = position;
+        zStream.AvailableBytesIn = remaining;
         syncIndex = matched;
 
         if (matched != 4)
@@ -453,11 +453,11 @@ internal sealed class Inflater
             return -3;
         }
         // ResetState zeroes the in and out totals, so they are saved here and put back after it.
-        long totalIn = zStream.ntm;
-        long totalOut = zStream.ntq;
+        long totalIn = zStream.TotalBytesIn;
+        long totalOut = zStream.TotalBytesOut;
         ResetState();
-        zStream.ntm = totalIn;
-        zStream.ntq = totalOut;
+        zStream.TotalBytesIn = totalIn;
+        zStream.TotalBytesOut = totalOut;
         mode = InflateMode.BLOCKS;
         return 0;
     }

@@ -255,16 +255,16 @@ internal sealed class ParallelCompressWriteStream : System.IO.Stream
 		byte[] working = new byte[128];
 		DeflateEncoder compressor = new DeflateEncoder();
 		int rc = compressor.InitializeDeflate( this.compressLevel, false );
-		compressor.ntj = null;
-		compressor.ntk = 0;
-		compressor.ntl = 0;
+		compressor.InputBuffer = null;
+		compressor.NextIn = 0;
+		compressor.AvailableBytesIn = 0;
 		compressor.OutputBuffer = working;
 		compressor.NextOut = 0;
 		compressor.AvailableBytesOut = working.Length;
 		rc = compressor.Deflate( DeflateStrategy.Finish );
 		if ( rc != 1 && rc != 0 )
 		{
-			throw new System.Exception( ResourceStrings.GetString( 23386109 ) + compressor.ntr );
+			throw new System.Exception( ResourceStrings.GetString( 23386109 ) + compressor.Message );
 		}
 		if ( working.Length - compressor.AvailableBytesOut > 0 )
 		{
@@ -548,8 +548,8 @@ internal sealed class ParallelCompressWriteStream : System.IO.Stream
 	{
 		DeflateEncoder compressor = workitem.compressor;
 		compressor.ResetDeflate();
-		compressor.ntk = 0;
-		compressor.ntl = workitem.inputBytesAvailable;
+		compressor.NextIn = 0;
+		compressor.AvailableBytesIn = workitem.inputBytesAvailable;
 		compressor.NextOut = 0;
 		compressor.AvailableBytesOut = workitem.compressed.Length;
 
@@ -557,10 +557,10 @@ internal sealed class ParallelCompressWriteStream : System.IO.Stream
 		{
 			compressor.Deflate( DeflateStrategy.None );
 		}
-		while ( compressor.ntl > 0 || compressor.AvailableBytesOut == 0 );
+		while ( compressor.AvailableBytesIn > 0 || compressor.AvailableBytesOut == 0 );
 		// The Sync call ends the block so the next block's output can follow it directly.
 		compressor.Deflate( DeflateStrategy.Sync );
-		workitem.compressedBytesAvailable = (int)compressor.ntq;
+		workitem.compressedBytesAvailable = (int)compressor.TotalBytesOut;
 		return true;
 	}
 

@@ -30,7 +30,7 @@ internal sealed class WorkItem
 		this.compressed = new byte[size + ((size / 32768) + 1) * 5 * 2];
 		this.compressor = new DeflateEncoder();
 		this.compressor.InitializeDeflate(level, false);
-		this.compressor.ntj = this.buffer;
+		this.compressor.InputBuffer = this.buffer;
 		this.compressor.OutputBuffer = this.compressed;
 		this.index = index;
 	}

@@ -74,8 +74,8 @@ public class ZipTests
 		DeflateEncoder codec = new DeflateEncoder();
 		Inflater inflater = new Inflater(wrapped);
 		inflater.InitializeInflate(codec, 15);
-		codec.ntj = packed;
-		codec.ntl = packed.Length;
+		codec.InputBuffer = packed;
+		codec.AvailableBytesIn = packed.Length;
 		MemoryStream result = new MemoryStream();
 		byte[] chunk = new byte[1000];
 		int rc;
