@@ -61,13 +61,13 @@ internal sealed class InflateBlocks
 		this.codec = codec;
 		this.checkfn = checkfn;
 		window = new byte[windowSize];
-		grp();
+		Reset();
 	}
 
 	/// <summary>
 	/// Starts over at a block boundary and returns the Adler-32 of the output so far.
 	/// </summary>
-	internal uint grp()
+	internal uint Reset()
 	{
 		uint oldCheck = check;
 		carry = new byte[0];
@@ -89,7 +89,7 @@ internal sealed class InflateBlocks
 	/// Decodes what the input holds and moves output. Returns 1 when the final block is decoded
 	/// and all of it is out, -3 on bad data (with Message set), 0 after progress, otherwise r.
 	/// </summary>
-	internal int grq(int r)
+	internal int Process(int r)
 	{
 		int moved = MoveOutput();
 		if (lastBlock)
@@ -141,7 +141,7 @@ internal sealed class InflateBlocks
 		return used > 0 || moved > 0 ? 0 : r;
 	}
 
-	internal void grr()
+	internal void Free()
 	{
 		pendingOut.Clear();
 		block.Clear();
@@ -150,7 +150,7 @@ internal sealed class InflateBlocks
 	/// <summary>
 	/// Puts a preset dictionary into the window, as if it had been output before the stream.
 	/// </summary>
-	internal void grs(byte[] dictionary, int start, int n)
+	internal void SetDictionary(byte[] dictionary, int start, int n)
 	{
 		for (int i = 0; i < n; i++)
 		{
@@ -161,7 +161,7 @@ internal sealed class InflateBlocks
 	/// <summary>
 	/// 1 when the last block decoded was the empty stored block of a sync flush.
 	/// </summary>
-	internal int grt()
+	internal int SyncPoint()
 	{
 		return atSyncPoint ? 1 : 0;
 	}

@@ -114,7 +114,7 @@ internal sealed class Inflater
         // A wrapped stream starts by reading the two header bytes, and a raw stream goes straight
         // to the blocks.
         mode = IsWrapped() ? InflateMode.HEADER : InflateMode.BLOCKS;
-        blocks.grp();
+        blocks.Reset();
         return 0;
     }
 
@@ -122,7 +122,7 @@ internal sealed class Inflater
     {
         if (blocks != null)
         {
-            blocks.grr();
+            blocks.Free();
         }
         blocks = null;
         return 0;
@@ -277,7 +277,7 @@ internal sealed class Inflater
                     return -2;
 
                 case InflateMode.BLOCKS:
-                    result = blocks.grq(result);
+                    result = blocks.Process(result);
                     if (result == -3)
                     {
                         mode = InflateMode.BAD;
@@ -295,7 +295,7 @@ internal sealed class Inflater
                     result = success;
                     // For wrapped streams the four trailer bytes after the blocks are compared
                     // with this value in CHECK1.
-                    expectedChecksum = blocks.grp();
+                    expectedChecksum = blocks.Reset();
                     if (!IsWrapped())
                     {
                         mode = InflateMode.DONE;
@@ -396,7 +396,7 @@ internal sealed class Inflater
             length = (1 << windowBits) - 1;
             index = dictionary.Length - length;
         }
-        blocks.grs(dictionary, index, length);
+        blocks.SetDictionary(dictionary, index, length);
         mode = InflateMode.BLOCKS;
         return 0;
     }
@@ -464,6 +464,6 @@ internal sealed class Inflater
 
     internal int SyncPoint(DeflateEncoder codec)
     {
-        return blocks.grt();
+        return blocks.SyncPoint();
     }
 }
