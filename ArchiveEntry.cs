@@ -11,7 +11,7 @@ internal sealed class ArchiveEntry
 	/// <summary>
 	/// Name of the entry within the archive.
 	/// </summary>
-	internal string oes()
+	internal string GetFileName()
 	{
 		throw new NotSupportedException();
 	}
@@ -19,7 +19,7 @@ internal sealed class ArchiveEntry
 	/// <summary>
 	/// Whether the entry is a directory.
 	/// </summary>
-	internal bool ofm()
+	internal bool IsDirectory()
 	{
 		throw new NotSupportedException();
 	}

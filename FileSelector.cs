@@ -557,8 +557,8 @@ internal sealed partial class FileSelector
             // A null path selects from all entries. Otherwise the entry's directory name must
             // equal the raw or the normalized path, using an ordinal, case-sensitive comparison.
             // Root entries have an empty directory name, so an empty path selects them.
-            if (directoryPathInArchive == null || System.IO.Path.GetDirectoryName(current.oes()) == directoryPathInArchive ||
-                System.IO.Path.GetDirectoryName(current.oes()) == directoryPathInArchiveDirSeparator)
+            if (directoryPathInArchive == null || System.IO.Path.GetDirectoryName(current.GetFileName()) == directoryPathInArchive ||
+                System.IO.Path.GetDirectoryName(current.GetFileName()) == directoryPathInArchiveDirSeparator)
             {
                 if (this.Evaluate(current))
                 {

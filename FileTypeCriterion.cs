@@ -52,7 +52,7 @@ internal sealed class FileTypeCriterion : FileFilterBase
 
     internal override bool Evaluate(ArchiveEntry entry)
     {
-        bool result = kind == 'D' ? entry.ofm() : !entry.ofm();
+        bool result = kind == 'D' ? entry.IsDirectory() : !entry.IsDirectory();
         if (comparisonOperator != ComparisonOperator.EqualTo)
         {
             result = !result;

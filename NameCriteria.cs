@@ -33,6 +33,6 @@ internal sealed class NameCriteria : FileFilterBase
 
     internal override bool Evaluate(ArchiveEntry entry)
     {
-        return Evaluate(entry.oes().Replace('/', Path.DirectorySeparatorChar));
+        return Evaluate(entry.GetFileName().Replace('/', Path.DirectorySeparatorChar));
     }
 }
