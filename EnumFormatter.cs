@@ -21,7 +21,7 @@ internal static class EnumFormatter
 	/// The member whose Description matches the text, ignoring case; otherwise the text is parsed
 	/// as a member name, ignoring case, and Enum.Parse throws for an unknown one.
 	/// </summary>
-	internal static object hid(Type enumType, string text)
+	internal static object Parse(Type enumType, string text)
 	{
 		foreach (Enum value in Enum.GetValues(enumType))
 		{

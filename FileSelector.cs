@@ -236,7 +236,7 @@ internal sealed partial class FileSelector
                 current = new TimeCriteria
                 {
                     gfc = (Ionic.WhichTime)System.Enum.Parse(typeof(Ionic.WhichTime), tokens[i], true),
-                    gfb = (Ionic.ComparisonOperator)EnumFormatter.hid(typeof(Ionic.ComparisonOperator), tokens[i + 1]),
+                    gfb = (Ionic.ComparisonOperator)EnumFormatter.Parse(typeof(Ionic.ComparisonOperator), tokens[i + 1]),
                     gfd = dateTime
                 };
                 // Skips the operator and value tokens, which were consumed here.
@@ -286,7 +286,7 @@ internal sealed partial class FileSelector
                 current = new FileSizeCriterion
                 {
                     Threshold = size,
-                    Operator = (Ionic.ComparisonOperator)EnumFormatter.hid(typeof(Ionic.ComparisonOperator), tokens[i + 1])
+                    Operator = (Ionic.ComparisonOperator)EnumFormatter.Parse(typeof(Ionic.ComparisonOperator), tokens[i + 1])
                 };
                 i += 2;
                 stateStack.Push(ParseState.CriterionDone);
@@ -297,7 +297,7 @@ internal sealed partial class FileSelector
                 {
                     throw new System.ArgumentException(string.Join(ResourceStrings.GetString(23366184), tokens, i, tokens.Length - i));
                 }
-                Ionic.ComparisonOperator nameOperator = (Ionic.ComparisonOperator)EnumFormatter.hid(typeof(Ionic.ComparisonOperator), tokens[i + 1]);
+                Ionic.ComparisonOperator nameOperator = (Ionic.ComparisonOperator)EnumFormatter.Parse(typeof(Ionic.ComparisonOperator), tokens[i + 1]);
                 // Names accept only equality and inequality; any other operator throws.
                 if (nameOperator != Ionic.ComparisonOperator.NotEqualTo && nameOperator != Ionic.ComparisonOperator.EqualTo)
                 {
@@ -327,7 +327,7 @@ internal sealed partial class FileSelector
                 {
                     throw new System.ArgumentException(string.Join(ResourceStrings.GetString(23366184), tokens, i, tokens.Length - i));
                 }
-                Ionic.ComparisonOperator attributeOperator = (Ionic.ComparisonOperator)EnumFormatter.hid(typeof(Ionic.ComparisonOperator), tokens[i + 1]);
+                Ionic.ComparisonOperator attributeOperator = (Ionic.ComparisonOperator)EnumFormatter.Parse(typeof(Ionic.ComparisonOperator), tokens[i + 1]);
                 if (attributeOperator != Ionic.ComparisonOperator.NotEqualTo && attributeOperator != Ionic.ComparisonOperator.EqualTo)
                 {
                     throw new System.ArgumentException(string.Join(ResourceStrings.GetString(23366184), tokens, i, tokens.Length - i));
