@@ -10,36 +10,36 @@ internal sealed class CompoundCriteria : FileFilterBase
     /// <summary>
     /// Left side.
     /// </summary>
-    internal FileFilterBase jcp;
+    internal FileFilterBase Left;
 
     /// <summary>
     /// Conjunction.
     /// </summary>
-    internal LogicalConjunction jco;
+    internal LogicalConjunction Conjunction;
 
     private FileFilterBase right;
 
     /// <summary>
     /// Sets the right side.
     /// </summary>
-    internal void jcs(FileFilterBase value)
+    internal void SetRight(FileFilterBase value)
     {
         right = value;
     }
 
     internal override bool Evaluate(string filename)
     {
-        return Combine(jcp.Evaluate(filename), () => right.Evaluate(filename));
+        return Combine(Left.Evaluate(filename), () => right.Evaluate(filename));
     }
 
     internal override bool Evaluate(ArchiveEntry entry)
     {
-        return Combine(jcp.Evaluate(entry), () => right.Evaluate(entry));
+        return Combine(Left.Evaluate(entry), () => right.Evaluate(entry));
     }
 
     private bool Combine(bool left, Func<bool> evaluateRight)
     {
-        switch (jco)
+        switch (Conjunction)
         {
             case LogicalConjunction.AND:
                 return left && evaluateRight();
@@ -48,7 +48,7 @@ internal sealed class CompoundCriteria : FileFilterBase
             case LogicalConjunction.XOR:
                 return left ^ evaluateRight();
             default:
-                throw new ArgumentException(jco.ToString());
+                throw new ArgumentException(Conjunction.ToString());
         }
     }
 }

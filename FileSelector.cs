@@ -152,9 +152,9 @@ internal sealed partial class FileSelector
                     throw new System.ArgumentException(string.Join(ResourceStrings.GetString(23366184), tokens, i, tokens.Length - i));
                 }
                 conjunction = (Ionic.LogicalConjunction)System.Enum.Parse(typeof(Ionic.LogicalConjunction), tokens[i].ToUpper(), true);
-                var compound = new CompoundCriteria { jcp = current };
-                compound.jcs(null);
-                compound.jco = conjunction;
+                var compound = new CompoundCriteria { Left = current };
+                compound.SetRight(null);
+                compound.Conjunction = conjunction;
                 current = compound;
                 // The state peeked above is always CriterionDone, and it is pushed a second time.
                 // The fold loop below pops this copy and checks that a finished left side sat
@@ -235,9 +235,9 @@ internal sealed partial class FileSelector
                 dateTime = System.DateTime.SpecifyKind(dateTime, System.DateTimeKind.Local).ToUniversalTime();
                 current = new TimeCriteria
                 {
-                    gfc = (Ionic.WhichTime)System.Enum.Parse(typeof(Ionic.WhichTime), tokens[i], true),
-                    gfb = (Ionic.ComparisonOperator)EnumFormatter.Parse(typeof(Ionic.ComparisonOperator), tokens[i + 1]),
-                    gfd = dateTime
+                    Which = (Ionic.WhichTime)System.Enum.Parse(typeof(Ionic.WhichTime), tokens[i], true),
+                    Operator = (Ionic.ComparisonOperator)EnumFormatter.Parse(typeof(Ionic.ComparisonOperator), tokens[i + 1]),
+                    Time = dateTime
                 };
                 // Skips the operator and value tokens, which were consumed here.
                 i += 2;
@@ -316,7 +316,7 @@ internal sealed partial class FileSelector
                 }
                 var nameCriteria = new NameCriteria();
                 nameCriteria.SetMatchingFileSpec(pattern);
-                nameCriteria.hko = nameOperator;
+                nameCriteria.Operator = nameOperator;
                 current = nameCriteria;
                 i += 2;
                 stateStack.Push(ParseState.CriterionDone);
@@ -372,7 +372,7 @@ internal sealed partial class FileSelector
                     while (stateStack.Peek() == ParseState.ConjunctionPending)
                     {
                         var compound = criteriaStack.Pop() as CompoundCriteria;
-                        compound.jcs(current);
+                        compound.SetRight(current);
                         current = compound;
                         stateStack.Pop();
                         state = stateStack.Pop();

@@ -12,7 +12,7 @@ internal sealed class NameCriteria : FileFilterBase
     /// <summary>
     /// Operator: EqualTo keeps matches, NotEqualTo keeps the rest.
     /// </summary>
-    internal ComparisonOperator hko;
+    internal ComparisonOperator Operator;
 
     private string pattern;
 
@@ -28,7 +28,7 @@ internal sealed class NameCriteria : FileFilterBase
     {
         string name = pattern.IndexOf(Path.DirectorySeparatorChar) == -1 ? Path.GetFileName(filename) : filename;
         bool result = regex.IsMatch(name);
-        return hko == ComparisonOperator.EqualTo ? result : !result;
+        return Operator == ComparisonOperator.EqualTo ? result : !result;
     }
 
     internal override bool Evaluate(ArchiveEntry entry)

@@ -10,21 +10,21 @@ internal sealed class TimeCriteria : FileFilterBase
     /// <summary>
     /// Operator.
     /// </summary>
-    internal ComparisonOperator gfb;
+    internal ComparisonOperator Operator;
 
     /// <summary>
     /// Which of the three times is compared.
     /// </summary>
-    internal WhichTime gfc;
+    internal WhichTime Which;
 
     /// <summary>
     /// The time compared with, in UTC.
     /// </summary>
-    internal DateTime gfd;
+    internal DateTime Time;
 
     internal override bool Evaluate(string filename)
     {
-        switch (gfc)
+        switch (Which)
         {
             case WhichTime.atime:
                 return Compare(File.GetLastAccessTimeUtc(filename));
@@ -37,7 +37,7 @@ internal sealed class TimeCriteria : FileFilterBase
 
     internal override bool Evaluate(ArchiveEntry entry)
     {
-        switch (gfc)
+        switch (Which)
         {
             case WhichTime.atime:
                 return Compare(entry.GetAccessedTime());
@@ -50,20 +50,20 @@ internal sealed class TimeCriteria : FileFilterBase
 
     private bool Compare(DateTime time)
     {
-        switch (gfb)
+        switch (Operator)
         {
             case ComparisonOperator.GreaterThan:
-                return time > gfd;
+                return time > Time;
             case ComparisonOperator.GreaterThanOrEqualTo:
-                return time >= gfd;
+                return time >= Time;
             case ComparisonOperator.LesserThan:
-                return time < gfd;
+                return time < Time;
             case ComparisonOperator.LesserThanOrEqualTo:
-                return time <= gfd;
+                return time <= Time;
             case ComparisonOperator.EqualTo:
-                return time == gfd;
+                return time == Time;
             default:
-                return time != gfd;
+                return time != Time;
         }
     }
 }
