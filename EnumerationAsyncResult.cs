@@ -6,7 +6,7 @@ using System;
 /// through AdvanceTo.
 /// </summary>
 sealed class EnumerationAsyncResult
-    : AsyncResult<global::System.Collections.Generic.IEnumerable<ArchiveEntry2>>
+    : AsyncResult<global::System.Collections.Generic.IEnumerable<RemoteEntry>>
 {
     private int currentStep;
 

@@ -1,8 +1,8 @@
 /// <summary>
-/// The SFTP client as a remote entry (ArchiveEntry2) sees it. The client is not in the tree; only
+/// The SFTP client as a remote entry (RemoteEntry) sees it. The client is not in the tree; only
 /// the members the entry calls are declared.
 /// </summary>
-internal interface Archive2
+internal interface ISftpClient
 {
     void RemoveDirectory(string path);
 

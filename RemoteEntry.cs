@@ -2,12 +2,12 @@ using System;
 using System.Globalization;
 
 /// <summary>
-/// Wraps one archive entry's metadata and path. Setters change only the in-memory metadata until
-/// Commit sends it to the archive; SetPermissions is the only setter that commits at once.
+/// Wraps one remote entry's metadata and path. Setters change only the in-memory metadata until
+/// Commit sends it to the client; SetPermissions is the only setter that commits at once.
 /// </summary>
-internal sealed class ArchiveEntry2
+internal sealed class RemoteEntry
 {
-    private readonly Archive2 archive;
+    private readonly ISftpClient client;
 
     private EntryMetadata item;
 
@@ -15,9 +15,9 @@ internal sealed class ArchiveEntry2
 
     private string name;
 
-    internal ArchiveEntry2(Archive2 archive, string path, EntryMetadata metadata)
+    internal RemoteEntry(ISftpClient client, string path, EntryMetadata metadata)
     {
-        if (archive == null)
+        if (client == null)
         {
             throw new CodedException(ResourceStrings.GetString(23506714));
         }
@@ -29,7 +29,7 @@ internal sealed class ArchiveEntry2
         {
             throw new ArgumentNullException(ResourceStrings.GetString(23515284));
         }
-        this.archive = archive;
+        this.client = client;
         SetItem(metadata);
         // The name is the text after the last '/', e.g. "a/b/c.txt" gives "c.txt". A path with no
         // '/' gives the whole path, and a path ending in '/' gives an empty name.
@@ -269,13 +269,13 @@ internal sealed class ArchiveEntry2
 
     public void Delete()
     {
-        // Directory or file is decided from the cached metadata, not by asking the archive again.
+        // Directory or file is decided from the cached metadata, not by asking the client again.
         if (IsFolder())
         {
-            archive.RemoveDirectory(GetPath());
+            client.RemoveDirectory(GetPath());
             return;
         }
-        archive.RemoveFile(GetPath());
+        client.RemoveFile(GetPath());
     }
 
     public void Rename(string newPath)
@@ -286,17 +286,17 @@ internal sealed class ArchiveEntry2
         }
         // Name and path change only after the rename call returns. If it throws, this entry keeps
         // its old path.
-        archive.RenameFile(GetPath(), newPath);
-        // The stored path is the archive's full form of the new path, so it can differ from the
+        client.RenameFile(GetPath(), newPath);
+        // The stored path is the client's full form of the new path, so it can differ from the
         // string passed in.
-        string fullPath = archive.GetFullPath(newPath);
+        string fullPath = client.GetFullPath(newPath);
         SetName(fullPath.Substring(fullPath.LastIndexOf('/') + 1));
         SetPath(fullPath);
     }
 
     public void Commit()
     {
-        archive.SetAttributes(GetPath(), GetItem());
+        client.SetAttributes(GetPath(), GetItem());
     }
 
     public override string ToString()
