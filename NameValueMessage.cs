@@ -1,6 +1,6 @@
 using System;
 
-internal sealed class NameValueMessage : NamedPacket2 {
+internal sealed class NameValueMessage : ExtendedRequestMessage {
     private byte[] _nameBytes;
     private byte[] _valueBytes;
     /// <summary>

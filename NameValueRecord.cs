@@ -5,7 +5,7 @@ using System.Text;
 /// Holds a topic and a payload as bytes, encoded once at construction; the getters decode them with
 /// the same encoding.
 /// </summary>
-internal sealed class NameValueRecord : NamedPacket2
+internal sealed class NameValueRecord : ExtendedRequestMessage
 {
     private byte[] topicBytes;
 

@@ -4,7 +4,7 @@ using System.Text;
 /// <summary>
 /// The text is encoded once at construction, and GetText decodes with the same encoding.
 /// </summary>
-internal sealed class TextPayloadPacket : NamedPacket2
+internal sealed class TextPayloadPacket : ExtendedRequestMessage
 {
     private byte[] textBytes;
 

@@ -4,13 +4,13 @@ using System;
 /// Packet that carries one UTF-8 name after the fields of its base message. Its kind is always
 /// Extended.
 /// </summary>
-internal abstract class NamedPacket2 : DispatchableMessage
+internal abstract class ExtendedRequestMessage : DispatchableMessage
 {
     private byte[] nameBytes;
 
     private string name;
 
-    protected NamedPacket2(uint version, uint requestId, Action<ConnectionInfo> callback, string name) : base(version, requestId, callback)
+    protected ExtendedRequestMessage(uint version, uint requestId, Action<ConnectionInfo> callback, string name) : base(version, requestId, callback)
     {
         SetName(name);
     }
