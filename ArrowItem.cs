@@ -6,7 +6,7 @@ using System.Security.Permissions;
 using ZedGraph;
 
 [Serializable]
-internal class ArrowItem : GraphObject, ICloneable, ISerializable, IDisposable
+internal class ArrowItem : GraphObj, ICloneable, ISerializable, IDisposable
 {
 	[CLSCompliant(false)]
 	protected LineBase line;
@@ -119,7 +119,7 @@ internal class ArrowItem : GraphObject, ICloneable, ISerializable, IDisposable
 		}
 		PointF pt = _location.TransformTopLeft(pane);
 		PointF pt2 = _location.TransformBottomRight(pane);
-		using (Pen pen = new Pen(Color.Black, (float)RenderContext.Default.NearestTol * 2f))
+		using (Pen pen = new Pen(Color.Black, (float)GraphPane.Default.NearestTol * 2f))
 		{
 			using (GraphicsPath graphicsPath = new GraphicsPath())
 			{

@@ -43,7 +43,7 @@ sealed class CurveSet
 	/// <summary>
 	/// Adds all 50 markers, row by row, including disabled ones.
 	/// </summary>
-	public void AddCurvesTo(RenderContext context)
+	public void AddCurvesTo(GraphPane context)
 	{
 		for (int i = 0; i < 10; i++)
 		{

@@ -3,10 +3,11 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
+using ZedGraph;
 
 /// <summary>
 /// Curve drawn as error bars; each point's base value and low/high values come from a
-/// TracePointSearcher.
+/// ValueHandler.
 /// </summary>
 [Serializable]
 public sealed class ErrorBarItem : CurveItem, ICloneable, ISerializable
@@ -20,11 +21,11 @@ public sealed class ErrorBarItem : CurveItem, ICloneable, ISerializable
 	}
 
 	public ErrorBarItem(string label, double[] x, double[] y, double[] baseValues, Color color)
-		: this(label, (PointList)new ZedGraph.PointPairList(x, y, baseValues), color)
+		: this(label, (IPointList)new ZedGraph.PointPairList(x, y, baseValues), color)
 	{
 	}
 
-	public ErrorBarItem(string label, PointList points, Color color)
+	public ErrorBarItem(string label, IPointList points, Color color)
 		: base(label, points)
 	{
 		errorBar = new ZedGraph.ErrorBar(color);
@@ -54,12 +55,12 @@ public sealed class ErrorBarItem : CurveItem, ICloneable, ISerializable
 		return errorBar;
 	}
 
-	internal override bool CanRenderLegend(RenderContext context)
+	internal override bool CanRenderLegend(GraphPane context)
 	{
 		return true;
 	}
 
-	internal override bool IsHorizontalBar(RenderContext context)
+	internal override bool IsHorizontalBar(GraphPane context)
 	{
 		return context.BarSettings.GetBase() == ZedGraph.BarBase.X;
 	}
@@ -87,7 +88,7 @@ public sealed class ErrorBarItem : CurveItem, ICloneable, ISerializable
 		info.AddValue(ResourceStrings.GetString(23525480), (object)ZedGraph.BarBase.X);
 	}
 
-	public override void Draw(Graphics graphics, RenderContext context, int position, float scaleFactor)
+	public override void Draw(Graphics graphics, GraphPane context, int position, float scaleFactor)
 	{
 		if (IsVisible)
 		{
@@ -99,7 +100,7 @@ public sealed class ErrorBarItem : CurveItem, ICloneable, ISerializable
 	/// With an X base the key is a vertical bar through the centre of the rectangle, spanning its
 	/// full height; otherwise it is a horizontal bar through the middle, spanning its full width.
 	/// </summary>
-	public override void DrawLegendKey(Graphics graphics, RenderContext context, RectangleF rect, float scaleFactor)
+	public override void DrawLegendKey(Graphics graphics, GraphPane context, RectangleF rect, float scaleFactor)
 	{
 		float pixBase;
 		float pixValue;
@@ -133,7 +134,7 @@ public sealed class ErrorBarItem : CurveItem, ICloneable, ISerializable
 	/// Returns false with an empty string for an index outside the point list or for an invalid
 	/// point.
 	/// </summary>
-	public override bool GetLabel(RenderContext context, int index, out string coords)
+	public override bool GetLabel(GraphPane context, int index, out string coords)
 	{
 		coords = string.Empty;
 		if (index < 0 || index >= Points.Count)
@@ -141,9 +142,9 @@ public sealed class ErrorBarItem : CurveItem, ICloneable, ISerializable
 			return false;
 		}
 		float pixBase;
-		AxisBase baseAxis;
+		Axis baseAxis;
 		float scaledSize;
-		AxisBase valueAxis = GetValueAxis(context);
+		Axis valueAxis = GetValueAxis(context);
 		baseAxis = GetBaseAxis(context);
 		scaledSize = errorBar.GetSymbol().GetSize() * context.CalcScaleFactor();
 		// Scales are prepared before any Transform call so pixel positions match the current axis
@@ -152,7 +153,7 @@ public sealed class ErrorBarItem : CurveItem, ICloneable, ISerializable
 		PrepareAxes(context);
 		context.BarSettings.GetClusterScaleWidth();
 		context.BarSettings.GetBarWidth();
-		TracePointSearcher searcher = new TracePointSearcher(context, false);
+		ValueHandler searcher = new ValueHandler(context, false);
 		float pixLow;
 		float pixHigh;
 		double baseValue;

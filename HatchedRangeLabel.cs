@@ -76,39 +76,39 @@ internal sealed class HatchedRangeLabel : ArrowItem, ICloneable, ISerializable, 
         // path.
         Matrix transform = graphics.Transform;
         // The comparisons are strict, so a range that only touches a plot edge is not drawn.
-        if ((double)pointF1.X < (double)((RenderContext)pane).Chart.Rect.Right && (double)pointF2.X > (double)((RenderContext)pane).Chart.Rect.Left)
+        if ((double)pointF1.X < (double)((GraphPane)pane).Chart.Rect.Right && (double)pointF2.X > (double)((GraphPane)pane).Chart.Rect.Left)
         {
             float height2 = height1 / 2f;
             RectangleF rectangleF;
             // The range is clipped to the plot. A start inside the plot draws from the start;
             // otherwise drawing begins at the left edge.
-            if ((double)pointF1.X < (double)((RenderContext)pane).Chart.Rect.Right && (double)pointF1.X > (double)((RenderContext)pane).Chart.Rect.Left)
+            if ((double)pointF1.X < (double)((GraphPane)pane).Chart.Rect.Right && (double)pointF1.X > (double)((GraphPane)pane).Chart.Rect.Left)
             {
-                graphics.TranslateTransform(pointF1.X, ((RenderContext)pane).Chart.Rect.Bottom);
+                graphics.TranslateTransform(pointF1.X, ((GraphPane)pane).Chart.Rect.Bottom);
                 // When the end is past the right edge, the width is cut to Right - start and the
                 // text centres on the visible part.
-                if ((double)pointF2.X > (double)((RenderContext)pane).Chart.Rect.Right)
+                if ((double)pointF2.X > (double)((GraphPane)pane).Chart.Rect.Right)
                 {
-                    rectangleF = new RectangleF(0.0f, -((RenderContext)pane).Chart.Rect.Height, ((RenderContext)pane).Chart.Rect.Right - pointF1.X, ((RenderContext)pane).Chart.Rect.Height);
-                    height2 = (float)(((double)((RenderContext)pane).Chart.Rect.Right - (double)pointF1.X) / 2.0);
+                    rectangleF = new RectangleF(0.0f, -((GraphPane)pane).Chart.Rect.Height, ((GraphPane)pane).Chart.Rect.Right - pointF1.X, ((GraphPane)pane).Chart.Rect.Height);
+                    height2 = (float)(((double)((GraphPane)pane).Chart.Rect.Right - (double)pointF1.X) / 2.0);
                 }
                 else
-                    rectangleF = new RectangleF(0.0f, -((RenderContext)pane).Chart.Rect.Height, height1, ((RenderContext)pane).Chart.Rect.Height);
+                    rectangleF = new RectangleF(0.0f, -((GraphPane)pane).Chart.Rect.Height, height1, ((GraphPane)pane).Chart.Rect.Height);
             }
             else
             {
-                graphics.TranslateTransform(((RenderContext)pane).Chart.Rect.Left, ((RenderContext)pane).Chart.Rect.Bottom);
-                if ((double)pointF2.X < (double)((RenderContext)pane).Chart.Rect.Right)
+                graphics.TranslateTransform(((GraphPane)pane).Chart.Rect.Left, ((GraphPane)pane).Chart.Rect.Bottom);
+                if ((double)pointF2.X < (double)((GraphPane)pane).Chart.Rect.Right)
                 {
                     // When the start is left of the plot, the visible width is end - Left, which
                     // the outer check keeps positive.
-                    rectangleF = new RectangleF(0.0f, -((RenderContext)pane).Chart.Rect.Height, pointF2.X - ((RenderContext)pane).Chart.Rect.Left, ((RenderContext)pane).Chart.Rect.Height);
-                    height2 = (float)((double)-((RenderContext)pane).Chart.Rect.Left + (double)pointF2.X) / 2f;
+                    rectangleF = new RectangleF(0.0f, -((GraphPane)pane).Chart.Rect.Height, pointF2.X - ((GraphPane)pane).Chart.Rect.Left, ((GraphPane)pane).Chart.Rect.Height);
+                    height2 = (float)((double)-((GraphPane)pane).Chart.Rect.Left + (double)pointF2.X) / 2f;
                 }
                 else
                 {
-                    rectangleF = new RectangleF(0.0f, -((RenderContext)pane).Chart.Rect.Height, ((RenderContext)pane).Chart.Rect.Width, ((RenderContext)pane).Chart.Rect.Height);
-                    height2 = (float)((double)((RenderContext)pane).Chart.Rect.Left + (double)((RenderContext)pane).Chart.Rect.Right) / 2f;
+                    rectangleF = new RectangleF(0.0f, -((GraphPane)pane).Chart.Rect.Height, ((GraphPane)pane).Chart.Rect.Width, ((GraphPane)pane).Chart.Rect.Height);
+                    height2 = (float)((double)((GraphPane)pane).Chart.Rect.Left + (double)((GraphPane)pane).Chart.Rect.Right) / 2f;
                 }
             }
             if (!string.IsNullOrEmpty(this.text))
@@ -135,7 +135,7 @@ internal sealed class HatchedRangeLabel : ArrowItem, ICloneable, ISerializable, 
                         graphics.RotateTransform(-90f);
                         // The text box is 2 sizes high and centred on the range midpoint; it ends
                         // about its estimated length below the plot top.
-                        graphics.DrawString(this.text, this.font, (Brush)solidBrush, new RectangleF(((RenderContext)pane).Chart.Rect.Height - (float)((double)this.text.Length * 0.850000023841858 * (double)this.font.Size), height2 - (float)this.font.Size, (float)this.text.Length * this.font.Size, 2f * this.font.Size), sf);
+                        graphics.DrawString(this.text, this.font, (Brush)solidBrush, new RectangleF(((GraphPane)pane).Chart.Rect.Height - (float)((double)this.text.Length * 0.850000023841858 * (double)this.font.Size), height2 - (float)this.font.Size, (float)this.text.Length * this.font.Size, 2f * this.font.Size), sf);
                     }
                 }
                 finally

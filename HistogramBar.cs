@@ -8,9 +8,9 @@ using ZedGraph;
 /// A bar series that draws each point as a labelled bar. The bars list and the points list share
 /// indices.
 /// </summary>
-public sealed class HistogramBar : BarSeries, ICloneable, ISerializable
+public sealed class HistogramBar : BarItem, ICloneable, ISerializable
 {
-    public HistogramBar(string label, PointList points, Color color, FillStyle fillStyle = FillStyle.None) : base(label, points, color)
+    public HistogramBar(string label, IPointList points, Color color, FillType fillStyle = FillType.None) : base(label, points, color)
     {
         this.bars = new List<LabeledBar>();
         List<string> list = new List<string>();
@@ -38,11 +38,11 @@ public sealed class HistogramBar : BarSeries, ICloneable, ISerializable
     {
         this.barWidth = value;
     }
-    public FillStyle GetFillType()
+    public FillType GetFillType()
     {
         return this.fillType;
     }
-    public void SetFillType(FillStyle value)
+    public void SetFillType(FillType value)
     {
         this.fillType = value;
     }
@@ -132,7 +132,7 @@ public sealed class HistogramBar : BarSeries, ICloneable, ISerializable
     /// as many entries as points. Any exception ends the rebuild silently, leaving the bars built
     /// so far.
     /// </summary>
-    public void RebuildBars(List<string> labels, PointList points, Color color, FillStyle fillStyle, bool combineLabels)
+    public void RebuildBars(List<string> labels, IPointList points, Color color, FillType fillStyle, bool combineLabels)
     {
         try
         {
@@ -280,7 +280,7 @@ public sealed class HistogramBar : BarSeries, ICloneable, ISerializable
         this.IsVisible = false;
         this.SetCategory(string.Empty);
     }
-    public override void Draw(Graphics graphics, RenderContext context, int position, float scaleFactor)
+    public override void Draw(Graphics graphics, GraphPane context, int position, float scaleFactor)
     {
         if (this.IsVisible)
         {
@@ -303,7 +303,7 @@ public sealed class HistogramBar : BarSeries, ICloneable, ISerializable
     }
     private string category;
     private double barWidth;
-    private FillStyle fillType;
+    private FillType fillType;
     protected List<LabeledBar> bars;
     private double minimumX;
     private double maximumX;

@@ -10,7 +10,7 @@ public sealed class LabeledBar: ZedGraph.Bar, ICloneable, ISerializable
 {
 	private double startValue;
 
-	private FillStyle fill;
+	private FillType fill;
 
 	private string headerText;
 
@@ -47,12 +47,12 @@ public sealed class LabeledBar: ZedGraph.Bar, ICloneable, ISerializable
 		baseValue=value;
 	}
 
-	public FillStyle GetFill()
+	public FillType GetFill()
 	{
 		return fill;
 	}
 
-	public void SetFill(FillStyle value)
+	public void SetFill(FillType value)
 	{
 		fill=value;
 	}
@@ -96,9 +96,9 @@ public sealed class LabeledBar: ZedGraph.Bar, ICloneable, ISerializable
 	/// Nothing is drawn when the point is invalid. The bar runs from the value taken from
 	/// context to highValue.
 	/// </summary>
-	public void DrawBar(Graphics g, RenderContext context, CurveItem curve, int index, AxisBase xAxis, AxisBase yAxis, float barWidth, float scaleFactor)
+	public void DrawBar(Graphics g, GraphPane context, CurveItem curve, int index, Axis xAxis, Axis yAxis, float barWidth, float scaleFactor)
 	{
-		TracePointSearcher searcher=new TracePointSearcher(context, false);
+		ValueHandler searcher=new ValueHandler(context, false);
 		searcher.GetValues(curve, index, out double xValue, out double lowValue, out double highValue);
 		if (!curve.Points[index].IsInvalid)
 		{
@@ -112,7 +112,7 @@ public sealed class LabeledBar: ZedGraph.Bar, ICloneable, ISerializable
 		}
 	}
 
-	public void DrawBarSegment(Graphics g, RenderContext context, float left, float right, float top, float bottom, float scaleFactor, bool isHighlighted, PointPair point)
+	public void DrawBarSegment(Graphics g, GraphPane context, float left, float right, float top, float bottom, float scaleFactor, bool isHighlighted, PointPair point)
 	{
 		// Edges are first swapped so that top ≤ bottom and left ≤ right. Each edge is then clamped
 		// to ±10000.

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using ZedGraph;
 
 public sealed partial class MainForm2 : System.Windows.Forms.Form
 {
@@ -248,7 +249,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 		this.ChartPrintDocument = new System.Drawing.Printing.PrintDocument();
 		this.ChartPreviewDialog = new System.Windows.Forms.PrintPreviewDialog();
 		this.ChartPrintDialog = new System.Windows.Forms.PrintDialog();
-		this.alertView = new GraphControl();
+		this.alertView = new ZedGraphControl();
 		this.MainMenu.SuspendLayout();
 		this.mainTabs.SuspendLayout();
 		this.graphTab.SuspendLayout();
@@ -1868,7 +1869,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 			TraceLog.AppendRequest(AnalyticsEvent.PWCH_MODE, string.Empty);
 			if (gridView == null)
 			{
-				this.gridView = new GraphControl();
+				this.gridView = new ZedGraphControl();
 				this.HistoryPanel.Controls.Add(this.gridView);
 				this.gridView.SelectButtons = MouseButtons.Left;
 				this.gridView.IsShowPointValues = true;
@@ -1891,21 +1892,21 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
 				this.gridView.GraphPane.Title.FontSpec.Size = 18.0f;
 				this.gridView.GraphPane.BaseDimension = 6.0f;
 				this.gridView.Dock = System.Windows.Forms.DockStyle.Fill;
-				this.gridView.ContextMenuBuilder += new GraphControl.ContextMenuBuilderEventHandler(this.AddContextMenuHandlers);
+				this.gridView.ContextMenuBuilder += new ZedGraphControl.ContextMenuBuilderEventHandler(this.AddContextMenuHandlers);
 				this.gridView.GraphPane.XAxis.IsVisible = false;
 				this.gridView.GraphPane.YAxis.IsVisible = false;
 				this.gridView.GraphPane.Y2Axis.IsVisible = false;
 				this.gridView.GraphPane.Border.IsVisible = false;
-				this.chartLegend = new ArrowCurve(ResourceStrings.GetString(23395698), -30.0d, Color.Blue);
+				this.chartLegend = new GasGaugeNeedle(ResourceStrings.GetString(23395698), -30.0d, Color.Blue);
 				this.chartLegend.NeedleWidth = 10.0f;
 				this.chartLegend.Color = Color.Blue;
 				this.chartLegend.Label.IsVisible = false;
 				this.chartLegend.SetEndCap(System.Drawing.Drawing2D.LineCap.ArrowAnchor);
 				this.gridView.GraphPane.CurveList.Add(this.chartLegend);
-				this.buttonRowPrimary = new ButtonRow(ResourceStrings.GetString(23399122), -120.0d, -90.0d, Color.Blue);
+				this.buttonRowPrimary = new GasGaugeRegion(ResourceStrings.GetString(23399122), -120.0d, -90.0d, Color.Blue);
 				this.buttonRowPrimary.SetEmphasized(true);
-				this.buttonRowSecondary = new ButtonRow(ResourceStrings.GetString(23399128), -90.0d, -30.0d, Color.LightBlue);
-				this.buttonRowTertiary = new ButtonRow(ResourceStrings.GetString(23399115), -30.0d, 0.0d, Color.Red);
+				this.buttonRowSecondary = new GasGaugeRegion(ResourceStrings.GetString(23399128), -90.0d, -30.0d, Color.LightBlue);
+				this.buttonRowTertiary = new GasGaugeRegion(ResourceStrings.GetString(23399115), -30.0d, 0.0d, Color.Red);
 				this.buttonRowTertiary.SetEmphasized(true);
 				this.buttonRowPrimary.Label.IsVisible = false;
 				this.buttonRowSecondary.Label.IsVisible = false;

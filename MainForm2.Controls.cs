@@ -460,8 +460,8 @@ public sealed partial class MainForm2 : Form
     {
         try
         {
-            RenderContext primary = primaryGraph.GraphPane;
-            RenderContext secondary = secondaryGraph.GraphPane;
+            GraphPane primary = primaryGraph.GraphPane;
+            GraphPane secondary = secondaryGraph.GraphPane;
             secondary.Chart.Border.Color = Color.Gray;
             secondary.Chart.Border.IsVisible = true;
             primary.Chart.Border.Color = Color.Gray;

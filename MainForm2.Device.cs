@@ -838,7 +838,7 @@ public sealed partial class MainForm2 : Form
         this.analyzerTab.Text = ResourceStrings.GetString(23335391);
         this.analyzerTab.UseVisualStyleBackColor = true;
         this.analyzerTab.Enter += new EventHandler(this.OnTrackingTabEnter);
-        this.secondaryGraph = new GraphControl();
+        this.secondaryGraph = new ZedGraphControl();
         this.analyzerTab.Controls.Add(this.secondaryGraph);
     }
     private void OnTrackingTabEnter(object sender, EventArgs e)
@@ -966,9 +966,9 @@ public sealed partial class MainForm2 : Form
         this.secondaryGraph.TabStop = false;
         this.secondaryGraph.IsPrintKeepAspectRatio = true;
         this.secondaryGraph.Visible = true;
-        this.secondaryGraph.ContextMenuBuilder += new GraphControl.ContextMenuBuilderEventHandler(this.AddChartMenuItems);
-        this.secondaryGraph.ContextMenuBuilder += new GraphControl.ContextMenuBuilderEventHandler(this.OnGraphContextMenuBuilding);
-        RenderContext pane = this.secondaryGraph.GraphPane;
+        this.secondaryGraph.ContextMenuBuilder += new ZedGraphControl.ContextMenuBuilderEventHandler(this.AddChartMenuItems);
+        this.secondaryGraph.ContextMenuBuilder += new ZedGraphControl.ContextMenuBuilderEventHandler(this.OnGraphContextMenuBuilding);
+        GraphPane pane = this.secondaryGraph.GraphPane;
         this.labelCursor = new FrequencyMarkerList();
         this.labelHover = new FrequencyMarkerList();
         // The two marker lists serve as the point lists of the cursor and hover curves.
@@ -995,12 +995,12 @@ public sealed partial class MainForm2 : Form
         pane.XAxis.Title.Text = ResourceStrings.GetString(23403947);
         pane.XAxis.Scale.MinAuto = true;
         pane.XAxis.Scale.MaxAuto = true;
-        pane.XAxis.Type = ScaleKind.Linear;
+        pane.XAxis.Type = ZedGraph.AxisType.Linear;
         pane.Margin.Right = 20f;
         pane.Margin.Top = -5f;
         this.secondaryGraph.IsShowContextMenu = true;
         pane.XAxis.MajorGrid.IsVisible = true;
-        pane.XAxis.Type = ScaleKind.Linear;
+        pane.XAxis.Type = ZedGraph.AxisType.Linear;
         pane.YAxis.Title.IsVisible = true;
         pane.YAxis.MajorTic.IsOpposite = false;
         pane.YAxis.MinorTic.IsOpposite = false;
@@ -1012,7 +1012,7 @@ public sealed partial class MainForm2 : Form
         this.UpdateTrackingLine(true);
         pane.Title.Text = ResourceStrings.GetString(23393026);
         this.secondaryGraph.IsShowContextMenu = true;
-        this.secondaryGraph.PointValueEvent += new GraphControl.PointValueHandler((graph, graphPane, curve, index) =>
+        this.secondaryGraph.PointValueEvent += new ZedGraphControl.PointValueHandler((graph, graphPane, curve, index) =>
         {
             PointPair point = curve[index];
             // Channel index 2 uses its own Y format without the trailing string; all other
@@ -1023,7 +1023,7 @@ public sealed partial class MainForm2 : Form
             }
             return point.X.ToString(ResourceStrings.GetString(23383947)) + ResourceStrings.GetString(23400802) + point.Y.ToString(ResourceStrings.GetString(23383595));
         });
-        this.secondaryGraph.ZoomEvent += new GraphControl.ZoomEventHandler(this.OnGraphScaleChanged);
+        this.secondaryGraph.ZoomEvent += new ZedGraphControl.ZoomEventHandler(this.OnGraphScaleChanged);
         this.trackingLabel = new TextObj(ResourceStrings.GetString(23413809), 0.01, 0.02, CoordType.ChartFraction, ZedGraph.AlignH.Center, ZedGraph.AlignV.Center);
         this.trackingLabel.IsClippedToChartRect = true;
         this.trackingLabel.FontSpec.FontColor = Color.DarkGray;

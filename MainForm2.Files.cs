@@ -179,11 +179,11 @@ public sealed partial class MainForm2 : Form
             LogMessage("PlaybackListBoxSelect: Error=" + ex, true);
         }
     }
-    private bool HandlePointClick(GraphControl graph, MouseEventArgs e)
+    private bool HandlePointClick(ZedGraphControl graph, MouseEventArgs e)
     {
         CurveItem details;
         PointPair pointPair;
-        GraphControl current_graph = null;
+        ZedGraphControl current_graph = null;
         PointF pt = new PointF(e.X, e.Y);
 
         try
@@ -221,7 +221,7 @@ public sealed partial class MainForm2 : Form
         // Returns true even when an exception was caught and logged.
         return true;
     }
-    private void OnGraphScaleChanged(GraphControl sender, ScaleState mainScale, ScaleState selScale)
+    private void OnGraphScaleChanged(ZedGraphControl sender, ZoomState mainScale, ZoomState selScale)
     {
     }
     private void SendSweepConfiguration(double sweepInitFreq, double sweepStopFreq, double sweepStepHz, double sweepRBW)
@@ -833,7 +833,7 @@ public sealed partial class MainForm2 : Form
         }
     }
 
-    private void OnGraphContextMenuBuilding(GraphControl sender, ContextMenuStrip menuStrip, Point mousePt, ZedGraphControl.ContextMenuObjectState context)
+    private void OnGraphContextMenuBuilding(ZedGraphControl sender, ContextMenuStrip menuStrip, Point mousePt, ZedGraphControl.ContextMenuObjectState context)
     {
         menuStrip.Items["clearRefPointsMenuItem"].Click += new EventHandler(OnSaveScreenshotClick);
         menuStrip.Items["zoomFitAllMenuItem"].Click += new EventHandler(OnAutoAdjustAmplitudeClick);
@@ -889,13 +889,13 @@ public sealed partial class MainForm2 : Form
         primaryGraph.GraphPane.YAxis.MinorGrid.IsVisible = GroupByMenuItem.Checked;
         if (GroupByMenuItem.Checked)
         {
-            primaryGraph.GraphPane.YAxis.Type = ScaleKind.Log;
+            primaryGraph.GraphPane.YAxis.Type = ZedGraph.AxisType.Log;
             primaryGraph.GraphPane.YAxis.Scale.MajorStep = 1;
             primaryGraph.GraphPane.YAxis.Scale.MinorStepAuto = true;
         }
         else
         {
-            primaryGraph.GraphPane.YAxis.Type = ScaleKind.Linear;
+            primaryGraph.GraphPane.YAxis.Type = ZedGraph.AxisType.Linear;
             primaryGraph.GraphPane.YAxis.Scale.MajorStep = 10;
             // In linear mode the minor step is 5 when the span between these two values exceeds
             // 30, and 1 otherwise.

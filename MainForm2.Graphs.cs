@@ -37,7 +37,7 @@ public sealed partial class MainForm2 : Form
                 // Only line curves have line styling, which is why the cast below is guarded.
                 if (objCurve.IsLine)
                 {
-                    SymbolLineCurve objLine = (SymbolLineCurve)objCurve;
+                    LineItem objLine = (LineItem)objCurve;
                     objLine.Line.IsSmooth = ToolsOptionsMenuItem.Checked;
                     // Under ReportShareMenuItem the curve with this one label is drawn twice as
                     // thick as the others (6 vs 3). Without it every line is 1.
@@ -425,7 +425,7 @@ public sealed partial class MainForm2 : Form
 
             if (analyzer.GetOperatingMode() == DeviceController.OperatingMode.MODE_WIFI_ANALYZER)
             {
-                seriesLeft.RebuildBars(pendingNames, maxPeakData, Color.Red, FillStyle.Solid, false);
+                seriesLeft.RebuildBars(pendingNames, maxPeakData, Color.Red, FillType.Solid, false);
                 seriesLeft.SetValueSeparator(GetUnitsText());
                 if (GetSelectedLevelUnit() == DeviceController.LevelUnit.Watt)
                     ApplyPowerUnitLabels(seriesLeft);
@@ -442,9 +442,9 @@ public sealed partial class MainForm2 : Form
                 {
                     // 5 GHz bars are 20, 40, 80 and 160 wide to match their channel bandwidths.
                     seriesLeft.SetBarWidth(20.0);
-                    seriesRight.RebuildBars(pendingValues, pointsSixth, Color.Green, FillStyle.Solid, false);
-                    seriesUpper.RebuildBars(pendingUnits, pointsSeventh, Color.DodgerBlue, FillStyle.Solid, false);
-                    seriesLower.RebuildBars(pendingLabels, pointsEighth, Color.Magenta, FillStyle.Solid, false);
+                    seriesRight.RebuildBars(pendingValues, pointsSixth, Color.Green, FillType.Solid, false);
+                    seriesUpper.RebuildBars(pendingUnits, pointsSeventh, Color.DodgerBlue, FillType.Solid, false);
+                    seriesLower.RebuildBars(pendingLabels, pointsEighth, Color.Magenta, FillType.Solid, false);
                     if (GetSelectedLevelUnit() == DeviceController.LevelUnit.Watt)
                     {
                         ApplyPowerUnitLabels(seriesRight);

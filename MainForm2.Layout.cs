@@ -747,7 +747,7 @@ public sealed partial class MainForm2 : Form
         RefreshMenuChecks();
     }
 
-    private void AddContextMenuHandlers(GraphControl a, ContextMenuStrip b, Point g, ZedGraphControl.ContextMenuObjectState r)
+    private void AddContextMenuHandlers(ZedGraphControl a, ContextMenuStrip b, Point g, ZedGraphControl.ContextMenuObjectState r)
     {
         // Items are looked up by resource-string key. A missing key makes the collection indexer
         // return null, and this line throws.

@@ -25,9 +25,9 @@ public sealed partial class MainForm2 : Form
             // The side buttons stack under AlertResetButton in UpdateLayout: span presets, then
             // frequency steps and zoom, then the amplitude buttons.
             buttonArray = new Button[] { AlertResetButton, AlertApplyButton, AlertCancelButton, AlertDownButton, AlertEditButton, AlertRemoveButton, AlertAddButton, AlertUpButton, AlertTestButton, AlertEnableButton, AlertCopyButton, AlertHelpButton, AlertDisableButton, AlertSnoozeButton, AlertPasteButton };
-            primaryGraph.ZoomEvent += new GraphControl.ZoomEventHandler(OnGraphScaleChanged);
-            primaryGraph.ContextMenuBuilder += new GraphControl.ContextMenuBuilderEventHandler(AddChartMenuItems);
-            primaryGraph.ContextMenuBuilder += new GraphControl.ContextMenuBuilderEventHandler(OnGraphContextMenuBuilding);
+            primaryGraph.ZoomEvent += new ZedGraphControl.ZoomEventHandler(OnGraphScaleChanged);
+            primaryGraph.ContextMenuBuilder += new ZedGraphControl.ContextMenuBuilderEventHandler(AddChartMenuItems);
+            primaryGraph.ContextMenuBuilder += new ZedGraphControl.ContextMenuBuilderEventHandler(OnGraphContextMenuBuilding);
             RebuildRecentFilesMenu(this, EventArgs.Empty);
             LoadRecord(currentStatus, true);
             // Loading is done: from here on UpdateLayout lays the window out.
@@ -55,7 +55,7 @@ public sealed partial class MainForm2 : Form
     /// Adds the two chart menu items that OnGraphContextMenuBuilding joins to the screenshot and
     /// the amplitude fit; ZedGraph's own menu doesn't have them.
     /// </summary>
-    private void AddChartMenuItems(GraphControl sender, ContextMenuStrip menuStrip, Point mousePt, ZedGraphControl.ContextMenuObjectState context)
+    private void AddChartMenuItems(ZedGraphControl sender, ContextMenuStrip menuStrip, Point mousePt, ZedGraphControl.ContextMenuObjectState context)
     {
         menuStrip.Items.Add(new ToolStripMenuItem("Save Screenshot...") { Name = "clearRefPointsMenuItem" });
         menuStrip.Items.Add(new ToolStripMenuItem("Fit Amplitude") { Name = "zoomFitAllMenuItem" });
@@ -123,7 +123,7 @@ public sealed partial class MainForm2 : Form
         pane.CurveList.Add(seriesLower);
         for (int i = 0; i < channelSlots.Length; i++)
         {
-            channelSlots[i] = new HistogramBar(ResourceStrings.GetString(23460623) + (i + 1).ToString(), new PointPairList(), Color.LightGray, FillStyle.Solid);
+            channelSlots[i] = new HistogramBar(ResourceStrings.GetString(23460623) + (i + 1).ToString(), new PointPairList(), Color.LightGray, FillType.Solid);
             pane.CurveList.Add(channelSlots[i]);
         }
         labelStart = new FrequencyMarkerList();

@@ -54,13 +54,13 @@ public sealed partial class MainForm2 : Form
     private TextObj footerLabel;
     private TextObj hintLabel;
     private bool isZoomed;
-    private SymbolLineCurve curveTotal;
-    private SymbolLineCurve curveMin;
-    private SymbolLineCurve curveMax;
-    private SymbolLineCurve curveAverage;
-    private SymbolLineCurve curveLow;
-    private SymbolLineCurve curveHigh;
-    private SymbolLineCurve curveReference;
+    private LineItem curveTotal;
+    private LineItem curveMin;
+    private LineItem curveMax;
+    private LineItem curveAverage;
+    private LineItem curveLow;
+    private LineItem curveHigh;
+    private LineItem curveReference;
     private HistogramBar[] channelSlots;
     private PointPairList pointsFirst;
     private PointPairList maxPeakData;
@@ -76,15 +76,15 @@ public sealed partial class MainForm2 : Form
     private HistogramBar seriesRight;
     private HistogramBar seriesUpper;
     private HistogramBar seriesLower;
-    private SymbolLineCurve curveOpen;
-    private SymbolLineCurve curveClose;
-    private SymbolLineCurve curveMarkers;
+    private LineItem curveOpen;
+    private LineItem curveClose;
+    private LineItem curveMarkers;
     private FrequencyMarkerList labelStart;
     private FrequencyMarkerList labelEnd;
     private FrequencyMarkerList frequencyMarkers;
     private FrequencyMarkerList labelTrough;
-    private SymbolLineCurve curveCursor;
-    private SymbolLineCurve curveBand;
+    private LineItem curveCursor;
+    private LineItem curveBand;
     private FrequencyMarkerList labelCursor;
     private FrequencyMarkerList labelHover;
     private bool isLoaded;
@@ -94,15 +94,15 @@ public sealed partial class MainForm2 : Form
     private CurveSet graphDrawer;
     private ToolStripMenuItem[] channelMenuItems;
     private ToolStripTextBox[] recentTextBoxes;
-    private GraphControl gridView;
-    private ButtonRow buttonRowPrimary;
-    private ButtonRow buttonRowSecondary;
-    private ButtonRow buttonRowTertiary;
-    private ArrowCurve chartLegend;
+    private ZedGraphControl gridView;
+    private GasGaugeRegion buttonRowPrimary;
+    private GasGaugeRegion buttonRowSecondary;
+    private GasGaugeRegion buttonRowTertiary;
+    private GasGaugeNeedle chartLegend;
     private TextObj footerText;
     private Bitmap imageBuffer;
-    private GraphControl primaryGraph;
-    private GraphControl secondaryGraph;
+    private ZedGraphControl primaryGraph;
+    private ZedGraphControl secondaryGraph;
     private bool isRefreshing;
     private int selectedIndex;
     private SurfaceView pageCanvas;
@@ -157,7 +157,7 @@ public sealed partial class MainForm2 : Form
     public ToolStripSeparator SettingsSeparator;
     public ToolStripMenuItem SettingsSaveMenuItem;
     public TabPage PageAlertsTab;
-    private GraphControl alertView;
+    private ZedGraphControl alertView;
     public GroupBox AlertGroup;
     public NumericUpDown AlertThresholdUpDown;
     public Label AlertThresholdLabel;
@@ -439,7 +439,7 @@ public sealed partial class MainForm2 : Form
                 ToolsDiagnosticsMenuItem.Visible = false;
             }
 
-            primaryGraph = new GraphControl();
+            primaryGraph = new ZedGraphControl();
             BuildTrackingTab();
 
             if (graphsReady)

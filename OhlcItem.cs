@@ -19,7 +19,7 @@ public sealed class OhlcItem : OHLCBarItem, ICloneable, ISerializable
         ohlcBar = new OHLCBar();
     }
 
-    public OhlcItem(string label, PointList points, Color color)
+    public OhlcItem(string label, IPointList points, Color color)
         : base(label, points, color)
     {
         ohlcBar = new OHLCBar(color);
@@ -46,12 +46,12 @@ public sealed class OhlcItem : OHLCBarItem, ICloneable, ISerializable
         return ohlcBar;
     }
 
-    internal bool IsXBased(RenderContext pane)
+    internal bool IsXBased(GraphPane pane)
     {
         return pane.BarSettings.Base == BarBase.X;
     }
 
-    internal bool IsValidFor(RenderContext pane)
+    internal bool IsValidFor(GraphPane pane)
     {
         return true;
     }
@@ -75,7 +75,7 @@ public sealed class OhlcItem : OHLCBarItem, ICloneable, ISerializable
         info.AddValue(ResourceStrings.GetString(23524464), ohlcBar);
     }
 
-    public override void Draw(Graphics graphics, RenderContext pane, int pos, float scaleFactor)
+    public override void Draw(Graphics graphics, GraphPane pane, int pos, float scaleFactor)
     {
         if (IsVisible)
         {
@@ -83,7 +83,7 @@ public sealed class OhlcItem : OHLCBarItem, ICloneable, ISerializable
         }
     }
 
-    public override void DrawLegendKey(Graphics graphics, RenderContext pane, RectangleF rect, float scaleFactor)
+    public override void DrawLegendKey(Graphics graphics, GraphPane pane, RectangleF rect, float scaleFactor)
     {
         float pixBase;
         float pixHigh;
@@ -116,15 +116,15 @@ public sealed class OhlcItem : OHLCBarItem, ICloneable, ISerializable
         }
     }
 
-    public override bool GetCoords(RenderContext pane, int index, out string coords)
+    public override bool GetCoords(GraphPane pane, int index, out string coords)
     {
         coords = string.Empty;
         if (index < 0 || index >= Points.Count)
         {
             return false;
         }
-        AxisBase valueAxis = ValueAxis(pane);
-        AxisBase baseAxis = BaseAxis(pane);
+        Axis valueAxis = ValueAxis(pane);
+        Axis baseAxis = BaseAxis(pane);
         float halfSize = ohlcBar.Size * pane.CalcScaleFactor();
         PointPair point = Points[index];
         double x = point.X;

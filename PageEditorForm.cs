@@ -136,7 +136,7 @@ internal sealed class PageEditorForm : Form
                     }
                 }
             }
-            panes[i].RebuildBars(labels, points, Color.LightGray, FillStyle.Solid, false);
+            panes[i].RebuildBars(labels, points, Color.LightGray, FillType.Solid, false);
         }
         OnStatus("Channel slots loaded for " + selectedName);
     }

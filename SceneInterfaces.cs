@@ -1,6 +1,7 @@
 using System;
 using SharpGL;
 using SharpGL.SceneGraph.Assets;
+using ZedGraph;
 
 internal interface IMaterialHolder
 {
@@ -33,7 +34,7 @@ internal interface IGLSceneElement
 /// Public, unlike the other contracts here; through ICloneable, implementers must also provide
 /// Clone.
 /// </summary>
-public interface PointList : ICloneable
+public interface IPointList : ICloneable
 {
     ZedGraph.PointPair this[int index] { get; }
     int Count { get; }

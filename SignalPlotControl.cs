@@ -12,7 +12,7 @@ using ZedGraph;
 /// rows, with markers and a switchable sample or time X axis.
 /// </summary>
 internal sealed class SignalPlotControl : UserControl{
-	private GraphControl graph = new GraphControl();
+	private ZedGraphControl graph = new ZedGraphControl();
 	private DecoderList decoders = new DecoderList();
 	private EntryPromptDialog markerDialog = new EntryPromptDialog();
 	private TextObj infoLabel;
@@ -168,17 +168,17 @@ internal sealed class SignalPlotControl : UserControl{
 
 	public void InitializeGraph(){
 		try{
-			RenderContext pane = graph.GraphPane;
+			GraphPane pane = graph.GraphPane;
 			pane.Legend.IsVisible = false;
 			pane.XAxis.Title.Text = ResourceStrings.GetString(23383669);
 			pane.XAxis.Scale.Max = 32768.0;
 			pane.XAxis.MajorGrid.IsVisible = true;
 			pane.XAxis.MinorGrid.IsVisible = true;
-			pane.XAxis.Type = ScaleKind.Linear;
+			pane.XAxis.Type = ZedGraph.AxisType.Linear;
 			pane.XAxis.MajorGrid.DashOff = 0f;
 			pane.XAxis.MajorGrid.DashOn = 0f;
 			pane.YAxis.Title.IsVisible = false;
-			pane.YAxis.Type = ScaleKind.Linear;
+			pane.YAxis.Type = ZedGraph.AxisType.Linear;
 			pane.YAxis.Scale.Align = AlignP.Inside;
 			pane.YAxis.MajorGrid.IsZeroLine = false;
 			pane.YAxis.Scale.Min = 0.0;
@@ -188,7 +188,7 @@ internal sealed class SignalPlotControl : UserControl{
 			graph.IsShowPointValues = true;
 			graph.Dock = DockStyle.Fill;
 			graph.ContextMenuBuilder += OnContextMenuBuilding;
-			graph.PointValueEvent += delegate (GraphControl sender, RenderContext graphPane, CurveItem curve, int index){
+			graph.PointValueEvent += delegate (ZedGraphControl sender, GraphPane graphPane, CurveItem curve, int index){
 				CurveItem curveItem = curve;
 				int pointIndex = index;
 				ZedGraph.PointPair point = curveItem[pointIndex];
@@ -349,7 +349,7 @@ internal sealed class SignalPlotControl : UserControl{
 				previousPosition = position;
 			}
 
-			SymbolLineCurve curve = null;
+			LineItem curve = null;
 			string text = name + ResourceStrings.GetString(23383831) + offset.ToString(ResourceStrings.GetString(23383595));
 			if (realTime){
 				// In time mode a scaled copy is plotted; X is multiplied by 1/rate, e.g. sample
@@ -759,7 +759,7 @@ internal sealed class SignalPlotControl : UserControl{
 		// The flag is read when text objects are created; the redraw below rebuilds them in the
 		// new colours.
 		darkTheme = dark;
-		RenderContext pane = graph.GraphPane;
+		GraphPane pane = graph.GraphPane;
 		pane.Chart.Border.Color = Color.Gray;
 		pane.Chart.Border.IsAntiAlias = true;
 		pane.Fill = fill;
@@ -799,7 +799,7 @@ internal sealed class SignalPlotControl : UserControl{
 		Controls.Add(graph);
 	}
 
-	private void OnContextMenuBuilding(GraphControl sender, ContextMenuStrip menu, Point mousePoint, GraphControl.ContextMenuObjectState target){
+	private void OnContextMenuBuilding(ZedGraphControl sender, ContextMenuStrip menu, Point mousePoint, ZedGraphControl.ContextMenuObjectState target){
 		// Saved so the marker is placed where the menu was opened, not where the item is clicked.
 		menuPoint = mousePoint;
 		ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem();
@@ -828,7 +828,7 @@ internal sealed class SignalPlotControl : UserControl{
 	/// multiplied by its factor, e.g. a Y maximum of 4.6 with factor 1.3 gives 5.98, which leaves
 	/// room for the info label above the top row.
 	/// </summary>
-	private static void SetZoomFactors(RenderContext pane, double xMin, double xMax, double yMin, double yMax){
+	private static void SetZoomFactors(GraphPane pane, double xMin, double xMax, double yMin, double yMax){
 		pane.ZoomStack.Clear();
 		pane.XAxis.Scale.MinAuto = true;
 		pane.XAxis.Scale.MaxAuto = true;

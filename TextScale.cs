@@ -13,10 +13,10 @@ using ZedGraph;
 internal sealed class TextScale : Scale, ISerializable
 {
 	/// <summary>
-	/// CTOR for the scale class with the specified <see cref="AxisBase"/>
+	/// CTOR for the scale class with the specified <see cref="Axis"/>
 	/// </summary>
-	/// <param name="axis">The <see cref="AxisBase"/> instance to which this Scale belongs</param>
-	public TextScale( AxisBase axis ) : base( axis)
+	/// <param name="axis">The <see cref="Axis"/> instance to which this Scale belongs</param>
+	public TextScale( Axis axis ) : base( axis)
 	{
 	}		
 
@@ -24,9 +24,9 @@ internal sealed class TextScale : Scale, ISerializable
 	/// The Copy Constructor
 	/// </summary>
 	/// <param name="rhs">The <see cref="Scale" /> object from which to copy</param>
-	/// <param name="axis">The <see cref="AxisBase" /> instance to which this <see cref="TextScale" />
+	/// <param name="axis">The <see cref="Axis" /> instance to which this <see cref="TextScale" />
 	/// belongs.</param>
-	public TextScale(Scale rhs, AxisBase axis) : base(rhs, axis)
+	public TextScale(Scale rhs, Axis axis) : base(rhs, axis)
 	{
 	}
 
@@ -46,12 +46,12 @@ internal sealed class TextScale : Scale, ISerializable
 	}
 
 	/// <summary>
-	/// Create a copy (clone) of this Scale, and attach it to the new <see cref="AxisBase" />.
+	/// Create a copy (clone) of this Scale, and attach it to the new <see cref="Axis" />.
 	/// </summary>
-	/// <param name="axis">The new <see cref="AxisBase" /> to which this <see cref="Scale" />
+	/// <param name="axis">The new <see cref="Axis" /> to which this <see cref="Scale" />
 	/// will belong.</param>
-	/// <returns>A new copy of the <see cref="Scale" /> with the specified <see cref="AxisBase" />.</returns>
-	public override Scale CloneWithPane( AxisBase axis )
+	/// <returns>A new copy of the <see cref="Scale" /> with the specified <see cref="Axis" />.</returns>
+	public override Scale CloneWithPane( Axis axis )
 	{ 
 		return new TextScale( this, axis );
 	}
@@ -59,9 +59,9 @@ internal sealed class TextScale : Scale, ISerializable
 	/// <summary>
 	/// Returns the text scale kind.
 	/// </summary>
-	public override ScaleKind GetScaleType()
+	public override ZedGraph.AxisType GetScaleType()
 	{ 
-		return ScaleKind.Text;
+		return ZedGraph.AxisType.Text;
 	}
 
 	/// <summary>
@@ -112,7 +112,7 @@ internal sealed class TextScale : Scale, ISerializable
 	/// <param name="pane">The render context</param>
 	/// <param name="g">A graphic context</param>
 	/// <param name="scaleFactor">Scale factor for the labels</param>
-	public override void CalculateScaleRange(RenderContext pane, Graphics g, float scaleFactor)
+	public override void CalculateScaleRange(GraphPane pane, Graphics g, float scaleFactor)
 	{
 		base.CalculateScaleRange(pane, g, scaleFactor);
 
@@ -211,7 +211,7 @@ internal sealed class TextScale : Scale, ISerializable
 	/// 1 is the second, etc.</param>
 	/// <param name="value">The numeric value in user scale coordinates for this tick mark.</param>
 	/// <returns>The label string for this tick mark.</returns>
-	internal override string GetTextLabel( RenderContext pane, int pos, double value )
+	internal override string GetTextLabel( GraphPane pane, int pos, double value )
 	{
 		if (_format == null)
 			_format = Default.Format;

@@ -84,15 +84,15 @@ internal sealed class VerticalLineLabel : ArrowItem, ICloneable, ISerializable, 
         Matrix transform = graphics.Transform;
         // The line is drawn only when the start is left of the plot's right edge and the end is
         // right of its left edge.
-        if ((double)pointF1.X <= (double)((RenderContext)pane).Chart.Rect.Right && (double)pointF2.X >= (double)((RenderContext)pane).Chart.Rect.Left)
+        if ((double)pointF1.X <= (double)((GraphPane)pane).Chart.Rect.Right && (double)pointF2.X >= (double)((GraphPane)pane).Chart.Rect.Left)
         {
             // The origin moves to the line's X at the plot bottom, so the line runs from y =
             // -Height up to 0.
-            graphics.TranslateTransform(pointF1.X, ((RenderContext)pane).Chart.Rect.Bottom);
+            graphics.TranslateTransform(pointF1.X, ((GraphPane)pane).Chart.Rect.Bottom);
             using (Pen pen = new Pen(Color.Lime))
             {
                 pen.Width = 0.5f;
-                PointF pt1 = new PointF(0.0f, -((RenderContext)pane).Chart.Rect.Height);
+                PointF pt1 = new PointF(0.0f, -((GraphPane)pane).Chart.Rect.Height);
                 PointF pt2 = new PointF(0.0f, 0.0f);
                 graphics.DrawLine(pen, pt1, pt2);
             }
@@ -121,7 +121,7 @@ internal sealed class VerticalLineLabel : ArrowItem, ICloneable, ISerializable, 
                             dist = 0.5f;
 
                         float height2 = dist / 2f;
-                        float top = ((RenderContext)pane).Chart.Rect.Height - height1;
+                        float top = ((GraphPane)pane).Chart.Rect.Height - height1;
                         // The box is 2 sizes high and starts 1.5 sizes above the midpoint. With
                         // dist 20 and size 7, y = 10 - 10.5 = -0.5.
                         float y = height2 - (float)this.font.Size * 3f / 2f;

@@ -5,35 +5,35 @@ using System.Security.Permissions;
 using ZedGraph;
 
 [Serializable]
-internal sealed class PowerScale : Scale, ISerializable
+internal sealed class ExponentScale : Scale, ISerializable
 {
-	public PowerScale(AxisBase owner)
+	public ExponentScale(Axis owner)
 		: base(owner)
 	{
 	}
 
-	public PowerScale(Scale rhs, AxisBase owner)
+	public ExponentScale(Scale rhs, Axis owner)
 		: base(rhs, owner)
 	{
 	}
 
-	private PowerScale(SerializationInfo info, StreamingContext context)
+	private ExponentScale(SerializationInfo info, StreamingContext context)
 		: base(info, context)
 	{
 		info.GetInt32(ResourceStrings.GetString(23525902));
 	}
 
-	public override Scale CloneForOwner(AxisBase owner)
+	public override Scale CloneForOwner(Axis owner)
 	{
-		return new PowerScale(this, owner);
+		return new ExponentScale(this, owner);
 	}
 
-	public override ScaleKind GetScaleType()
+	public override ZedGraph.AxisType GetScaleType()
 	{
-		return ScaleKind.Exponent;
+		return ZedGraph.AxisType.Exponent;
 	}
 
-	public override void UpdateLinearRange(RenderContext context, AxisBase axis)
+	public override void UpdateLinearRange(GraphPane context, Axis axis)
 	{
 		base.UpdateLinearRange(context, axis);
 		if (_exponent > 0.0)
@@ -81,7 +81,7 @@ internal sealed class PowerScale : Scale, ISerializable
 		return (int)((Math.Pow(_min, _exponent) - baseValue) / Math.Pow(_minorStep, _exponent));
 	}
 
-	public override void ApplyAutoScale(RenderContext context, Graphics g, float scaleFactor)
+	public override void ApplyAutoScale(GraphPane context, Graphics g, float scaleFactor)
 	{
 		base.ApplyAutoScale(context, g, scaleFactor);
 		if (_max - _min < 1E-35)
@@ -161,7 +161,7 @@ internal sealed class PowerScale : Scale, ISerializable
 		}
 	}
 
-	internal override string FormatLabel(RenderContext context, int index, double dVal)
+	internal override string FormatLabel(GraphPane context, int index, double dVal)
 	{
 		if (_format == null)
 		{

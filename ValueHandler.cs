@@ -1,14 +1,15 @@
 using System;
+using ZedGraph;
 
 /// <summary>
 /// Finds where a point sits as drawn: dY is its base and dZ its top. For stacked bars and lines
 /// this is the segment's position, not the raw value.
 /// </summary>
-internal sealed class TracePointSearcher
+internal sealed class ValueHandler
 {
-	private RenderContext renderContext;
+	private GraphPane renderContext;
 
-	public TracePointSearcher(RenderContext context, bool PRbuildProperties)
+	public ValueHandler(GraphPane context, bool PRbuildProperties)
 	{
 		this.renderContext = context;
 		if (PRbuildProperties)
@@ -21,10 +22,10 @@ internal sealed class TracePointSearcher
 
 	public bool TryGetValueRange(CurveItem orzedGraphCurve, int orpointIndex, out double dX, out double dY, out double dZ)
 	{
-		return TracePointSearcher.TryGetValueRange(this.renderContext, orzedGraphCurve, orpointIndex, out dX, out dY, out dZ);
+		return ValueHandler.TryGetValueRange(this.renderContext, orzedGraphCurve, orpointIndex, out dX, out dY, out dZ);
 	}
 
-	public static bool TryGetValueRange(RenderContext context, CurveItem orzedGraphCurve, int orpointIndex, out double dX, out double dY, out double dZ)
+	public static bool TryGetValueRange(GraphPane context, CurveItem orzedGraphCurve, int orpointIndex, out double dX, out double dY, out double dZ)
 	{
 		// double.MaxValue means "no value". Every false return leaves at least one output at this
 		// sentinel.
@@ -36,7 +37,7 @@ internal sealed class TracePointSearcher
 			return false;
 		}
 		double num4;
-		AxisBase axisByGraphCurveForX_ByType = orzedGraphCurve.BaseAxis(context);
+		Axis axisByGraphCurveForX_ByType = orzedGraphCurve.BaseAxis(context);
 		// On an X axis the position is X and the height is Y. For any other axis type the two
 		// roles swap.
 		bool isXAxis = typeof(ZedGraph.XAxis).IsAssignableFrom(((object)axisByGraphCurveForX_ByType).GetType()) || typeof(ZedGraph.X2Axis).IsAssignableFrom(((object)axisByGraphCurveForX_ByType).GetType());
@@ -48,8 +49,8 @@ internal sealed class TracePointSearcher
 		{
 			dX = orzedGraphCurve.GetPoints()[orpointIndex].Y;
 		}
-		AxisBase axisByGraphCurveForY_ByType = orzedGraphCurve.ValueAxis(context);
-		if (orzedGraphCurve is BarSeries)
+		Axis axisByGraphCurveForY_ByType = orzedGraphCurve.ValueAxis(context);
+		if (orzedGraphCurve is BarItem)
 		{
 			if (context._barSettings.GetBarType() == ZedGraph.BarType.Stack || context._barSettings.GetBarType() == ZedGraph.BarType.PercentStack)
 			{
@@ -68,7 +69,7 @@ internal sealed class TracePointSearcher
 					// matched by the same index.
 					if (orzedGraphCurve.GetIsOverrideOrdinal() || !axisByGraphCurveForX_ByType.AxisScale.GetIsAnyOrdinal())
 					{
-						PointList pointList = current.GetPoints();
+						IPointList pointList = current.GetPoints();
 						for (int i = 0; i < pointList.Count; i++)
 						{
 							if (isXAxis)
@@ -157,19 +158,19 @@ internal sealed class TracePointSearcher
 				return true;
 			}
 		}
-		else if (orzedGraphCurve is SymbolLineCurve && context.GetLineType() == ZedGraph.LineType.Stack)
+		else if (orzedGraphCurve is LineItem && context.GetLineType() == ZedGraph.LineType.Stack)
 		{
 			double num3 = 0.0;
 			foreach (CurveItem current2 in context.GetCurveList())
 			{
-				if (!(current2 is SymbolLineCurve) || !current2.GetIsVisible())
+				if (!(current2 is LineItem) || !current2.GetIsVisible())
 				{
 					continue;
 				}
 				num4 = double.MaxValue;
 				if (orzedGraphCurve.GetIsOverrideOrdinal() || !axisByGraphCurveForX_ByType.AxisScale.GetIsAnyOrdinal())
 				{
-					PointList pointList2 = current2.GetPoints();
+					IPointList pointList2 = current2.GetPoints();
 					for (int j = 0; j < pointList2.Count; j++)
 					{
 						if (pointList2[j].X == dX)
@@ -202,7 +203,7 @@ internal sealed class TracePointSearcher
 		}
 		// Only these two types take their base from the point itself. Other unstacked curves start
 		// at 0.
-		if (orzedGraphCurve is CloneablePointCurve || orzedGraphCurve is ErrorBarItem)
+		if (orzedGraphCurve is HiLowBarItem || orzedGraphCurve is ErrorBarItem)
 		{
 			dY = orzedGraphCurve.GetPoints()[orpointIndex].GetLowValue();
 		}
@@ -219,12 +220,12 @@ internal sealed class TracePointSearcher
 			dZ = orzedGraphCurve.GetPoints()[orpointIndex].X;
 		}
 		// Under this Y scale setting, a zero bar base is replaced by the axis minimum.
-		if (orzedGraphCurve is BarSeries && axisByGraphCurveForY_ByType.AxisScale.GetIsLog() && dY == 0.0)
+		if (orzedGraphCurve is BarItem && axisByGraphCurveForY_ByType.AxisScale.GetIsLog() && dY == 0.0)
 		{
 			dY = axisByGraphCurveForY_ByType.AxisScale._min;
 		}
 		// A missing dY only fails for the two types that read it from the point.
-		if (dX == double.MaxValue || dZ == double.MaxValue || (dY == double.MaxValue && (orzedGraphCurve is ErrorBarItem || orzedGraphCurve is CloneablePointCurve)))
+		if (dX == double.MaxValue || dZ == double.MaxValue || (dY == double.MaxValue && (orzedGraphCurve is ErrorBarItem || orzedGraphCurve is HiLowBarItem)))
 		{
 			return false;
 		}
@@ -236,8 +237,8 @@ internal sealed class TracePointSearcher
 	/// </summary>
 	public double GetBarCoordinate(CurveItem orzedGraphCurve, float fClusterWidth, int oriCurrentClusterIndex, double fCurrentBase, int oriCurrentBarIndex)
 	{
-		AxisBase axisByGraphCurveForX_ByType = orzedGraphCurve.BaseAxis(this.renderContext);
-		if (orzedGraphCurve is ErrorBarItem || orzedGraphCurve is CloneablePointCurve || orzedGraphCurve is OhlcItem || orzedGraphCurve is MarkerItem)
+		Axis axisByGraphCurveForX_ByType = orzedGraphCurve.BaseAxis(this.renderContext);
+		if (orzedGraphCurve is ErrorBarItem || orzedGraphCurve is HiLowBarItem || orzedGraphCurve is OhlcItem || orzedGraphCurve is MarkerItem)
 		{
 			// Point-like items skip bar layout. They sit at cluster index + 1 in this scale mode,
 			// and at the given base otherwise.

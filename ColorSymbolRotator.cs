@@ -3,7 +3,7 @@ using System.Drawing;
 /// <summary>
 /// Hands out colours and symbols in a fixed order, wrapping after ten of each.
 /// </summary>
-public sealed class ColorSymbolCycler
+public sealed class ColorSymbolRotator
 {
 	public static readonly Color[] Colors = new Color[]
 	{
@@ -33,26 +33,26 @@ public sealed class ColorSymbolCycler
 		ZedGraph.SymbolType.VDash
 	};
 
-	private static ColorSymbolCycler instance;
+	private static ColorSymbolRotator instance;
 
 	protected int colorIndex;
 
 	protected int symbolIndex;
 
-	public ColorSymbolCycler()
+	public ColorSymbolRotator()
 	{
 	}
 
 	public Color GetNextColor()
 	{
-		return ColorSymbolCycler.Colors[this.NextColorIndex()];
+		return ColorSymbolRotator.Colors[this.NextColorIndex()];
 	}
 
 	public int NextColorIndex()
 	{
 		// The wrap check runs before use, so an index set past the end restarts at 0. For example,
 		// after Yellow (index 9) comes Red.
-		if (this.colorIndex >= ColorSymbolCycler.Colors.Length)
+		if (this.colorIndex >= ColorSymbolRotator.Colors.Length)
 		{
 			this.colorIndex = 0;
 		}
@@ -66,13 +66,13 @@ public sealed class ColorSymbolCycler
 
 	public ZedGraph.SymbolType GetNextSymbol()
 	{
-		return ColorSymbolCycler.Symbols[this.NextSymbolIndex()];
+		return ColorSymbolRotator.Symbols[this.NextSymbolIndex()];
 	}
 
 	public int NextSymbolIndex()
 	{
 		// The symbol index follows the same rule: after VDash comes Circle.
-		if (this.symbolIndex >= ColorSymbolCycler.Symbols.Length)
+		if (this.symbolIndex >= ColorSymbolRotator.Symbols.Length)
 		{
 			this.symbolIndex = 0;
 		}
@@ -88,22 +88,22 @@ public sealed class ColorSymbolCycler
 	/// Created on first call. NextColor and NextSymbol both advance this one shared instance, so
 	/// all callers draw from the same sequence.
 	/// </summary>
-	public static ColorSymbolCycler GetInstance()
+	public static ColorSymbolRotator GetInstance()
 	{
-		if (ColorSymbolCycler.instance == null)
+		if (ColorSymbolRotator.instance == null)
 		{
-			ColorSymbolCycler.instance = new ColorSymbolCycler();
+			ColorSymbolRotator.instance = new ColorSymbolRotator();
 		}
-		return ColorSymbolCycler.instance;
+		return ColorSymbolRotator.instance;
 	}
 
 	public static Color NextColor()
 	{
-		return ColorSymbolCycler.GetInstance().GetNextColor();
+		return ColorSymbolRotator.GetInstance().GetNextColor();
 	}
 
 	public static ZedGraph.SymbolType NextSymbol()
 	{
-		return ColorSymbolCycler.GetInstance().GetNextSymbol();
+		return ColorSymbolRotator.GetInstance().GetNextSymbol();
 	}
 }

@@ -3,18 +3,19 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using ZedGraph;
 
 /// <summary>
 /// An ellipse drawn with the fill and border styles of the box.
 /// </summary>
 [Serializable()]
-internal sealed class EllipseShape : FilledBox, ICloneable, ISerializable {
-    public EllipseShape(double x, double y, double width, double height) :  base(x, y, width, height) {
+internal sealed class EllipseObj : BoxObj, ICloneable, ISerializable {
+    public EllipseObj(double x, double y, double width, double height) :  base(x, y, width, height) {
     }
 
-    public EllipseShape() {}
+    public EllipseObj() {}
 
-    public EllipseShape(double x, double y, double width, double height, Color fillColor, Color outlineColor) : base(x, y, width, height, fillColor, outlineColor) {}
+    public EllipseObj(double x, double y, double width, double height, Color fillColor, Color outlineColor) : base(x, y, width, height, fillColor, outlineColor) {}
 
     /// <summary>
     /// Ellipse constructor
@@ -26,19 +27,19 @@ internal sealed class EllipseShape : FilledBox, ICloneable, ISerializable {
     /// <param name="fillColor">Fill color.</param>
     /// <param name="outlineColor">Outline color.</param>
     /// <param name="fill2Color">Fill 2 color.</param>
-    public EllipseShape(double x, double y, double width, double height, Color fillColor, Color outlineColor, Color fill2Color) :
+    public EllipseObj(double x, double y, double width, double height, Color fillColor, Color outlineColor, Color fill2Color) :
         base(x, y, width, height, fillColor, outlineColor, fill2Color) {
     }
 
     /// <summary>
     /// Copy constructor.
     /// </summary>
-    public EllipseShape(FilledBox source) : base(source) {}
+    public EllipseObj(BoxObj source) : base(source) {}
 
     /// <summary>
     /// Serialization constructor.
     /// </summary>
-    protected EllipseShape(SerializationInfo info, StreamingContext context) : base(info, context) {
+    protected EllipseObj(SerializationInfo info, StreamingContext context) : base(info, context) {
         // Read and discarded; GetObjectData writes 10 under the same key.
         info.GetInt32(ResourceStrings.GetString(23525977));
     }
@@ -47,13 +48,13 @@ internal sealed class EllipseShape : FilledBox, ICloneable, ISerializable {
     /// Clone this object.
     /// </summary>
     object ICloneable.Clone() {
-        // Goes through the FilledBox copy constructor, so the clone holds what that constructor
+        // Goes through the BoxObj copy constructor, so the clone holds what that constructor
         // copies.
         return Duplicate2();
     }
 
-    public EllipseShape Duplicate2() {
-        return new EllipseShape(this as FilledBox);
+    public EllipseObj Duplicate2() {
+        return new EllipseObj(this as BoxObj);
     }
 
     /// <summary>
@@ -80,10 +81,10 @@ internal sealed class EllipseShape : FilledBox, ICloneable, ISerializable {
             return;
         }
 
-        if (FillStyle.IsVisible()) {
+        if (FillType.IsVisible()) {
             // The brush is created for these bounds, so the fill is laid out over the ellipse's
             // rectangle.
-            using (Brush brush = FillStyle.CreateBrush(bounds)) {
+            using (Brush brush = FillType.CreateBrush(bounds)) {
                 graphics.FillEllipse(brush, bounds);
             }
         }

@@ -1,20 +1,21 @@
 using System;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
+using ZedGraph;
 
 /// <summary>
 /// Ordinal axis whose scale values are 1-based indices into the first curve's points. Each label
 /// shows that point's own X or Y value, formatted as a date.
 /// </summary>
 [Serializable]
-internal sealed class AutoFormatScale : ZedGraph.Scale, ISerializable
+internal sealed class DateAsOrdinalScale : ZedGraph.Scale, ISerializable
 {
-	public AutoFormatScale(AxisBase owner)
+	public DateAsOrdinalScale(Axis owner)
 		: base(owner)
 	{
 	}
 
-	public AutoFormatScale(ZedGraph.Scale source, AxisBase owner)
+	public DateAsOrdinalScale(ZedGraph.Scale source, Axis owner)
 		: base(source, owner)
 	{
 	}
@@ -22,20 +23,20 @@ internal sealed class AutoFormatScale : ZedGraph.Scale, ISerializable
 	/// <summary>
 	/// The stored version number is read only to consume the entry written by GetObjectData.
 	/// </summary>
-	protected AutoFormatScale(SerializationInfo info, StreamingContext context)
+	protected DateAsOrdinalScale(SerializationInfo info, StreamingContext context)
 		: base(info, context)
 	{
 		info.GetInt32(ResourceStrings.GetString(23525902));
 	}
 
-	public override ZedGraph.Scale CloneForOwner(AxisBase owner)
+	public override ZedGraph.Scale CloneForOwner(Axis owner)
 	{
-		return new AutoFormatScale(this, owner);
+		return new DateAsOrdinalScale(this, owner);
 	}
 
-	public override ScaleKind GetScaleKind()
+	public override ZedGraph.AxisType GetScaleKind()
 	{
-		return ScaleKind.DateAsOrdinal;
+		return ZedGraph.AxisType.DateAsOrdinal;
 	}
 
 	public override double GetMinValue()
@@ -68,12 +69,12 @@ internal sealed class AutoFormatScale : ZedGraph.Scale, ISerializable
 	/// ApplyAutoFormat sits between two base draws, so the labels drawn last use the format it
 	/// chose.
 	/// </summary>
-	public override void Draw(RenderContext context, System.Drawing.Graphics graphics, float scaleFactor)
+	public override void Draw(GraphPane context, System.Drawing.Graphics graphics, float scaleFactor)
 	{
 		base.Draw(context, graphics, scaleFactor);
 		ApplyAutoFormat(context);
 		base.Draw(context, graphics, scaleFactor);
-		PaddedScale.ApplyAutoScale(context, graphics, scaleFactor, this);
+		LinearScale.ApplyAutoScale(context, graphics, scaleFactor, this);
 	}
 
 	/// <summary>
@@ -81,7 +82,7 @@ internal sealed class AutoFormatScale : ZedGraph.Scale, ISerializable
 	/// curve. The span is compared with ZedGraph's default ranges from largest to smallest, and the
 	/// first one it exceeds wins.
 	/// </summary>
-	internal void ApplyAutoFormat(RenderContext context)
+	internal void ApplyAutoFormat(GraphPane context)
 	{
 		if (_formatAuto)
 		{
@@ -175,7 +176,7 @@ internal sealed class AutoFormatScale : ZedGraph.Scale, ISerializable
 		}
 	}
 
-	internal override string GetLabel(RenderContext context, int index, double value)
+	internal override string GetLabel(GraphPane context, int index, double value)
 	{
 		if (_format == null)
 		{

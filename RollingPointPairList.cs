@@ -10,7 +10,7 @@ using ZedGraph;
 /// the buffer is full, each add overwrites the oldest point.
 /// </summary>
 [Serializable]
-sealed class RollingPointList : PointList, ICloneable, ISerializable, IPointListEdit
+sealed class RollingPointPairList : IPointList, ICloneable, ISerializable, IPointListEdit
 {
 	[CLSCompliant(false)]
 	protected PointPair[] points;
@@ -21,14 +21,14 @@ sealed class RollingPointList : PointList, ICloneable, ISerializable, IPointList
 	[CLSCompliant(false)]
 	protected int tail;
 
-	public RollingPointList(int capacity)
+	public RollingPointPairList(int capacity)
 		: this(capacity, false)
 	{
 		points = new PointPair[capacity];
 		head = (tail = -1);
 	}
 
-	public RollingPointList(int capacity, bool preLoad)
+	public RollingPointPairList(int capacity, bool preLoad)
 	{
 		points = new PointPair[capacity];
 		head = (tail = -1);
@@ -45,7 +45,7 @@ sealed class RollingPointList : PointList, ICloneable, ISerializable, IPointList
 	/// Copies the points oldest first, so the copy is full and its capacity equals the source
 	/// count.
 	/// </summary>
-	public RollingPointList(PointList source)
+	public RollingPointPairList(IPointList source)
 	{
 		points = new PointPair[source.Count];
 		for (int i = 0; i < source.Count; i++)
@@ -56,7 +56,7 @@ sealed class RollingPointList : PointList, ICloneable, ISerializable, IPointList
 		tail = 0;
 	}
 
-	protected RollingPointList(SerializationInfo info, StreamingContext context)
+	protected RollingPointPairList(SerializationInfo info, StreamingContext context)
 	{
 		info.GetInt32("version");
 		head = info.GetInt32("iLast");
@@ -135,9 +135,9 @@ sealed class RollingPointList : PointList, ICloneable, ISerializable, IPointList
 		return Copy();
 	}
 
-	public RollingPointList Copy()
+	public RollingPointPairList Copy()
 	{
-		return new RollingPointList(this);
+		return new RollingPointPairList(this);
 	}
 
 	public void Clear()
@@ -172,7 +172,7 @@ sealed class RollingPointList : PointList, ICloneable, ISerializable, IPointList
 		points[GetNextIndex()] = point;
 	}
 
-	public void AddRange(PointList source)
+	public void AddRange(IPointList source)
 	{
 		for (int i = 0; i < source.Count; i++)
 		{

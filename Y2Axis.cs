@@ -2,9 +2,10 @@ using System;
 using System.Drawing;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
+using ZedGraph;
 
 [Serializable]
-public sealed class VerticalAxisLabel : AxisBase, ICloneable, ISerializable
+public sealed class Y2Axis : Axis, ICloneable, ISerializable
 {
 	public struct Defaults
 	{
@@ -13,29 +14,29 @@ public sealed class VerticalAxisLabel : AxisBase, ICloneable, ISerializable
 		public static bool DefaultZeroLine = true;
 	}
 
-	public VerticalAxisLabel()
+	public Y2Axis()
 		: this(ResourceStrings.GetString(23521907))
 	{
 	}
 
-	public VerticalAxisLabel(string title)
+	public Y2Axis(string title)
 		: base(title)
 	{
 		// Title font is turned -90 degrees below, so the text reads from bottom to top.
 		ShowAxis = Defaults.DefaultFlipped;
 		MajorGridLines._isZeroLine = Defaults.DefaultZeroLine;
-		AxisScale._fontSpec.SetAngle(-90f);
+		LinearAsOrdinalScale._fontSpec.SetAngle(-90f);
 	}
 
-	public VerticalAxisLabel(VerticalAxisLabel source)
-		: base((AxisBase)source)
+	public Y2Axis(Y2Axis source)
+		: base((Axis)source)
 	{
 	}
 
 	/// <summary>
 	/// Reads the schema value that GetObjectData writes; its value is not checked.
 	/// </summary>
-	protected VerticalAxisLabel(SerializationInfo info, StreamingContext context)
+	protected Y2Axis(SerializationInfo info, StreamingContext context)
 		: base(info, context)
 	{
 		info.GetInt32(ResourceStrings.GetString(23525902));
@@ -46,9 +47,9 @@ public sealed class VerticalAxisLabel : AxisBase, ICloneable, ISerializable
 		return Duplicate();
 	}
 
-	public VerticalAxisLabel Duplicate()
+	public Y2Axis Duplicate()
 	{
-		return new VerticalAxisLabel(this);
+		return new Y2Axis(this);
 	}
 
 	[SecurityPermission(SecurityAction.Demand, SerializationFormatter = true)]
@@ -62,13 +63,13 @@ public sealed class VerticalAxisLabel : AxisBase, ICloneable, ISerializable
 	/// Puts the origin at the bottom-right corner of the rect and turns -90 degrees, so drawing
 	/// along x runs up the right edge.
 	/// </summary>
-	public override void DrawAxisBody(Graphics g, RenderContext o, float boxOffset)
+	public override void DrawAxisBody(Graphics g, GraphPane o, float boxOffset)
 	{
 		g.TranslateTransform(o.GetChart()._rect.Right, o.GetChart()._rect.Bottom);
 		g.RotateTransform(-90f);
 	}
 
-	internal override bool IsLabelAxis(RenderContext o)
+	internal override bool IsLabelAxis(GraphPane o)
 	{
 		return this == o.GetY2Axis();
 	}
@@ -77,7 +78,7 @@ public sealed class VerticalAxisLabel : AxisBase, ICloneable, ISerializable
 	/// With AutoCross off, the shift is the pixel of the cross value minus the cross axis's
 	/// _maxPix; with AutoCross on it is always 0.
 	/// </summary>
-	internal override float CalcCrossShift(RenderContext o)
+	internal override float CalcCrossShift(GraphPane o)
 	{
 		double num = GetCrossValueInScale(o);
 		if (!AutoCross)
@@ -87,7 +88,7 @@ public sealed class VerticalAxisLabel : AxisBase, ICloneable, ISerializable
 		return 0f;
 	}
 
-	public override AxisBase GetCrossAxis(RenderContext o)
+	public override Axis GetCrossAxis(GraphPane o)
 	{
 		return o.GetXAxis();
 	}

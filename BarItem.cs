@@ -14,24 +14,24 @@ using ZedGraph;
 /// two keys used in GetObjectData.
 /// </summary>
 [Serializable]
-public class BarSeries : CurveItem, ICloneable, ISerializable, IDisposable
+public class BarItem : CurveItem, ICloneable, ISerializable, IDisposable
 {
     [CLSCompliant(false)] protected Bar BarProperties;
 
     private bool isDisposed;
 
-    public BarSeries(string label)
+    public BarItem(string label)
         : base(label)
     {
         BarProperties = new Bar();
     }
 
-    public BarSeries(string label, double[] x, double[] y, Color color)
+    public BarItem(string label, double[] x, double[] y, Color color)
         : this(label, new PointPairList(x, y), color)
     {
     }
 
-    public BarSeries(string label, PointList points, Color color)
+    public BarItem(string label, IPointList points, Color color)
         : base(label, points)
     {
         BarProperties = new Bar(color);
@@ -40,13 +40,13 @@ public class BarSeries : CurveItem, ICloneable, ISerializable, IDisposable
     /// <summary>
     /// Used by CloneSeries and ICloneable.Clone.
     /// </summary>
-    public BarSeries(BarSeries other)
+    public BarItem(BarItem other)
         : base(other)
     {
         BarProperties = other.BarProperties.Clone();
     }
 
-    protected BarSeries(SerializationInfo info, StreamingContext context)
+    protected BarItem(SerializationInfo info, StreamingContext context)
         : base(info, context)
     {
         // The number 10 written by GetObjectData is read back but never checked. The key must
@@ -60,12 +60,12 @@ public class BarSeries : CurveItem, ICloneable, ISerializable, IDisposable
         return BarProperties;
     }
 
-    internal override bool IsSupportedBy(RenderContext pane)
+    internal override bool IsSupportedBy(GraphPane pane)
     {
-        return this is CloneablePointCurve;
+        return this is HiLowBarItem;
     }
 
-    internal override bool HasValidAxisType(RenderContext pane)
+    internal override bool HasValidAxisType(GraphPane pane)
     {
         return pane._barSettings.GetBase() == BarBase.X || pane._barSettings.GetBase() == BarBase.X2;
     }
@@ -94,9 +94,9 @@ public class BarSeries : CurveItem, ICloneable, ISerializable, IDisposable
         return CloneSeries();
     }
 
-    public BarSeries CloneSeries()
+    public BarItem CloneSeries()
     {
-        return new BarSeries(this);
+        return new BarItem(this);
     }
 
     [SecurityPermission(SecurityAction.Demand, SerializationFormatter = true)]
@@ -107,7 +107,7 @@ public class BarSeries : CurveItem, ICloneable, ISerializable, IDisposable
         info.AddValue(ResourceStrings.GetString(23526384), BarProperties);
     }
 
-    public override void Draw(Graphics graphics, RenderContext pane, int position, float scaleFactor)
+    public override void Draw(Graphics graphics, GraphPane pane, int position, float scaleFactor)
     {
         if (_isVisible)
         {
@@ -115,22 +115,22 @@ public class BarSeries : CurveItem, ICloneable, ISerializable, IDisposable
         }
     }
 
-    public override void DrawLegendKey(Graphics graphics, RenderContext pane, RectangleF rect, float scaleFactor)
+    public override void DrawLegendKey(Graphics graphics, GraphPane pane, RectangleF rect, float scaleFactor)
     {
         BarProperties.Draw(graphics, pane, rect, scaleFactor, true, false, null);
     }
 
-    public static void AddValueLabels(RenderContext pane, bool isBarCenter, string valueFormat)
+    public static void AddValueLabels(GraphPane pane, bool isBarCenter, string valueFormat)
     {
         AddValueLabels(pane, isBarCenter, valueFormat, TextObj.Default.FontFamily, TextObj.Default.FontSize, TextObj.Default.FontColor, TextObj.Default.FontBold, TextObj.Default.FontItalic,
             TextObj.Default.FontUnderline);
     }
 
     /// <summary>
-    /// Adds one TextObj per point of every BarSeries in the pane. Calling it again adds a second
+    /// Adds one TextObj per point of every BarItem in the pane. Calling it again adds a second
     /// set of labels.
     /// </summary>
-    public static void AddValueLabels(RenderContext pane,
+    public static void AddValueLabels(GraphPane pane,
         bool isBarCenter,
         string valueFormat,
         string fontFamily,
@@ -143,10 +143,10 @@ public class BarSeries : CurveItem, ICloneable, ISerializable, IDisposable
         bool isVertical = pane.GetBarSettings().GetBase() == BarBase.X;
         // Counts only bar series, giving each label the slot its bar takes within the cluster.
         int curveIndex = 0;
-        var searcher = new TracePointSearcher(pane, true);
+        var searcher = new ValueHandler(pane, true);
         foreach (var curve in pane.GetCurveList())
         {
-            if (curve is BarSeries barSeries)
+            if (curve is BarItem barSeries)
             {
                 var points = curve.GetPoints();
                 var scale = curve.ValueAxis(pane).GetScale();
@@ -222,7 +222,7 @@ public class BarSeries : CurveItem, ICloneable, ISerializable, IDisposable
     /// Fills `coords` with the bar's pixel rectangle. It returns false, leaving the string empty,
     /// for an index outside the points or for a point rejected by the check below.
     /// </summary>
-    public override bool GetPointLabel(RenderContext pane, int index, out string coords)
+    public override bool GetPointLabel(GraphPane pane, int index, out string coords)
     {
         coords = string.Empty;
         if (index < 0 || index >= _points.Count)
@@ -236,7 +236,7 @@ public class BarSeries : CurveItem, ICloneable, ISerializable, IDisposable
         float barWidth = GetBarWidth(pane);
         float clusterGap = pane._barSettings.GetMinClusterGap() * barWidth;
         float barGap = barWidth * pane._barSettings.GetMinBarGap();
-        var searcher = new TracePointSearcher(pane, false);
+        var searcher = new ValueHandler(pane, false);
         searcher.TryGetValueRange(this, index, out var baseValue, out var lowValue, out var highValue);
         if (_points[index].GetIsInvalid3D())
         {

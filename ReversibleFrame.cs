@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Drawing;
 
-internal sealed class GdiRectanglePainter
+internal sealed class ReversibleFrame
 {
     /// <summary>
     /// Values are the GDI mix codes passed directly to SetROP2.
@@ -34,7 +34,7 @@ internal sealed class GdiRectanglePainter
     [DllImport("gdi32.dll", EntryPoint = "SetROP2", CharSet = CharSet.Auto, SetLastError = true)]
     private static extern int SetROP2(HandleRef hDC, int nDrawMode);
 
-    public GdiRectanglePainter()
+    public ReversibleFrame()
     {
     }
 

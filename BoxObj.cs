@@ -5,25 +5,25 @@ using ZedGraph;
 using System;
 
 /// <summary>
-///  A <see cref="GraphObject" /> subclass drawing a filled box with a border.
+///  A <see cref="GraphObj" /> subclass drawing a filled box with a border.
 ///</summary>
 [Serializable]
-internal class FilledBox : GraphObject, ICloneable, ISerializable
+internal class BoxObj : GraphObj, ICloneable, ISerializable
 {
     /// <summary>
-    /// Field that stores the <see cref="Fill" /> data for this <see cref="FilledBox" /> object.
+    /// Field that stores the <see cref="Fill" /> data for this <see cref="BoxObj" /> object.
     /// </summary>
     [CLSCompliant(false)]
-    protected Fill FillStyle;
+    protected Fill FillType;
 
     /// <summary>
-    /// Field that stores the <see cref="Border" /> data for this <see cref="FilledBox" /> object.
+    /// Field that stores the <see cref="Border" /> data for this <see cref="BoxObj" /> object.
     /// </summary>
     [CLSCompliant(false)]
     protected Border BorderStyle;
 
     /// <summary>
-    /// Constructor that sets the position, size and colors of the <see cref="FilledBox" />.
+    /// Constructor that sets the position, size and colors of the <see cref="BoxObj" />.
     /// </summary>
     /// <param name="x">The x position of the box</param>
     /// <param name="y">The y position of the box</param>
@@ -31,7 +31,7 @@ internal class FilledBox : GraphObject, ICloneable, ISerializable
     /// <param name="height">The height of the box</param>
     /// <param name="borderColor">The color of the border</param>
     /// <param name="fillColor">The color of the fill</param>
-    public FilledBox(double x, double y, double width, double height,
+    public BoxObj(double x, double y, double width, double height,
                 Color borderColor, Color fillColor)
         : base(x, y, width, height)
     {
@@ -42,13 +42,13 @@ internal class FilledBox : GraphObject, ICloneable, ISerializable
     }
 
     /// <summary>
-    /// Constructor that sets the position and size of the <see cref="FilledBox" />, using the default colors.
+    /// Constructor that sets the position and size of the <see cref="BoxObj" />, using the default colors.
     /// </summary>
     /// <param name="x">The x position of the box</param>
     /// <param name="y">The y position of the box</param>
     /// <param name="width">The width of the box</param>
     /// <param name="height">The height of the box</param>
-    public FilledBox(double x, double y, double width, double height)
+    public BoxObj(double x, double y, double width, double height)
         : base(x, y, width, height)
     {
         SetBorder(new Border(Defaults.DefaultBorderColor, Defaults.DefaultLineWidth));
@@ -56,16 +56,16 @@ internal class FilledBox : GraphObject, ICloneable, ISerializable
     }
 
     /// <summary>
-    /// Default constructor for <see cref="FilledBox"/>, with the default border and fill.
+    /// Default constructor for <see cref="BoxObj"/>, with the default border and fill.
     /// The position and size default to 0,0,1,1.
     /// </summary>
-    public FilledBox()
+    public BoxObj()
         : this(0, 0, 1, 1)
     {
     }
 
     /// <summary>
-    /// CTOR for the <see cref="FilledBox" /> object
+    /// CTOR for the <see cref="BoxObj" /> object
     ///  given the x,y location and the width and height,
     ///  with a gradient fill.
     /// </summary>
@@ -76,7 +76,7 @@ internal class FilledBox : GraphObject, ICloneable, ISerializable
     /// <param name="borderColor">The color of the border</param>
     /// <param name="fillColor">The first color of the fill</param>
     /// <param name="frameColor">The second color of the fill</param>
-    public FilledBox(double x, double y, double width, double height,
+    public BoxObj(double x, double y, double width, double height,
                 Color borderColor, Color fillColor, Color frameColor)
         : base(x, y, width, height)
     {
@@ -86,8 +86,8 @@ internal class FilledBox : GraphObject, ICloneable, ISerializable
     /// <summary>
     /// The Copy Constructor
     /// </summary>
-    /// <param name="rhs">The <see cref="FilledBox" /> object from which to copy</param>
-    public FilledBox(FilledBox rhs)
+    /// <param name="rhs">The <see cref="BoxObj" /> object from which to copy</param>
+    public BoxObj(BoxObj rhs)
         : base(rhs)
     {
         // Border and fill are cloned so the copy shares neither with rhs; Duplicate relies on this
@@ -101,34 +101,34 @@ internal class FilledBox : GraphObject, ICloneable, ISerializable
     /// <param name="info">The <see cref="SerializationInfo" /> instance that holds
     /// the serialized object data (see <see cref="GetObjectData"/>).</param>
     /// <param name="context">The <see cref="StreamingContext" /> instance that contains
-    /// the serialized stream associated with the new <see cref="FilledBox"/> instance.</param>
-    protected FilledBox(SerializationInfo info, StreamingContext context)
+    /// the serialized stream associated with the new <see cref="BoxObj"/> instance.</param>
+    protected BoxObj(SerializationInfo info, StreamingContext context)
         : base(info, context)
     {
         // The stored number is read and not checked.
         info.GetInt32(ResourceStrings.GetString(23525902));
 
         // The optional fill attached to this object
-        FillStyle = (Fill)info.GetValue(ResourceStrings.GetString(23525910), typeof(Fill));
+        FillType = (Fill)info.GetValue(ResourceStrings.GetString(23525910), typeof(Fill));
 
         // The border object for this object
         BorderStyle = (Border)info.GetValue(ResourceStrings.GetString(23525915), typeof(Border));
     }
     /// <summary>
-    /// Gets the <see cref="Fill" /> that determines how the <see cref="FilledBox" />
+    /// Gets the <see cref="Fill" /> that determines how the <see cref="BoxObj" />
     /// is filled.
     /// </summary>
     public Fill GetFill()
     {
-        return FillStyle;
+        return FillType;
     }
     /// <summary>
-    /// Sets the <see cref="Fill" /> that determines how the <see cref="FilledBox" />
+    /// Sets the <see cref="Fill" /> that determines how the <see cref="BoxObj" />
     /// is filled.
     /// </summary>
     public void SetFill(Fill value)
     {
-        FillStyle = value;
+        FillType = value;
     }
     /// <summary>
     /// Gets the <see cref="ZedGraph.Border" /> that determines the characteristics
@@ -168,9 +168,9 @@ internal class FilledBox : GraphObject, ICloneable, ISerializable
     /// <returns>
     /// A new, independent copy of this class
     /// </returns>
-    public FilledBox Duplicate()
+    public BoxObj Duplicate()
     {
-        return new FilledBox(this);
+        return new BoxObj(this);
     }
     #endregion
 
@@ -188,7 +188,7 @@ internal class FilledBox : GraphObject, ICloneable, ISerializable
 
         info.AddValue(ResourceStrings.GetString(23525902), 10);
         // These keys must match the ones read in the serialization constructor.
-        info.AddValue(ResourceStrings.GetString(23525910), FillStyle);
+        info.AddValue(ResourceStrings.GetString(23525910), FillType);
         info.AddValue(ResourceStrings.GetString(23525915), BorderStyle);
     }
 	#endregion
@@ -213,7 +213,7 @@ internal class FilledBox : GraphObject, ICloneable, ISerializable
 		// origin.
 		if (Math.Abs(r.Left) < 100000 && Math.Abs(r.Top) < 100000 && Math.Abs(r.Right) < 100000 && Math.Abs(r.Bottom) < 100000)
 		{
-			FillStyle.Draw(g, r);
+			FillType.Draw(g, r);
 			BorderStyle.Draw(g, pane, scaleFactor, r, false, Color.Empty);
 		}
 	}
@@ -242,7 +242,7 @@ internal class FilledBox : GraphObject, ICloneable, ISerializable
 	}
 
 	/// <summary>
-	/// Default values used by <see cref="FilledBox" />.
+	/// Default values used by <see cref="BoxObj" />.
 	/// </summary>
 	public struct Defaults
 	{

@@ -1,14 +1,15 @@
 using System;
+using ZedGraph;
 
 /// <summary>
 /// List of elements used as a stack
 /// </summary>
-public sealed class EntryStack : System.Collections.Generic.List<ScaleState>, System.ICloneable
+public sealed class ZoomStateStack : System.Collections.Generic.List<ZoomState>, System.ICloneable
 {
 	/// <summary>
 	/// Default constructor of an empty list
 	/// </summary>
-	public EntryStack()
+	public ZoomStateStack()
 	   : base()
 	{
 	}
@@ -16,12 +17,12 @@ public sealed class EntryStack : System.Collections.Generic.List<ScaleState>, Sy
 	/// <summary>
 	/// Copy constructor of a list of elements
 	/// </summary>
-	public EntryStack(EntryStack a) : base()
+	public ZoomStateStack(ZoomStateStack a) : base()
 	{
-		// Each element goes through ScaleState's constructor, so the new list does not hold the
+		// Each element goes through ZoomState's constructor, so the new list does not hold the
 		// same references as a.
-		foreach (ScaleState x in a ) 
-			Add(new ScaleState(x));
+		foreach (ZoomState x in a ) 
+			Add(new ZoomState(x));
 	}
 
 	/// <summary>
@@ -37,9 +38,9 @@ public sealed class EntryStack : System.Collections.Generic.List<ScaleState>, Sy
 	/// Clone function required to support serialization
 	/// </summary>
 	/// <returns>New copy of object</returns>
-	public EntryStack DeepCopy()
+	public ZoomStateStack DeepCopy()
 	{
-		return new EntryStack(this);
+		return new ZoomStateStack(this);
 	}
 
 	/// <summary>
@@ -54,9 +55,9 @@ public sealed class EntryStack : System.Collections.Generic.List<ScaleState>, Sy
 	/// <summary>
 	/// Builds the element from the context and kind, then puts it on top.
 	/// </summary>
-	public ScaleState Push(RenderContext frequencyMHzA, ScaleState.StateType typeA)
+	public ZoomState Push(GraphPane frequencyMHzA, ZoomState.StateType typeA)
 	{
-		ScaleState x = new ScaleState( frequencyMHzA, typeA );
+		ZoomState x = new ZoomState( frequencyMHzA, typeA );
 		Add( x );
 		return x;
 	}
@@ -65,7 +66,7 @@ public sealed class EntryStack : System.Collections.Generic.List<ScaleState>, Sy
 	/// Add a new element to this list
 	/// </summary>
 	/// <param name="a">New element object</param>
-	public ScaleState Push(ScaleState a)
+	public ZoomState Push(ZoomState a)
 	{
 		Add(a);
 		return a;
@@ -75,12 +76,12 @@ public sealed class EntryStack : System.Collections.Generic.List<ScaleState>, Sy
 	/// Remove the last element in the list
 	/// </summary>
 	/// <param name="a">Context passed to the removed element</param>
-	public ScaleState Pop(RenderContext a)
+	public ZoomState Pop(GraphPane a)
 	{
 		if (IsEmpty() == false)
 		{
 			// The end of the list is the top of the stack.
-			ScaleState g = base[Count - 1];
+			ZoomState g = base[Count - 1];
 			RemoveAt(Count - 1);
 			// The context is handed to the element only after it has left the list.
 			g.ApplyState(a);
@@ -94,12 +95,12 @@ public sealed class EntryStack : System.Collections.Generic.List<ScaleState>, Sy
 	/// Clear the list, returning the element that was first
 	/// </summary>
 	/// <param name="frequencyMHzA">Context passed to the returned element</param>
-	public ScaleState RemoveFirst( RenderContext frequencyMHzA )
+	public ZoomState RemoveFirst( GraphPane frequencyMHzA )
 	{
   	  // The whole list is cleared, but only the first element receives the context call.
   	  if( IsEmpty() == false )
       {
-		ScaleState g = this[0];
+		ZoomState g = this[0];
 		Clear();
 		g.ApplyState( frequencyMHzA );
 		
@@ -112,7 +113,7 @@ public sealed class EntryStack : System.Collections.Generic.List<ScaleState>, Sy
 	/// Return the last element in this list
 	/// </summary>
 	/// <returns>Last element, it returns null if list has no elements</returns>
-	public ScaleState Peek()
+	public ZoomState Peek()
 	{
 		if (IsEmpty() == false)
 		{

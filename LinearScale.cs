@@ -10,43 +10,43 @@ using ZedGraph;
 /// and uses whole-number steps.
 /// </summary>
 [Serializable]
-internal sealed class PaddedScale : Scale, ISerializable
+internal sealed class LinearScale : Scale, ISerializable
 {
     #region Scale Methods
 
     /// <summary>
-    /// Creates a new PaddedScale object from another scale (copy ctor)
+    /// Creates a new LinearScale object from another scale (copy ctor)
     /// </summary>
     /// <param name="scale"></param>
     /// <param name="owner"></param>
-    public PaddedScale(Scale scale, AxisBase owner) : base(scale, owner)
+    public LinearScale(Scale scale, Axis owner) : base(scale, owner)
     {
     }
 
-    public PaddedScale(AxisBase owner) : base(owner)
+    public LinearScale(Axis owner) : base(owner)
     {
     }
 
-    protected PaddedScale(SerializationInfo info, StreamingContext context) : base(info, context)
+    protected LinearScale(SerializationInfo info, StreamingContext context) : base(info, context)
     {
         int sVersion = info.GetInt32("schema2");
     }
 
     /// <summary>
-    /// Make a duplicate of this <see cref="PaddedScale"/> object.
+    /// Make a duplicate of this <see cref="LinearScale"/> object.
     /// </summary>
-    /// <returns>A new, independent copy of this <see cref="PaddedScale"/> object.</returns>
-    public override Scale CloneWithOwner(AxisBase axis)
+    /// <returns>A new, independent copy of this <see cref="LinearScale"/> object.</returns>
+    public override Scale CloneWithOwner(Axis axis)
     {
-        return new PaddedScale(this, axis);
+        return new LinearScale(this, axis);
     }
 
     /// <summary>
     /// The kind of this scale.
     /// </summary>
-    public override ScaleKind GetScaleKind()
+    public override ZedGraph.AxisType GetScaleKind()
     {
-        return ScaleKind.PureFormula;
+        return ZedGraph.AxisType.PureFormula;
     }
 
     /// <summary>
@@ -57,7 +57,7 @@ internal sealed class PaddedScale : Scale, ISerializable
     /// PaintEventArgs argument to the Paint() method.
     /// </param>
     /// <param name="scaleFactor">The scaling factor for the features of the graph.</param>
-    public override void Draw(RenderContext pane, Graphics g, float scaleFactor)
+    public override void Draw(GraphPane pane, Graphics g, float scaleFactor)
     {
         base.Draw(pane, g, scaleFactor);
         ApplyAutoScale(pane, g, scaleFactor, this);
@@ -67,7 +67,7 @@ internal sealed class PaddedScale : Scale, ISerializable
     /// Static and given the scale as a parameter, so the same adjustment can be applied to any
     /// Scale.
     /// </summary>
-    internal static void ApplyAutoScale(RenderContext pane, Graphics g, float scaleFactor, Scale scale)
+    internal static void ApplyAutoScale(GraphPane pane, Graphics g, float scaleFactor, Scale scale)
     {
         // A range under 1 moves only one end and returns early, skipping the step and padding
         // logic below. Example: min 3, max 3.2 gives max 3.5 when max is automatic, otherwise min

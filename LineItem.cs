@@ -8,7 +8,7 @@ using System;
 ///  A CurveItem subclass capable of showing symbols and lines on XY graphs   
 ///</summary>
 [Serializable]
-public class SymbolLineCurve : CurveItem, ICloneable, ISerializable
+public class LineItem : CurveItem, ICloneable, ISerializable
 {
     /// <summary>
     /// The symbol drawn at each point of this curve.
@@ -29,7 +29,7 @@ public class SymbolLineCurve : CurveItem, ICloneable, ISerializable
     /// <param name="label">
     /// The label for this curve, to be displayed on the Legend
     /// </param>
-    public SymbolLineCurve(string label)
+    public LineItem(string label)
         :
         base(label)
     {
@@ -61,7 +61,7 @@ public class SymbolLineCurve : CurveItem, ICloneable, ISerializable
     /// <param name="lineWidth">
     /// The linewidth for the curve
     /// </param>
-    public SymbolLineCurve(string label,
+    public LineItem(string label,
                         double[] x,
                         double[] y,
                         Color color,
@@ -90,7 +90,7 @@ public class SymbolLineCurve : CurveItem, ICloneable, ISerializable
     /// <param name="symbolType">
     /// The <see cref="SymbolType"/> for the curve
     /// </param>
-    public SymbolLineCurve(string label,
+    public LineItem(string label,
                         double[] x,
                         double[] y,
                         Color color,
@@ -107,7 +107,7 @@ public class SymbolLineCurve : CurveItem, ICloneable, ISerializable
     /// The label for this curve, to be displayed on the Legend
     /// </param>
     /// <param name="points">
-    /// A <see cref="PointList" /> containing the
+    /// A <see cref="IPointList" /> containing the
     /// independent and dependent values
     /// </param>
     /// <param name="color">
@@ -119,7 +119,7 @@ public class SymbolLineCurve : CurveItem, ICloneable, ISerializable
     /// <param name="lineWidth">
     /// The linewidth for the curve
     /// </param>
-    public SymbolLineCurve(string label, PointList points, Color color, SymbolType symbolType, float lineWidth)
+    public LineItem(string label, IPointList points, Color color, SymbolType symbolType, float lineWidth)
         :
         base(label, points)
     {
@@ -141,7 +141,7 @@ public class SymbolLineCurve : CurveItem, ICloneable, ISerializable
     /// The label for this curve, to be displayed on the Legend
     /// </param>
     /// <param name="points">
-    /// A <see cref="PointList" /> containing the
+    /// A <see cref="IPointList" /> containing the
     /// independent and dependent values
     /// </param>
     /// <param name="color">
@@ -150,7 +150,7 @@ public class SymbolLineCurve : CurveItem, ICloneable, ISerializable
     /// <param name="symbolType">
     /// The <see cref="SymbolType"/> for the curve
     /// </param>
-    public SymbolLineCurve(string label, PointList points, Color color, SymbolType symbolType)
+    public LineItem(string label, IPointList points, Color color, SymbolType symbolType)
         : this(label, points, color, symbolType, LineBase.Default.Width)
     {
     }
@@ -158,8 +158,8 @@ public class SymbolLineCurve : CurveItem, ICloneable, ISerializable
     /// <summary>
     /// The Copy Constructor
     /// </summary>
-    /// <param name="rhs">The <see cref="SymbolLineCurve" /> object from which to copy</param>
-    public SymbolLineCurve(SymbolLineCurve rhs)
+    /// <param name="rhs">The <see cref="LineItem" /> object from which to copy</param>
+    public LineItem(LineItem rhs)
         : base(rhs)
     {
         // Symbol and line go through their copy constructors, so the duplicate shares neither with
@@ -174,8 +174,8 @@ public class SymbolLineCurve : CurveItem, ICloneable, ISerializable
     /// <param name="info">The <see cref="SerializationInfo" /> instance that holds
     /// the serialized object data (see <see cref="GetObjectData"/>).</param>
     /// <param name="context">The <see cref="StreamingContext" /> instance that contains
-    /// the serialized stream associated with the new <see cref="SymbolLineCurve"/> instance.</param>
-    protected SymbolLineCurve(SerializationInfo info, StreamingContext context)
+    /// the serialized stream associated with the new <see cref="LineItem"/> instance.</param>
+    protected LineItem(SerializationInfo info, StreamingContext context)
         : base(info, context)
     {
         // The stored number is read and not checked.
@@ -221,12 +221,12 @@ public class SymbolLineCurve : CurveItem, ICloneable, ISerializable
     /// <summary>
     /// Never hidden and always visible for any pane; Draw checks only IsVisible.
     /// </summary>
-    internal override bool IsHiddenAt(RenderContext pane)
+    internal override bool IsHiddenAt(GraphPane pane)
     {
         return false;
     }
 
-    internal override bool IsVisibleAt(RenderContext pane)
+    internal override bool IsVisibleAt(GraphPane pane)
     {
         return true;
     }
@@ -241,9 +241,9 @@ public class SymbolLineCurve : CurveItem, ICloneable, ISerializable
     /// <returns>
     /// A new, independent copy of this class
     /// </returns>
-    public SymbolLineCurve Duplicate()
+    public LineItem Duplicate()
     {
-        return new SymbolLineCurve(this);
+        return new LineItem(this);
     }
 
     #region Serialization
@@ -268,7 +268,7 @@ public class SymbolLineCurve : CurveItem, ICloneable, ISerializable
     }
 	#endregion
 
-	public override void Draw(Graphics g, RenderContext pane, int pos, float scaleFactor)
+	public override void Draw(Graphics g, GraphPane pane, int pos, float scaleFactor)
 	{
 		// The line is drawn before the symbols so the symbols stay on top.
 		if (IsVisible)
@@ -278,7 +278,7 @@ public class SymbolLineCurve : CurveItem, ICloneable, ISerializable
 		}
 	}
 
-	public override void DrawLegendKey(Graphics g, RenderContext pane, RectangleF rect, float scaleFactor)
+	public override void DrawLegendKey(Graphics g, GraphPane pane, RectangleF rect, float scaleFactor)
 	{
 		// Legend key: the fill covers rect, a horizontal segment crosses its middle, and one
 		// symbol sits at the center; a rect at (10,20) of size 30x10 puts the symbol at (25,25).
@@ -291,7 +291,7 @@ public class SymbolLineCurve : CurveItem, ICloneable, ISerializable
 		SymbolStyle.DrawSymbol(g, pane, xMid, yMid, scaleFactor, false, null);
 	}
 
-	public override void ReadData(ColorSymbolCycler cycler)
+	public override void ReadData(ColorSymbolRotator cycler)
 	{
 		// Each call takes the next color and the next symbol type from the cycler, so both advance
 		// together.
@@ -303,7 +303,7 @@ public class SymbolLineCurve : CurveItem, ICloneable, ISerializable
 	/// Returns false with an empty string when pos is outside the list, the point is invalid, or
 	/// the point falls outside the chart rectangle.
 	/// </summary>
-	public override bool GetPointLabel(RenderContext pane, int pos, out string coords)
+	public override bool GetPointLabel(GraphPane pane, int pos, out string coords)
 	{
 		coords = string.Empty;
 
@@ -312,14 +312,14 @@ public class SymbolLineCurve : CurveItem, ICloneable, ISerializable
 		if (_points[pos].IsInvalid())
 			return false;
 
-		TracePointSearcher pane2 = new TracePointSearcher(pane, false);
+		ValueHandler pane2 = new ValueHandler(pane, false);
 
 		double x, y, lowValue;
 		// The third out value is used as y; lowValue is not used.
 		pane2.TryGetValueRange(this, pos, out x, out lowValue, out y);
 
-		AxisBase yAxis = GetYAxis(pane);
-		AxisBase xAxis = GetXAxis(pane);
+		Axis yAxis = GetYAxis(pane);
+		Axis xAxis = GetXAxis(pane);
 
 		PointF pix = new PointF(xAxis.GetScale().Transform(_isOverrideOrdinal, pos, x), yAxis.GetScale().Transform(_isOverrideOrdinal, pos, y));
 

@@ -8,32 +8,32 @@ using ZedGraph;
 /// Axis scale whose labels are taken from the points of the first curve
 /// </summary>
 [Serializable]
-internal sealed class AxisScale : Scale, ISerializable
+internal sealed class LinearAsOrdinalScale : Scale, ISerializable
 {
-    public AxisScale(AxisBase owner) : base(owner)
+    public LinearAsOrdinalScale(Axis owner) : base(owner)
     {
     }
 
-    public AxisScale(Scale rhs, AxisBase owner) : base(rhs, owner)
+    public LinearAsOrdinalScale(Scale rhs, Axis owner) : base(rhs, owner)
     {
     }
 
-    protected AxisScale(SerializationInfo info, StreamingContext context) : base(info, context)
+    protected LinearAsOrdinalScale(SerializationInfo info, StreamingContext context) : base(info, context)
     {
         info.GetInt32(ResourceStrings.GetString(23525902));
     }
 
-    public override Scale CloneWith(AxisBase owner)
+    public override Scale CloneWith(Axis owner)
     {
-        return new AxisScale(this, owner);
+        return new LinearAsOrdinalScale(this, owner);
     }
 
-    public override ScaleKind AxisKind()
+    public override ZedGraph.AxisType AxisKind()
     {
-        return ScaleKind.LinearAsOrdinal;
+        return ZedGraph.AxisType.LinearAsOrdinal;
     }
 
-    public override void DrawScale(RenderContext pane, Graphics g, float scaleFactor)
+    public override void DrawScale(GraphPane pane, Graphics g, float scaleFactor)
     {
         base.DrawScale(pane, g, scaleFactor);
 
@@ -43,7 +43,7 @@ internal sealed class AxisScale : Scale, ISerializable
 
         foreach (CurveItem curve in pane.GetCurves())
         {
-            if ((_ownerAxis is VerticalAxisLabel && curve.IsOnY2Axis()) ||
+            if ((_ownerAxis is Y2Axis && curve.IsOnY2Axis()) ||
                 (_ownerAxis is RotatedGraphAxis && !curve.IsOnY2Axis()) ||
                 (_ownerAxis is X2Axis && curve.IsOnX2Axis()) ||
                 (_ownerAxis is XAxis && !curve.IsOnX2Axis()))
@@ -65,11 +65,11 @@ internal sealed class AxisScale : Scale, ISerializable
 
         range = Math.Abs(max - min);
         base.DrawScale(pane, g, scaleFactor);
-        PaddedScale.ApplyAutoScale(pane, g, scaleFactor, this);
+        LinearScale.ApplyAutoScale(pane, g, scaleFactor, this);
         SetScaleMag(min, max, range / Scale.Default.TargetSteps);
     }
 
-    internal override string FormatLabel(RenderContext pane, int index, double dVal)
+    internal override string FormatLabel(GraphPane pane, int index, double dVal)
     {
         if (_format == null)
         {

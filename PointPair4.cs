@@ -1,12 +1,12 @@
 [System.Serializable]
-internal sealed class WeightedPointPair : ZedGraph.PointPair
+internal sealed class PointPair4 : ZedGraph.PointPair
 {
 	private double weight;
 
 	/// <summary>
 	/// Weight starts at zero. Only deserialization or the setter give it another value.
 	/// </summary>
-	public WeightedPointPair( double X, double Y, double fourth_axis ) : base( X, Y, fourth_axis, null )
+	public PointPair4( double X, double Y, double fourth_axis ) : base( X, Y, fourth_axis, null )
 	{
 	}
 
@@ -22,7 +22,7 @@ internal sealed class WeightedPointPair : ZedGraph.PointPair
 /// The StreamingContext that contains the serialized data.
 /// </param>
 
-	private WeightedPointPair( System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context ) : base( info, context )
+	private PointPair4( System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context ) : base( info, context )
 	{
 		// Read and discarded. GetObjectData always writes this key, so it is present in streams
 		// produced by this class.

@@ -1,25 +1,26 @@
+using ZedGraph;
 /// <summary>
 /// Bar series whose two clone paths both end in the copy constructor, so anything a clone must not
 /// share with its source has to be set there.
 /// </summary>
 [System.Serializable]
-public sealed class CloneablePointCurve : BarSeries , System.ICloneable , System.Runtime.Serialization.ISerializable
+public sealed class HiLowBarItem : BarItem , System.ICloneable , System.Runtime.Serialization.ISerializable
 {
-	public CloneablePointCurve( string tag, double[] x, double[] y, double[] z, System.Drawing.Color color ) : this( tag, new ZedGraph.PointPairList( x, y, z ), color )
+	public HiLowBarItem( string tag, double[] x, double[] y, double[] z, System.Drawing.Color color ) : this( tag, new ZedGraph.PointPairList( x, y, z ), color )
 	{
 	}
 
-	public CloneablePointCurve( string tag, PointList points, System.Drawing.Color color ) : base( tag, points, color )
+	public HiLowBarItem( string tag, IPointList points, System.Drawing.Color color ) : base( tag, points, color )
 	{
 	}
 
-	public CloneablePointCurve( CloneablePointCurve rhs ) : 
+	public HiLowBarItem( HiLowBarItem rhs ) : 
 			base(rhs)
 	{
 		this.BarProperties = rhs.BarProperties.Copy();
 	}
 
-	private CloneablePointCurve( System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context ) : base( info, context )
+	private HiLowBarItem( System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context ) : base( info, context )
 	{
 		// The integer is read and discarded, but the key must still be present: GetInt32 throws
 		// when the name is missing from the stream.
@@ -31,9 +32,9 @@ public sealed class CloneablePointCurve : BarSeries , System.ICloneable , System
 		return this.CloneCurve();
 	}
 
-	public CloneablePointCurve CloneCurve()
+	public HiLowBarItem CloneCurve()
 	{
-		return new CloneablePointCurve( this );
+		return new HiLowBarItem( this );
 	}
 
 	[System.Security.Permissions.SecurityPermission(System.Security.Permissions.SecurityAction.Demand,SerializationFormatter=true)]
