@@ -24,7 +24,7 @@ internal sealed class InputPanel : UserControl
 
 	private IContainer components;
 
-	private HostPanel hostPanel;
+	private MultiFieldGroupBox hostPanel;
 
 	internal ComboBox historyComboBox;
 
@@ -299,7 +299,7 @@ internal sealed class InputPanel : UserControl
 
 	private void InitializeComponent()
 	{
-		hostPanel = new HostPanel();
+		hostPanel = new MultiFieldGroupBox();
 		presetComboBox = new ComboBox();
 		historyComboBox = new ComboBox();
 		primaryPresetButton = new Button();

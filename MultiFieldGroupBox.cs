@@ -1,8 +1,3 @@
-// The group boxes of the value editor, the input panel and the page editor are this one box.
-global using ComboGroupBox = MultiFieldGroupBox;
-global using HostPanel = MultiFieldGroupBox;
-global using GroupPanel = MultiFieldGroupBox;
-
 using System;
 using System.Drawing;
 using System.Windows.Forms;

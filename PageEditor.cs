@@ -28,7 +28,7 @@ internal sealed class PageEditor : System.Windows.Forms.UserControl {
     internal System.Windows.Forms.ComboBox AveragingBox;
     internal System.Windows.Forms.Label PageLabel;
     internal System.Windows.Forms.Label AveragingLabel;
-    private GroupPanel groupPanel;
+    private MultiFieldGroupBox groupPanel;
     private System.Windows.Forms.ToolTip toolTip;
     internal System.Windows.Forms.TextBox OffsetTextBox;
     internal System.Windows.Forms.Label OffsetLabel;
@@ -548,7 +548,7 @@ internal sealed class PageEditor : System.Windows.Forms.UserControl {
         this.MarkerCheck = new System.Windows.Forms.CheckBox();
         this.PageNumber = new System.Windows.Forms.NumericUpDown();
         this.OffsetCheck = new System.Windows.Forms.CheckBox();
-        this.groupPanel = new GroupPanel();
+        this.groupPanel = new MultiFieldGroupBox();
         this.OffsetLabel = new System.Windows.Forms.Label();
         this.AveragingLabel = new System.Windows.Forms.Label();
         this.ValueLabel = new System.Windows.Forms.Label();

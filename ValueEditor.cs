@@ -28,7 +28,7 @@ internal sealed class ValueEditor : UserControl
     /// Starts at -1 so the first real selection always differs and raises selectionChanged.
     /// </summary>
     private int lastSelectedIndex = -1;
-    private ComboGroupBox groupBox;
+    private MultiFieldGroupBox groupBox;
 
     internal Button ApplyButton;
 
@@ -646,7 +646,7 @@ internal sealed class ValueEditor : UserControl
     private void InitializeComponent()
     {
         components = new System.ComponentModel.Container();
-        groupBox = new ComboGroupBox();
+        groupBox = new MultiFieldGroupBox();
         ApplyButton = new Button();
         TitleLabel = new Label();
         ResetButton = new Button();
