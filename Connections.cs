@@ -144,28 +144,28 @@ internal interface IAsyncSession : IDisposable
     /// Each pair is bound by its type argument rather than its name, e.g. AddFailedHandler gets
     /// ChannelOpenMessage and AddTimedOutHandler gets ChannelSuccessMessage.
     /// </summary>
-    void AddValueChangedHandler(EventHandler<ValueEventArgs2<ChannelCloseMessage>> handler);
-    void RemoveValueChangedHandler(EventHandler<ValueEventArgs2<ChannelCloseMessage>> handler);
-    void AddItemChangedHandler(EventHandler<ValueEventArgs2<ChannelDataMessage>> handler);
-    void RemoveItemChangedHandler(EventHandler<ValueEventArgs2<ChannelDataMessage>> handler);
-    void AddStatusChangedHandler(EventHandler<ValueEventArgs2<ChannelEofMessage>> handler);
-    void RemoveStatusChangedHandler(EventHandler<ValueEventArgs2<ChannelEofMessage>> handler);
-    void AddSessionStartedHandler(EventHandler<ValueEventArgs2<ChannelExtendedDataMessage>> handler);
-    void RemoveSessionStartedHandler(EventHandler<ValueEventArgs2<ChannelExtendedDataMessage>> handler);
-    void AddSessionEndedHandler(EventHandler<ValueEventArgs2<ChannelFailureMessage>> handler);
-    void RemoveSessionEndedHandler(EventHandler<ValueEventArgs2<ChannelFailureMessage>> handler);
-    void AddRequestedHandler(EventHandler<ValueEventArgs2<ConnectionOpenedMessage>> handler);
-    void RemoveRequestedHandler(EventHandler<ValueEventArgs2<ConnectionOpenedMessage>> handler);
-    void AddRespondedHandler(EventHandler<ValueEventArgs2<ChannelOpenFailureMessage>> handler);
-    void RemoveRespondedHandler(EventHandler<ValueEventArgs2<ChannelOpenFailureMessage>> handler);
-    void AddFailedHandler(EventHandler<ValueEventArgs2<ChannelOpenMessage>> handler);
-    void RemoveFailedHandler(EventHandler<ValueEventArgs2<ChannelOpenMessage>> handler);
-    void AddCancelledHandler(EventHandler<ValueEventArgs2<ChannelRequestMessage>> handler);
-    void RemoveCancelledHandler(EventHandler<ValueEventArgs2<ChannelRequestMessage>> handler);
-    void AddTimedOutHandler(EventHandler<ValueEventArgs2<ChannelSuccessMessage>> handler);
-    void RemoveTimedOutHandler(EventHandler<ValueEventArgs2<ChannelSuccessMessage>> handler);
-    void AddExpiredHandler(EventHandler<ValueEventArgs2<WindowAdjustPacket>> handler);
-    void RemoveExpiredHandler(EventHandler<ValueEventArgs2<WindowAdjustPacket>> handler);
+    void AddValueChangedHandler(EventHandler<ValueEventArgs<ChannelCloseMessage>> handler);
+    void RemoveValueChangedHandler(EventHandler<ValueEventArgs<ChannelCloseMessage>> handler);
+    void AddItemChangedHandler(EventHandler<ValueEventArgs<ChannelDataMessage>> handler);
+    void RemoveItemChangedHandler(EventHandler<ValueEventArgs<ChannelDataMessage>> handler);
+    void AddStatusChangedHandler(EventHandler<ValueEventArgs<ChannelEofMessage>> handler);
+    void RemoveStatusChangedHandler(EventHandler<ValueEventArgs<ChannelEofMessage>> handler);
+    void AddSessionStartedHandler(EventHandler<ValueEventArgs<ChannelExtendedDataMessage>> handler);
+    void RemoveSessionStartedHandler(EventHandler<ValueEventArgs<ChannelExtendedDataMessage>> handler);
+    void AddSessionEndedHandler(EventHandler<ValueEventArgs<ChannelFailureMessage>> handler);
+    void RemoveSessionEndedHandler(EventHandler<ValueEventArgs<ChannelFailureMessage>> handler);
+    void AddRequestedHandler(EventHandler<ValueEventArgs<ConnectionOpenedMessage>> handler);
+    void RemoveRequestedHandler(EventHandler<ValueEventArgs<ConnectionOpenedMessage>> handler);
+    void AddRespondedHandler(EventHandler<ValueEventArgs<ChannelOpenFailureMessage>> handler);
+    void RemoveRespondedHandler(EventHandler<ValueEventArgs<ChannelOpenFailureMessage>> handler);
+    void AddFailedHandler(EventHandler<ValueEventArgs<ChannelOpenMessage>> handler);
+    void RemoveFailedHandler(EventHandler<ValueEventArgs<ChannelOpenMessage>> handler);
+    void AddCancelledHandler(EventHandler<ValueEventArgs<ChannelRequestMessage>> handler);
+    void RemoveCancelledHandler(EventHandler<ValueEventArgs<ChannelRequestMessage>> handler);
+    void AddTimedOutHandler(EventHandler<ValueEventArgs<ChannelSuccessMessage>> handler);
+    void RemoveTimedOutHandler(EventHandler<ValueEventArgs<ChannelSuccessMessage>> handler);
+    void AddExpiredHandler(EventHandler<ValueEventArgs<WindowAdjustPacket>> handler);
+    void RemoveExpiredHandler(EventHandler<ValueEventArgs<WindowAdjustPacket>> handler);
     /// <summary>
     /// Closing carries plain EventArgs, Disconnected an ErrorEventArgs and Opened a
     /// PayloadEventArgs.
@@ -176,10 +176,10 @@ internal interface IAsyncSession : IDisposable
     void RemoveDisconnectedHandler(EventHandler<ErrorEventArgs> handler);
     void AddOpenedHandler(EventHandler<PayloadEventArgs> handler);
     void RemoveOpenedHandler(EventHandler<PayloadEventArgs> handler);
-    void AddUpdatedHandler(EventHandler<ValueEventArgs2<RequestSuccessMessage>> handler);
-    void RemoveUpdatedHandler(EventHandler<ValueEventArgs2<RequestSuccessMessage>> handler);
-    void AddRefreshedHandler(EventHandler<ValueEventArgs2<GlobalRequestMessage>> handler);
-    void RemoveRefreshedHandler(EventHandler<ValueEventArgs2<GlobalRequestMessage>> handler);
-    void AddSynchronizedHandler(EventHandler<ValueEventArgs2<BannerMessage>> handler);
-    void RemoveSynchronizedHandler(EventHandler<ValueEventArgs2<BannerMessage>> handler);
+    void AddUpdatedHandler(EventHandler<ValueEventArgs<RequestSuccessMessage>> handler);
+    void RemoveUpdatedHandler(EventHandler<ValueEventArgs<RequestSuccessMessage>> handler);
+    void AddRefreshedHandler(EventHandler<ValueEventArgs<GlobalRequestMessage>> handler);
+    void RemoveRefreshedHandler(EventHandler<ValueEventArgs<GlobalRequestMessage>> handler);
+    void AddSynchronizedHandler(EventHandler<ValueEventArgs<BannerMessage>> handler);
+    void RemoveSynchronizedHandler(EventHandler<ValueEventArgs<BannerMessage>> handler);
 }

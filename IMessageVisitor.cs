@@ -50,23 +50,23 @@ internal interface IMessageVisitor
     /// <summary>
     /// Adds a handler for KEXDH_REPLY.
     /// </summary>
-    void AddKeyExchangeReplyHandler(System.EventHandler<ValueEventArgs2<KeyExchangeReplyMessage>> handler);
+    void AddKeyExchangeReplyHandler(System.EventHandler<ValueEventArgs<KeyExchangeReplyMessage>> handler);
 
-    void RemoveKeyExchangeReplyHandler(System.EventHandler<ValueEventArgs2<KeyExchangeReplyMessage>> handler);
+    void RemoveKeyExchangeReplyHandler(System.EventHandler<ValueEventArgs<KeyExchangeReplyMessage>> handler);
 
     /// <summary>
     /// Adds a handler for USERAUTH_SUCCESS.
     /// </summary>
-    void AddUserAuthSuccessHandler(System.EventHandler<ValueEventArgs2<UserAuthSuccessMessage>> handler);
+    void AddUserAuthSuccessHandler(System.EventHandler<ValueEventArgs<UserAuthSuccessMessage>> handler);
 
-    void RemoveUserAuthSuccessHandler(System.EventHandler<ValueEventArgs2<UserAuthSuccessMessage>> handler);
+    void RemoveUserAuthSuccessHandler(System.EventHandler<ValueEventArgs<UserAuthSuccessMessage>> handler);
 
     /// <summary>
     /// Adds a handler for USERAUTH_FAILURE.
     /// </summary>
-    void AddUserAuthFailureHandler(System.EventHandler<ValueEventArgs2<UserAuthFailureMessage>> handler);
+    void AddUserAuthFailureHandler(System.EventHandler<ValueEventArgs<UserAuthFailureMessage>> handler);
 
-    void RemoveUserAuthFailureHandler(System.EventHandler<ValueEventArgs2<UserAuthFailureMessage>> handler);
+    void RemoveUserAuthFailureHandler(System.EventHandler<ValueEventArgs<UserAuthFailureMessage>> handler);
 
     /// <summary>
     /// Sends a message.

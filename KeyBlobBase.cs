@@ -38,7 +38,7 @@ internal abstract partial class KeyBlobBase : DiffieHellmanExchange
     {
         base.Initialize(visitor, kexInit);
         this.GetSession().SendText(ResourceStrings.GetString(23518678));
-        this.GetSession().AddKeyExchangeReplyHandler(new System.EventHandler<ValueEventArgs2<KeyExchangeReplyMessage>>(this.OnKeyExchangeReply));
+        this.GetSession().AddKeyExchangeReplyHandler(new System.EventHandler<ValueEventArgs<KeyExchangeReplyMessage>>(this.OnKeyExchangeReply));
         this.prime = this.GetKeyData();
         this.generator = new ByteBuffer(new byte[] { 2 });
         this.GenerateClientExchangeValue();
@@ -50,10 +50,10 @@ internal abstract partial class KeyBlobBase : DiffieHellmanExchange
         base.Detach();
         // A new delegate over the same method and instance compares equal, so this removes the
         // handler added in Initialize.
-        this.GetSession().RemoveKeyExchangeReplyHandler(new System.EventHandler<ValueEventArgs2<KeyExchangeReplyMessage>>(this.OnKeyExchangeReply));
+        this.GetSession().RemoveKeyExchangeReplyHandler(new System.EventHandler<ValueEventArgs<KeyExchangeReplyMessage>>(this.OnKeyExchangeReply));
     }
 
-    private void OnKeyExchangeReply(object? sender, ValueEventArgs2<KeyExchangeReplyMessage> e)
+    private void OnKeyExchangeReply(object? sender, ValueEventArgs<KeyExchangeReplyMessage> e)
     {
         KeyExchangeReplyMessage reply = e.GetValue();
         this.GetSession().SendCommand(ResourceStrings.GetString(23518678));

@@ -48,13 +48,13 @@ sealed class QueryJob : NamedPacket, IDisposable
 		return state;
 	}
 
-	private void OnSuccessReceived(object sender, ValueEventArgs2<UserAuthSuccessMessage> e)
+	private void OnSuccessReceived(object sender, ValueEventArgs<UserAuthSuccessMessage> e)
 	{
 		state = ResolveState.None;
 		waitHandle.Set();
 	}
 
-	private void OnDataReceived(object sender, ValueEventArgs2<UserAuthFailureMessage> e)
+	private void OnDataReceived(object sender, ValueEventArgs<UserAuthFailureMessage> e)
 	{
 		if (e.GetValue().IsPartialSuccess())
 		{
