@@ -262,7 +262,7 @@ internal static class ZipArchiveWriter {
 		position += 4;
 
 		// write the size of "end of central dir record"; excludes the signature & this value
-		Array.Copy(BitConverter.GetBytes((Int64)((56 - 12))), 0, record, position, 8);
+		Array.Copy(BitConverter.GetBytes((Int64)(56 - 12)), 0, record, position, 8);
 		position += 8;
 
 		// write version made by
