@@ -175,4 +175,42 @@ public class DeviceTests
 		}
 		File.Delete(path);
 	}
+
+	/// <summary>
+	/// Two zone frames that arrive together on the port ("$Z", 100 levels, 2 more characters
+	/// each) are both read: each becomes one configuration text in the receive queue.
+	/// </summary>
+	[Fact]
+	public void ZoneFramesArrivingTogetherAreBothRead()
+	{
+		string port = "/dev/ttyUSB" + (800 + System.Diagnostics.Process.GetCurrentProcess().Id % 100);
+		string far = TempFile(".pty");
+		using (var socat = System.Diagnostics.Process.Start("socat", "pty,raw,echo=0,link=" + port + " pty,raw,echo=0,link=" + far))
+		{
+			var device = new DeviceController(true, false);
+			try
+			{
+				for (int i = 0; i < 50 && !(File.Exists(port) && File.Exists(far)); i++)
+					System.Threading.Thread.Sleep(100);
+				device.OpenPort(port, 500000, false, false);
+				byte[] frames = System.Text.Encoding.GetEncoding(28591).GetBytes(("$Z" + new string((char)90, 100) + "\r\n") + ("$Z" + new string((char)90, 100) + "\r\n"));
+				using (var writer = new FileStream(far, FileMode.Open, FileAccess.Write))
+					writer.Write(frames, 0, frames.Length);
+				var queue = (System.Collections.Queue)typeof(DeviceController).GetField("PendingMessages", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(device);
+				int read = 0;
+				for (int i = 0; i < 50 && read < 2; i++)
+				{
+					System.Threading.Thread.Sleep(100);
+					lock (queue)
+						read = System.Linq.Enumerable.Count(queue.ToArray(), m => m is string text && text.StartsWith(ResourceStrings.GetString(23423538)));
+				}
+				Assert.Equal(2, read);
+			}
+			finally
+			{
+				device.ClosePort(false);
+				socat.Kill();
+			}
+		}
+	}
 }
