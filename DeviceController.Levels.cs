@@ -211,7 +211,7 @@ public sealed partial class DeviceController : IDisposable
             }
             else
             {
-                result = DecibelsToLinear(GetMinimumAmplitude());
+                result = DbmToWatt(GetMinimumAmplitude());
             }
         }
         return result;

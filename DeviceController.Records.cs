@@ -170,7 +170,7 @@ public sealed partial class DeviceController : IDisposable
         int column = 0;
         while (position < block.Length)
         {
-            column = (byte)(position % (int)pageSize);
+            column = position % (int)pageSize;
             if (column == 0)
             {
                 if (block[position] != 0)
@@ -848,7 +848,7 @@ public sealed partial class DeviceController : IDisposable
             this.secondaryModel = DeviceModel.MODEL_NONE;
             this.DetectedModel = DeviceModel.MODEL_NONE;
             this.IsAlternateProtocol = false;
-            if (headerFields.Length > 2)
+            if (headerFields.Length > 5)
             {
                 string mainModel = headerFields[2];
                 string expansionModel = headerFields[3];
@@ -972,9 +972,9 @@ public sealed partial class DeviceController : IDisposable
         {
             this.PairedDevice.SetCorrection(this.GetCorrection());
         }
-        history.SaveBinary(path, this.PairedDevice.BuildReport(), this.PairedDevice.BuildStatusText(), null, this.outputPrefix, this.altitudeText);
+        bool saved = history.SaveBinary(path, this.PairedDevice.BuildReport(), this.PairedDevice.BuildStatusText(), null, this.outputPrefix, this.altitudeText);
         this.PairedDevice.SetCorrection(previousCorrection);
-        return true;
+        return saved;
     }
 
     private bool ImportSweepFile(string path)

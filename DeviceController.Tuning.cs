@@ -268,7 +268,7 @@ public sealed partial class DeviceController : IDisposable
 			}
 			else
 			{
-				byte delta = (byte)Math.Round((double)Math.Abs(deviation) / (double)codeStep);
+				byte delta = (byte)Math.Min(255.0, Math.Round((double)Math.Abs(deviation) / (double)codeStep));
 				if (useSecondary)
 				{
 					positive = !positive;
@@ -462,7 +462,7 @@ public sealed partial class DeviceController : IDisposable
 			}
 			else
 			{
-				delta = (byte)Math.Round((double)Math.Abs(deviation) / (double)codeStep);
+				delta = (byte)Math.Min(255.0, Math.Round((double)Math.Abs(deviation) / (double)codeStep));
 				if (positive)
 				{
 					if ((int)this.channelB + (int)delta > 31)
@@ -635,7 +635,7 @@ public sealed partial class DeviceController : IDisposable
 			}
 			else
 			{
-				byte delta = (byte)Math.Round((double)Math.Abs(deviation) / (double)codeStep);
+				byte delta = (byte)Math.Min(255.0, Math.Round((double)Math.Abs(deviation) / (double)codeStep));
 				if (positive)
 				{
 					if ((int)this.channelB + (int)delta > 127)

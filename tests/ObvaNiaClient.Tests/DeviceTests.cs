@@ -11,19 +11,34 @@ public class DeviceTests
 
 	/// <summary>
 	/// A version 1 sweep file (no times, uncompressed): version text, start, step, sweep count,
-	/// point count, then the amplitudes of each sweep.
+	/// point count, then the amplitudes of each sweep. With a header it is version 2: a 32-bit
+	/// count, a title and the header (each read with its first 2 characters cut), and an empty
+	/// time before each sweep.
 	/// </summary>
-	internal static void WriteSweepFile(string path, double start, double step, double[][] sweeps)
+	internal static void WriteSweepFile(string path, double start, double step, double[][] sweeps, string header = null)
 	{
 		using (BinaryWriter writer = new BinaryWriter(File.Create(path)))
 		{
-			writer.Write(ResourceStrings.GetString(23495710) + "1");
+			writer.Write(ResourceStrings.GetString(23495710) + (header == null ? "1" : "2"));
 			writer.Write(start);
 			writer.Write(step);
-			writer.Write((ushort)sweeps.Length);
+			if (header == null)
+				writer.Write((ushort)sweeps.Length);
+			else
+				writer.Write((uint)sweeps.Length);
 			writer.Write((ushort)sweeps[0].Length);
+			if (header != null)
+			{
+				writer.Write("xx");
+				writer.Write("xx" + header);
+			}
 			foreach (double[] sweep in sweeps)
 			{
+				if (header != null)
+				{
+					writer.Write(0);
+					writer.Write(string.Empty);
+				}
 				foreach (double amplitude in sweep)
 				{
 					writer.Write(amplitude);
@@ -46,6 +61,12 @@ public class DeviceTests
 			Assert.Equal(-95f, history.GetSample(1).GetAmplitude(2));
 			Assert.Equal(2400.0, analyzer.GetStartFrequency());
 			Assert.Equal(2401.0, analyzer.GetSweepEnd());
+		}
+		// A header line of three fields names no levels, and the file still loads.
+		WriteSweepFile(path, 2400.0, 0.5, new[] { new[] { -80.0, -60.5, -90.0 } }, "a@b@c");
+		using (DeviceController analyzer = new DeviceController(true))
+		{
+			Assert.True(analyzer.LoadSweep(path));
 		}
 		File.Delete(path);
 	}
@@ -159,6 +180,36 @@ public class DeviceTests
 		{
 			var trace = new System.Collections.Generic.List<System.Drawing.PointF> { new System.Drawing.PointF(1f, -10f), new System.Drawing.PointF(2f, -10f) };
 			Assert.Equal(-6.99, analyzer.SumTracePower(trace, 0, 2), 2);
+			// A source that isn't live gives the floor, in watts.
+			Assert.Equal(DeviceController.DbmToWatt(analyzer.GetMinimumAmplitude()), analyzer.GetBandLevel(0, 1.0, 2.0, DeviceController.MeasurementSource.Average, DeviceController.LevelUnit.Watt));
+		}
+	}
+
+	/// <summary>
+	/// A stored sweep row of 320 bytes (0, 320 / 16, then 300 levels as -2 x dBm) read from the
+	/// device's memory becomes one sweep that holds all 300 levels.
+	/// </summary>
+	[Fact]
+	public void StoredSweepRowsLongerThan256BytesAreRead()
+	{
+		byte[] header = new byte[31];
+		BitConverter.GetBytes((ushort)300).CopyTo(header, 4);
+		BitConverter.GetBytes((ushort)320).CopyTo(header, 6);
+		header[8] = 10;
+		BitConverter.GetBytes(2400000u).CopyTo(header, 9);
+		BitConverter.GetBytes(100000u).CopyTo(header, 13);
+		byte[] row = new byte[320];
+		row[1] = 20;
+		for (int i = 0; i < 300; i++)
+			row[2 + i] = (byte)(100 + i % 50);
+		using (DeviceController device = new DeviceController(true))
+		{
+			var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			var records = (System.Collections.Generic.List<ZipEntryHeader>)typeof(DeviceController).GetField("allRecords", flags).GetValue(device);
+			records.Add(new ZipEntryHeader(ref header, 0, DeviceController.EntryKind.Header));
+			object[] args = { row, 0u, row.Length, (ushort)0 };
+			Assert.True((bool)typeof(DeviceController).GetMethod("ParseSweepData", flags).Invoke(device, args));
+			Assert.Equal(-74.5f, device.GetSecondaryTrace().GetSample(0).GetAmplitude(299));
 		}
 	}
 
