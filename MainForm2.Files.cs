@@ -849,7 +849,7 @@ public sealed partial class MainForm2 : Form
     private void OnRefPointsToCsvClick(object sender, EventArgs e)
     {
         if (mainTabs.SelectedTab == graphTab) {
-            OnAutoAdjustAmplitudeClick(null, null);
+            OnExportStepCsvClick(null, null);
         }
     }
     protected void UpdateAmplitudeAxis()

@@ -166,7 +166,7 @@ public sealed partial class MainForm2 : Form
             // Points the averaged sweep covers take their seed value from it, and the history loop
             // then runs through nSweepIndex itself. Beyond its step count the seed comes from
             // currSweep, so the loop stops before nSweepIndex to avoid counting that sweep twice.
-            if (iCurveIndex < averagedSweep.GetPointCount())
+            if (averagedSweep != null && iCurveIndex < averagedSweep.GetPointCount())
             {
                 bCurrentPass = true;
                 nLastSweep = nSweepIndex + 1;
