@@ -139,7 +139,7 @@ internal class ArrowItem : GraphObj, ICloneable, ISerializable, IDisposable
 				rect.Width = 1f;
 			}
 			float angle = (float)Math.Atan((rect.Top - rect.Bottom) / (rect.Left - rect.Right));
-			matrix.Rotate(angle);
+			matrix.Rotate(angle * 180f / 3.1415927f);
 			matrix.Translate(0f - rect.Left, 0f - rect.Top);
 			PointF[] array = new PointF[4]
 			{

@@ -20,17 +20,24 @@ internal sealed class ExcelChartWriter
             {
                 // Turned off first so neither Close nor Quit can stop on a prompt.
                 this.application.DisplayAlerts = false;
-                if (this.workbook != null)
+                try
                 {
-                    ((IComHost)this.workbook).Execute(true, fileName, Missing.Value);
+                    if (this.workbook != null)
+                    {
+                        ((IComHost)this.workbook).Execute(true, fileName, Missing.Value);
+                    }
                 }
-                this.application.Quit();
-                Marshal.ReleaseComObject(this.dataSheet);
-                Marshal.ReleaseComObject(this.chartSheet);
-                Marshal.ReleaseComObject(this.workbook);
-                Marshal.ReleaseComObject(this.application);
-                // Cleared so a second call skips the whole block.
-                this.application = null;
+                finally
+                {
+                    // Excel quits and is released even when the save fails.
+                    this.application.Quit();
+                    if (this.dataSheet != null) Marshal.ReleaseComObject(this.dataSheet);
+                    if (this.chartSheet != null) Marshal.ReleaseComObject(this.chartSheet);
+                    if (this.workbook != null) Marshal.ReleaseComObject(this.workbook);
+                    Marshal.ReleaseComObject(this.application);
+                    // Cleared so a second call skips the whole block.
+                    this.application = null;
+                }
             }
         }
         catch (Exception ex)

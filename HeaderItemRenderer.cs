@@ -445,6 +445,8 @@ internal sealed class HeaderItemRenderer : RendererBase
                     }
 				}
 			}
+			// Reset clipping
+			graphics.ResetClip();
 		}
 	}
 	#endregion //DrawRightSide

@@ -195,10 +195,8 @@ public class ScanRecord
 
 		try
 		{
-			// The destination is sized by sample count, not payload length. If the payload is
-			// longer, CopyTo throws and false is returned, but a already holds the new zeroed
-			// array.
-			a = new Byte[GetPointCount()];
+			// The destination is sized by the payload, which is longer than the sample count.
+			a = new Byte[payload.Length];
 			payload.CopyTo(a, 0);
 		}
 		catch (Exception exc)

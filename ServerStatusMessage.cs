@@ -60,8 +60,8 @@ internal sealed class ServerStatusMessage : ProtocolMessage
 		}
 		if (!IsAtEnd())
 		{
-			SetLanguage(ReadString(ResourceKeys.Utf8));
-			SetDescription(ReadString(ResourceKeys.Ascii));
+			SetDescription(ReadString(ResourceKeys.Utf8));
+			SetLanguage(ReadString(ResourceKeys.Ascii));
 		}
 	}
 }
