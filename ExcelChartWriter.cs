@@ -31,9 +31,18 @@ internal sealed class ExcelChartWriter
                 {
                     // Excel quits and is released even when the save fails.
                     this.application.Quit();
-                    if (this.dataSheet != null) Marshal.ReleaseComObject(this.dataSheet);
-                    if (this.chartSheet != null) Marshal.ReleaseComObject(this.chartSheet);
-                    if (this.workbook != null) Marshal.ReleaseComObject(this.workbook);
+                    if (this.dataSheet != null)
+                    {
+                        Marshal.ReleaseComObject(this.dataSheet);
+                    }
+                    if (this.chartSheet != null)
+                    {
+                        Marshal.ReleaseComObject(this.chartSheet);
+                    }
+                    if (this.workbook != null)
+                    {
+                        Marshal.ReleaseComObject(this.workbook);
+                    }
                     Marshal.ReleaseComObject(this.application);
                     // Cleared so a second call skips the whole block.
                     this.application = null;
